@@ -1,0 +1,7 @@
+namespace TelleRio.SubSystem.CBT.DAL.DAO.Inf
+{
+    public interface ICBTDBFileNameFormatter
+    {
+        string FormatDBFileName(string dbName);
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+
+using TelleRio.Biz.DataField.UsingState;
+
+using TelleRio.Exception;
+
+using TelleRio.SubSystem.CBT.Exception;
+using TelleRio.Support.Functions;
+
+namespace TelleRio.SubSystem.CBT.Model.Session
+{
+    /// <summary>
+    /// 会话使用状态不是期待状态异常。
+    /// </summary>
+    public class SessionUsingStateNotExpectedException :
+        CBTNotExpectedException<UsingStateValue>
+    {
+        public SessionUsingStateNotExpectedException(UsingStateValue expectValue, UsingStateValue actualValue)
+            : base(expectValue, actualValue)
+        {
+        }
+
+        public static SessionUsingStateNotExpectedException Raise(UsingStateValue expectValue, UsingStateValue actualValue)
+        {
+            return new SessionUsingStateNotExpectedException(expectValue, actualValue);
+        }
+    }
+
+    /// <summary>
+    /// 会话使用状态不是使用状态异常。
+    /// </summary>
+    public class SessionUsingStateNotEnabledException :
+        SessionUsingStateNotExpectedException
+    {
+        /// <summary>
+        /// 异常族。
+        /// </summary>
+        private static ExceptionFamily family;
+
+
+        /// <summary>
+        /// The expected and actual states are fixed at ENABLED and DISABLED, whatever the session's
+        /// real state is.
+        /// </summary>
+        public SessionUsingStateNotEnabledException()
+            : base(UsingStateValue.ENABLED, UsingStateValue.DISABLED)
+        {
+        }
+
+        static SessionUsingStateNotEnabledException()
+        {
+           // The static constructor builds the family once per AppDomain, using this type's full
+           // name and assembly name.
+           Family = new ExceptionFamily(ReflectHelper.GetTypeFullName<SessionUsingStateNotEnabledException>(), String.Empty, String.Empty,
+               ReflectHelper.GetTypeFullName<SessionUsingStateNotEnabledException>(), ReflectHelper.GetTypeAssemblyName<SessionUsingStateNotEnabledException>());
+        }
+
+
+        /// <summary>
+        /// 获取或设置异常族。
+        /// </summary>
+        public static ExceptionFamily Family
+        {
+            get { return family; }
+            // The family has a private setter, so only the static constructor assigns it.
+            private set { family = value; }
+        }
+
+
+        /// <summary>
+        /// Raise only builds the exception; the caller must throw it.
+        /// </summary>
+        public static SessionUsingStateNotEnabledException Raise()
+        {
+            return new SessionUsingStateNotEnabledException();
+        }
+    }
+}

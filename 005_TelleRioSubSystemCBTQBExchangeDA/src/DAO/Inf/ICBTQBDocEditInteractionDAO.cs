@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using System.Data;
+
+using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity;
+
+namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf
+{
+    /// <summary>
+    /// 文本编辑交互">PointStart"(CBT_QB_DOCEDIT_INTERACTIONS)，DAO接口
+    /// </summary>
+    public interface ICBTQBDocEditInteractionDAO
+    {
+         /// 导入记录集
+        int ImportDocEditInteractionRecords(IDataReader dataReader);
+        /// 按记录阅读器对象，题卷资源库ID（在XML文档中根节点xcriRepository元素值）读数据
+        IDataReader ExportDocEditInteractionRecordsByDivVal(string divVal);
+        /// 按记录阅读器对象，题卷资源库ID（在XML文档中根节点xcriRepository元素值）读数据
+        IDataReader ExportDocEditInteractionRecordsByItemSIDs(string divVal,IEnumerable<string> itemSIDs);
+        /// 按划分标识DIV_VAL，题卷资源库ID（在XML文档中根节点xcriRepository元素值）删数据
+        int DeleteDocEditInteractionRecordsByDivVal(string divVal);
+        /// 插入题型实体
+        int InsertDocEditInteractions(IEnumerable<CBT_QB_DOCEDIT_INTERACTION> entities);
+        /// 按题号Sids，按划分标识DIV_VAL加载实体
+        Dictionary<string,Dictionary<string,Dictionary<string,CBT_QB_DOCEDIT_INTERACTION>>> LoadDocEditInteractionsByItemSIDs(IEnumerable<string> itemSIDs, string divVal);
+    }
+}

@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+using System.Data;
+
+using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity;
+
+namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf
+{
+    /// <summary>
+    /// 试卷播放唱片视频（CBT_QB_PR_PLAY_VIDEOS），DAO接口
+    /// </summary>
+    public interface ICBTQBPRPlayVideoDAO
+    {
+         /// 导入记录集
+        int ImportPRPlayVideoRecords(IDataReader dataReader);
+        /// 按记录阅读器对象，题卷资源库ID（在XML文档中根节点xcriRepository元素值）读数据
+        IDataReader ExportPRPlayVideoRecordsByDivVal(string divVal);
+        /// 按划分标识DIV_VAL，题卷资源库ID（在XML文档中根节点xcriRepository元素值）删数据
+        int DeletePRPlayVideoRecordsByDivVal(string divVal);
+        /// 插入题型实体
+        int InsertPRPlayVideos(IEnumerable<CBT_QB_PR_PLAY_VIDEO> entities);
+    }
+}

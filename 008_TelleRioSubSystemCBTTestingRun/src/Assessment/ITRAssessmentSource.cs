@@ -1,0 +1,9 @@
+using System;
+
+namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
+{
+	public interface ITRAssessmentSource
+	{
+		TRAssessment GetTRAssessmentBySID(String assessmentSID);
+	}
+}

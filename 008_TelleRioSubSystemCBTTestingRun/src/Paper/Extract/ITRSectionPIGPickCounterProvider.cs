@@ -1,0 +1,10 @@
+namespace TelleRio.SubSystem.CBT.TestingRun.Paper.Extract
+{
+	public interface ITRSectionPIGPickCounterProvider
+	{
+		/// <summary>
+		/// Each section struct has its own pick counter.
+		/// </summary>
+		TRSectionPIGPickCounter GetSectionPIGPickCounter(string sectionStructSID);
+	}
+}

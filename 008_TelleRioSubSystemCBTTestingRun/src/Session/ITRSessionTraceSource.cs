@@ -1,0 +1,10 @@
+using System;
+using TelleRio.SubSystem.CBT.TestingRun.Session;
+
+namespace TelleRio.SubSystem.CBT.TestingRun.Session
+{
+	public interface ITRSessionTraceSource
+	{
+		TRSessionTrace GetTestingRunSessionTraceBySID(String sessionTraceSID);
+	}
+}

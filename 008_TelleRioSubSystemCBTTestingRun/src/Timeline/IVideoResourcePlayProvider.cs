@@ -1,0 +1,7 @@
+namespace TelleRio.SubSystem.CBT.TestingRun.Timeline
+{
+	public interface IVideoResourcePlayProvider
+	{
+		IVideoResourcePlay GetVideoResourcePlay();
+	}
+}

@@ -1,0 +1,7 @@
+namespace TelleRio.SubSystem.CBT.TestingRun.Timeline
+{
+	/// <summary>
+	/// Matches ITimelineResourceAction.PauseAllResources.
+	/// </summary>
+	public delegate void PauseAllResourcesHandler();
+}

@@ -1,0 +1,7 @@
+namespace TelleRio.SubSystem.CBT.TestingRun.Timeline
+{
+	/// <summary>
+	/// Matches ITimelineResourceAction.StopAllResources.
+	/// </summary>
+	public delegate void StopAllResourcesHandler();
+}

@@ -1,0 +1,6 @@
+namespace TALVEVEX.WELSAVIO.CBT.Testing.CyraVan
+{
+    public class BASE64
+    {
+    }
+}

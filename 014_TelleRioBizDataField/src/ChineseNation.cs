@@ -1,0 +1,158 @@
+/*
+ * Ethnic group entry with a code and a multilingual name, plus a static list of all entries that
+ * the static constructor reads from ChineseNation.xml on first use of the type. GetNationList and
+ * GetNation read that list, and calling LoadFromFile again rereads the file and replaces the list.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using TelleRio.Infrastructure.DataType;
+using TelleRio.Support.Functions;
+using System.Xml;
+using System.IO;
+using System.Reflection;
+
+namespace TelleRio.Biz.DataField
+{
+    public sealed class ChineseNation
+    {
+        #region 民族
+
+        /// <summary>
+        /// 代码
+        /// </summary>
+        public string Code { get; private set; }
+
+        /// <summary>
+        /// 名称
+        /// </summary>
+        public Language Name
+        {
+            get;
+            private set;
+        }
+
+        #region 构造函数
+
+        public ChineseNation(string code)
+        {
+            Code = code;
+            Name = new Language();
+        }
+
+        public ChineseNation(string code, string name, string nameEN)
+        {
+            Code = code;
+            Name = new Language();
+            Name[LanguageFamily.Zh.Code] = name;
+            Name[LanguageFamily.En.Code] = nameEN;
+        }
+
+        public ChineseNation(string code, string name)
+        {
+            Code = code;
+            Name = new Language();
+            Name[LanguageFamily.Zh.Code] = name;
+        }
+
+        #endregion
+
+        public string DefaultName
+        {
+            get
+            {
+                return Name[LanguageFamily.Zh.Code];
+            }
+        }
+
+        #region 使用方法
+
+        /// <summary>
+        /// 获得 民族 清单
+        /// </summary>
+        /// <returns></returns>
+        public static List<ChineseNation> GetNationList()
+        {
+            // Returns the shared list itself, so changes made by one caller are seen by every
+            // later caller and by GetNation.
+            return chineseNations;
+        }
+
+        /// <summary>
+        /// 获得 民族 
+        /// </summary>
+        /// <param name="code">代码</param>
+        /// <returns></returns>
+        public static ChineseNation GetNation(string code)
+        {
+            // Single throws InvalidOperationException when no entry or several entries have the
+            // code, which includes every lookup after a missing file.
+            return chineseNations.Single(item => item.Code == code);
+        }
+
+        #endregion
+
+        #endregion
+
+        #region 静态变量
+
+        #region 配置文件内容
+
+        private const string _file = "ChineseNation.xml";
+        private static List<ChineseNation> chineseNations;
+
+        static ChineseNation()
+        {
+            LoadFromFile();
+        }
+
+        public static void LoadFromFile()
+        {
+            // The folder comes from DllAppConfig.DllFilePath for the calling assembly, and a
+            // backslash and the file name are appended to it.
+            string file = DllAppConfig.DllFilePath(Assembly.GetCallingAssembly());
+            file += "\\"+_file;
+            // The list is replaced before the file check, so a missing file leaves an empty list,
+            // never null.
+            chineseNations = new List<ChineseNation>();
+            if (File.Exists(file))
+            {
+                using (XmlTextReader xReader = new XmlTextReader(file))
+                {
+                    // Null resolvers on both the reader and the document keep them from fetching
+                    // external DTDs or entities that the file refers to.
+                    xReader.XmlResolver = null;
+                    XmlDocument xDoc = new XmlDocument();
+                    xDoc.XmlResolver = null;
+                    xDoc.Load(xReader);
+
+                    // The document's first child is taken as the root, so the file must begin with
+                    // the root element, not with an XML declaration or a comment.
+                    XmlNode nations = xDoc.ChildNodes[0];
+
+                    ChineseNation chineseNation;
+                    foreach (XmlNode chineseNode in nations)
+                    {   
+
+                        chineseNation = new ChineseNation(chineseNode.Attributes["code"].Value.ToString());
+                        foreach (XmlNode langNode in chineseNode.ChildNodes)
+                        {
+                            
+                            // Each language child needs a code attribute, or Attributes["code"] is
+                            // null and loading throws. A repeated language code overwrites the
+                            // earlier name.
+                            chineseNation.Name[langNode.Attributes["code"].Value.ToString()]=langNode.InnerText;
+                        }
+                        chineseNations.Add(chineseNation);
+
+                    }
+                }
+            }
+        }
+
+        #endregion
+
+        #endregion
+    }
+
+}

@@ -1,0 +1,46 @@
+/*
+ * Telephone contact that keeps its entries per instance and its allowed groups in one static list
+ * shared by every telephone contact, and gives both out as lists of the base types.
+ */
+using System.Collections.Generic;
+using TelleRio.Biz;
+using TelleRio.Biz.DataField.Communication;
+
+namespace TelleRio.Biz.DataField.Contact
+{
+    public class TelephoneContact : BaseContact
+    {
+        public static List<TelephoneContactGroup> EnableGroups { get; private set; }
+        public List<TelephoneContactItem> ContactItems { get; protected set; }
+
+        static TelephoneContact()
+        {
+            // Runs once per application domain, so all instances see the same list object.
+            EnableGroups = new List<TelephoneContactGroup>();
+        }
+
+        #region Contact 成员
+
+        /// <summary>
+        /// Copies into a new list, so edits to it do not reach ContactItems; ContactItems stays
+        /// null until a derived class sets it.
+        /// </summary>
+        public override List<BaseContactItem> GetContactItems()
+        {
+            return ContactItems.ConvertAll<BaseContactItem>(delegate(TelephoneContactItem item)
+            {
+                return item;
+            });
+        }
+
+        public override List<BaseContactGroup> GetContactGroups()
+        {
+            return EnableGroups.ConvertAll<BaseContactGroup>(delegate(TelephoneContactGroup item)
+            {
+                return item;
+            });
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,10 @@
+namespace TALVEVEX.DorsaLin.CommonUtils
+{
+    public class DBScoringConst
+    {
+        public DBScoringConst()
+        {
+
+        }
+    }
+}

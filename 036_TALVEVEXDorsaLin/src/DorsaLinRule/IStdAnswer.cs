@@ -1,0 +1,7 @@
+namespace TALVEVEX.DorsaLin.DorsaLinRule
+{
+    public interface IStdAnswer
+    {
+        string GetStdAnswerToString();
+    }
+}

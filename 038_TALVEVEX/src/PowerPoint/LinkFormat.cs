@@ -1,0 +1,28 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace PowerPoint
+{
+	/// <summary>
+	/// Only the link source path is declared. The DispId must match the type library.
+	/// </summary>
+	[TypeIdentifier]
+	[Guid("91493489-5A91-11CF-8700-00AA0060263B")]
+	[ComImport]
+	public interface LinkFormat
+	{
+		/// <summary>
+		/// This is the full path of the linked source file, as recorded in the presentation.
+		/// </summary>
+		string SourceFullName
+		{
+			[return: MarshalAs(UnmanagedType.BStr)]
+			[DispId(2003)]
+			get;
+			[DispId(2003)]
+			[param: In]
+			[param: MarshalAs(UnmanagedType.BStr)]
+			set;
+		}
+	}
+}

@@ -1,0 +1,23 @@
+using TALVEVEX.DorsaLin.DorsaLinRule;
+using TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp;
+using System.Xml;
+using TALVEVEX.DorsaLin.CommonUtils;
+
+namespace TALVEVEX.DorsaLin.AlneFen.QuestXmlParse.Wpp
+{
+    /// <summary>
+    /// Turns one XML rule element into slide body-text parameters.
+    /// </summary>
+    public class WppParseScoringOfBody : ParseScoringRuleBase
+    {
+        protected override DorsaLinRule.IFindParseParam ParseFindParam(System.Xml.XmlElement xe)
+        {
+            WppParseParamOfBodyCom BodyPareamCom = new WppParseParamOfBodyCom();
+            // The slide number goes through SetFindParam. Find stays a raw string.
+            BodyPareamCom.SlideNum = ScoringConst.SetFindParam(xe.GetAttribute(XmlScoringResource.SlideNum));
+            BodyPareamCom.Find = xe.GetAttribute(XmlScoringResource.Find);
+            BodyPareamCom.OpvbKey = this.SetStdAnswer(xe);
+            return BodyPareamCom;
+        }
+    }
+}
