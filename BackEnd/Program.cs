@@ -1,0 +1,47 @@
+/*
+ * The start of the back end: one typed command runs one job of the parts, with the settings in
+ * App.config, and prints its result. With no command, or an unknown one, it lists the commands.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace BackEnd
+{
+    internal static partial class Program
+    {
+        private class Command
+        {
+            public string Name, Usage, Description;
+            public Func<string[], int> Run;
+        }
+
+        private static readonly List<Command> Commands = new List<Command>
+        {
+            // one line a command: new Command { Name = "…", Usage = "…", Description = "…", Run = Method },
+        };
+
+        private static int Main(string[] args)
+        {
+            Command command = args.Length == 0 ? null : Commands.FirstOrDefault(c => c.Name == args[0]);
+            if (command == null)
+            {
+                Console.WriteLine("usage: BackEnd.exe <command> [arguments]");
+                foreach (Command c in Commands)
+                {
+                    Console.WriteLine("  {0} {1}\n      {2}", c.Name, c.Usage, c.Description);
+                }
+                return args.Length == 0 ? 0 : 1;
+            }
+            try
+            {
+                return command.Run(args.Skip(1).ToArray());
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("{0}: {1}", e.GetType().Name, e.Message);
+                return 2;
+            }
+        }
+    }
+}
