@@ -19,6 +19,8 @@ namespace BackEnd
         private static readonly List<Command> Commands = new List<Command>
         {
             // one line a command: new Command { Name = "…", Usage = "…", Description = "…", Run = Method },
+            new Command { Name = "pack", Usage = "<folder> <segment dir> <name> <segment count>", Description = "zip the folder's subfolders, split into <name>_N.ds segments and save the divide list beside them", Run = Pack },
+            new Command { Name = "unpack", Usage = "<segment dir> <dest folder>", Description = "join the segments listed by the divide list and extract them into <dest folder>/<name>", Run = Unpack },
         };
 
         private static int Main(string[] args)

@@ -93,9 +93,8 @@ namespace TelleRio.Support.Packaging.Package
 
         public override Stream WriteData()
         {
-            // File.OpenWrite creates the file if needed but does not truncate it, so any bytes
-            // beyond what is written stay in place.
-            return System.IO.File.OpenWrite(this.FilePath);
+            // File.Create truncates an existing file, so no old bytes stay behind the new data.
+            return System.IO.File.Create(this.FilePath);
         }
         #endregion
     }

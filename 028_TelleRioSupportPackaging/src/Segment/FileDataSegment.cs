@@ -138,9 +138,9 @@ namespace TelleRio.Support.Packaging.Segment
 
         public override BinaryWriter BeginWriteDataField(DataSegmentHeader header)
         {
-            // File.OpenWrite does not truncate, so bytes beyond what is written keep their old
-            // values; the caller must dispose the returned writer to flush and close the file.
-            var dataFile = new BinaryWriter(File.OpenWrite(FilePath), Encoding);
+            // File.Create truncates an existing segment; the caller must dispose the returned
+            // writer to flush and close the file.
+            var dataFile = new BinaryWriter(File.Create(FilePath), Encoding);
 
             dataFile.Write(header.PackageNameData);
             dataFile.Write(header.PackageTypeData);
