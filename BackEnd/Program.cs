@@ -21,6 +21,7 @@ namespace BackEnd
             // one line a command: new Command { Name = "…", Usage = "…", Description = "…", Run = Method },
             new Command { Name = "pack", Usage = "<folder> <segment dir> <name> <segment count>", Description = "zip the folder's subfolders, split into <name>_N.ds segments and save the divide list beside them", Run = Pack },
             new Command { Name = "unpack", Usage = "<segment dir> <dest folder>", Description = "join the segments listed by the divide list and extract them into <dest folder>/<name>", Run = Unpack },
+            new Command { Name = "spec", Usage = "<saved operator file> <value1> <value2>", Description = "load a saved match operator (OperatorFactory text or family code) and print whether value1 matches value2", Run = MatchSpecification },
         };
 
         private static int Main(string[] args)

@@ -11,7 +11,8 @@ namespace TelleRio.Support.Functions
     {
         public enum AdobeAppType
         {
-            Photoshop
+            Photoshop,
+            AdobePhotoshop = Photoshop
         }
 
         public enum AdobeVersion
@@ -51,7 +52,7 @@ namespace TelleRio.Support.Functions
             return result;
         }
 
-        public static void GetOffice(AdobeAppType appType, AdobeVersion appVersion, out string appPath)
+        public static void GetOffice(AdobeAppType appType, AdobeVersion appVersion, ref string appPath)
         {
             var appNonePath = string.Empty;
             object strInstalledPath = null;

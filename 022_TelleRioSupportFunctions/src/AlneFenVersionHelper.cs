@@ -17,13 +17,15 @@ namespace TelleRio.Support.Functions
             Excel,
             Outlook,
             Access,
-            PowerPoint
+            PowerPoint,
+            WPSWriter = Word, WPSSpreadsheets = Excel, WPSPresentition = PowerPoint
         }
 
         public enum AlneFenVersion
         {
             Unknown,
-            WPS2013
+            WPS2013,
+            V2013 = WPS2013
         }
 
         private static string GetProgID(OfficeAppType appType)
@@ -150,7 +152,7 @@ namespace TelleRio.Support.Functions
             return version;
         }
 
-        public static void GetOffice(OfficeAppType appType, AlneFenVersion appVersion, out string appPath)
+        public static void GetOffice(OfficeAppType appType, AlneFenVersion appVersion, ref string appPath)
         {
             appPath = string.Empty;
             if (appVersion == AlneFenVersion.Unknown)

@@ -22,7 +22,7 @@ namespace TelleRio.Support.Functions
             }
             // CodeBase is a file URI; the folder part is turned back into a local path. For
             // assembly Lib loaded from C:\app, the result is C:\app\Lib.dll.config.
-            var uri = new Uri(Path.GetDirectoryName(callerAssembly.CodeBase));
+            var uri = new Uri(Path.GetDirectoryName(new Uri(callerAssembly.CodeBase).LocalPath));
             // The base name comes from the assembly's simple name, not from its file name.
             var configPath = Path.Combine(uri.LocalPath, callerAssembly.GetName().Name + ".dll.config");
             return configPath;
@@ -35,7 +35,7 @@ namespace TelleRio.Support.Functions
             {
                 callerAssembly = Assembly.GetCallingAssembly();
             }
-            var uri = new Uri(Path.GetDirectoryName(callerAssembly.CodeBase));
+            var uri = new Uri(Path.GetDirectoryName(new Uri(callerAssembly.CodeBase).LocalPath));
             return uri.LocalPath;
         }
 

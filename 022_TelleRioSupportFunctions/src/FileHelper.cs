@@ -202,7 +202,7 @@ namespace TelleRio.Support.Functions
             }
             foreach (var childDir in srcDirInfo.GetDirectories())
             {
-                CopyDir(childDir, new DirectoryInfo(Path.Combine(newDestDir, childDir.Name)), includeSrc);
+                CopyDir(childDir, new DirectoryInfo(Path.Combine(newDestDir, childDir.Name)), false);
             }
         }
 
@@ -242,7 +242,7 @@ namespace TelleRio.Support.Functions
             }
             foreach (var childDir in srcDirInfo.GetDirectories())
             {
-                CopyDir(childDir, new DirectoryInfo(Path.Combine(newDestDir, childDir.Name)), isOverride, includeSrc);
+                CopyDir(childDir, new DirectoryInfo(Path.Combine(newDestDir, childDir.Name)), isOverride, false);
             }
         }
 

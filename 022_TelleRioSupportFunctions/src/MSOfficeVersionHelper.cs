@@ -13,6 +13,7 @@ namespace TelleRio.Support.Functions
             Outlook = 2,
             Access = 3,
             PowerPoint = 4,
+            MSWord = Word, MSExcel = Excel, MSOAccess = Access, MSPowerPoint = PowerPoint,
         }
 
         /// <summary>
@@ -28,6 +29,7 @@ namespace TelleRio.Support.Functions
             Office2000 = 5, //Microsoft Office2000
             Office97 = 6, //Microsoft Office 97
             Office95 = 7, //Microsoft Office 95
+            MSOffice_2010 = Office2010,
         }
 
         #region 版本与编码转换
@@ -236,7 +238,7 @@ namespace TelleRio.Support.Functions
         /// <param name="appType"></param>
         /// <param name="appVersion"></param>
         /// <param name="appPath"></param>
-        public static void GetOffice(OfficeAppType appType, MSOfficeVersion appVersion, out string appPath)
+        public static void GetOffice(OfficeAppType appType, MSOfficeVersion appVersion, ref string appPath)
         {
             appPath = string.Empty;
             if (appVersion == MSOfficeVersion.Unknown)

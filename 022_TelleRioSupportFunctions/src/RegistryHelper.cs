@@ -129,7 +129,7 @@ namespace TelleRio.Support.Functions
             }
         }
 
-        public static bool TryGetSoftwarePath(RegistryKey root, string regPath, string exeName, out string exePath, string keyName = "")
+        public static bool TryGetSoftwarePath(RegistryKey root, string regPath, string exeName, ref string exePath, string keyName = "")
         {
             exePath = null;
 

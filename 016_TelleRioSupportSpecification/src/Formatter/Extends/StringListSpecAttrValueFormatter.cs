@@ -76,7 +76,7 @@ namespace TelleRio.Support.Specification.Formatter.Extends {
 				// Only the ASCII space is removed here; tabs and other whitespace remain.
 				input = input.Replace(" ", "");
 			}
-			input = Functions.StringHelper.OnlyOneWhitespace(input);
+			if (OnlyOneWhitespace) { input = Functions.StringHelper.OnlyOneWhitespace(input); }
 			if (!CaseSensitive) {
 				input = input.ToLower();
 			}

@@ -120,7 +120,7 @@ namespace TelleRio.Support.Specification.Formatter.Extends
                 input = input.Replace(" ", "");
             }
 
-            input = StringHelper.OnlyOneWhitespace(input);
+            if (OnlyOneWhitespace) input = StringHelper.OnlyOneWhitespace(input);
 
             if (!CaseSensitive)
             {
