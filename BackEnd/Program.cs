@@ -22,6 +22,14 @@ namespace BackEnd
             new Command { Name = "pack", Usage = "<folder> <segment dir> <name> <segment count>", Description = "zip the folder's subfolders, split into <name>_N.ds segments and save the divide list beside them", Run = Pack },
             new Command { Name = "unpack", Usage = "<segment dir> <dest folder>", Description = "join the segments listed by the divide list and extract them into <dest folder>/<name>", Run = Unpack },
             new Command { Name = "spec", Usage = "<saved operator file> <value1> <value2>", Description = "load a saved match operator (OperatorFactory text or family code) and print whether value1 matches value2", Run = MatchSpecification },
+            new Command { Name = "vm", Usage = "start|stop|pause|resume|reset|info <vm name> | exec <vm name> <guest program> [arguments] | kill", Description = "drive a VirtualBox machine through VBoxManage (VBoxManageFilePath in App.config); kill ends the VirtualBox host processes", Run = VirtualMachine },
+            new Command { Name = "device-settings", Usage = "[seconds]", Description = "open the device settings window (closed after the seconds, if given)", Run = DeviceSettings },
+            new Command { Name = "play", Usage = "<audio file>", Description = "play an audio file (WAV) and print its position until it ends", Run = PlayAudio },
+            new Command { Name = "play-video", Usage = "<video file>", Description = "play a video file in a window and print its position until it ends", Run = PlayVideo },
+            new Command { Name = "record", Usage = "<wav file> [seconds]", Description = "record the microphone into a WAV file, printing the level", Run = RecordAudio },
+            new Command { Name = "record-video", Usage = "<video file> [seconds]", Description = "record the camera and microphone into a file with a preview window", Run = RecordVideo },
+            new Command { Name = "mic", Usage = "[seconds]", Description = "check for a microphone, then print the capture devices found each second", Run = WatchMicrophone },
+            new Command { Name = "volume", Usage = "<percent>", Description = "set the volume and print its standard value (-5000..0)", Run = SetVolume },
         };
 
         private static int Main(string[] args)

@@ -2,7 +2,7 @@
  * Controls VirtualBox machines by launching the VBoxManage command-line tool instead of using COM.
  * Each command method builds an argument list of subcommand, machine name, options and guest
  * account credentials. ExecuteVBoxManage quotes every item by Windows command-line rules, joins
- * the items with spaces and starts the tool at VBoxManageFilePath without waiting for it.
+ * the items with spaces, runs the tool at VBoxManageFilePath and returns what it printed.
  * InitVBoxVM hands out ShellVBoxVirtualMachine objects bound to this manager, and InitRunContext
  * kills leftover VirtualBox host processes by name. ParseVMInfoText turns colon-separated "name:
  * value" lines into attribute values.
@@ -50,9 +50,9 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
 
         private static VMAttributeValCollection ParseVMInfoText(String vmInfoText)
         {
-            // Lines are split on CRLF and empty lines are dropped. Lines with no colon are
-            // skipped.
-            String[] attrValTexts = vmInfoText.Split(new String[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            // Lines are split on CRLF (or LF, as the tool prints on Linux) and empty lines are
+            // dropped. Lines with no colon are skipped.
+            String[] attrValTexts = vmInfoText.Split(new String[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
             VMAttributeValCollection attrVals = new VMAttributeValCollection();
 
             Boolean isIncluded = false;
@@ -223,8 +223,10 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
             p.StartInfo.RedirectStandardError = true;
             p.StartInfo.RedirectStandardOutput = true;
             p.Start();
-            // Close releases the handle without stopping or waiting for the tool, so the call
-            // returns as soon as the tool has started.
+            // The tool's output is read to its end, so the call returns once the tool is done and
+            // ShowVMInfo gets the text to parse.
+            result = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
             p.Close();
 
             return result;
