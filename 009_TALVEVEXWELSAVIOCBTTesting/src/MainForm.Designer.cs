@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
-using ControlExs;
 
 
 namespace TALVEVEX.WELSAVIO.CBT.Testing

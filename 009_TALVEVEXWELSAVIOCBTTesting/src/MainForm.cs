@@ -14,7 +14,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using ControlExs;
 using System.Runtime.CompilerServices;
 
 namespace TALVEVEX.WELSAVIO.CBT.Testing

@@ -35,7 +35,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Testing.CyraVan
 
         public static string DecryptString(string decryptText)
         {
-            return DecryptFromString(decryptText, "CHANGEME", DefaultIV);
+            return DecryptFromString(decryptText, "CHANGEME", DefaultIV.Substring(0, 8));
         }
 
         public static void DecryptToFileFromFile(string srcFilePath, string destFilePath, string key, string iv)
@@ -80,7 +80,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Testing.CyraVan
 
         public static string EncryptString(string encryptText)
         {
-            return EncryptFromString(encryptText, "CHANGEME", DefaultIV);
+            return EncryptFromString(encryptText, "CHANGEME", DefaultIV.Substring(0, 8));
         }
 
         public static void EncryptToFileFromFile(string srcFilePath, string destFilePath, string key, string iv)

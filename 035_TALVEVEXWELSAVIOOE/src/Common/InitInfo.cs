@@ -97,9 +97,7 @@ namespace TALVEVEX.WELSAVIO.OE.Common
                     _DicBoxs = new Dictionary<string, string>();
                     //添加英文,中文相的键值的元素
                     _DicBoxs.Add(InboxsName, "收件箱");
-                    // Holds the outbox caption, but is keyed by the root node name rather than the
-                    // outbox name.
-                    _DicBoxs.Add(RootName, "发件箱");
+                    _DicBoxs.Add(OutboxsName, "发件箱");
                     _DicBoxs.Add(SendboxsName, "已发送邮件");
                     _DicBoxs.Add(DeleteboxsName, "已删除邮件");
                     _DicBoxs.Add(DraftboxsName, "草稿箱");
