@@ -108,10 +108,10 @@ namespace TelleRio.Biz.DataField
 
         public static void LoadFromFile()
         {
-            // The folder comes from DllAppConfig.DllFilePath for the calling assembly, and a
-            // backslash and the file name are appended to it.
+            // The folder comes from DllAppConfig.DllFilePath for the calling assembly, and the
+            // file name is joined to it.
             string file = DllAppConfig.DllFilePath(Assembly.GetCallingAssembly());
-            file += "\\"+_file;
+            file = Path.Combine(file, _file);
             // The list is replaced before the file check, so a missing file leaves an empty list,
             // never null.
             chineseNations = new List<ChineseNation>();

@@ -92,9 +92,9 @@ namespace TelleRio.Biz.DataField
         }
         public static void LoadFromFile()
         {
-            // The file name is joined with a backslash to the path that DllAppConfig.DllFilePath
-            // returns for the calling assembly.
-            string path = DllAppConfig.DllFilePath(Assembly.GetCallingAssembly()) + "\\" + _file;
+            // The file name is joined to the path that DllAppConfig.DllFilePath returns for the
+            // calling assembly.
+            string path = Path.Combine(DllAppConfig.DllFilePath(Assembly.GetCallingAssembly()), _file);
             // The list is replaced before the existence check, so a missing file empties it
             // instead of keeping old entries.
             educationLevelList = new List<EducationLevel>();

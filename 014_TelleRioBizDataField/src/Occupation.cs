@@ -102,9 +102,9 @@ namespace TelleRio.Biz.DataField
         }
         public static void LoadFromFile()
         {
-            // The file name is joined with a backslash to the path that DllAppConfig.DllFilePath
-            // returns for the calling assembly.
-            string path = DllAppConfig.DllFilePath(Assembly.GetCallingAssembly()) + "\\" + _file;
+            // The file name is joined to the path that DllAppConfig.DllFilePath returns for the
+            // calling assembly.
+            string path = Path.Combine(DllAppConfig.DllFilePath(Assembly.GetCallingAssembly()), _file);
             // The list is replaced before the existence check, so a missing file leaves an empty
             // list rather than the previous contents.
             occupations = new List<Occupation>();

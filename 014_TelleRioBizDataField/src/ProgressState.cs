@@ -33,9 +33,19 @@ namespace TelleRio.Biz.DataField
             /// <summary>
             /// 进行完
             /// </summary>
-            OverProgressed = 2
+            OverProgressed = 2,
 
+            // 调用方使用的别名：与上面三个取值相同，读写同样的整数
+            UnBegin = NoProgress,
+            Transfering = InProgressing,
+            End = OverProgressed, Completed = OverProgressed, CLOSED = OverProgressed, Transfered = OverProgressed,
+            已完成 = OverProgressed
         }
+
+        /// <summary>
+        /// 已完成
+        /// </summary>
+        public const ProgressStateValue PS_Completed = ProgressStateValue.OverProgressed;
 
         #endregion
 

@@ -30,7 +30,13 @@ namespace TelleRio.Biz.DataField
             /// 可用
             /// </summary>
             [XmlEnum(Name = "1")]
-            Enable
+            Enable,
+
+            // 调用方使用的别名：与 Disable(0) / Enable(1) 取值相同，读写同样的整数
+            Enabled = Enable, ENABLED = Enable, Using = Enable, InUsing = Enable, Serving = Enable, Valid = Enable,
+            UsingNotFinished = Enable, 使用中 = Enable,
+            Disabled = Disable, DISABLED = Disable, NotUsing = Disable, UnUsed = Disable, CanNotUse = Disable,
+            UsingNotReady = Disable, 暂停使用 = Disable
         }
 
         /// <summary>

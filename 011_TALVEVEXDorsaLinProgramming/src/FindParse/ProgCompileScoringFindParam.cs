@@ -6,7 +6,6 @@
  * exit code. The properties are plain stored settings with no checks, so they must be set before
  * GetKsAnswer is called.
  */
-using TALVEVEX.DorsaLin.ExtenstionMethod;
 using TALVEVEX.DorsaLin.DorsaLinRule;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using TALVEVEX.DorsaLin.Log;

@@ -126,11 +126,9 @@ namespace TALVEVEX.DorsaLin.BasicOperAndNet.FindParse
             {
                 if (File.Exists(finalFilePath))
                 {
-                    // Creates the COM object with the given class id and casts it to WshShell.
-                    // CreateShortcut then opens the existing shortcut file so its TargetPath can
-                    // be read.
-                    IWshRuntimeLibrary.WshShell shell =
-                        (IWshRuntimeLibrary.WshShell)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("72C24DD5-D70A-438B-8A42-98424B88AFB8")));
+                    // Creates the WshShell object (its coclass). CreateShortcut then opens the
+                    // existing shortcut file so its TargetPath can be read.
+                    IWshRuntimeLibrary.WshShell shell = new IWshRuntimeLibrary.WshShell();
                     var sh = shell.CreateShortcut(finalFilePath) as IWshRuntimeLibrary.IWshShortcut;
                     // If the result is not an IWshShortcut, neither KsAnswerTxt nor ErrInfo is
                     // set.

@@ -1,6 +1,5 @@
 using System;
 
-using TALVEVEX.DorsaLin.DorsaLinRule.FindParseParam;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using TALVEVEX.DorsaLin.CommonUtils;
 

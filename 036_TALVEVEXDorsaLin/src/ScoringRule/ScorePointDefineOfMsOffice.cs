@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using TALVEVEX.DorsaLin.CommonUtils;
 using TALVEVEX.DorsaLin.Welsavio12Quest;
 using TALVEVEX.DorsaLin.DorsaLinRule;
-using TALVEVEX.DorsaLin.DorsaLinRule.FindParseParam;
 using TALVEVEX.DorsaLin.DorsaLinRule.StdAnswer;
 using TALVEVEX.DorsaLin.DorsaLinRule.BaseClass;
 using TALVEVEX.DorsaLin.XmlParse;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
-using TALVEVEX.DorsaLin.Configuration;
 using TALVEVEX.DorsaLin.Log;
 using TALVEVEX.DorsaLin.CommonUtils;
 using TALVEVEX.DorsaLin.AnswerState;

@@ -1,7 +1,6 @@
 using TALVEVEX.DorsaLin.DorsaLinRule;
 using TALVEVEX.DorsaLin.Access.XmlParseOfAccess.ParsingOfQuestType;
 using TALVEVEX.DorsaLin.Access.FindParse.ParseParam;
-using TALVEVEX.DorsaLin.Utils;
 using TALVEVEX.DorsaLin.ScoringRule;
 
 namespace TALVEVEX.DorsaLin.Access.XmlParseOfAccess

@@ -2,7 +2,6 @@
  * A C-specific compile parameter that inherits all compiling, logging and answer behaviour
  * unchanged.
  */
-using TALVEVEX.DorsaLin.ExtenstionMethod;
 using TALVEVEX.DorsaLin.Log;
 using TALVEVEX.DorsaLin.DorsaLinRule;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;

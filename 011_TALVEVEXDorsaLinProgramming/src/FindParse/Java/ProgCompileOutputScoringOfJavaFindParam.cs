@@ -1,7 +1,8 @@
 /*
  * Scores a Java compile-and-run rule. The candidate's source path is compiled with the settings
  * inherited from ProgCompileScoringFindParam, and the resulting class is then launched with the
- * java command. A non-zero compiler return code ends scoring early with an answer of "false".
+ * java command. A non-zero compiler return code ends scoring early with an answer of "false";
+ * a successful compile answers "true".
  */
 using TALVEVEX.DorsaLin.CommonUtils;
 using System.IO;
@@ -71,6 +72,7 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse.Java
             string strSrcfileDir = Path.GetDirectoryName(targetFile);
             string strClassFilePath = Path.Combine(strSrcfileDir, this.JavaClassFileName);
             RunJavaClass(Path.Combine(strSrcfileDir, strClassFilePath));
+            ksa.KsAnswerTxt = "true";
 
             return ksa;
 

@@ -13,7 +13,6 @@ using TALVEVEX.DorsaLin.DorsaLinRule;
 using TALVEVEX.DorsaLin.MySQL.FindParse.DBPropKey;
 using TALVEVEX.DorsaLin.Log;
 using TALVEVEX.DorsaLin.MySQL.MySQLCommon;
-using TALVEVEX.DorsaLin.MySQL.FindParse.Parse;
 
 namespace TALVEVEX.DorsaLin.MySQL.FindParse.ParseParam
 {

@@ -4,7 +4,6 @@
  * the first column of the first row as a raw object. GetColumnsData flattens a result set into one
  * string, with '^' between values and '|' between rows.
  */
-using TALVEVEX.DorsaLin.FindParse.ParseUtils;
 using TALVEVEX.DorsaLin.Log;
 using TALVEVEX.DorsaLin.MySQL.FindParse.DBPropKey;
 using MySql.Data.MySqlClient;

@@ -1,4 +1,3 @@
-using TALVEVEX.DorsaLin.DorsaLinRule.FindParseParam;
 
 namespace TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer
 {

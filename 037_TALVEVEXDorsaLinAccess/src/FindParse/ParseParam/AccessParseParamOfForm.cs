@@ -285,5 +285,10 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
             return ksAnswer;
         }
         #endregion
+
+        public override string GetFindParseParamToString()
+        {
+            return "属性键:'" + PropKey + "';窗体:'" + FormName + "';控件:'" + ColumnName + "';参数:'" + PropKeyParam + "'";
+        }
     }
 }

@@ -3,7 +3,6 @@ using TALVEVEX.DorsaLin.Log;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using TALVEVEX.DorsaLin.CommonUtils;
 using System.IO;
-using TALVEVEX.DorsaLin.Utils;
 using System.Data.OleDb;
 using TALVEVEX.DorsaLin.Access.FindParse.DBPropKey;
 
@@ -103,6 +102,11 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
             }
 
             return ksAnswer;
+        }
+
+        public override string GetFindParseParamToString()
+        {
+            return "属性键:'" + PropKey + "';宏:'" + MacroName + "';原宏名:'" + OldMacroName + "'";
         }
     }
 }

@@ -278,5 +278,10 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
         }
 
         private ILogger log = LoggerClient.GetLogger("AccessParseParamOfQuery");
+
+        public override string GetFindParseParamToString()
+        {
+            return "属性键:'" + PropKey + "';查询:'" + QueryName + "';列:'" + ColumnName + "'";
+        }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using TALVEVEX.DorsaLin.ContentParse;
 using TALVEVEX.DorsaLin.Log;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using TALVEVEX.DorsaLin.Access.FindParse.DBPropKey;
@@ -179,5 +178,10 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
             return ksAnswer;
         }
         #endregion
+
+        public override string GetFindParseParamToString()
+        {
+            return "属性键:'" + PropKey + "';报表:'" + ReportName + "';控件:'" + ColumnName + "'";
+        }
     }
 }

@@ -4,7 +4,6 @@ using TALVEVEX.DorsaLin.Log;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using TALVEVEX.DorsaLin.CommonUtils;
 using System.IO;
-using TALVEVEX.DorsaLin.Utils;
 using System.Data.OleDb;
 using TALVEVEX.DorsaLin.Access.FindParse.DBPropKey;
 
@@ -85,6 +84,11 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
 
             // A supported type with no branch here comes back with no answer text and no ErrInfo.
             return ksAnswer;
+        }
+
+        public override string GetFindParseParamToString()
+        {
+            return "属性键:'" + PropKey + "';文本文件:'" + TextFileName + "'";
         }
     }
 }

@@ -6,7 +6,6 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
     using TALVEVEX.DorsaLin.Access.FindParse;
     using TALVEVEX.DorsaLin.Access.FindParse.DBPropKey;
     using TALVEVEX.DorsaLin.Log;
-    using TALVEVEX.DorsaLin.Utility;
 
     /// <summary>
     /// 描述:AccessParser工具类

@@ -3,7 +3,6 @@ using System.Xml;
 using TALVEVEX.DorsaLin.DorsaLinRule;
 using TALVEVEX.DorsaLin.ScoringRule;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
-using TALVEVEX.DorsaLin.Utils;
 
 namespace TALVEVEX.DorsaLin.Access.XmlParseOfAccess.ParsingOfQuestType
 {

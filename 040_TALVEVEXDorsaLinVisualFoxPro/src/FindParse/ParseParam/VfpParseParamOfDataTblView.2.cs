@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
-using TALVEVEX.DorsaLin.DorsaLinRule.ExamAnswer;
 
 namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
 {

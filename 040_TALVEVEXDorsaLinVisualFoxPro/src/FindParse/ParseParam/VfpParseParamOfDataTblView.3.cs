@@ -1,5 +1,4 @@
 using TALVEVEX.DorsaLin.VisualFoxPro.FindParse.VpfPropKey;
-using TALVEVEX.DorsaLin.Extend;
 using TALVEVEX.DorsaLin.Log;
 
 namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
@@ -16,6 +15,10 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
         {
         }
 
+        public override string GetFindParseParamToString()
+        {
+            return "属性键:'" + PropKey + "';数据库:'" + DbName + "';表或视图:'" + TblViewName + "'";
+        }
     }
 
 }

@@ -468,5 +468,10 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                 VfpParseParamUtils.ClearVfpDb(oAppObj);
             }
         }
+
+        public override string GetFindParseParamToString()
+        {
+            return "属性键:'" + PropKey + "';表单文件:'" + FormFile + "';类:'" + FormClsName + "';对象:'" + FormName + "'";
+        }
     }
 }

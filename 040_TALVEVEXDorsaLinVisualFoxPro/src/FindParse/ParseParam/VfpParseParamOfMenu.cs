@@ -456,6 +456,11 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
 
             return VfpParseParamUtils.vfpCheckModifyProgram(procedure, lineNum, lineStr, AnswerLst, ref KsAnswerDescription);
         }
+
+        public override string GetFindParseParamToString()
+        {
+            return "属性键:'" + PropKey + "';菜单文件:'" + MnxName + "';菜单:'" + MenuName + "';子菜单:'" + SubMenuName + "';行:'" + LineNum + "'";
+        }
     }
 
 }

@@ -165,5 +165,10 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam {
             }
             return result;
         }
+
+        public override string GetFindParseParamToString()
+        {
+            return "属性键:'" + PropKey + "';考生SQL:'" + KsSQLString + "';标准SQL:'" + StdAnswerSQLString + "';考生表:'" + KsDbfFile + "';标准表:'" + StdDbfFile + "'";
+        }
     }
 }

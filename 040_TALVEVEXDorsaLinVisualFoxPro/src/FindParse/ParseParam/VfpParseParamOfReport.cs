@@ -1,14 +1,11 @@
 using System;
 
-using log4net;
 using System.IO;
 using System.Text.RegularExpressions;
 using FoxServer;
-using TALVEVEX.DorsaLin.DorsaLinRule.ParamParse;
 using TALVEVEX.DorsaLin.CommonUtils;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using TALVEVEX.DorsaLin.Log;
-using TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParamHistory;
 using TALVEVEX.DorsaLin.VisualFoxPro.FindParse.VpfPropKey;
 
 
@@ -425,5 +422,10 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
             return ksAnswer;
         }
         #endregion
+
+        public override string GetFindParseParamToString()
+        {
+            return "属性键:'" + PropKey + "';报表文件:'" + ReportFile + "'";
+        }
     }
 }

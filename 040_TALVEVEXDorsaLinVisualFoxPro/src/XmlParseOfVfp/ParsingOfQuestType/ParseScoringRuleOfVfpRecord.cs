@@ -1,13 +1,7 @@
 using System.Xml;
 using TALVEVEX.DorsaLin.DorsaLinRule;
 using TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam;
-using TALVEVEX.DorsaLin.Welsavio12ResponseParse;
-using TALVEVEX.DorsaLin.Welsavio12Response;
-using TALVEVEX.DorsaLin.VisualFoxPro.ExecuteAnalyze;
 using TALVEVEX.DorsaLin.VisualFoxPro.FindParse;
-using TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ScoringParamParse;
-using TALVEVEX.DorsaLin.VisualFoxPro.VFPRecord;
-using TALVEVEX.DorsaLin.VisualFoxPro.VFPResponseRecord;
 
 namespace TALVEVEX.DorsaLin.VisualFoxPro.XmlParseOfVfp.ParsingOfQuestType
 {
