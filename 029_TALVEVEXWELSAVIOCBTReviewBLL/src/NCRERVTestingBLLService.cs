@@ -7,7 +7,7 @@
  * candidate's folder. ClearTesting undoes the context part by nulling the selecting and running
  * values. Both methods work only through shared static contexts, so the most recent call wins.
  */
-using TelleRio.Biz.DataField.UsingState;
+using static TelleRio.Biz.DataField.UsingState;
 using TelleRio.Biz.Model.External.Application;
 using TelleRio.Infrastructure.DataType;
 using TelleRio.SubSystem.CBT.Review.BLL;

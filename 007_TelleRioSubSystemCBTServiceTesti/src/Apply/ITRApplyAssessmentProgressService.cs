@@ -2,7 +2,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Apply
 {
     using System;
 
-    using TelleRio.Biz.DataField.ProgressState;
+    using static TelleRio.Biz.DataField.ProgressState;
     using TelleRio.SubSystem.CBT.TestingRun.Apply;
 
     /// <summary>

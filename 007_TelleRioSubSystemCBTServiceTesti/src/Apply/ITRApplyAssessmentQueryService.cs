@@ -1,7 +1,7 @@
 namespace TelleRio.SubSystem.CBT.Service.TestingRun.Apply
 {
-    using TelleRio.Biz.DataField.UsingState;
-    using TelleRio.Biz.DataField.ProgressState;
+    using static TelleRio.Biz.DataField.UsingState;
+    using static TelleRio.Biz.DataField.ProgressState;
     using TelleRio.Infrastructure.DataType;
     using TelleRio.SubSystem.CBT.TestingRun.Apply;
     using TelleRio.SubSystem.CBT.TestingRun.Testing;

@@ -1,5 +1,5 @@
 using TelleRio.Infrastructure.DataType;
-using TelleRio.Biz.DataField.UsingState;
+using static TelleRio.Biz.DataField.UsingState;
 
 namespace TelleRio.SubSystem.CBT.Service.TestingRun.CandidateAssessment
 {

@@ -618,7 +618,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
                         var tmpExecute = new AbsoluteTimelineExecute(executeSID, executeSID,
                             new SimpleTimelineResource(playResource.SID.ToString(), playResource.SID + playResource.Extension,
                                 paperResourceMediumFamilys[playResource.SID],
-                                new TimeValue(playResource.DelaySeconds, TimeValueUnit.Seconds),
+                                new TimeValue(playResource.DelaySeconds, TimeValueUnit.Second),
                                 TimeValue.Empty, TimelineResourceActionMode.SyncNext),
                                 mp_timeline);
                         mp_timeline.TimelineExecutes.Add(tmpExecute);

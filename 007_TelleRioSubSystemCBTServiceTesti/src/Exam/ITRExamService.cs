@@ -1,5 +1,5 @@
 using TelleRio.SubSystem.CBT.TestingRun.Exam;
-using TelleRio.Biz.DataField.UsingState;
+using static TelleRio.Biz.DataField.UsingState;
 
 namespace TelleRio.SubSystem.CBT.Service.TestingRun.Exam
 {

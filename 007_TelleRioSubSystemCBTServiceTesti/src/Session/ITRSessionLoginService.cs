@@ -1,4 +1,4 @@
-using TelleRio.Biz.DataField.LoginState;
+using static TelleRio.Biz.DataField.LoginState;
 using TelleRio.SubSystem.CBT.TestingRun.Session;
 
 namespace TelleRio.SubSystem.CBT.Service.TestingRun.Session

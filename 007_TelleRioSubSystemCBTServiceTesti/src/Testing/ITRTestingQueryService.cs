@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 using TelleRio.SubSystem.CBT.TestingRun.Testing;
-using TelleRio.Biz.DataField.UsingState;
+using static TelleRio.Biz.DataField.UsingState;
 
 namespace TelleRio.SubSystem.CBT.Service.TestingRun.Testing
 {

@@ -1,4 +1,4 @@
-using TelleRio.Biz.DataField.UsingState;
+using static TelleRio.Biz.DataField.UsingState;
 
 namespace TelleRio.SubSystem.CBT.Service.TestingRun.Testing
 {

@@ -1,5 +1,5 @@
 using System;
-using TelleRio.Biz.DataField.ProgressState;
+using static TelleRio.Biz.DataField.ProgressState;
 using TelleRio.SubSystem.CBT.TestingRun.Time;
 
 namespace TelleRio.SubSystem.CBT.TestingRun.Apply {

@@ -14,7 +14,7 @@ using qd = TelleRio.SubSystem.CBT.TestingRun.Paper.Extract;
 using qe = TelleRio.SubSystem.CBT.TestingRun.Testing;
 using TelleRio.Infrastructure.DataType;
 using TelleRio.Biz.Model;
-using TelleRio.Biz.DataField.UsingState;
+using static TelleRio.Biz.DataField.UsingState;
 
 namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
 {

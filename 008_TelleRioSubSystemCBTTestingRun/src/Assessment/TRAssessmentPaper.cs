@@ -3,7 +3,7 @@
 using System;
 using TelleRio.SubSystem.CBT.TestingRun.Paper;
 using TelleRio.Infrastructure.DataType;
-using TelleRio.Biz.DataField.UsingState;
+using static TelleRio.Biz.DataField.UsingState;
 
 #endregion
 

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-using TelleRio.Biz.DataField.UsingState;
+using static TelleRio.Biz.DataField.UsingState;
 using TelleRio.SubSystem.CBT.Model.Photo;
 using TelleRio.SubSystem.CBT.Model.Account;
 using TelleRio.SubSystem.CBT.Model.Candidate;

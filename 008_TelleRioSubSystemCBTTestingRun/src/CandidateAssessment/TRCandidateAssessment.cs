@@ -2,7 +2,7 @@ using System;
 using TelleRio.SubSystem.CBT.TestingRun.Candidate;
 using TelleRio.SubSystem.CBT.TestingRun.Assessment;
 using TelleRio.Biz.Model.BaseData.Apply;
-using TelleRio.Biz.DataField.UsingState;
+using static TelleRio.Biz.DataField.UsingState;
 namespace TelleRio.SubSystem.CBT.TestingRun.CandidateAssessment {
 	/// <summary>
 	/// 测试考生考核（即考生的应用关联）

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using TelleRio.Biz.Contract.Directory.Testing.Package;
 using TelleRio.Biz.Contract.Directory.Testing.Package.Extends.FileSystem;
-using TelleRio.Biz.DataField.UsingState;
+using static TelleRio.Biz.DataField.UsingState;
 using TelleRio.Biz.Model.Common;
 using TelleRio.Biz.Model.Item;
 using TelleRio.Biz.Model.Item.Set;

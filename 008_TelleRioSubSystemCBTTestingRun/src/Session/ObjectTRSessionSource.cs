@@ -2,7 +2,7 @@ using TelleRio.SubSystem.CBT.TestingRun;
 using TelleRio.SubSystem.CBT.TestingRun.Candidate;
 using TelleRio.SubSystem.CBT.TestingRun.CandidateAssessment;
 using TelleRio.SubSystem.CBT.TestingRun.Exception;
-using TelleRio.Biz.DataField.UsingState;
+using static TelleRio.Biz.DataField.UsingState;
 using TelleRio.Biz.Model.BaseData.Apply;
 
 namespace TelleRio.SubSystem.CBT.TestingRun.Session {

@@ -1,6 +1,6 @@
 #region Using Directives
 
-using TelleRio.Biz.DataField.UsingState;
+using static TelleRio.Biz.DataField.UsingState;
 using TelleRio.Infrastructure.DataType;
 using TelleRio.SubSystem.CBT.Model.Session;
 using TelleRio.SubSystem.CBT.Model.Session.SessionState;

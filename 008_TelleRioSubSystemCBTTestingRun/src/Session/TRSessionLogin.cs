@@ -1,7 +1,7 @@
 using System;
 
 
-using TelleRio.Biz.DataField.LoginState;
+using static TelleRio.Biz.DataField.LoginState;
 
 using TelleRio.SubSystem.CBT.Model.Host;
 using TelleRio.SubSystem.CBT.Model.Assessment;

@@ -1,6 +1,6 @@
 using System;
 using TelleRio.Infrastructure.DataType;
-using TelleRio.Biz.DataField.UsingState;
+using static TelleRio.Biz.DataField.UsingState;
 
 namespace TALVEVEX.WELSAVIO.CBT.Model.TestingRun
 {

@@ -3,8 +3,9 @@ using System.Collections.Generic;
 using System.Diagnostics;
 
 using TelleRio.Infrastructure.DataType;
-using TelleRio.Biz.DataField.UsingState;
-using TelleRio.Biz.DataField.ProgressState;
+using static TelleRio.Biz.DataField.UsingState;
+using static TelleRio.Biz.DataField.ProgressState;
+using TelleRio.Biz.DataField;
 using TelleRio.Biz.Model.Paper.Page;
 using TelleRio.Biz.Model.Paper.Timing;
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;

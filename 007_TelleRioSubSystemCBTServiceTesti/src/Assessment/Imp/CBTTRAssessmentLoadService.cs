@@ -5,7 +5,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Assessment.Imp
     using System.Linq;
     using System.Diagnostics;
 
-    using TelleRio.Biz.DataField.UsingState;
+    using static TelleRio.Biz.DataField.UsingState;
     using TelleRio.Biz.Contract.Directory.Testing.Package;
     using TelleRio.Biz.Contract.Directory.Testing.Package.Extends.FileSystem;
     using TelleRio.Support.Functions;

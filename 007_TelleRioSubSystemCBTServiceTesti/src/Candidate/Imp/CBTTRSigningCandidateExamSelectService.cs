@@ -1,6 +1,6 @@
 using TelleRio.SubSystem.CBT.Service.TestingRun.Exam;
 using TelleRio.SubSystem.CBT.TestingRun.Exam;
-using TelleRio.Biz.DataField.UsingState;
+using static TelleRio.Biz.DataField.UsingState;
 
 namespace TelleRio.SubSystem.CBT.Service.TestingRun.Candidate.Imp
 {

@@ -3,7 +3,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Paper.Imp
     using System;
     using System.Collections.Generic;
 
-    using TelleRio.Biz.DataField.UsingState;
+    using static TelleRio.Biz.DataField.UsingState;
     using TelleRio.Biz.Contract.Directory.Testing.Package;
     using TelleRio.Biz.Contract.Directory.Testing.Package.Extends.FileSystem;
     using TelleRio.Support.Functions;
