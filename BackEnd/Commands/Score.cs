@@ -12,6 +12,8 @@ using TALVEVEX.DorsaLin.BasicOperAndNet.XmlParseOfOan;
 using TALVEVEX.DorsaLin.MySQL.XmlParseOfMySQL;
 using TALVEVEX.DorsaLin.Access.XmlParseOfAccess;
 using TALVEVEX.DorsaLin.VisualFoxPro.XmlParseOfVfp;
+using TALVEVEX.DorsaLin.MsOffice.QuestXmlParse;
+using TALVEVEX.DorsaLin.AlneFen.QuestXmlParse;
 
 namespace BackEnd
 {
@@ -26,6 +28,8 @@ namespace BackEnd
             { "mysql", xml => new MySQLParseQuestScoreXml().ParseXml(xml, 0) },
             { "access", xml => new AccessParseQuestScoreXml().ParseXml(xml, 0) },
             { "vfp", xml => new VfpParseQuestScoreXml().ParseXml(xml, 0) },
+            { "office", xml => new OfficeParseQuestScoreXml().ParseXml(xml, 0) },
+            { "wps", xml => new AlneFenParseQuestScoreXml().ParseXml(xml, 0) },
         };
 
         // score <engine> <scoring.xml> <answer folder> [resource folder, default: the XML's folder]

@@ -1,26 +1,25 @@
-// Stand-in for the the shared Office library (office.dll) interop of Microsoft Office, a host program these machines lack:
+// Stand-in for office.dll, the library Microsoft Office's interop assemblies share (Office is a host program these machines lack):
 // only the types, members and enum names the scoring code calls, so that it compiles. Nothing here
 // talks to Office; the code reaches these members only after an Office application was started.
 namespace Microsoft.Office.Core
 {
-    public interface KINGSOFT
-    {
-    }
-
     public enum MsoAutoShapeType
     {
-        msoShapeNotPrimitive = 0,
+        msoShapeNotPrimitive = 138,
+        msoShapeMixed = -2,
+        msoShapeRectangle = 1,
+        msoShapeOval = 9,
     }
 
     public enum MsoBevelType
     {
-        msoBevelNone = 0,
+        msoBevelNone = 1,
     }
 
     public enum MsoThemeColorSchemeIndex
     {
-        msoThemeFollowedHyperlink = 0,
-        msoThemeHyperlink = 1,
+        msoThemeFollowedHyperlink = 12,
+        msoThemeHyperlink = 11,
     }
 
     public interface SmartArt

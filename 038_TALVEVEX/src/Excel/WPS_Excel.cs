@@ -5,14 +5,13 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Reflection;
 
-namespace Excel
+namespace Microsoft.Office.Interop.Excel
 {
     /// <summary>
     /// Values are the numeric border indexes the spreadsheet application expects, so they must not
     /// be renumbered. Only the six edges and diagonals are declared here, and the order of the
     /// members does not matter.
     /// </summary>
-    [TypeIdentifier("45541000-5750-5300-4b49-4e47534f4655", "Excel.XlBordersIndex")]
     public enum XlBordersIndex
     {
         xlInsideHorizontal = 12,
@@ -29,7 +28,6 @@ namespace Excel
     /// xlR1C1 is negative while xlA1 is 1. The values are passed as they are to the automation
     /// call, so they must stay exactly as declared.
     /// </summary>
-    [TypeIdentifier("45541000-5750-5300-4b49-4e47534f4655", "Excel.XlReferenceStyle")]
     public enum XlReferenceStyle
     {
         xlA1 = 1,
@@ -40,8 +38,8 @@ namespace Excel
     /// This is an embedded interop type. The GUID and DispIds must match the spreadsheet type
     /// library, because calls bind by these ids and not by member name or position.
     /// </summary>
-    [ComImport, TypeIdentifier, Guid("000208D7-0000-0000-C000-000000000046")]
-    public interface Sheets : IEnumerable
+    [ComImport, Guid("000208D7-0000-0000-C000-000000000046")]
+    public partial interface Sheets : IEnumerable
     {
         int Count { [DispId(118)] get; }
         /// <summary>
@@ -57,15 +55,15 @@ namespace Excel
         /// cast it.
         /// </summary>
         [IndexerName("_Default")]
-        object this[[In, MarshalAs(UnmanagedType.Struct)] object Index] { [DispId(0)][return: MarshalAs(UnmanagedType.IDispatch)]get; }
+        dynamic this[[In, MarshalAs(UnmanagedType.Struct)] object Index] { [DispId(0)][return: MarshalAs(UnmanagedType.IDispatch)]get; }
     }
 
     /// <summary>
     /// Declared as IDispatch-only, so every member is invoked late-bound through its DispId.
     /// Changing a DispId silently reads a different property.
     /// </summary>
-    [ComImport, TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("00020846-0000-0000-C000-000000000046")]
-    public interface Range : IEnumerable
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("00020846-0000-0000-C000-000000000046")]
+    public partial interface Range : IEnumerable
     {
         /// <summary>
         /// Address is exposed as an indexer because it takes arguments. All arguments are optional,
@@ -102,8 +100,8 @@ namespace Excel
         object VerticalAlignment { [MethodImpl(MethodImplOptions.PreserveSig), DispId(0x89)][return: MarshalAs(UnmanagedType.Struct)]get; [MethodImpl(MethodImplOptions.PreserveSig), DispId(0x89)][param: In, MarshalAs(UnmanagedType.Struct)]set; }
     }
 
-    [ComImport, TypeIdentifier, Guid("000208DB-0000-0000-C000-000000000046"), DefaultMember("_Default")]
-    public interface Workbooks : IEnumerable
+    [ComImport, Guid("000208DB-0000-0000-C000-000000000046"), DefaultMember("_Default")]
+    public partial interface Workbooks : IEnumerable
     {
         /// <summary>
         /// LCIDConversion(15) inserts the locale id as the 16th argument, after the 15 declared
@@ -114,8 +112,8 @@ namespace Excel
         Workbook Open([In, MarshalAs(UnmanagedType.BStr)] string Filename, [In, Optional, MarshalAs(UnmanagedType.Struct)] object UpdateLinks, [In, Optional, MarshalAs(UnmanagedType.Struct)] object ReadOnly, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Format, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Password, [In, Optional, MarshalAs(UnmanagedType.Struct)] object WriteResPassword, [In, Optional, MarshalAs(UnmanagedType.Struct)] object IgnoreReadOnlyRecommended, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Origin, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Delimiter, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Editable, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Notify, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Converter, [In, Optional, MarshalAs(UnmanagedType.Struct)] object AddToMru, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Local, [In, Optional, MarshalAs(UnmanagedType.Struct)] object CorruptLoad);
     }
 
-    [ComImport, Guid("000208DA-0000-0000-C000-000000000046"), TypeIdentifier]
-    public interface _Workbook
+    [ComImport, Guid("000208DA-0000-0000-C000-000000000046")]
+    public partial interface _Workbook
     {
         /// <summary>
         /// LCIDConversion(3) puts the locale id after the three declared parameters. If an optional
@@ -128,8 +126,8 @@ namespace Excel
         Sheets Worksheets { [DispId(494)][return: MarshalAs(UnmanagedType.Interface)]get; }
     }
 
-    [ComImport, Guid("000208D5-0000-0000-C000-000000000046"), TypeIdentifier, DefaultMember("_Default")]
-    public interface _Application
+    [ComImport, Guid("000208D5-0000-0000-C000-000000000046"), DefaultMember("_Default")]
+    public partial interface _Application
     {
         /// <summary>
         /// The workbooks collection is reached through the application object. Quit ends the

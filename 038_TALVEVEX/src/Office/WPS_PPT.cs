@@ -4,13 +4,11 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Reflection;
 
-namespace Office
+namespace Microsoft.Office.Core
 {
     /// <summary>
-    /// These Office enums are embedded by TypeIdentifier and keep the shared Office type library
-    /// values. Mixed (-2) is what comes back when a selection holds differing values.
+    /// These Office enums keep the shared Office type library values. Mixed (-2) is what comes back when a selection holds differing values.
     /// </summary>
-    [TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Office.MsoColorType")]
     public enum MsoColorType
     {
         msoColorTypeMixed = -2,
@@ -21,7 +19,6 @@ namespace Office
         msoColorTypeInk = 5,
     }
 
-    [TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Office.MsoFillType")]
     public enum MsoFillType
     {
         msoFillMixed = -2,
@@ -37,7 +34,6 @@ namespace Office
     /// In this tri-state, true is -1, not 1. A comparison against 1 or a cast to bool will misread
     /// msoTrue, and msoCTrue (1) is a separate value.
     /// </summary>
-    [TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Office.MsoTriState")]
     public enum MsoTriState
     {
         msoTrue = -1,
@@ -47,7 +43,6 @@ namespace Office
         msoTriStateMixed = -2,
     }
 
-    [TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Office.MsoReflectionType")]
     public enum MsoReflectionType
     {
         msoReflectionTypeMixed = -2,
@@ -68,7 +63,6 @@ namespace Office
     /// placeholders (14) and linked OLE objects (10) are distinct values, so a check for one does
     /// not match the others.
     /// </summary>
-    [TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Office.MsoShapeType")]
     public enum MsoShapeType
     {
         msoShapeTypeMixed = -2,
@@ -101,22 +95,22 @@ namespace Office
     }
 }
 
-namespace PowerPoint
+namespace Microsoft.Office.Interop.PowerPoint
 {
     /// <summary>
     /// _Index takes a border position and returns a VARIANT. Any other members come from the
     /// Collection base through the embedded interface.
     /// </summary>
-    [ComImport, Guid("914934CA-5A91-11CF-8700-00AA0060263B"), TypeIdentifier, DefaultMember("Item")]
-    public interface Borders : Collection, IEnumerable
+    [ComImport, Guid("914934CA-5A91-11CF-8700-00AA0060263B"), DefaultMember("Item")]
+    public partial interface Borders : Collection, IEnumerable
     {
         [return: MarshalAs(UnmanagedType.Struct)]
         [DispId(10)]
-        object _Index([In] int Index);
+        dynamic _Index([In] int Index);
     }
 
-    [ComImport, TypeIdentifier, DefaultMember("Visible"), Guid("91493497-5A91-11CF-8700-00AA0060263B")]
-    public interface BulletFormat
+    [ComImport, DefaultMember("Visible"), Guid("91493497-5A91-11CF-8700-00AA0060263B")]
+    public partial interface BulletFormat
     {
         PpBulletType Type { [DispId(0x7d8)]get; [DispId(0x7d8)][param: In]set; }
         /// <summary>
@@ -128,14 +122,14 @@ namespace PowerPoint
             set; }
     }
 
-    [ComImport, TypeIdentifier, Guid("914934C9-5A91-11CF-8700-00AA0060263B")]
-    public interface Cell
+    [ComImport, Guid("914934C9-5A91-11CF-8700-00AA0060263B")]
+    public partial interface Cell
     {
         Shape Shape { [DispId(0x7d3)][return: MarshalAs(UnmanagedType.Interface)]get; }
         Borders Borders { [DispId(0x7d4)][return: MarshalAs(UnmanagedType.Interface)]get; }
     }
-    [ComImport, TypeIdentifier, Guid("91493452-5A91-11CF-8700-00AA0060263B"), DefaultMember("RGB")]
-    public interface ColorFormat
+    [ComImport, Guid("91493452-5A91-11CF-8700-00AA0060263B"), DefaultMember("RGB")]
+    public partial interface ColorFormat
     {
         /// <summary>
         /// RGB is the default member at DispId 0. It packs colour as a single int in the order red
@@ -144,8 +138,8 @@ namespace PowerPoint
         int RGB { [DispId(0)]get; [DispId(0)][param: In()]set; }
     }
 
-    [ComImport, TypeIdentifier, DefaultMember("Item"), Guid("914934C4-5A91-11CF-8700-00AA0060263B")]
-    public interface Columns : Collection, IEnumerable
+    [ComImport, DefaultMember("Item"), Guid("914934C4-5A91-11CF-8700-00AA0060263B")]
+    public partial interface Columns : Collection, IEnumerable
     {
         int Count { [DispId(11)]get; }
     }

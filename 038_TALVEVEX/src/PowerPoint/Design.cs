@@ -1,16 +1,15 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace PowerPoint
+namespace Microsoft.Office.Interop.PowerPoint
 {
 	/// <summary>
 	/// Embedded COM interop type: the Guid must match the library's interface so that type
 	/// equivalence binds it to the live object.
 	/// </summary>
 	[Guid("914934D7-5A91-11CF-8700-00AA0060263B")]
-	[TypeIdentifier]
 	[ComImport]
-	public interface Design
+	public partial interface Design
 	{
 		string Name
 		{

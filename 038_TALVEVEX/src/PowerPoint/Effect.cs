@@ -1,16 +1,16 @@
 using System;
 using System.Runtime.InteropServices;
+using Microsoft.Office.Core;
 
-namespace PowerPoint
+namespace Microsoft.Office.Interop.PowerPoint
 {
 	/// <summary>
 	/// Only the members that the scoring tool reads are declared here. Each DispId must still equal
 	/// the library's own id.
 	/// </summary>
 	[Guid("914934DF-5A91-11CF-8700-00AA0060263B")]
-	[TypeIdentifier]
 	[ComImport]
-	public interface Effect
+	public partial interface Effect
 	{
 		/// <summary>
 		/// The shape that the animation effect applies to. It is marshalled as a plain COM

@@ -1,16 +1,16 @@
 using System;
 using System.Runtime.InteropServices;
+using Microsoft.Office.Core;
 
-namespace PowerPoint
+namespace Microsoft.Office.Interop.PowerPoint
 {
 	/// <summary>
 	/// Embedded subset of the font interface. The Guid and the DispIds must stay identical to the
 	/// type library.
 	/// </summary>
 	[Guid("91493495-5A91-11CF-8700-00AA0060263B")]
-	[TypeIdentifier]
 	[ComImport]
-	public interface Font
+	public partial interface Font
 	{
 		ColorFormat Color
 		{

@@ -1,15 +1,14 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace PowerPoint
+namespace Microsoft.Office.Interop.PowerPoint
 {
 	/// <summary>
 	/// Attribute order is irrelevant here. Only the Guid value and the DispIds affect binding.
 	/// </summary>
-	[TypeIdentifier]
 	[ComImport]
 	[Guid("91493465-5A91-11CF-8700-00AA0060263B")]
-	public interface Hyperlink
+	public partial interface Hyperlink
 	{
 		/// <summary>
 		/// SubAddress targets a location inside the document. The full address is a separate member

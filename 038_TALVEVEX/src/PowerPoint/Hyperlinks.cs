@@ -3,7 +3,7 @@ using System.Collections;
 using System.Reflection;
 using System.Runtime.InteropServices;
 
-namespace PowerPoint
+namespace Microsoft.Office.Interop.PowerPoint
 {
 	/// <summary>
 	/// DefaultMember "Item" lets indexers bind to the collection's default Item member. It is
@@ -11,9 +11,8 @@ namespace PowerPoint
 	/// </summary>
 	[Guid("91493464-5A91-11CF-8700-00AA0060263B")]
 	[DefaultMember("Item")]
-	[TypeIdentifier]
 	[ComImport]
-	public interface Hyperlinks : Collection, IEnumerable
+	public partial interface Hyperlinks : Collection, IEnumerable
 	{
 		/// <summary>
 		/// DispId -4 is the standard COM new-enum id. The custom marshaler wraps the returned

@@ -1,15 +1,14 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace PowerPoint
+namespace Microsoft.Office.Interop.PowerPoint
 {
 	/// <summary>
 	/// Only the link source path is declared. The DispId must match the type library.
 	/// </summary>
-	[TypeIdentifier]
 	[Guid("91493489-5A91-11CF-8700-00AA0060263B")]
 	[ComImport]
-	public interface LinkFormat
+	public partial interface LinkFormat
 	{
 		/// <summary>
 		/// This is the full path of the linked source file, as recorded in the presentation.

@@ -1,14 +1,12 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace PowerPoint
+namespace Microsoft.Office.Interop.PowerPoint
 {
 	/// <summary>
-	/// The TypeIdentifier scope and name tie this local enum to the library's enum so that the two
-	/// count as equivalent.
+	/// The member names and values are the library's own, so answers compare by name.
 	/// </summary>
 	[Guid("4927EA82-23FB-4F6F-9C8B-4204CEB23D21")]
-	[TypeIdentifier("44720440-94bf-4940-926d-4f38fecf2a48", "PowerPoint.MsoAnimEffect")]
 	public enum MsoAnimEffect
 	{
 		/// <summary>

@@ -1,11 +1,10 @@
 using System.Runtime.InteropServices;
 
-namespace PowerPoint
+namespace Microsoft.Office.Interop.PowerPoint
 {
 	/// <summary>
 	/// msoFalse follows -1 implicitly, so it is 0. msoTriStateMixed follows -3, so it is -2.
 	/// </summary>
-	[TypeIdentifier("44720440-94bf-4940-926d-4f38fecf2a48", "PowerPoint.MsoTriState")]
 	public enum MsoTriState
 	{
 		/// <summary>

@@ -1,12 +1,11 @@
 using System.Runtime.InteropServices;
 
-namespace PowerPoint
+namespace Microsoft.Office.Interop.PowerPoint
 {
 	/// <summary>
 	/// Only Mixed is negative (-2). The anchors continue implicitly from Top = 1: TopBaseline 2,
 	/// Middle 3, Bottom 4, BottomBaseLine 5.
 	/// </summary>
-	[TypeIdentifier("44720440-94bf-4940-926d-4f38fecf2a48", "PowerPoint.MsoVerticalAnchor")]
 	public enum MsoVerticalAnchor
 	{
 		msoVerticalAnchorMixed = -2,

@@ -1,15 +1,14 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace PowerPoint
+namespace Microsoft.Office.Interop.PowerPoint
 {
 	/// <summary>
 	/// Only ProgID is declared. It identifies the kind of embedded or linked object.
 	/// </summary>
 	[ComImport]
 	[Guid("91493488-5A91-11CF-8700-00AA0060263B")]
-	[TypeIdentifier]
-	public interface OLEFormat
+	public partial interface OLEFormat
 	{
 		string ProgID
 		{

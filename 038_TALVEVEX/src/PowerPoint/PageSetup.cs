@@ -1,15 +1,14 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace PowerPoint
+namespace Microsoft.Office.Interop.PowerPoint
 {
 	/// <summary>
 	/// Exposes only the slide size. The DispId has to match the type library.
 	/// </summary>
-	[TypeIdentifier]
 	[ComImport]
 	[Guid("91493466-5A91-11CF-8700-00AA0060263B")]
-	public interface PageSetup
+	public partial interface PageSetup
 	{
 		/// <summary>
 		/// This is an enum, not dimensions. Custom sizes all report the same single value.

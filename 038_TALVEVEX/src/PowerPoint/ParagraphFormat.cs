@@ -1,15 +1,14 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace PowerPoint
+namespace Microsoft.Office.Interop.PowerPoint
 {
 	/// <summary>
 	/// Paragraph format subset. Alignment and Bullet must keep the library's DispIds 2003 and 2004.
 	/// </summary>
 	[Guid("91493496-5A91-11CF-8700-00AA0060263B")]
-	[TypeIdentifier]
 	[ComImport]
-	public interface ParagraphFormat
+	public partial interface ParagraphFormat
 	{
 		PpParagraphAlignment Alignment
 		{

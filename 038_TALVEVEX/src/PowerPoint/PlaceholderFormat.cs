@@ -1,12 +1,12 @@
 using System;
 using System.Runtime.InteropServices;
+using Microsoft.Office.Core;
 
-namespace PowerPoint
+namespace Microsoft.Office.Interop.PowerPoint
 {
 	[ComImport]
-	[TypeIdentifier]
 	[Guid("91493477-5A91-11CF-8700-00AA0060263B")]
-	public interface PlaceholderFormat
+	public partial interface PlaceholderFormat
 	{
 		/// <summary>
 		/// For an empty placeholder this reports what kind of content it is meant to hold.

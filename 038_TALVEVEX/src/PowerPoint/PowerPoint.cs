@@ -1,4 +1,4 @@
-namespace PowerPoint
+namespace Microsoft.Office.Interop.PowerPoint
 {
     using System;
     using System.Collections;
@@ -6,13 +6,14 @@ namespace PowerPoint
     using System.Reflection;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
+    using Microsoft.Office.Core;
 
     /// <summary>
     /// Embedded interop type: the runtime matches this declaration to the installed library by its
     /// GUID. The GUID and every DispId must stay exactly as the library defines them.
     /// </summary>
-    [ComImport, Guid("91493462-5A91-11CF-8700-00AA0060263B"), TypeIdentifier, DefaultMember("Item")]
-    public interface Presentations : Collection, IEnumerable
+    [ComImport, Guid("91493462-5A91-11CF-8700-00AA0060263B"), DefaultMember("Item")]
+    public partial interface Presentations : Collection, IEnumerable
     {
         /// <summary>
         /// With the defaults, the file opens editable, keeps its own title and shows in a window.
@@ -22,14 +23,14 @@ namespace PowerPoint
         Presentation Open([In, MarshalAs(UnmanagedType.BStr)] string FileName, [In] MsoTriState ReadOnly = MsoTriState.msoFalse, [In] MsoTriState Untitled = MsoTriState.msoFalse, [In] MsoTriState WithWindow = MsoTriState.msoTrue);
     }
 
-    [ComImport, Guid("914934C6-5A91-11CF-8700-00AA0060263B"), DefaultMember("Item"), TypeIdentifier]
-    public interface Rows : Collection, IEnumerable
+    [ComImport, Guid("914934C6-5A91-11CF-8700-00AA0060263B")]
+    public partial interface Rows : Collection, IEnumerable
     {
         int Count { [DispId(11)] get; }
     }
 
-    [ComImport, TypeIdentifier, Guid("914934DE-5A91-11CF-8700-00AA0060263B")]
-    public interface Sequence : Collection, IEnumerable
+    [ComImport, Guid("914934DE-5A91-11CF-8700-00AA0060263B")]
+    public partial interface Sequence : Collection, IEnumerable
     {
         int Count { [DispId(11)] get; }
         /// <summary>
@@ -38,8 +39,8 @@ namespace PowerPoint
         Effect this[[In] int Index] { [DispId(0)] [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 
-    [ComImport, TypeIdentifier, Guid("91493479-5A91-11CF-8700-00AA0060263B")]
-    public interface Shape
+    [ComImport, Guid("91493479-5A91-11CF-8700-00AA0060263B")]
+    public partial interface Shape
     {
         /// <summary>
         /// Sizes and positions are in points. When LockAspectRatio is msoTrue, setting Height also
@@ -73,7 +74,7 @@ namespace PowerPoint
     /// These are the library's own constants and not a sequence: 16:9 is 15 and 16:10 is 0x10 (16).
     /// Never renumber them.
     /// </summary>
-    [TypeIdentifier("44720440-94bf-4940-926d-4f38fecf2a48", "PowerPoint.PpSlideSizeType"), Guid("3724E368-DD02-4F14-A8B5-FF234A727CCC")]
+    [Guid("3724E368-DD02-4F14-A8B5-FF234A727CCC")]
     public enum PpSlideSizeType
     {
         ppSlideSize35MM = 4,
@@ -94,8 +95,8 @@ namespace PowerPoint
         ppSlideSizeOverhead = 5
     }
 
-    [ComImport, Guid("91493475-5A91-11CF-8700-00AA0060263B"), TypeIdentifier]
-    public interface Shapes : IEnumerable
+    [ComImport, Guid("91493475-5A91-11CF-8700-00AA0060263B")]
+    public partial interface Shapes : IEnumerable
     {
         int Count { [DispId(2)] get; }
         /// <summary>
@@ -111,14 +112,14 @@ namespace PowerPoint
         IEnumerator GetEnumerator();
     }
 
-    [ComImport, Guid("91493471-5A91-11CF-8700-00AA0060263B"), TypeIdentifier]
-    public interface SlideShowTransition
+    [ComImport, Guid("91493471-5A91-11CF-8700-00AA0060263B")]
+    public partial interface SlideShowTransition
     {
         PpEntryEffect EntryEffect { [DispId(0x7d6)] get; [DispId(0x7d6)] [param: In] set; }
     }
 
-    [ComImport, TypeIdentifier, Guid("91493469-5A91-11CF-8700-00AA0060263B")]
-    public interface Slides : Collection, IEnumerable
+    [ComImport, Guid("91493469-5A91-11CF-8700-00AA0060263B")]
+    public partial interface Slides : Collection, IEnumerable
     {
         int Count { [DispId(11)] get; }
         /// <summary>
@@ -127,8 +128,8 @@ namespace PowerPoint
         Slide this[[In, MarshalAs(UnmanagedType.Struct)] object Index] { [return: MarshalAs(UnmanagedType.Interface)] [DispId(0)] get; }
     }
 
-    [ComImport, TypeIdentifier, Guid("914934C3-5A91-11CF-8700-00AA0060263B")]
-    public interface Table
+    [ComImport, Guid("914934C3-5A91-11CF-8700-00AA0060263B")]
+    public partial interface Table
     {
         PowerPoint.Columns Columns { [return: MarshalAs(UnmanagedType.Interface)] [DispId(0x7d3)] get; }
         PowerPoint.Rows Rows { [DispId(0x7d4)] [return: MarshalAs(UnmanagedType.Interface)] get; }
@@ -141,30 +142,30 @@ namespace PowerPoint
         PowerPoint.TableStyle Style { [DispId(0x7de)] [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 
-    [ComImport, TypeIdentifier, Guid("914934F5-5A91-11CF-8700-00AA0060263B")]
-    public interface TableStyle
+    [ComImport, Guid("914934F5-5A91-11CF-8700-00AA0060263B")]
+    public partial interface TableStyle
     {
         string Name { [return: MarshalAs(UnmanagedType.BStr)] [DispId(0x7d1)] get; }
     }
 
-    [ComImport, Guid("91493482-5A91-11CF-8700-00AA0060263B"), TypeIdentifier]
-    public interface TextEffectFormat
+    [ComImport, Guid("91493482-5A91-11CF-8700-00AA0060263B")]
+    public partial interface TextEffectFormat
     {
         string FontName { [DispId(0x67)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr), In] [DispId(0x67)] set; }
         float FontSize { [DispId(0x68)] get; [param: In] [DispId(0x68)] set; }
         string Text { [DispId(110)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(110)] [param: MarshalAs(UnmanagedType.BStr), In] set; }
     }
 
-    [ComImport, TypeIdentifier, Guid("91493484-5A91-11CF-8700-00AA0060263B")]
-    public interface TextFrame
+    [ComImport, Guid("91493484-5A91-11CF-8700-00AA0060263B")]
+    public partial interface TextFrame
     {
         MsoTriState HasText { [DispId(0x7d3)] get; }
         TextRange TextRange { [return: MarshalAs(UnmanagedType.Interface)] [DispId(0x7d4)] get; }
         MsoVerticalAnchor VerticalAnchor { [DispId(0x7d7)] get; [param: In] [DispId(0x7d7)] set; }
     }
 
-    [ComImport, TypeIdentifier, Guid("9149348F-5A91-11CF-8700-00AA0060263B"), DefaultMember("Text")]
-    public interface TextRange : Collection, IEnumerable
+    [ComImport, Guid("9149348F-5A91-11CF-8700-00AA0060263B"), DefaultMember("Text")]
+    public partial interface TextRange : Collection, IEnumerable
     {
         [DispId(0x7da)]
         [return: MarshalAs(UnmanagedType.Interface)]
@@ -190,14 +191,14 @@ namespace PowerPoint
         TextRange Find([In, MarshalAs(UnmanagedType.BStr)] string FindWhat, [In] int After = 0, [In] MsoTriState MatchCase = MsoTriState.msoFalse, [In] MsoTriState WholeWords = MsoTriState.msoFalse);
     }
 
-    [TypeIdentifier, ComImport, Guid("914934DC-5A91-11CF-8700-00AA0060263B")]
-    public interface TimeLine
+    [ComImport, Guid("914934DC-5A91-11CF-8700-00AA0060263B")]
+    public partial interface TimeLine
     {
         Sequence MainSequence { [return: MarshalAs(UnmanagedType.Interface)] [DispId(0x7d3)] get; }
     }
 
-    [ComImport, Guid("91493442-5A91-11CF-8700-00AA0060263B"), TypeIdentifier, DefaultMember("Name")]
-    public interface _Application
+    [ComImport, Guid("91493442-5A91-11CF-8700-00AA0060263B"), DefaultMember("Name")]
+    public partial interface _Application
     {
         Presentations Presentations { [DispId(0x7d1)] [return: MarshalAs(UnmanagedType.Interface)] get; }
         /// <summary>
@@ -208,8 +209,8 @@ namespace PowerPoint
         void Quit();
     }
 
-    [Guid("9149349D-5A91-11CF-8700-00AA0060263B"), ComImport, TypeIdentifier]
-    public interface _Presentation
+    [Guid("9149349D-5A91-11CF-8700-00AA0060263B"), ComImport]
+    public partial interface _Presentation
     {
         Slides Slides { [return: MarshalAs(UnmanagedType.Interface)] [DispId(0x7db)] get; }
         PageSetup PageSetup { [return: MarshalAs(UnmanagedType.Interface)] [DispId(0x7dc)] get; }

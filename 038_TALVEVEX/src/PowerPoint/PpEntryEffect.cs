@@ -1,14 +1,13 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace PowerPoint
+namespace Microsoft.Office.Interop.PowerPoint
 {
 	/// <summary>
 	/// Values are explicit and must equal the library's. Most are built as a group number times 256
 	/// plus a variant index. For example, Cut is 257 (1·256+1), BlindsVertical is 770 (3·256+2) and
 	/// FlyFromLeft is 3329 (13·256+1).
 	/// </summary>
-	[TypeIdentifier("44720440-94bf-4940-926d-4f38fecf2a48", "PowerPoint.PpEntryEffect")]
 	[Guid("B5A60D8C-605C-4784-BA39-FB4B9AAEEA01")]
 	public enum PpEntryEffect
 	{

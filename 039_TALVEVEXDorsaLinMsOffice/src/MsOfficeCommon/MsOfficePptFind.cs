@@ -3,7 +3,6 @@ using Microsoft.Office.Interop.PowerPoint;
 using Microsoft.Office.Core;
 using TALVEVEX.DorsaLin.Log;
 using System.Text;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Table;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
 using Shape = Microsoft.Office.Interop.PowerPoint.Shape;
 

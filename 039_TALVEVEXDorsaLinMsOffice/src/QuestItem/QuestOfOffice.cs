@@ -701,10 +701,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.QuestItem
             // Despite the name, Word is opened with ReadOnly false. Closing with
             // wdDoNotSaveChanges is what keeps the file unchanged.
             object readOnly = false;
-            // The application is created by CLSID through Activator instead of new Application().
+            // The application is created by ProgID through Activator instead of new Application().
             // The field keeps it so that CloseApp can quit it.
             Guid CLSID_WORD = new Guid("000209FF-0000-0000-C000-000000000046");
-            Type wordType = Type.GetTypeFromCLSID(CLSID_WORD);
+            Type wordType = Type.GetTypeFromProgID("Word.Application");
             objAppWord = (Microsoft.Office.Interop.Word.Application)Activator.CreateInstance(wordType);
             Microsoft.Office.Interop.Word.Document _doc = objAppWord.Documents.Open(ref fileName, ref oMissing, ref oMissing, ref oMissing,
                   ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing,
@@ -723,7 +723,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.QuestItem
         private object InitExcelWorBookCom(string fileFullName)
         {
             Guid GUID = new Guid("00024500-0000-0000-C000-000000000046");
-            Type t = Type.GetTypeFromCLSID(GUID);
+            Type t = Type.GetTypeFromProgID("Excel.Application");
             objAppExcel = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(t);
             object isReadOnly = true;
             Microsoft.Office.Interop.Excel.Workbook workbook = objAppExcel.Workbooks.Open(fileFullName, System.Type.Missing,
@@ -743,7 +743,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.QuestItem
         private object InitPptPresCom(string fileFullName)
         {
             Guid GUID = new Guid("91493441-5A91-11CF-8700-00AA0060263B");
-            Type t = Type.GetTypeFromCLSID(GUID);
+            Type t = Type.GetTypeFromProgID("PowerPoint.Application");
             objAppPpt = (Microsoft.Office.Interop.PowerPoint.Application)Activator.CreateInstance(t);
 
             Microsoft.Office.Interop.PowerPoint.Presentation _presentation = objAppPpt.Presentations.Open(

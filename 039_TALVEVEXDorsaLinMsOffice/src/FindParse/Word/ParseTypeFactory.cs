@@ -1,9 +1,5 @@
 using System;
-using TALVEVEX.DorsaLin.Common.Constants;
-using TALVEVEX.DorsaLin.Common;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.PptParseParam;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com.DocManipulate;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com.DocFactory;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParseParam;

@@ -5,7 +5,6 @@ using TALVEVEX.DorsaLin.Log;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel;
 using TALVEVEX.DorsaLin.DorsaLinRule;
 using TALVEVEX.DorsaLin.DorsaLinRule.BaseClass;
-using TALVEVEX.DorsaLin.ConfigUtils;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.ExcelParseParam;
 using TALVEVEX.DorsaLin.MsOffice.MsOfficeCommon;
 

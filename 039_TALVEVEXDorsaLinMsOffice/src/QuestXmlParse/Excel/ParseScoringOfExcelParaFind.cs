@@ -3,6 +3,7 @@ using System.Xml;
 
 using TALVEVEX.DorsaLin.CommonUtils;
 using TALVEVEX.DorsaLin.DorsaLinRule;
+using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.ExcelParseParam;
 using TALVEVEX.DorsaLin.MsOffice.MsOfficeCommon;
 

@@ -1,14 +1,8 @@
 using TALVEVEX.DorsaLin.CommonUtils;
-using TALVEVEX.DorsaLin.FindParse;
-using TALVEVEX.DorsaLin.FindParse.Excel.ExcelParseParam;
-using TALVEVEX.DorsaLin.GeneratScoringResource;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.ExcelParseParam;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Binary;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml.ExcelParseParam;
 using TALVEVEX.DorsaLin.DorsaLinRule;
-using TALVEVEX.DorsaLin.DorsaLinRule.ResourceQuestEntity;
 using System.Xml;
 
 

@@ -1,11 +1,9 @@
 using System.Xml;
-using TALVEVEX.DorsaLin.Common;
 using TALVEVEX.DorsaLin.Log;
 using TALVEVEX.DorsaLin.MsOffice.QuestXmlParse.Word;
 using TALVEVEX.DorsaLin.MsOffice.MsOfficeCommon;
 using TALVEVEX.DorsaLin.DorsaLinRule.BaseClass;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel;
-using TALVEVEX.DorsaLin.Config;
 using TALVEVEX.DorsaLin.DorsaLinRule;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.PptParseParam;

@@ -1,12 +1,9 @@
 using TALVEVEX.DorsaLin.CommonUtils;
-using TALVEVEX.DorsaLin.FindParse;
-using TALVEVEX.DorsaLin.GeneratScoringResource;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.PptParseParam;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
 using TALVEVEX.DorsaLin.MsOffice.MsOfficeCommon;
 using TALVEVEX.DorsaLin.DorsaLinRule;
-using TALVEVEX.DorsaLin.DorsaLinRule.ResourceQuestEntity;
 using System.Xml;
 
 

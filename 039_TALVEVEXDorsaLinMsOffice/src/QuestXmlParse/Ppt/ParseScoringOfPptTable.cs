@@ -13,7 +13,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.QuestXmlParse.Ppt
         /// </summary>
         protected override TALVEVEX.DorsaLin.DorsaLinRule.IFindParseParam ParseFindParam(XmlElement xe)
         {
-            PptParseParam.AbstractPptParseParamOfTable pptParseParamObj = PptParseTypeFactory.GetParserOfPptTableByType(base.ParseType);
+            FindParse.PowerPoint.PptParseParam.AbstractPptParseParamOfTable pptParseParamObj = PptParseTypeFactory.GetParserOfPptTableByType(base.ParseType);
 
             // Slide, table, row, column and cell-type attributes are converted by SetFindParam;
             // the linked workbook name is stored as raw text.

@@ -1,7 +1,6 @@
 using System.Xml;
 using TALVEVEX.DorsaLin.CommonUtils;
 using TALVEVEX.DorsaLin.Log;
-using TALVEVEX.DorsaLin.ConfigUtils;
 using TALVEVEX.DorsaLin.DorsaLinRule;
 using TALVEVEX.DorsaLin.DorsaLinRule.BaseClass;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParseParam;

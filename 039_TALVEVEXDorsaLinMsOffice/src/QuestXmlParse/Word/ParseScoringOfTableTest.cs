@@ -1,10 +1,8 @@
 using System.Xml;
-using TALVEVEX.DorsaLin.Common;
 using TALVEVEX.DorsaLin.Log;
 using TALVEVEX.DorsaLin.MsOffice.QuestXmlParse.Word;
 using TALVEVEX.DorsaLin.MsOffice.MsOfficeCommon;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com.DocFactory;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com;
 using TALVEVEX.DorsaLin.DorsaLinRule;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParseParam;

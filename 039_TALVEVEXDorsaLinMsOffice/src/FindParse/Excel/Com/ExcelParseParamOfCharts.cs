@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using TALVEVEX.DorsaLin.CommonUtils;
 using Microsoft.Office.Interop.Excel;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.ExcelParseParam;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
@@ -10,6 +11,47 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com
     public class ExcelParseParamOfCharts : AbstracExcelParseParamOfCharts
     {
         public const string StringSplitConst = ",";
+
+        public override TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer.IKsAnswer GetKsAnswer(object obj, string scoringResourcePath)
+        {
+            _Workbook wbk = obj as _Workbook;
+            if (wbk == null)
+                throw new IllegalMarkParamException("ExcelParseParamOfCharts", "不是要求的MSExcel._Workbook类型！");
+            ExcelChartsEnu prop = ExcelChartsEnu.NotSupport;
+            try
+            {
+                prop = (ExcelChartsEnu)Enum.Parse(typeof(ExcelChartsEnu), OpvbKey.PropKey, true);
+            }
+            catch (Exception)
+            {
+                prop = ExcelChartsEnu.NotSupport;
+            }
+            KsAnswerOfString answer = new KsAnswerOfString();
+            if (prop == ExcelChartsEnu.NotSupport)
+            {
+                answer.ErrInfo = "不支持的属性类型！";
+                return answer;
+            }
+            Worksheet ws = ExcelComUtils.FindSheet(wbk, SheetName, SheetNameAlias);
+            if (ws == null)
+            {
+                answer.ErrInfo = "参数指定的sheet:'" + SheetName + "'不存在！";
+                return answer;
+            }
+            // FndChartIndex is 1-based; 0 or less means the first chart.
+            int index = FndChartIndex > 0 ? FndChartIndex : 1;
+            dynamic charts = ws.ChartObjects();
+            if (charts.Count < index)
+            {
+                if (prop == ExcelChartsEnu.HasChart)
+                    answer.KsAnswerTxt = "false";
+                else
+                    answer.ErrInfo = "第" + index + "个图表不存在！";
+                return answer;
+            }
+            GetKsResult(prop, answer, charts.Item(index).Chart);
+            return answer;
+        }
 
         /// <summary>
         /// Each requested property fills either KsAnswerTxt or ErrInfo on ksResult. A COM failure

@@ -6,7 +6,6 @@ using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
 
 using TALVEVEX.DorsaLin.CommonUtils;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
-using TALVEVEX.DorsaLin.DataResource;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
 

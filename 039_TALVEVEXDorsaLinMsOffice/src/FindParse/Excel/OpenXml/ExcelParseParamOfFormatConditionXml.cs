@@ -7,7 +7,6 @@ using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using DocumentFormat.OpenXml.Spreadsheet;
 using DocumentFormat.OpenXml.Packaging;
 using TALVEVEX.DorsaLin.CommonUtils;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.ExcelKsAnswer;
 using A = DocumentFormat.OpenXml.Drawing;
 using DocumentFormat.OpenXml;
 using TALVEVEX.DorsaLin.Log;

@@ -1,19 +1,15 @@
 using System;
 using System.Linq;
 using Microsoft.Office.Interop.Word;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.OfXmlDocument;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.PptParseParam;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
-using TALVEVEX.DorsaLin.DorsaLinRule.Param.OpvbParam;
-using TALVEVEX.DorsaLin.DorsaLinRule.Param.QuestResultParam;
 using TALVEVEX.DorsaLin.CommonUtils;
 using TALVEVEX.DorsaLin.Log;
 using MSPowerPoint = Microsoft.Office.Interop.PowerPoint;
 using MSExcel = Microsoft.Office.Interop.Excel;
 using MSWord = Microsoft.Office.Interop.Word;
 using MSCore = Microsoft.Office.Core;
-using TALVEVEX.DorsaLin.MsOffice.ApplicationPool;
 namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
 {
     public class PptParseParamOfAnimationSettingCom : AbstractPptParseParamOfAnimationSetting

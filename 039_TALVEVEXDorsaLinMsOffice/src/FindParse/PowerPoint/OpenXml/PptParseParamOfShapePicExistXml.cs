@@ -157,7 +157,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                         if (duotoneTemp.Descendants<PresetColor>().FirstOrDefault() != null
                                             || duotoneTemp.Descendants<SystemColor>().FirstOrDefault() != null
                                             || duotoneTemp.Descendants<SchemeColor>().FirstOrDefault() != null
-                                            || duotoneTemp.Descendants<HslColor>().FirstOrDefault() != null
+                                            || duotoneTemp.Descendants<DocumentFormat.OpenXml.Drawing.HslColor>().FirstOrDefault() != null
                                             || duotoneTemp.Descendants<RgbColorModelHex>().FirstOrDefault() != null
                                             || duotoneTemp.Descendants<RgbColorModelPercentage>().FirstOrDefault() != null)
                                         {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.PptParseParam;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.PptParseParam.PowerPointOpenXml;
 using A = DocumentFormat.OpenXml.Drawing;
 using P = DocumentFormat.OpenXml.Presentation;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;

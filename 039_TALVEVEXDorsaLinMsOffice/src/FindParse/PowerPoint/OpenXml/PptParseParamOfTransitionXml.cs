@@ -6,8 +6,6 @@ using TALVEVEX.DorsaLin.CommonUtils;
 using TALVEVEX.DorsaLin.Log;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.PptParseParam;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
-using TALVEVEX.DorsaLin.MsOffice.MsOfficePpt;
-using TALVEVEX.DorsaLin.MsOffice.MsOfficeScoringPath;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using System;
 using System.Drawing;

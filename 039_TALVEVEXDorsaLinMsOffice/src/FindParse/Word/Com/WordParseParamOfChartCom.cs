@@ -3,7 +3,6 @@ using System.Text;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParseParam;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
-using TALVEVEX.DorsaLin.DorsaLinRule.Interface;
 using TALVEVEX.DorsaLin.Log;
 using MSWord = Microsoft.Office.Interop.Word;
 using TALVEVEX.DorsaLin.CommonUtils;

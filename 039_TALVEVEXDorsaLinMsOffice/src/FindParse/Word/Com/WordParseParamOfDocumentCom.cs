@@ -20,6 +20,64 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
 
         private const string PAGENUM = "PageNum";
 
+        public override IKsAnswer GetKsAnswer(object obj, string scoringResourcePath)
+        {
+            _Document doc = obj as _Document;
+            if (doc == null)
+                throw new IllegalMarkParamException("WordParseParamOfDocumentCom", "不是要求的MSWord._Document类型！");
+            WordDocumentEnum prop = WordDocumentEnum.NotSupport;
+            try
+            {
+                prop = (WordDocumentEnum)Enum.Parse(typeof(WordDocumentEnum), OpvbKey.PropKey, true);
+            }
+            catch (Exception)
+            {
+                prop = WordDocumentEnum.NotSupport;
+            }
+            KsAnswerOfString answer = new KsAnswerOfString();
+            string msg;
+            object findText = Find;
+            switch (prop)
+            {
+                case WordDocumentEnum.Find:
+                    answer.KsAnswerTxt = FindTextOfAllDoc(doc, ref findText, -1, out msg).ToString().ToLower();
+                    answer.KsAnswerDescription = msg;
+                    break;
+                case WordDocumentEnum.PageFind:
+                    answer.KsAnswerTxt = FindTextOfAllDoc(doc, ref findText, PageIndex, out msg).ToString().ToLower();
+                    answer.KsAnswerDescription = msg;
+                    break;
+                case WordDocumentEnum.FindFiles:
+                    answer.KsAnswerTxt = IsExistFile(doc.Path, Find).ToString().ToLower();
+                    break;
+                case WordDocumentEnum.SectionsCount:
+                    answer.KsAnswerTxt = doc.Sections.Count.ToString();
+                    break;
+                case WordDocumentEnum.TotalPages:
+                    answer.KsAnswerTxt = doc.ComputeStatistics(WdStatistic.wdStatisticPages).ToString();
+                    break;
+                case WordDocumentEnum.ProtectionType:
+                    answer.KsAnswerTxt = doc.ProtectionType.ToString();
+                    break;
+                case WordDocumentEnum.IsStyleExist:
+                    bool exist = false;
+                    foreach (Style style in doc.Styles)
+                        exist |= style.NameLocal == Find;
+                    answer.KsAnswerTxt = exist.ToString().ToLower();
+                    break;
+                case WordDocumentEnum.GetAllFieldCode:
+                    string codes = "";
+                    foreach (Field field in doc.Fields)
+                        codes += field.Code.Text.Trim() + ";";
+                    answer.KsAnswerTxt = codes;
+                    break;
+                default:
+                    answer.ErrInfo = "不支持的属性类型！";
+                    break;
+            }
+            return answer;
+        }
+
         #region 获取题库的值
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using Microsoft.Office.Interop.Word;
-using TALVEVEX.DorsaLin.MsOffice.Com;
 
 using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParseParam;

@@ -1,7 +1,6 @@
 using TALVEVEX.DorsaLin.CommonUtils;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParseParam;
-using TALVEVEX.DorsaLin.MsOffice.PreScoring.KnowledgeParse;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Drawing.Wordprocessing;

@@ -264,7 +264,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                                 switch (psPr.Path.Value)
                                 {
                                     case PathShadeTypeValues.Circle: sb.Append(string.Format("射线", psPr.Path.Value)); break;
-                                    case PathShadeTypeValues.Rectangle: sb.Append(string.Format("矩形", psPr.Path.Value)); break;
+                                    case PathShadeTypeValues.Rect: sb.Append(string.Format("矩形", psPr.Path.Value)); break;
                                     case PathShadeTypeValues.Shape: sb.Append(string.Format("路径", psPr.Path.Value)); break;
                                     default:
                                         break;
@@ -356,7 +356,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     }
                 }
                 // Reached only when no run in the searched range matched Find.
-                oKsAnswer.KsAnswerTxt = "全文中" + Find + "信息";
+                oKsAnswer.KsAnswerTxt = "全文中没有" + Find + "信息";
                 return oKsAnswer;
             }
             //【指定文本匹配IsTextEffectReflectionExist样式样例】
@@ -601,7 +601,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             switch (psPr.Path.Value)
                             {
                                 case PathShadeTypeValues.Circle: sb.Append(string.Format("射线", psPr.Path.Value)); break;
-                                case PathShadeTypeValues.Rectangle: sb.Append(string.Format("矩形", psPr.Path.Value)); break;
+                                case PathShadeTypeValues.Rect: sb.Append(string.Format("矩形", psPr.Path.Value)); break;
                                 case PathShadeTypeValues.Shape: sb.Append(string.Format("路径", psPr.Path.Value)); break;
                                 default:
                                     break;

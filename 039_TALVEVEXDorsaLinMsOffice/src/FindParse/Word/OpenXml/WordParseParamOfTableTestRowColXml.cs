@@ -9,7 +9,6 @@ using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParseParam;
 using TALVEVEX.DorsaLin.Log;
 using System.Text.RegularExpressions;
 using Ionic.Zip;
-using TALVEVEX.DorsaLin.IO;
 
 namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
 {

@@ -1,5 +1,4 @@
 using System;
-using TALVEVEX.DorsaLin.DorsaLinRule.FindParse;
 using TALVEVEX.DorsaLin.DorsaLinRule.BaseClass;
 
 namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParseParam

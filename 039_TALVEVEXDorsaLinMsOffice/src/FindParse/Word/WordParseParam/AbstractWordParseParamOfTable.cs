@@ -1,6 +1,4 @@
 using TALVEVEX.DorsaLin.CommonUtils;
-using TALVEVEX.DorsaLin.FindParse;
-using TALVEVEX.DorsaLin.FindParse.Excel.ExcelParseParam;
 using TALVEVEX.DorsaLin.DorsaLinRule;
 using TALVEVEX.DorsaLin.DorsaLinRule.BaseClass;
 

@@ -1,4 +1,3 @@
-using TALVEVEX.DorsaLin.XmlKeyProv.OperateXmlKeyProv;
 using TALVEVEX.DorsaLin.DorsaLinRule;
 using TALVEVEX.DorsaLin.CommonUtils;
 

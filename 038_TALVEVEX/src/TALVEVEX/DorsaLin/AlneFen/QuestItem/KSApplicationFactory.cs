@@ -1,4 +1,7 @@
 using System;
+using Word = Microsoft.Office.Interop.Word;
+using Excel = Microsoft.Office.Interop.Excel;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 namespace TALVEVEX.DorsaLin.AlneFen.QuestItem
 {
     /// <summary>

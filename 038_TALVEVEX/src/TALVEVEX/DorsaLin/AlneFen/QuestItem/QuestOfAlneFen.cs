@@ -482,7 +482,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.QuestItem
                 objAppPpt = KSApplicationFactory.GetApplication_PowerPoint();
 
                 // Opens the file read-only, with no title and no window.
-                objPresentation = objAppPpt.Presentations.Open(fileFullName, Microsoft.Office.Interop.PowerPoint.MsoTriState.msoTrue, Microsoft.Office.Interop.PowerPoint.MsoTriState.msoFalse, Microsoft.Office.Interop.PowerPoint.MsoTriState.msoFalse);
+                objPresentation = objAppPpt.Presentations.Open(fileFullName, Microsoft.Office.Core.MsoTriState.msoTrue, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse);
 
                 return objPresentation;
             }

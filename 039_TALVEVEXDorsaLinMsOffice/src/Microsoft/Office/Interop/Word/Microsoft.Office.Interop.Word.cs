@@ -1,11 +1,9 @@
 namespace Microsoft.Office.Interop.Word {
 
 /// <summary>
-/// Each TypeIdentifier type is an embedded interop type, matched to the Word type library by this
-/// GUID and full name, not by assembly. Editing the GUID or the name breaks that match with the
-/// installed Word.
+/// These were embedded interop types (TypeIdentifier); they are compiled into the Word stand-in in
+/// stubs/ as ordinary types, because a compiler ignores embedded types of a referenced assembly.
 /// </summary>
-[System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdProtectionType")]
 public enum WdProtectionType {
     /// <summary>
     /// wdNoProtection is -1 and wdAllowOnlyRevisions is 0, so a document with no protection never
@@ -18,7 +16,6 @@ public enum WdProtectionType {
     wdAllowOnlyReading = 3,
 }
 
-[System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdRelativeHorizontalPosition")]
 public enum WdRelativeHorizontalPosition {
     wdRelativeHorizontalPositionMargin = 0,
     wdRelativeHorizontalPositionPage = 1,
@@ -30,21 +27,18 @@ public enum WdRelativeHorizontalPosition {
     wdRelativeHorizontalPositionOuterMarginArea = 7,
 }
 
-[System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdRowAlignment")]
 public enum WdRowAlignment {
     wdAlignRowLeft = 0,
     wdAlignRowCenter = 1,
     wdAlignRowRight = 2,
 }
 
-[System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdRowHeightRule")]
 public enum WdRowHeightRule {
     wdRowHeightAuto = 0,
     wdRowHeightAtLeast = 1,
     wdRowHeightExactly = 2,
 }
 
-[System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdSaveOptions")]
 public enum WdSaveOptions {
     wdDoNotSaveChanges = 0,
     /// <summary>
@@ -55,7 +49,6 @@ public enum WdSaveOptions {
     wdPromptToSaveChanges = -2,
 }
 
-[System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdStatistic")]
 public enum WdStatistic {
     wdStatisticWords = 0,
     wdStatisticLines = 1,
@@ -66,7 +59,6 @@ public enum WdStatistic {
     wdStatisticFarEastCharacters = 6,
 }
 
-[System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdTabLeader")]
 public enum WdTabLeader {
     wdTabLeaderSpaces = 0,
     wdTabLeaderDots = 1,
@@ -76,7 +68,6 @@ public enum WdTabLeader {
     wdTabLeaderMiddleDot = 5,
 }
 
-[System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdTextOrientation")]
 public enum WdTextOrientation {
     wdTextOrientationHorizontal = 0,
     /// <summary>
@@ -90,7 +81,6 @@ public enum WdTextOrientation {
     wdTextOrientationVertical = 5,
 }
 
-[System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdTextureIndex")]
 public enum WdTextureIndex {
     wdTextureNone = 0,
     /// <summary>
@@ -151,7 +141,6 @@ public enum WdTextureIndex {
     wdTextureDiagonalCross = -12,
 }
 
-[System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdThemeColorIndex")]
 public enum WdThemeColorIndex {
     /// <summary>
     /// -1 marks a colour that comes from no theme slot. Real theme slots run from 0 to 15.
@@ -175,7 +164,6 @@ public enum WdThemeColorIndex {
     wdThemeColorText2 = 15,
 }
 
-[System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdTofFormat")]
 public enum WdTofFormat {
     wdTOFTemplate = 0,
     wdTOFClassic = 1,
@@ -185,7 +173,6 @@ public enum WdTofFormat {
     wdTOFSimple = 5,
 }
 
-[System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdVerticalAlignment")]
 public enum WdVerticalAlignment {
     wdAlignVerticalTop = 0,
     wdAlignVerticalCenter = 1,
@@ -193,7 +180,6 @@ public enum WdVerticalAlignment {
     wdAlignVerticalBottom = 3,
 }
 
-[System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.WdWrapType")]
 public enum WdWrapType {
     wdWrapSquare = 0,
     wdWrapTight = 1,
@@ -213,8 +199,8 @@ public enum WdWrapType {
 /// An embedded COM interface carries only the members the grader uses. Its DispIds and the order of
 /// its members must match Word's, because calls are bound by vtable slot.
 /// </summary>
-[System.Runtime.InteropServices.ComImport, System.Runtime.InteropServices.Guid("00020962-0000-0000-C000-000000000046"), System.Runtime.InteropServices.TypeIdentifier, System.Reflection.DefaultMember("Caption")]
-public interface Window {
+[System.Runtime.InteropServices.ComImport, System.Runtime.InteropServices.Guid("00020962-0000-0000-C000-000000000046"), System.Reflection.DefaultMember("Caption")]
+public partial interface Window {
     Selection Selection {
         [System.Runtime.InteropServices.DispId(4)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
@@ -222,8 +208,8 @@ public interface Window {
     }
 }
 
-[System.Runtime.InteropServices.ComImport, System.Runtime.InteropServices.Guid("000209C3-0000-0000-C000-000000000046"), System.Runtime.InteropServices.TypeIdentifier]
-public interface WrapFormat {
+[System.Runtime.InteropServices.ComImport, System.Runtime.InteropServices.Guid("000209C3-0000-0000-C000-000000000046")]
+public partial interface WrapFormat {
     WdWrapType Type {
         [System.Runtime.InteropServices.DispId(100)]
         get;
@@ -237,13 +223,11 @@ public interface WrapFormat {
 /// These chart enums are embedded under the Word interop namespace, but they carry the Excel-style
 /// xl values that Word's chart objects use.
 /// </summary>
-[System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.XlAxisGroup")]
 public enum XlAxisGroup {
     xlPrimary = 1,
     xlSecondary = 2,
 }
 
-[System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.XlAxisType")]
 public enum XlAxisType {
     xlCategory = 1,
     /// <summary>
@@ -254,7 +238,6 @@ public enum XlAxisType {
     xlValue = 2,
 }
 
-[System.Runtime.InteropServices.TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.XlMarkerStyle")]
 public enum XlMarkerStyle {
     /// <summary>
     /// The large negative values are the shared Office constants, such as -4142 for "none". They
@@ -274,8 +257,8 @@ public enum XlMarkerStyle {
     xlMarkerStyleX = -4168,
 }
 
-[System.Runtime.InteropServices.ComImport, System.Runtime.InteropServices.Guid("00020970-0000-0000-C000-000000000046"), System.Runtime.InteropServices.TypeIdentifier, System.Reflection.DefaultMember("Name")]
-public interface _Application {
+[System.Runtime.InteropServices.ComImport, System.Runtime.InteropServices.Guid("00020970-0000-0000-C000-000000000046"), System.Reflection.DefaultMember("Name")]
+public partial interface _Application {
     Documents Documents {
         [System.Runtime.InteropServices.DispId(6)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
@@ -296,8 +279,8 @@ public interface _Application {
     void Quit([System.Runtime.InteropServices.In, System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] ref object SaveChanges, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] ref object OriginalFormat, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] ref object RouteDocument);
 }
 
-[System.Runtime.InteropServices.ComImport, System.Runtime.InteropServices.Guid("0002096B-0000-0000-C000-000000000046"), System.Runtime.InteropServices.TypeIdentifier, System.Reflection.DefaultMember("Name")]
-public interface _Document {
+[System.Runtime.InteropServices.ComImport, System.Runtime.InteropServices.Guid("0002096B-0000-0000-C000-000000000046"), System.Reflection.DefaultMember("Name")]
+public partial interface _Document {
     /// <summary>
     /// Application here is the coclass interface declared elsewhere in this assembly, not
     /// _Application.

@@ -1,4 +1,4 @@
-using Excel;
+using Microsoft.Office.Interop.Excel;
 
 
 namespace TALVEVEX.DorsaLin.AlneFen.FindParse.AlneFenQuestPropKey

@@ -1,4 +1,4 @@
-using Office;
+using Microsoft.Office.Core;
 using TALVEVEX.DorsaLin.AlneFen.FindParse;
 using TALVEVEX.DorsaLin.AlneFen.FindParse.AlneFenQuestPropKey;
 

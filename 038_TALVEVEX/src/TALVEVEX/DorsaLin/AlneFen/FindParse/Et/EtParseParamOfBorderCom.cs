@@ -2,7 +2,7 @@ using TALVEVEX.DorsaLin.Log;
 using System;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using TALVEVEX.DorsaLin.DorsaLinRule.BaseClass;
-using Excel;
+using Microsoft.Office.Interop.Excel;
 using TALVEVEX.DorsaLin.AlneFen.FindParse.AlneFenQuestPropKey;
 
 namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Et
@@ -50,6 +50,27 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Et
         /// <summary>
         /// Converts a border name to the COM border index used by Range.Borders.
         /// </summary>
+        /// <summary>
+        /// 读取 Row（为空时用 Range）区域中 BorderIndex 所指边框（BorderEnu 的序号）的线型或粗细。
+        /// </summary>
+        public override IKsAnswer GetKsAnswer(object obj, string scoringResourcePath)
+        {
+            _Workbook wbk = EtComUtils.GetWorkbook(obj, "EtParseParamOfBorderCom");
+            KsEtBorderEnum prop = EtComUtils.ParseKey<KsEtBorderEnum>(OpvbKey.PropKey);
+            KsAnswerOfString answer = new KsAnswerOfString();
+            if (prop == KsEtBorderEnum.NotSupport)
+            {
+                answer.ErrInfo = "不支持的属性类型！";
+                return answer;
+            }
+            Worksheet ws = EtComUtils.FindSheet(wbk, SheetName, SheetNameAlias, answer);
+            if (ws == null)
+                return answer;
+            dynamic border = ws.Range[string.IsNullOrEmpty(Row) ? Range : Row].Borders[GetBorderStyle((BorderEnu)BorderIndex)];
+            answer.KsAnswerTxt = Convert.ToString(prop == KsEtBorderEnum.LineStyle ? border.LineStyle : border.Weight);
+            return answer;
+        }
+
         public XlBordersIndex GetBorderStyle(EtParseParamOfBorderCom.BorderEnu BEnu)
         {
             // Stays 0 only for a value outside the enum, because every member is handled below.

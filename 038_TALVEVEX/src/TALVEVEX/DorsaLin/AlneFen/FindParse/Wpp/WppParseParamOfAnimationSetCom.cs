@@ -158,7 +158,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                                 {
                                     // Exit effects are skipped; only entrance and emphasis effects
                                     // can supply an answer.
-                                    if (objSlide.TimeLine.MainSequence[i].Exit == PowerPoint.MsoTriState.msoFalse)
+                                    if (objSlide.TimeLine.MainSequence[i].Exit == Microsoft.Office.Core.MsoTriState.msoFalse)
                                     {
                                         if (string.IsNullOrEmpty(ClassContent))
                                         {

@@ -1,4 +1,6 @@
 using System;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
+using Office = Microsoft.Office.Core;
 using TALVEVEX.DorsaLin.CommonUtils;
 using TALVEVEX.DorsaLin.DorsaLinRule.BaseClass;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
@@ -184,9 +186,9 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                     foreach (PowerPoint.Shape qs in objSlide.Shapes)
                     {
                         string content = "";
-                        if (qs.HasTextFrame == PowerPoint.MsoTriState.msoTrue)
+                        if (qs.HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)
                         {
-                            if (qs.TextFrame.HasText == PowerPoint.MsoTriState.msoTrue)
+                            if (qs.TextFrame.HasText == Microsoft.Office.Core.MsoTriState.msoTrue)
                             {//文本框
                                 content = qs.TextFrame.TextRange.Text;
                                 if (content.IndexOf(Find, StringComparison.OrdinalIgnoreCase) > -1)
@@ -195,7 +197,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                                     break;
                                 }
                             }
-                            else if (qs.HasTable == PowerPoint.MsoTriState.msoTrue)
+                            else if (qs.HasTable == Microsoft.Office.Core.MsoTriState.msoTrue)
                             {//表格
                                 int numOfCol = qs.Table.Columns.Count;
                                 int numOfRow = qs.Table.Rows.Count;
@@ -203,9 +205,9 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                                 {
                                     for (int b = 0; b < numOfCol; b++)
                                     {
-                                        if (qs.Table.Cell(a, b).Shape.HasTextFrame == PowerPoint.MsoTriState.msoTrue)
+                                        if (qs.Table.Cell(a, b).Shape.HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)
                                         {
-                                            if (qs.Table.Cell(a, b).Shape.TextFrame.HasText == PowerPoint.MsoTriState.msoTrue)
+                                            if (qs.Table.Cell(a, b).Shape.TextFrame.HasText == Microsoft.Office.Core.MsoTriState.msoTrue)
                                             {
                                                 content = qs.Table.Cell(a, b).Shape.TextFrame.TextRange.Text;
                                                 if (content.IndexOf(Find, StringComparison.OrdinalIgnoreCase) > -1)
@@ -237,7 +239,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                 }
                 // A shape without a text frame leaves result empty, which is reported as "not
                 // found" below.
-                if (objShape.HasTextFrame == PowerPoint.MsoTriState.msoTrue)
+                if (objShape.HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)
                 {
                     if (propKey == KsWppSlideFindEnum.Font)
                     {
@@ -267,7 +269,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                     }
                     else if (propKey == KsWppSlideFindEnum.Bold)
                     {
-                        result = objShape.TextFrame.TextRange.Font.Bold.Equals(PowerPoint.MsoTriState.msoTrue) ? "true" : "false";
+                        result = objShape.TextFrame.TextRange.Font.Bold.Equals(Microsoft.Office.Core.MsoTriState.msoTrue) ? "true" : "false";
                     }
                     else if (propKey == KsWppSlideFindEnum.Color)
                     {
@@ -341,13 +343,13 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                             result = "false";
                             // A placeholder counts as a picture only when the picture it holds is
                             // embedded or linked.
-                            if (objShape.Type == PowerPoint.MsoShapeType.msoPicture || objShape.Type == PowerPoint.MsoShapeType.msoLinkedPicture)
+                            if (objShape.Type == Microsoft.Office.Core.MsoShapeType.msoPicture || objShape.Type == Microsoft.Office.Core.MsoShapeType.msoLinkedPicture)
                             {
                                 result = "true";
                             }
-                            else if (objShape.Type == PowerPoint.MsoShapeType.msoPlaceholder)
+                            else if (objShape.Type == Microsoft.Office.Core.MsoShapeType.msoPlaceholder)
                             {// 占位符
-                                if (objShape.PlaceholderFormat.ContainedType == PowerPoint.MsoShapeType.msoPicture || objShape.PlaceholderFormat.ContainedType == PowerPoint.MsoShapeType.msoLinkedPicture)
+                                if (objShape.PlaceholderFormat.ContainedType == Microsoft.Office.Core.MsoShapeType.msoPicture || objShape.PlaceholderFormat.ContainedType == Microsoft.Office.Core.MsoShapeType.msoLinkedPicture)
                                 {
                                     result = "true";
                                 }
@@ -370,7 +372,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                         }
                         else if (propKey == KsWppSlideFindEnum.ShapeLockAspectRatio)
                         {
-                            result = objShape.LockAspectRatio.Equals(PowerPoint.MsoTriState.msoTrue) ? "true" : "false";
+                            result = objShape.LockAspectRatio.Equals(Microsoft.Office.Core.MsoTriState.msoTrue) ? "true" : "false";
                         }
                         // Stop at the requested shape. When the loop ends, objShape points at it,
                         // or at the last shape.
@@ -415,16 +417,16 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
             {
                 return string.Empty;
             }
-            if (objSlide.Shapes[TextFrame].HasTextFrame == PowerPoint.MsoTriState.msoTrue)
+            if (objSlide.Shapes[TextFrame].HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)
             {
-                if (objSlide.Shapes[TextFrame].TextFrame.HasText == PowerPoint.MsoTriState.msoTrue)
+                if (objSlide.Shapes[TextFrame].TextFrame.HasText == Microsoft.Office.Core.MsoTriState.msoTrue)
                 {//文本框
                     string content = objSlide.Shapes[TextFrame].TextFrame.TextRange.Text;
                     fileCount.Append(content);
                 }
                 // This check sits inside the HasTextFrame check, so a table is only read when its
                 // shape also reports a text frame.
-                if (objSlide.Shapes[TextFrame].HasTable == PowerPoint.MsoTriState.msoTrue)
+                if (objSlide.Shapes[TextFrame].HasTable == Microsoft.Office.Core.MsoTriState.msoTrue)
                 {
                     int numOfCol = objSlide.Shapes[TextFrame].Table.Columns.Count;
                     int numOfRow = objSlide.Shapes[TextFrame].Table.Rows.Count;
@@ -432,9 +434,9 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                     {
                         for (int b = 0; b < numOfCol; b++)
                         {
-                            if (objSlide.Shapes[TextFrame].Table.Cell(a, b).Shape.HasTextFrame == PowerPoint.MsoTriState.msoTrue)
+                            if (objSlide.Shapes[TextFrame].Table.Cell(a, b).Shape.HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)
                             {
-                                if (objSlide.Shapes[TextFrame].Table.Cell(a, b).Shape.TextFrame.HasText == PowerPoint.MsoTriState.msoTrue)
+                                if (objSlide.Shapes[TextFrame].Table.Cell(a, b).Shape.TextFrame.HasText == Microsoft.Office.Core.MsoTriState.msoTrue)
                                 {
                                     string content = objSlide.Shapes[TextFrame].Table.Cell(a, b).Shape.TextFrame.TextRange.Text;
                                     fileCount.AppendLine(content);

@@ -149,7 +149,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                 // shapes that hold a table, starting at 1.
                 for (int i = 1; i <= shapesNum; i++)
                 {
-                    if (objSlide.Shapes[i].HasTable == PowerPoint.MsoTriState.msoTrue)
+                    if (objSlide.Shapes[i].HasTable == Microsoft.Office.Core.MsoTriState.msoTrue)
                     {
                         curTablNum = curTablNum + 1;
 
@@ -196,7 +196,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                 int curTablNum = 0;
                 for (int i = 1; i <= shapesNum; i++)
                 {
-                    if (objSlide.Shapes[i].HasTable == PowerPoint.MsoTriState.msoTrue)
+                    if (objSlide.Shapes[i].HasTable == Microsoft.Office.Core.MsoTriState.msoTrue)
                     {
                         curTablNum = curTablNum + 1;
                         if (curTablNum == TableNum)
@@ -222,7 +222,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                 // TableNum; a linked object must have LinkedExcelName in its source path.
                 for (int i = 1; i <= objSlide.Shapes.Count; i++)
                 {
-                    if (objSlide.Shapes[i].Type == PowerPoint.MsoShapeType.msoLinkedOLEObject)
+                    if (objSlide.Shapes[i].Type == Microsoft.Office.Core.MsoShapeType.msoLinkedOLEObject)
                     {
                         if (objSlide.Shapes[i].LinkFormat != null)
                         {
@@ -234,7 +234,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                             }
                         }
                     }
-                    else if (objSlide.Shapes[i].Type == PowerPoint.MsoShapeType.msoEmbeddedOLEObject)
+                    else if (objSlide.Shapes[i].Type == Microsoft.Office.Core.MsoShapeType.msoEmbeddedOLEObject)
                     {
                         if (objSlide.Shapes[i].OLEFormat != null && !string.IsNullOrEmpty(objSlide.Shapes[i].OLEFormat.ProgID))
                         {
@@ -259,7 +259,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                 int num = 0;
                 for (int i = 1; i <= objSlide.Shapes.Count; i++)
                 {
-                    if (objSlide.Shapes[i].Type == PowerPoint.MsoShapeType.msoLinkedOLEObject)
+                    if (objSlide.Shapes[i].Type == Microsoft.Office.Core.MsoShapeType.msoLinkedOLEObject)
                     {
                         num++;
                         if (num == TableNum)
@@ -283,7 +283,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                 int curTablNum = 0;
                 for (int i = 1; i <= shapesNum; i++)
                 {
-                    if (objSlide.Shapes[i].HasTable == PowerPoint.MsoTriState.msoTrue)
+                    if (objSlide.Shapes[i].HasTable == Microsoft.Office.Core.MsoTriState.msoTrue)
                     {
                         curTablNum = curTablNum + 1;
                         // TableNum -1 takes the first table on the slide, since the branch returns
@@ -361,7 +361,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
             int curTablNum = 0;
             for (int i = 1; i <= shapesNum; i++)
             {
-                if (objSlide.Shapes[i].HasTable == PowerPoint.MsoTriState.msoTrue)
+                if (objSlide.Shapes[i].HasTable == Microsoft.Office.Core.MsoTriState.msoTrue)
                 {
                     curTablNum = curTablNum + 1;
                     if (curTablNum == tableNum)
@@ -373,7 +373,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                         {
 
                             if (shapeTbl.Cell(tblRow, tblCol).Shape.HasTextFrame
-                                == PowerPoint.MsoTriState.msoTrue)
+                                == Microsoft.Office.Core.MsoTriState.msoTrue)
                             {
                                 return shapeTbl.Cell(tblRow, tblCol).Shape.TextFrame.TextRange.Text;
                             }

@@ -1,7 +1,8 @@
 using System;
 using TALVEVEX.DorsaLin.DorsaLinRule.BaseClass;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
-using PowerPoint;
+using Microsoft.Office.Interop.PowerPoint;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 using TALVEVEX.DorsaLin.Log;
 using TALVEVEX.DorsaLin.AlneFen.FindParse.AlneFenQuestPropKey;
 using TALVEVEX.DorsaLin.CommonUtils;

@@ -3,7 +3,7 @@ using TALVEVEX.DorsaLin.DorsaLinRule.BaseClass;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 
 using TALVEVEX.DorsaLin.AlneFen.FindParse.AlneFenQuestPropKey;
-using Word;
+using Microsoft.Office.Interop.Word;
 using TALVEVEX.DorsaLin.CommonUtils;
 using TALVEVEX.DorsaLin.Log;
 

@@ -3,7 +3,7 @@ using TALVEVEX.DorsaLin.CommonUtils;
 using TALVEVEX.DorsaLin.DorsaLinRule.BaseClass;
 using TALVEVEX.DorsaLin.DorsaLinRule;
 using Office = Microsoft.Office.Core;
-using Word = KINGSOFT.WPS.INTEROP.WPS;
+using Word = Microsoft.Office.Interop.Word;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using TALVEVEX.DorsaLin.AlneFen.FindParse.AlneFenQuestPropKey;
 using TALVEVEX.DorsaLin.Log;

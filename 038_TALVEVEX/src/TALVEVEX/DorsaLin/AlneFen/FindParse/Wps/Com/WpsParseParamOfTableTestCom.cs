@@ -8,7 +8,8 @@ using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 
 using TALVEVEX.DorsaLin.CommonUtils;
 
-using Word;
+using Microsoft.Office.Interop.Word;
+using Word = Microsoft.Office.Interop.Word;
 
 
 

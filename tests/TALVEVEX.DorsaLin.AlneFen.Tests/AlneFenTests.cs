@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using TALVEVEX.DorsaLin.AlneFen.AlneFenCommon;
+using TALVEVEX.DorsaLin.AlneFen.FindParse.Et;
+using TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com;
+using TALVEVEX.DorsaLin.AlneFen.QuestXmlParse;
+using TALVEVEX.DorsaLin.AlneFen.QuestXmlParse.Et;
+using TALVEVEX.DorsaLin.AlneFen.QuestXmlParse.Wpp;
+using TALVEVEX.DorsaLin.AlneFen.QuestXmlParse.Wps;
+using TALVEVEX.DorsaLin.CommonUtils;
+using TALVEVEX.DorsaLin.DorsaLinRule.Office;
+using Xunit;
+
+namespace TALVEVEX.DorsaLin.AlneFen.Tests
+{
+    public class AlneFenTests
+    {
+        [Fact]
+        public void WpsScoringReachesTheApplicationStartAndReportsItsFailure()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "alnefen-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                File.WriteAllText(Path.Combine(dir, "answer.wps"), "not empty");
+                string xml = Path.Combine(dir, "score.xml");
+                File.WriteAllText(xml, "<QuestItem QuestCode='W1'><File FileName='answer.wps' OfficeType='4' ParseType='1'>"
+                    + "<Point WepName='p' WepType='ParaFind' IsSingleMarkRule='0'><MarkRuleGroup RuleOperType='0' FullScore='2'><MarkRule>"
+                    + "<FindParams PropKey='Bold' Para='1' Find='Hello'/><StdAnswer AnsType='0'><Value>true</Value></StdAnswer>"
+                    + "</MarkRule></MarkRuleGroup></Point></File></QuestItem>");
+                string desc;
+                var quest = new AlneFenParseQuestScoreXml().ParseXml(xml, 0);
+                Assert.Throws<ScoringFileErrorException>(() => quest.CalcFinalScore(dir, dir, out desc));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Theory]
+        [InlineData(4, "parafind", typeof(WpsParseScoringOfParaFind))]
+        [InlineData(5, "ParaFind", typeof(EtParseScoringOfParaFind))]
+        [InlineData(5, "Border", typeof(EtParseScoringOfBorder))]
+        [InlineData(6, "Transition", typeof(WppParseScoringOfTransition))]
+        [InlineData(4, "Border", null)]
+        [InlineData(1, "ParaFind", null)]
+        public void DocumentKindAndRuleTypePickTheParser(int officeType, string wepType, Type expected)
+        {
+            var parser = AlneFenXmlSimpleFactory.GetParserByType(officeType, wepType, 1);
+            Assert.Equal(expected, parser == null ? null : parser.GetType());
+        }
+
+        [Theory]
+        [InlineData("42", "初号")]
+        [InlineData("10.5", "五号")]
+        [InlineData("10.50", "10.50")]
+        [InlineData("9999999", "混合型")]
+        public void PointSizeTextBecomesItsChineseSizeName(string size, string expected)
+        {
+            PublicFuncOfAlneFen.Wps_FontNumb(ref size);
+            Assert.Equal(expected, size);
+        }
+
+        [Theory]
+        [InlineData(595.3f, 21.0)]
+        [InlineData(0f, 0.0)]
+        public void PointsBecomeCentimetres(float points, double cm)
+        {
+            Assert.Equal(cm, AlneFenConvert.PToCm(points));
+        }
+
+        [Fact]
+        public void CheckersRefuseAnObjectThatIsNotTheirDocument()
+        {
+            var key = new OfficePropValueBase { PropKey = "Bold" };
+            Assert.Throws<IllegalMarkParamException>(() => new WpsParseParamOfParaFindCom { OpvbKey = key }.GetKsAnswer("file.docx", ""));
+            Assert.Throws<IllegalMarkParamException>(() => new EtParseParamOfParaFindCom { OpvbKey = key }.GetKsAnswer("file.xlsx", ""));
+        }
+    }
+}
