@@ -115,6 +115,17 @@ namespace TALVEVEX.DorsaLin.BasicOperAndNet.Tests
         }
 
         [Fact]
+        public void MailSentByTheOESimulatorIsFound()
+        {
+            // The store as the OE simulator itself writes it: its seed, then a mail sent through its service.
+            WELSAVIO.OE.Common.InitInfo.StudentPath = ks;
+            WELSAVIO.OE.Common.InitInfo.OEDataPath = Path.Combine(ks, WELSAVIO.OE.Common.InitInfo.OEDataFile);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "oe.data"), WELSAVIO.OE.Common.InitInfo.OEDataPath);
+            new WELSAVIO.OE.BLL.OutlookService().AddEamil(WELSAVIO.OE.Common.InitInfo.SendboxsName, new WELSAVIO.OE.Model.Email { From = "TALVEVEX", To = "bob@a.com", Subject = "Hi", Content = "please see", Time = DateTime.Now });
+            Assert.Equal(2, Score("Outlook", "PropKey='MailIsExist' PropKeyParam='Sendboxs' To='bob@a.com' Subject='Hi' FileName='oe.data'"));
+        }
+
+        [Fact]
         public void EmptyMailStoreIsAnError()
         {
             File.WriteAllText(Path.Combine(ks, "oe.dat"), "");
