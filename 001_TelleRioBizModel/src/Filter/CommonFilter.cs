@@ -3,6 +3,7 @@ using System.Linq;
 using System.Linq.Dynamic;
 using System.Linq.Expressions;
 using LinqKit;
+using LinqKit.Core;
 
 namespace TelleRio.Biz.Model.Filter {
 	public class CommonFilter<T> : IFilter<T> where T : class {
@@ -62,7 +63,7 @@ namespace TelleRio.Biz.Model.Filter {
 		) {
 			string filterExpression = GetFilterExpression();
 			// Value becomes the @0, @1 … parameters that the generated expression refers to.
-			return DynamicExpression.ParseLambda<T, bool>(filterExpression, Value);
+			return System.Linq.Dynamic.DynamicExpression.ParseLambda<T, bool>(filterExpression, Value);
 		}
 
 		// 不建议使用这种过滤方式

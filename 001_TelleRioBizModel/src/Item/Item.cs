@@ -7,8 +7,6 @@ using TelleRio.Biz.Model.Attribute;
 using TelleRio.Biz.Model.Item.Utils;
 using TelleRio.Biz.Model.Mark.Standard;
 using TelleRio.Infrastructure.DataType;
-using ItemPoolPlatform.Biz.Model.ItemPool.Utils;
-using Attribute = TelleRio.Biz.Model.Attribute.Attribute;
 
 namespace TelleRio.Biz.Model.Item
 {

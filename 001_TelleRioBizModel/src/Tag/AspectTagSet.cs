@@ -124,7 +124,7 @@ namespace TelleRio.Biz.Model.Tag
         /// <returns></returns>
         public List<AspectTag> ToTagList()
         {
-            return this.tags.ToList();
+            return this.tags.ToList<AspectTag>();
         }
 
 

@@ -10,7 +10,7 @@ namespace TelleRio.Infrastructure.DataType
     {
         public const int Empty = -1;
 
-        public static bool IsEmpty(int index)
+        public static bool IsEmpty(this int index)
         {
             return index == Empty;
         }
@@ -18,17 +18,17 @@ namespace TelleRio.Infrastructure.DataType
         /// <summary>
         /// 是首个索引或空索引（即没有上一个）
         /// </summary>
-        public static bool IsMinOrEmpty(int index)
+        public static bool IsMinOrEmpty(this int index)
         {
             return index <= 0;
         }
 
-        public static bool InRangeWithCount(int index, int count)
+        public static bool InRangeWithCount(this int index, int count)
         {
             return index >= 0 && index < count;
         }
 
-        public static bool OutOfRangeWithCount(int index, int count)
+        public static bool OutOfRangeWithCount(this int index, int count)
         {
             return !InRangeWithCount(index, count);
         }
@@ -36,7 +36,7 @@ namespace TelleRio.Infrastructure.DataType
         /// <summary>
         /// 超出插入范围（可插入位置为 0 到 count）
         /// </summary>
-        public static bool OutOfInsertRange(int index, int count)
+        public static bool OutOfInsertRange(this int index, int count)
         {
             return index < 0 || index > count;
         }
@@ -49,12 +49,12 @@ namespace TelleRio.Infrastructure.DataType
     {
         public const int Zero = 0;
 
-        public static bool IsZero(int count)
+        public static bool IsZero(this int count)
         {
             return count == Zero;
         }
 
-        public static bool IsGreaterThanZero(int count)
+        public static bool IsGreaterThanZero(this int count)
         {
             return count > Zero;
         }

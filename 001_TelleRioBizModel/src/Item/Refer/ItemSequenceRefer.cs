@@ -21,7 +21,7 @@ namespace TelleRio.Biz.Model.Item.Refer
             {
                 return null;
             }
-            return itemCollection.GetItemByIndex(index);
+            return System.Linq.Enumerable.ElementAt(itemCollection.EnumItems(), index);
         }
     }
 }

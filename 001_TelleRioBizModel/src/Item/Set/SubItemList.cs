@@ -5,19 +5,19 @@ using TelleRio.Infrastructure.DataType;
 
 namespace TelleRio.Biz.Model.Item.Set
 {
-    public class SubItemList : List<Paper.Item.SubItem>, ISubItemCollection
+    public class SubItemList : List<SubItem>, ISubItemCollection
     {
         public SubItemList(): base() { }
-        public SubItemList(IEnumerable<Paper.Item.SubItem> collection)
+        public SubItemList(IEnumerable<SubItem> collection)
             : base(collection) { }
 
         #region ISubItemCollection 成员
 
-        public bool ContainsSubItem(Paper.Item.SubItem obj) {
+        public bool ContainsSubItem(SubItem obj) {
             return this.Exists(subItem => subItem.SID.Equals(obj.SID));
         }
 
-        public IEnumerable<Paper.Item.SubItem> EnumSubItems() {
+        public IEnumerable<SubItem> EnumSubItems() {
             return this;
         }
 
@@ -25,17 +25,17 @@ namespace TelleRio.Biz.Model.Item.Set
             return this.Count;
         }
 
-        public Paper.Item.SubItem GetSubItemByIndex(int index) {
+        public SubItem GetSubItemByIndex(int index) {
             return this[index];
         }
 
-        public Paper.Item.SubItem GetSubItemBySID(string subItemSID) {
+        public SubItem GetSubItemBySID(string subItemSID) {
             return Find(subItem => Identifier.EqualSID(subItem.SID, subItemSID));
         }
 
         public SubItemList GetSubItemsByItemViewSeq(int itemViewSeq) {
             SubItemList subItemList = new SubItemList();
-            foreach (Paper.Item.SubItem subItem in this) {
+            foreach (SubItem subItem in this) {
                 if (subItem.ItemViewSeq == itemViewSeq) {
                     subItemList.Add(subItem);
                 }

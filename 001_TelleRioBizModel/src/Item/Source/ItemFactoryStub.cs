@@ -1,4 +1,4 @@
-using TelleRio.Biz.Model.Item.ItemFamily;
+using static TelleRio.Biz.Model.Item.ItemFamily;
 
 namespace TelleRio.Biz.Model.Item.Source
 {

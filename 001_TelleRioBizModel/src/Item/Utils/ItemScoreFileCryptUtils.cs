@@ -1,4 +1,5 @@
 using TelleRio.Support.Functions.Security;
+using AES = TALVEVEX.DorsaLin.CommonUtils.AES;
 using System;
 using System.IO;
 using System.Security.Cryptography;
@@ -151,12 +152,11 @@ namespace TelleRio.Biz.Model.Item.Utils
             {
                 encoding = Encoding.UTF8;
             }
-            srcFullFilePath = srcFullFilePath.ToLower();
-            if (srcFullFilePath.EndsWith(".xml"))
+            if (srcFullFilePath.ToLower().EndsWith(".xml"))
             {
                 EncryptOfItemXmlFile(srcFullFilePath, destPath, targetFileName);
             }
-            else if (srcFullFilePath.EndsWith(".ini"))
+            else if (srcFullFilePath.ToLower().EndsWith(".ini"))
             {
                 EncryptOfItemXmlFileStub(srcFullFilePath, destPath, targetFileName, encoding);
             }
@@ -173,13 +173,12 @@ namespace TelleRio.Biz.Model.Item.Utils
             {
                 encoding = Encoding.UTF8;
             }
-            srcFullFilePath = srcFullFilePath.ToLower();
-            if (srcFullFilePath.EndsWith(".xml"))
+            if (srcFullFilePath.ToLower().EndsWith(".xml"))
             {
                 XmlDocument doc = DecryptOfItemXmlFile(srcFullFilePath);
                 return doc.OuterXml;
             }
-            else if (srcFullFilePath.EndsWith(".ini"))
+            else if (srcFullFilePath.ToLower().EndsWith(".ini"))
             {
                 return DecryptOfItemXmlFileStub(srcFullFilePath, encoding);
             }
@@ -244,7 +243,7 @@ namespace TelleRio.Biz.Model.Item.Utils
             {
                 encryptionMethod = EncryptedXml.XmlEncTripleDESUrl;
             }
-            else if (Key is DES)
+            else if (Key is System.Security.Cryptography.DES)
             {
                 encryptionMethod = EncryptedXml.XmlEncDESUrl;
             }

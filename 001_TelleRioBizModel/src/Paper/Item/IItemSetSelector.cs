@@ -37,22 +37,6 @@ namespace TelleRio.Biz.Model.Paper.Item
 
 
     /// <summary>
-    /// 选择器家族
-    /// </summary>
-    public class ItemSetSelectorFamily : Family
-    {
-        /// <summary>
-        /// 项目选择器的构造方法
-        /// </summary>
-        /// <param name="familyName"></param>
-        /// <param name="assemblyName"></param>
-        public ItemSetSelectorFamily(string familyName, string assemblyName)
-            : base(familyName, assemblyName)
-        {
-        }
-    }
-    
-    /// <summary>
     /// 项目集合标识选择器
     /// </summary>
     public class IdentifierItemSetSelector:IItemSetSelector

@@ -175,9 +175,7 @@ namespace TelleRio.Biz.Model.Paper.Item
             {
                 return encryptFilePath;
             }
-            // Replace removes every occurrence, including ones inside folder names, not just the
-            // trailing suffix: "a_cryp/b_cryp" becomes "a/b".
-            return encryptFilePath.Replace(FILE_NAME_SUFFIX_CRYP, string.Empty);
+            return encryptFilePath.Substring(0, encryptFilePath.Length - FILE_NAME_SUFFIX_CRYP.Length);
         }
 
         #endregion public methods...

@@ -7,7 +7,6 @@ using TelleRio.Biz.Model.Mark.Answer.Set;
 using TelleRio.Biz.Model.Paper.Page;
 using TelleRio.Biz.Model.Item.Element;
 using TelleRio.Infrastructure.DataType;
-using TelleRio.Biz.Model.Item.Interaction;
 using System.Diagnostics;
 
 namespace TelleRio.Biz.Model.Paper.Response

@@ -7,6 +7,7 @@ using TelleRio.Biz.Model.Item;
 
 namespace TelleRio.Biz.Model.Paper.Rule
 {
+    using Item = TelleRio.Biz.Model.Item;
     /// <summary>
     /// 相关系数
     /// </summary>
@@ -75,9 +76,7 @@ namespace TelleRio.Biz.Model.Paper.Rule
             SRStdFormula stdFormula1 = new SRStdFormula(attr1, ApplyRange);
             SRStdFormula stdFormula2 = new SRStdFormula(attr2, ApplyRange);
 
-            // The divisor uses items.Count(), the top-level item count, while the sums and the
-            // standard deviations use the leaf count in SubItem mode.
-            float div = items.Count() * Convert.ToSingle(stdFormula1.GetValue(items).FValue) * Convert.ToSingle(stdFormula2.GetValue(items).FValue);
+            float div = Convert.ToSingle(new SRQuestCountFormula(ApplyRange).GetValue(items).FValue) * Convert.ToSingle(stdFormula1.GetValue(items).FValue) * Convert.ToSingle(stdFormula2.GetValue(items).FValue);
 
             // If either standard deviation is 0, the float division gives ±Infinity or NaN instead
             // of throwing.

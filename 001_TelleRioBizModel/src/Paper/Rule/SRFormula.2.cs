@@ -8,6 +8,7 @@ using TelleRio.Biz.Model.Attribute;
 
 namespace TelleRio.Biz.Model.Paper.Rule
 {
+    using Item = TelleRio.Biz.Model.Item;
     public class SRDTValuesFormula : SRFormula
     {
         /// <summary>
@@ -184,9 +185,7 @@ namespace TelleRio.Biz.Model.Paper.Rule
         {
             get
             {
-                // This formats the SRAttrInfo object itself, not its AttrName as the other
-                // formulas do.
-                return string.Format("属性<{0}>的{1}", ComputeAttrs.ElementAt(0), FormulaName.DispalyName);
+                return string.Format("属性<{0}>的{1}", ComputeAttrs.ElementAt(0).AttrName, FormulaName.DispalyName);
             }
         }
 

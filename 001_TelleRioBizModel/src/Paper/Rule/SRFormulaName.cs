@@ -109,9 +109,8 @@ namespace TelleRio.Biz.Model.Paper.Rule
                 formulaNames.Add(Names.SYSJZ, new SRFormulaName(Names.SYSJZ, EnumTool.GetDescription(Names.SYSJZ)));
                 formulaNames.Add(Names.SYWBZ, new SRFormulaName(Names.SYWBZ, EnumTool.GetDescription(Names.SYWBZ)));
                 formulaNames.Add(Names.TFJQPJZ, new SRFormulaName(Names.TFJQPJZ, "E(<分数>*<选定属性值>)/<题目数量>"));
-                // DXXMB is never added, so GetSRFormulaName returns null for it. Any SRFormula
-                // built with that name has a null FormulaName.
                 formulaNames.Add(Names.SXZFW, new SRFormulaName(Names.SXZFW, EnumTool.GetDescription(Names.SXZFW)));
+                formulaNames.Add(Names.DXXMB, new SRFormulaName(Names.DXXMB, EnumTool.GetDescription(Names.DXXMB)));
             }
             return formulaNames;
         }

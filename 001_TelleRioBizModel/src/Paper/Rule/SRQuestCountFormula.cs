@@ -5,6 +5,7 @@ using TelleRio.Biz.Model.Paper.Rule;
 
 namespace TelleRio.Biz.Model.Paper.Rule
 {
+    using Item = TelleRio.Biz.Model.Item;
     /// <summary>
     /// Counts items or sub-items and needs no compute attribute. It passes an empty attribute set
     /// so that Serialize still works.

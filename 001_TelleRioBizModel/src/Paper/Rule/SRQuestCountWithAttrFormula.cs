@@ -7,6 +7,7 @@ using TelleRio.Biz.Model.Item;
 
 namespace TelleRio.Biz.Model.Paper.Rule
 {
+    using Item = TelleRio.Biz.Model.Item;
     /// <summary>
     /// ‘包含特点属性‘的问题数
     /// </summary>

@@ -5,6 +5,7 @@ using TelleRio.Biz.Model.Paper.Rule;
 
 namespace TelleRio.Biz.Model.Paper.Rule
 {
+    using Item = TelleRio.Biz.Model.Item;
     /// <summary>
     /// 标准差
     /// </summary>

@@ -6,6 +6,7 @@ using TelleRio.Biz.Model.Attribute;
 
 namespace TelleRio.Biz.Model.Paper.Rule
 {
+    using Item = TelleRio.Biz.Model.Item;
     /// <summary>
     /// 求和公式
     /// </summary>

@@ -7,6 +7,7 @@ using System;
 
 namespace TelleRio.Biz.Model.Paper.Rule
 {
+    using Item = TelleRio.Biz.Model.Item;
     /* 举例：
    * 统计规则：公式“求（{}知识点({2.1.1)}里的题目的数目）”，值域“50%到90%”
    */

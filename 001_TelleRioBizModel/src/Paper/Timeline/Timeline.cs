@@ -1,6 +1,6 @@
 using TelleRio.Biz.Model.Paper.Page;
 using TelleRio.Biz.Model.Paper.Page.Refer;
-using TelleRio.Biz.Model.Resource.ResourceFamily;
+using static TelleRio.Biz.Model.Resource.ResourceFamily;
 using TelleRio.Infrastructure.DataType;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using TelleRio.Biz.Model.Item.Interaction.Extends;
 
 namespace TelleRio.Biz.Model.Mark.Answer.Extends
 {

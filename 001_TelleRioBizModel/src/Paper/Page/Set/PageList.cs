@@ -119,14 +119,12 @@ namespace TelleRio.Biz.Model.Paper.Page.Set
             {
                 // An unknown identifier gives -1, which the range check below turns into null.
                 int index = GetIndexByPageSID(pageSID);
-                if (Infrastructure.DataType.Index.OutOfRangeWithCount(index, GetPageCount()))
+                if (Infrastructure.DataType.Index.OutOfRangeWithCount(index, GetPageCount())
+                    || Infrastructure.DataType.Index.OutOfRangeWithCount(index + 1, GetPageCount()))
                 {
                     return null;
                 }
 
-                // When the current page is the last one, index + 1 equals the count and the
-                // indexer throws ArgumentOutOfRangeException instead of returning null; for three
-                // pages, index 2 becomes 3.
                 return GetPageByIndex(++index);
             }
         }

@@ -1,5 +1,5 @@
 using System.Xml.Serialization;
-using TelleRio.Biz.DataField.UsingState;
+using static TelleRio.Biz.DataField.UsingState;
 using TelleRio.Biz.Model.Paper.Struct.Section.Refer;
 using TelleRio.Infrastructure.DataType;
 using TelleRio.Support.Functions;

@@ -108,9 +108,8 @@ namespace TelleRio.Biz.Model.Paper.Struct.Item
                 return GetItemStructCount() > 0 ? GetItemStructByIndex(0) : null;
             }
             int currIndex = GetIndexByItemStructSID(itemStructSID);
-            // The range check applies to the current index, and the lookup receives the next one.
-            // For example, index 2 asks for index 3.
-            return (Index.OutOfRangeWithCount(currIndex, GetItemStructCount())) ?
+            // The lookup receives the next index; the last group has none and yields null.
+            return (Index.OutOfRangeWithCount(currIndex, GetItemStructCount()) || Index.OutOfRangeWithCount(currIndex + 1, GetItemStructCount())) ?
                 null : GetItemStructByIndex(++currIndex);
         }
 

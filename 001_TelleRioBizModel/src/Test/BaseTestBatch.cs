@@ -1,0 +1,9 @@
+namespace TelleRio.Biz.Model.Test
+{
+    /// <summary>
+    /// 测试批次
+    /// </summary>
+    public abstract class BaseTestBatch
+    {
+    }
+}
