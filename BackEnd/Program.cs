@@ -22,6 +22,7 @@ namespace BackEnd
             new Command { Name = "pack", Usage = "<folder> <segment dir> <name> <segment count>", Description = "zip the folder's subfolders, split into <name>_N.ds segments and save the divide list beside them", Run = Pack },
             new Command { Name = "unpack", Usage = "<segment dir> <dest folder>", Description = "join the segments listed by the divide list and extract them into <dest folder>/<name>", Run = Unpack },
             new Command { Name = "spec", Usage = "<saved operator file> <value1> <value2>", Description = "load a saved match operator (OperatorFactory text or family code) and print whether value1 matches value2", Run = MatchSpecification },
+            new Command { Name = "resources", Usage = "", Description = "register the resource families of resourceConfigSection (App.config) and list them by category", Run = ResourceFamilies },
             new Command { Name = "item-view", Usage = "<item.xml>", Description = "render an item (item XML) to HTML through its XSL template and print the HTML", Run = ItemView },
             new Command { Name = "score", Usage = "<engine: programming|oan|mysql|access|vfp|office|wps> <scoring.xml> <answer folder> [resource folder]", Description = "score an answer folder with a DorsaLin engine and print each scoring point and the total", Run = Score },
             new Command { Name = "codes", Usage = "nation|education|occupation|idtype [code]", Description = "list a reference code list (Chinese and English names), or look one entry up by its code", Run = CodeList },

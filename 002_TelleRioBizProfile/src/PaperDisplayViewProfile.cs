@@ -1,8 +1,8 @@
 using System.IO;
-using TelleRio.Biz.Model.Item.ItemFamily;
+using static TelleRio.Biz.Model.Item.ItemFamily;
 using TelleRio.Biz.Model.Item.Source;
 using TelleRio.Biz.Model.Paper.DisplayView;
-using TelleRio.Biz.Model.Paper.Page.PageFamily;
+using static TelleRio.Biz.Model.Paper.Page.PageFamily;
 using TelleRio.Biz.Profile.Entity.Paper.DisplayView;
 
 namespace TelleRio.Biz.Profile

@@ -19,8 +19,8 @@ using TelleRio.Biz.Model.Paper.Timing;
 
 using TelleRio.Biz.Model.Item.Source;
 using TelleRio.Biz.Model.Mark.Standard;
-using TelleRio.Biz.Model.Item.ItemFamily;
-using TelleRio.Biz.Model.Paper.Page.PageFamily;
+using static TelleRio.Biz.Model.Item.ItemFamily;
+using static TelleRio.Biz.Model.Paper.Page.PageFamily;
 
 namespace TelleRio.Biz.Profile
 {

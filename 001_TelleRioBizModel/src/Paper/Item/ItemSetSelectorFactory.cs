@@ -18,6 +18,7 @@ namespace TelleRio.Biz.Model.Paper.Item
             // init family config.
             _family_coll = new Dictionary<string, ItemSetSelectorFamily>();
             _family_coll.Add(RandItemSetSelector.Family.TypeFullName, RandItemSetSelector.Family);
+            _family_coll.Add(IdentifierItemSetSelector.Family.TypeFullName, IdentifierItemSetSelector.Family);
 
             // init family instance
             _family_instance_coll = new Dictionary<string, IItemSetSelector>();

@@ -35,6 +35,8 @@ namespace TelleRio.Biz.Model.Paper.Page.Block
     public class PageDisplayLeadBlock : PageLeadBlock
     {
         public PageDisplayLeadBlock(string content) : base(content) { }
+
+        public PageDisplayLeadBlock(Content content) : base(content.Text) { }
     }
 
     public class PageLeadBlockCollection : List<PageLeadBlock>

@@ -1,8 +1,8 @@
 using System.Diagnostics;
 using System.Xml.Serialization;
-using TelleRio.Biz.Model.Item.ItemFamily;
+using static TelleRio.Biz.Model.Item.ItemFamily;
 using TelleRio.Biz.Model.Paper.DisplayView;
-using TelleRio.Biz.Model.Paper.DisplayView.ItemDisplayViewFamily;
+using static TelleRio.Biz.Model.Paper.DisplayView.ItemDisplayViewFamily;
 using TelleRio.Biz.Model.Paper.Item;
 
 namespace TelleRio.Biz.Profile.Entity.Paper.DisplayView

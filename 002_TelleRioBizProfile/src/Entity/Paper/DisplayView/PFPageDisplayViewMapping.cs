@@ -1,8 +1,8 @@
 using System.Diagnostics;
 using System.Xml.Serialization;
 using TelleRio.Biz.Model.Paper.DisplayView;
-using TelleRio.Biz.Model.Paper.DisplayView.PageDisplayViewFamily;
-using TelleRio.Biz.Model.Paper.Page.PageFamily;
+using static TelleRio.Biz.Model.Paper.DisplayView.PageDisplayViewFamily;
+using static TelleRio.Biz.Model.Paper.Page.PageFamily;
 
 namespace TelleRio.Biz.Profile.Entity.Paper.DisplayView
 {

@@ -1,9 +1,9 @@
 using System.Xml.Serialization;
 using TelleRio.Biz.Model.Paper.DisplayView;
 using TelleRio.Biz.Model.Paper.DisplayView.Html;
-using TelleRio.Biz.Model.Paper.DisplayView.PageDisplayViewFamily;
+using static TelleRio.Biz.Model.Paper.DisplayView.PageDisplayViewFamily;
 using System.Collections.Generic;
-using TelleRio.Biz.Model.Paper.Page.PageFamily;
+using static TelleRio.Biz.Model.Paper.Page.PageFamily;
 using System.Diagnostics;
 
 namespace TelleRio.Biz.Profile.Entity.Paper.DisplayView
