@@ -1,6 +1,6 @@
 using System;
 
-using TelleRio.Biz.DataField.UsingState;
+using static TelleRio.Biz.DataField.UsingState;
 
 using TelleRio.Exception;
 
@@ -73,6 +73,38 @@ namespace TelleRio.SubSystem.CBT.Model.Session
         public static SessionUsingStateNotEnabledException Raise()
         {
             return new SessionUsingStateNotEnabledException();
+        }
+    }
+
+    /// <summary>
+    /// 会话状态，提供状态值与整型值之间的转换。
+    /// </summary>
+    public sealed class SessionState
+    {
+        /// <summary>
+        /// 会话状态值
+        /// </summary>
+        public enum SessionStateValue
+        {
+            /// <summary>
+            /// 初始，Int：0
+            /// </summary>
+            Init = 0,
+            /// <summary>
+            /// 打开，Int：1
+            /// </summary>
+            Opened = 1,
+            Openned = Opened
+        }
+
+        public static int ConvertToInteger(SessionStateValue sessionStateValue)
+        {
+            return (int)sessionStateValue;
+        }
+
+        public static SessionStateValue ConvertFromInteger(int sessionStateValue)
+        {
+            return (SessionStateValue)sessionStateValue;
         }
     }
 }

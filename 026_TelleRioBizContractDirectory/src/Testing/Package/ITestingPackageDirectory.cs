@@ -7,7 +7,7 @@ using TelleRio.Biz.Model.Assessment;
 using TelleRio.Biz.Model.Item.Source;
 using TelleRio.Biz.Model.Paper;
 using TelleRio.Biz.Model.Paper.Page;
-using TelleRio.Biz.Model.Paper.Page.PageFamily;
+using static TelleRio.Biz.Model.Paper.Page.PageFamily;
 using TelleRio.Biz.Model.Paper.DisplayView;
 using TelleRio.Biz.Model.Paper.Setting;
 using TelleRio.Biz.Model.Paper.SectionSheet.UI;
@@ -19,7 +19,7 @@ using TelleRio.Biz.Model.Paper.Timing;
 using TelleRio.Biz.Model.Paper.Relation;
 using TelleRio.Biz.Model.Paper.SN;
 using TelleRio.Biz.Model.Paper.Mark;
-using TelleRio.Biz.Model.Item.ItemFamily;
+using static TelleRio.Biz.Model.Item.ItemFamily;
 
 namespace TelleRio.Biz.Contract.Directory.Testing.Package
 {

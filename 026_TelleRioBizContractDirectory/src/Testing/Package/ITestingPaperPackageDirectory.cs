@@ -6,12 +6,12 @@
  * Items and pages open as XSLT-based folders by SID.
  */
 using TelleRio.Biz.Model.Item;
-using TelleRio.Biz.Model.Item.ItemFamily;
+using static TelleRio.Biz.Model.Item.ItemFamily;
 using TelleRio.Biz.Model.Item.Source;
 using TelleRio.Biz.Model.Paper;
 using TelleRio.Biz.Model.Paper.Item;
 using TelleRio.Biz.Model.Paper.Page;
-using TelleRio.Biz.Model.Paper.Page.PageFamily;
+using static TelleRio.Biz.Model.Paper.Page.PageFamily;
 using TelleRio.Biz.Model.Paper.DisplayView;
 using TelleRio.Biz.Model.Paper.Setting;
 using TelleRio.Biz.Model.Paper.SectionSheet.UI;

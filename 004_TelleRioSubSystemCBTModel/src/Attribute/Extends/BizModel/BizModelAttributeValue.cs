@@ -2,6 +2,7 @@ using System;
 using TelleRio.Biz.Model.Item;
 using TelleRio.Biz.Model.Attribute;
 using TelleRio.SubSystem.CBT.Model.Attribute.Value;
+using IAttributeValue = TelleRio.SubSystem.CBT.Model.Attribute.Value.IAttributeValue;
 
 
 namespace TelleRio.SubSystem.CBT.Model.Attribute.Extends.BizModel

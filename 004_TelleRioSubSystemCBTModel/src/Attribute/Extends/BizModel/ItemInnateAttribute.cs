@@ -14,6 +14,8 @@ using TelleRio.Biz.Model.Value;
 
 namespace TelleRio.SubSystem.CBT.Model.Attribute.Extends.BizModel
 {
+    using Item = TelleRio.Biz.Model.Item.Item;
+
     /// <summary>
     /// 题库(试题库)定义的原生试题属性的值接口的基类。
     /// </summary>

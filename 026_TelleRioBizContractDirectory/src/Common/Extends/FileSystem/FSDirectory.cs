@@ -13,9 +13,9 @@ namespace TelleRio.Biz.Contract.Directory.Common.Extends.FileSystem
         /// </summary>
         public static string EnsureExsits(string dirPath)
         {
-            if (!Directory.Exists(dirPath))
+            if (!System.IO.Directory.Exists(dirPath))
             {
-                Directory.CreateDirectory(dirPath);
+                System.IO.Directory.CreateDirectory(dirPath);
             }
 
             return dirPath;

@@ -92,20 +92,23 @@ namespace TelleRio.Biz.Contract.Directory.Testing.Package.Extends.FileSystem
 
         public void SaveAssessment(string assessmentSID, TransferAssessment assessment)
         {
+            FSDirectory.EnsureExsits(DirectoryInfo.GetAssessmentProfilesDirPath(assessmentSID));
             ProfileFacade.SaveAssessmentToFile(DirectoryInfo.GetAssessmentProfilePath(assessmentSID), assessment);
         }
 
         public ITestingPaperPackageDirectory GetTestingPaperPackageDirectory(string assessmentSID, string paperSID)
         {
-            // Builds a new paper directory object over the assessment's paper folder on each call.
-            // No folder is created here.
-            return new FSTestingPaperPackageDirectory(new FSTestingPaperPackageDirectoryInfo(DirectoryInfo.GetAssessmentPaperDirPath(assessmentSID, paperSID)));
+            // Builds a new paper directory object over the assessment's paper folder on each call,
+            // after making sure the paper's Profiles folder exists so its profiles can be saved.
+            var paperDirInfo = new FSTestingPaperPackageDirectoryInfo(DirectoryInfo.GetAssessmentPaperDirPath(assessmentSID, paperSID));
+            FSDirectory.EnsureExsits(paperDirInfo.GetProfilesDirPath());
+            return new FSTestingPaperPackageDirectory(paperDirInfo);
         }
 
         public ITestingPaperPackageDirectory GetTestingPaperPackageDirWithNotEnsure(string assessmentSID, string paperSID)
         {
-            // Builds exactly the same object as GetTestingPaperPackageDirectory, without touching
-            // the disk.
+            // Builds the same object as GetTestingPaperPackageDirectory, without touching the
+            // disk.
             return new FSTestingPaperPackageDirectory(new FSTestingPaperPackageDirectoryInfo(DirectoryInfo.GetAssessmentPaperDirPath(assessmentSID, paperSID)));
         }
         #endregion

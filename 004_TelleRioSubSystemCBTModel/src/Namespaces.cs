@@ -1,0 +1,25 @@
+// 以下命名空间被本程序集及依赖它的程序集的文件引用，但其中的类型未被使用；各放一个内部标记类，使命名空间存在。
+namespace TelleRio.Biz.Model.Trace { internal static class NamespaceMarker { } }
+namespace TelleRio.Biz.Contract.Assessment { internal static class NamespaceMarker { } }
+namespace TelleRio.Biz.Contract.Candidate { internal static class NamespaceMarker { } }
+namespace TelleRio.Biz.Contract.Item { internal static class NamespaceMarker { } }
+namespace TelleRio.Biz.Contract.Paper { internal static class NamespaceMarker { } }
+namespace TelleRio.Biz.Contract.Subject { internal static class NamespaceMarker { } }
+namespace TelleRio.Biz.Contract.Test { internal static class NamespaceMarker { } }
+namespace TelleRio.Biz.Contract.Testing { internal static class NamespaceMarker { } }
+namespace TelleRio.Biz.Contract.Trace { internal static class NamespaceMarker { } }
+namespace TelleRio.SubSystem.CBT.Model.Answer { internal static class NamespaceMarker { } }
+namespace TelleRio.SubSystem.CBT.Model.Assessment.Preprocess { internal static class NamespaceMarker { } }
+namespace TelleRio.SubSystem.CBT.Model.Common { internal static class NamespaceMarker { } }
+namespace TelleRio.SubSystem.CBT.Model.Core { internal static class NamespaceMarker { } }
+namespace TelleRio.SubSystem.CBT.Model.DataContent { internal static class NamespaceMarker { } }
+namespace TelleRio.SubSystem.CBT.Model.DisplayView.Composite { internal static class NamespaceMarker { } }
+namespace TelleRio.SubSystem.CBT.Model.DisplayView.Item.Question { internal static class NamespaceMarker { } }
+namespace TelleRio.SubSystem.CBT.Model.Event.PubEvent { internal static class NamespaceMarker { } }
+namespace TelleRio.SubSystem.CBT.Model.General { internal static class NamespaceMarker { } }
+namespace TelleRio.SubSystem.CBT.Model.Paper.ActivePage { internal static class NamespaceMarker { } }
+namespace TelleRio.SubSystem.CBT.Model.Paper.Item.Xslt { internal static class NamespaceMarker { } }
+namespace TelleRio.SubSystem.CBT.Model.Question.Response { internal static class NamespaceMarker { } }
+namespace TelleRio.SubSystem.CBT.Model.Testing.Action.AssessmentApply { internal static class NamespaceMarker { } }
+namespace TelleRio.SubSystem.CBT.Model.TestingRun.Inner { internal static class NamespaceMarker { } }
+namespace TelleRio.SubSystem.CBT.Model.Trace { internal static class NamespaceMarker { } }

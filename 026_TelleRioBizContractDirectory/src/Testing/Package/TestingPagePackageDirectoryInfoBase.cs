@@ -1,0 +1,7 @@
+namespace TelleRio.Biz.Contract.Directory.Testing.Package
+{
+    public abstract class TestingPagePackageDirectoryInfoBase
+    {
+        public abstract string GetDirPath();
+    }
+}
