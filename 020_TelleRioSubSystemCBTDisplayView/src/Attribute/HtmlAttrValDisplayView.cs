@@ -12,7 +12,6 @@ using System.IO;
 
 using TelleRio.Biz.Model.Item.Resource;
 using TelleRio.Biz.Model.Resource;
-using TelleRio.Biz.Model.Paper.Page.Resource;
 using TelleRio.SubSystem.CBT.Model.Attribute.Value;
 using TelleRio.SubSystem.CBT.DisplayView.Html;
 using TelleRio.SubSystem.CBT.DisplayView.Xslt.Resource;

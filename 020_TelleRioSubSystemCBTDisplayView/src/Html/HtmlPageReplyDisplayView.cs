@@ -1,7 +1,6 @@
 using TelleRio.Infrastructure.DataType;
 
 using TelleRio.Biz.Model.Resource;
-using TelleRio.Biz.Model.Paper.Page.Identifier;
 using TelleRio.Biz.Model.Paper.Response;
 using TelleRio.Biz.Model.Paper.Flag;
 using TelleRio.SubSystem.CBT.DisplayView.Xslt;

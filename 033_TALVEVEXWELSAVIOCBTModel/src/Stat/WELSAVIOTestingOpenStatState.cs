@@ -82,7 +82,12 @@ namespace TALVEVEX.WELSAVIO.CBT.Model.Stat
             /// <summary>
             /// 已结束
             /// </summary>
-            YJS
+            YJS,
+
+            // 两个DAO家族使用的别名：与 WKQ/JXZ/YJS 取值相同
+            Ready = WKQ, 已暂停 = WKQ,
+            Running = JXZ, 进行中 = JXZ,
+            Complete = YJS, 已完成 = YJS
         }
     }
 }

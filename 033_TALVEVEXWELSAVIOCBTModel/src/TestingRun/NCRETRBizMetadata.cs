@@ -4,10 +4,8 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Diagnostics;
 using TelleRio.Biz.Model.Paper.SectionSheet.UI;
-using TelleRio.Biz.Model.Paper.SectionSheet.UI.Simple;
-using TelleRio.Biz.Model.Paper.SectionSheet.UI.UISSDataBundle;
 using TelleRio.Support.Functions;
-using TelleRio.Biz.Model.Paper.SectionSheet.UI.UISectionSheet;
+using static TelleRio.Biz.Model.Paper.SectionSheet.UI.UISectionSheet;
 
 namespace TALVEVEX.WELSAVIO.CBT.Model.TestingRun
 {

@@ -16,7 +16,6 @@ using System.IO;
 using TelleRio.Biz.Model.Paper.Page;
 using TelleRio.Biz.Model.Paper.DisplayView;
 using TelleRio.Biz.Model.Paper.Struct.Section;
-using TelleRio.Biz.Model.Paper.Struct.Part;
 using TelleRio.Biz.Model.Paper.Page.Block;
 
 using TelleRio.SubSystem.CBT.Model.DisplayView;
@@ -408,7 +407,7 @@ namespace TelleRio.SubSystem.CBT.DisplayView.Xslt.Page
                 return displayViewFilePath;
 
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 throw ex;
             }

@@ -16,12 +16,10 @@ using TelleRio.Biz.Model.Paper.Page;
 using TelleRio.Biz.Model.Paper.Page.Block;
 using TelleRio.Biz.Model.Paper.DisplayView;
 using TelleRio.Biz.Model.Resource;
-using TelleRio.Biz.Model.Paper.Page.Style;
 using TelleRio.Biz.Model.Item;
 using TelleRio.Biz.Model.Item.HTML;
 using TelleRio.Biz.Model.Item.Set;
 using TelleRio.Biz.Model.Item.Resource;
-using TelleRio.Biz.Model.Paper.Page.Resource;
 
 using TelleRio.SubSystem.CBT.Model.DisplayView;
 using TelleRio.SubSystem.CBT.Model.DisplayView.Page;
@@ -35,7 +33,6 @@ using TelleRio.Biz.Model.Paper;
 using TelleRio.SubSystem.CBT.Model.DisplayView.Item.Question;
 using TelleRio.SubSystem.CBT.Model.Question.Response;
 using TelleRio.Biz.Model.ItemResponse;
-using TelleRio.SubSystem.CBT.DisplayView.Xslt.Paper;
 using TelleRio.Biz.Model.Exam.SubjectDataModel;
 
 

@@ -71,10 +71,30 @@ namespace TelleRio.SubSystem.CBT.DisplayView.Xslt.Transform
                     return outputWriter.ToString();
                 }
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 throw ex;
             }
+        }
+
+        /// <summary>
+        /// 以文本流给出模板与数据的转换：同上，但模板中的相对引用无基准路径可依
+        /// </summary>
+        public override void Transform(TextReader templateXmlReader, TextReader dataXmlReader, XsltArgumentList args, TextWriter outputWriter)
+        {
+            Saxon.Api.XdmNode sourceDoc = processor.NewDocumentBuilder().Build(System.Xml.XmlReader.Create(dataXmlReader));
+            Saxon.Api.XsltTransformer transformer = processor.NewXsltCompiler().Compile(System.Xml.XmlReader.Create(templateXmlReader)).Load();
+            transformer.InitialContextNode = sourceDoc;
+            if (args != null)
+            {
+                foreach (XsltArgument arg in args)
+                {
+                    transformer.SetParameter(new Saxon.Api.QName("", "", arg.Name), new Saxon.Api.XdmAtomicValue(Convert.ToString(arg.Parameter)));
+                }
+            }
+            Saxon.Api.Serializer outputSerializer = new Saxon.Api.Serializer();
+            outputSerializer.SetOutputWriter(outputWriter);
+            transformer.Run(outputSerializer);
         }
     }
 }
