@@ -11,9 +11,9 @@ namespace TelleRio.SubSystem.CBT.TestingRun
             IE = 1,
             WebKit = 2
         }
-        public static TRShenYFlag Make(TRShenYFlag.FlagValue flagValue)
+        public static TRDisplayViewWebBrowserFamilyUsingOption Make(OptionValue value)
         {
-            return new TRShenYFlag(flagValue);
+            return new TRDisplayViewWebBrowserFamilyUsingOption(value);
         }
         public static string FormatToString(OptionValue flagValue, LanguageFamily languageFamily = null)
         {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using TelleRio.Biz.DataField.Paper;
 using TelleRio.Biz.Model.Paper.Flag;
 using TelleRio.SubSystem.CBT.DAL.Entity;
 

@@ -7,7 +7,6 @@ using TelleRio.SubSystem.CBT.TestingRun.Testing;
 using TelleRio.Biz.DataField;
 using TelleRio.SubSystem.CBT.DAL.Util;
 using TelleRio.SubSystem.CBT.Model.Session;
-using TelleRio.SubSystem.CBT.TestingRun.Ept;
 using System.Diagnostics;
 using TelleRio.Support.Functions;
 

@@ -1,8 +1,6 @@
 using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.DAL.Struct.EntLib.MSSQL;
 using TelleRio.SubSystem.CBT.DAL.Util;
-using TelleRio.SubSystem.CBT.Exception.Core;
-using TelleRio.SubSystem.CBT.Model.Testing.Action.AssessmentApply;
 using TelleRio.SubSystem.CBT.TestingRun.Apply;
 using TelleRio.SubSystem.CBT.DAL.Struct;
 

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using TelleRio.Biz.Model.Paper.Item;
 using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.TestingRun.Assessment;
-using TelleRio.Biz.DataField.Paper;
-using TelleRio.SubSystem.CBT.TestingRun.Paper.Item;
 using TelleRio.SubSystem.CBT.TestingRun.Testing;
 
 namespace TelleRio.SubSystem.CBT.DAL.Adaption

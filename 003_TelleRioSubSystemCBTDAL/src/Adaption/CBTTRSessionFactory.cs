@@ -6,7 +6,6 @@ using TelleRio.SubSystem.CBT.TestingRun.Testing;
 using TelleRio.Biz.DataField;
 using TelleRio.SubSystem.CBT.DAL.Util;
 using TelleRio.SubSystem.CBT.Model.Session;
-using TelleRio.SubSystem.CBT.TestingRun.Ept;
 using TelleRio.Support.Functions;
 
 namespace TelleRio.SubSystem.CBT.DAL.Adaption

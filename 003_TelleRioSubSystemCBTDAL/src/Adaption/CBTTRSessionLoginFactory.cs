@@ -2,10 +2,7 @@ using TelleRio.Biz.DataField;
 using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.DAL.Struct.EntLib.MSSQL;
 using TelleRio.SubSystem.CBT.DAL.Util;
-using TelleRio.SubSystem.CBT.Exception.Core;
-using TelleRio.SubSystem.CBT.Model.Core;
 using TelleRio.SubSystem.CBT.Model.Testing;
-using TelleRio.SubSystem.CBT.Model.Testing.Action.AssessmentApply;
 using TelleRio.SubSystem.CBT.TestingRun.Session;
 using TelleRio.SubSystem.CBT.DAL.Struct;
 

@@ -5,7 +5,6 @@ using System.Transactions;
 using System.Data;
 using TelleRio.SubSystem.CBT.DAL.Util;
 using System.Data.Common;
-using TelleRio.SubSystem.CBT.Model.Testing.Action.AssessmentApply;
 
 namespace TelleRio.SubSystem.CBT.DAL.Entity
 {

@@ -3,7 +3,6 @@ using System.Data;
 namespace TelleRio.SubSystem.CBT.DAL.Entity
 {
     using TelleRio.SubSystem.CBT.DAL.Util;
-    using TelleRio.SubSystem.CBT.TestingRun;
     using System.Collections.Generic;
 
     ///<summary>

@@ -10,6 +10,13 @@ namespace TelleRio.SubSystem.CBT.DAL.Entity
     /// </summary>
     public class CBT_TR_EXAM
     {
+        public const string FIELD_SID = "SID";
+        public const string FIELD_NAME = "NAME";
+        public const string FIELD_CODE = "CODE";
+        public const string FIELD_AUTHOR = "AUTHOR";
+        public const string FIELD_USING_STATE = "USING_STATE";
+        public const string FIELD_ICON_DATA_NAME = "ICON_DATA_NAME";
+
         #region Constructors
 
         /// <summary>

@@ -10,6 +10,8 @@ namespace TelleRio.SubSystem.CBT.DAL.Entity
     /// </summary>
     public class CBT_TR_KEYVALUE
     {
+        public const string TABLE_NAME = "CBT_TR_KEYVALUES";
+
         public string KEY;
 
         public string VALUE;

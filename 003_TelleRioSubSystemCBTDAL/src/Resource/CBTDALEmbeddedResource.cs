@@ -1,4 +1,6 @@
+using System.Data.SQLite;
 using System.IO;
+using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
 using TelleRio.Support.Functions;
 
 namespace TelleRio.SubSystem.CBT.DAL.Resource
@@ -11,9 +13,37 @@ namespace TelleRio.SubSystem.CBT.DAL.Resource
         public const string CBT_EMBEDDED_RES_ASSEMBLY_NAME = "TelleRio.SubSystem.CBT.DAL";
 		public const string CBT_EMBEDDED_RES_PATH_DBFILE = "TelleRio.SubSystem.CBT.DAL.Resource.SQLite.CBT_DB_TEMPLATE.db";
 
+        /// <summary>
+        /// 建库脚本（模板数据库由它生成）。
+        /// </summary>
+        public const string CBT_EMBEDDED_RES_PATH_DBSCRIPT = "TelleRio.SubSystem.CBT.DAL.Resource.SQLite.CBT_DB_TEMPLATE.sql";
+
+        /// <summary>
+        /// 模板数据库文件的内容：在临时文件中运行内置的建库脚本而得。
+        /// </summary>
         public static Stream GetCBTDBFileTemplate()
         {
-            return EmbeddedResourceHelper.GetStreamEmbeddedResource(CBT_EMBEDDED_RES_ASSEMBLY_NAME, CBT_EMBEDDED_RES_PATH_DBFILE);
+            string script;
+            using (StreamReader reader = new StreamReader(EmbeddedResourceHelper.GetStreamEmbeddedResource(CBT_EMBEDDED_RES_ASSEMBLY_NAME, CBT_EMBEDDED_RES_PATH_DBSCRIPT)))
+            {
+                script = reader.ReadToEnd();
+            }
+            string filePath = Path.GetTempFileName();
+            try
+            {
+                NSQLiteDatabase.CreateFile(filePath);
+                using (SQLiteConnection connection = new SQLiteConnection(NSQLiteDatabase.FormatConnectionString(filePath)))
+                using (SQLiteCommand command = new SQLiteCommand(script, connection))
+                {
+                    connection.Open();
+                    command.ExecuteNonQuery();
+                }
+                return new MemoryStream(File.ReadAllBytes(filePath));
+            }
+            finally
+            {
+                File.Delete(filePath);
+            }
         }
 
         /// <summary>

@@ -8,6 +8,11 @@ namespace TelleRio.SubSystem.CBT.DAL.Struct
     /// </summary>
     public class TABLE_CBT_TR_AAP_TIMING_BUNDLES
     {
+        /// <summary>
+        /// 表名（MSSQL）
+        /// </summary>
+        public const string NAME = "CBT_TR_AAP_TIMING_BUNDLES";
+
          /// <summary>
         /// 字段名称 字符串 主键字符串属性的文件默认名称
         /// </summary>

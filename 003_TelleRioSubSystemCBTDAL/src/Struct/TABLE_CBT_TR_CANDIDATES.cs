@@ -9,6 +9,11 @@ namespace TelleRio.SubSystem.CBT.DAL.Struct
     /// </summary>
     public class TABLE_CBT_TR_CANDIDATES
     {
+        /// <summary>
+        /// SQLite表名（MSSQL表名为CBT_TR_CANDIDATES）
+        /// </summary>
+        public const String TABLE = Struct.EntLib.NSQLite.EntLibSQLiteCBTTRDatabase.TABLE_NAME_CBT_TR_CANDIDATES;
+
         #region 字段名称属性
 
         public const String FIELD_NAME_CANDIDATE_SID = "CANDIDATE_SID";

@@ -53,6 +53,14 @@ namespace TelleRio.SubSystem.CBT.DAL.Util
         }
 
         /// <summary>
+        /// 格式化插入命令的值列表，格式为(@fieldName1,@fieldName2,...,@fieldNameN)。
+        /// </summary>
+        public static string FormatFieldsInsert(params string[] fieldNames)
+        {
+            return FormatParamNamesToString(fieldNames);
+        }
+
+        /// <summary>
         /// 格式化导入命令;
         /// </summary>
         /// <param name="tableName">导入表名</param>

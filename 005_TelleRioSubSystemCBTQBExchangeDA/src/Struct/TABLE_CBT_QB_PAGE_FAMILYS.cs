@@ -33,6 +33,13 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.Struct
         /// 列名DIV_VAL
         /// </summary>
         public const string FIELD_NAME_DIV_VAL = "DIV_VAL";
+        public const string CODE = FIELD_NAME_CODE;
+        public const string DESC = FIELD_NAME_DESC;
+        public const string DIV_VAL = FIELD_NAME_DIV_VAL;
+        public const string FIELD_DIV_VAL = FIELD_NAME_DIV_VAL;
+        public const string NAME = FIELD_NAME_NAME;
+        public const string TABLE_NAME = "CBT_QB_PAGE_FAMILYS";
+        public const string TEMPLATE = FIELD_NAME_TEMPLATE;
 
         /// <summary>
         /// 得到所有的列定义集合

@@ -39,6 +39,9 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.Struct
         /// 字段名-业务划分值
         /// </summary>		
         public const string FIELD_NAME_DIV_VAL = "DIV_VAL";
+        public const string FIELD_DIV_VAL = FIELD_NAME_DIV_VAL;
+        public const string FIELD_SID = FIELD_NAME_SID;
+        public const string TABLE_NAME = "CBT_QB_PAPERS";
         #endregion
 
         #region 字段生成

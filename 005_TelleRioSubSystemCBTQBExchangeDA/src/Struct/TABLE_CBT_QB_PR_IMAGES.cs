@@ -19,6 +19,8 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.Struct
         /// 字段名-业务划分值
         /// </summary>		
         public const string FIELD_NAME_DIV_VAL = "DIV_VAL";
+        public const string DIV_VAL = FIELD_NAME_DIV_VAL;
+        public const string SID = FIELD_NAME_SID;
         #endregion
 
         #region 字段生成

@@ -33,6 +33,11 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.Struct
         /// 列名DIV_VAL
         /// </summary>
         public const string FIELD_NAME_DIV_VAL = "DIV_VAL";
+        public const string DELAY_SECONDS = FIELD_NAME_DELAY_SECONDS;
+        public const string DIV_VAL = FIELD_NAME_DIV_VAL;
+        public const string ITEM_RESOURCE_SID = FIELD_NAME_ITEM_RESOURCE_SID;
+        public const string SID = FIELD_NAME_SID;
+        public const string TIMING_LINE_SID = FIELD_NAME_TIMING_LINE_SID;
 
         /// <summary>
         /// 得到所有的列定义集合

@@ -24,6 +24,8 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.Struct
         /// DIV_VAL 字段名
         /// </summary>
         public const string FIELD_NAME_DIV_VAL = "DIV_VAL";
+        public const string FIELD_DIV_VAL = FIELD_NAME_DIV_VAL;
+        public const string TABLE_NAME = "CBT_QB_SUBITEM_FAMILYS";
         /// <summary>
         /// 字段对象集合
         /// </summary>

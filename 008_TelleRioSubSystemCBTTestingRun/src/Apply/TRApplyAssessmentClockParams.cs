@@ -2,14 +2,11 @@ using System;
 using System.Diagnostics;
 using TelleRio.SubSystem.CBT.Model;
 using TelleRio.SubSystem.CBT.Model.Paper;
-using TelleRio.SubSystem.CBT.Model.Paper.Timeline;
 using TelleRio.SubSystem.CBT.TestingRun;
 using TelleRio.SubSystem.CBT.TestingRun.Timeline;
 using TelleRio.Infrastructure.DataType;
 using TelleRio.Biz.Model;
 using TelleRio.Biz.DataField;
-using TelleRio.Biz.DataField.Paper;
-using TelleRio.Biz.DataField.TimeSchedule;
 
 namespace TelleRio.SubSystem.CBT.TestingRun.Apply
 {

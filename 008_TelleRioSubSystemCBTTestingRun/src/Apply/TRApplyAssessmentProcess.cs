@@ -1,9 +1,6 @@
-using TelleRio.SubSystem.CBT.Model.Bank.Out;
 using TelleRio.Infrastructure.DataType;
-using TelleRio.SubSystem.CBT.Model.UPExchange;
 
 using TelleRio.SubSystem.CBT.TestingRun.Paper;
-using TelleRio.SubSystem.CBT.TestingRun.Notify;
 using TelleRio.SubSystem.CBT.TestingRun.Session;
 
 namespace TelleRio.SubSystem.CBT.TestingRun.Apply

@@ -1,4 +1,3 @@
-using TelleRio.Biz.DataField.PhotoDataName;
 using TelleRio.SubSystem.CBT.TestingRun.Testing;
 
 namespace TelleRio.SubSystem.CBT.TestingRun.Candidate {

@@ -61,9 +61,9 @@ namespace TelleRio.SubSystem.CBT.TestingRun.CandidateFolder
             var result = GetCandidateFolderDirPath(trcfInternalPathProvider, trcfSpaceDirPath);
             // CreateDirectory also creates any missing parent directories, so the space directory
             // need not exist yet.
-            if (!Directory.Exists(result))
+            if (!System.IO.Directory.Exists(result))
             {
-                Directory.CreateDirectory(result);
+                System.IO.Directory.CreateDirectory(result);
             }
             return result;
         }
@@ -176,7 +176,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.CandidateFolder
                 return;
             }
 
-            using (var process = new Process())
+            using (var process = new System.Diagnostics.Process())
             {
                 process.StartInfo.FileName = "cmd.exe";
                 process.StartInfo.UseShellExecute = false;                          //是否使用操作系统shell启动

@@ -1,6 +1,3 @@
-using TelleRio.SubSystem.CBT.Model.Apply;
-using TelleRio.SubSystem.CBT.Model.UPExchange;
-using TelleRio.SubSystem.CBT.Model.Bank.Out;
 
 using TelleRio.SubSystem.CBT.TestingRun.Paper;
 using TelleRio.SubSystem.CBT.TestingRun.CandidateAssessment;

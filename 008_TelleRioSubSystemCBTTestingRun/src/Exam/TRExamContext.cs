@@ -58,7 +58,9 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Exam
         /// <returns>考试SID</returns>
         public static String GetValidSelectingExamSID()
         {
-            return null;
+            Debug.Assert(Selecting != null);
+
+            return Selecting.ExamSID;
         }
 
         #endregion 

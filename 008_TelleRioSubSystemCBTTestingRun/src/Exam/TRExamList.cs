@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using TelleRio.Biz.Contract.Exam;
 using TelleRio.Infrastructure.DataType;
 using TelleRio.Exception;
 

@@ -1,5 +1,5 @@
 using TelleRio.Biz.Model.Item.Element;
-using TelleRio.Biz.Model.Paper.Flag.FlagState;
+using static TelleRio.Biz.Model.Paper.Flag.FlagState;
 
 namespace TelleRio.SubSystem.CBT.TestingRun.Flag
 {

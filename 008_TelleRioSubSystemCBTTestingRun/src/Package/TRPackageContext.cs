@@ -1,4 +1,3 @@
-using TelleRio.SubSystem.CBT.Model.Package;
 
 namespace TelleRio.SubSystem.CBT.TestingRun.Package
 {

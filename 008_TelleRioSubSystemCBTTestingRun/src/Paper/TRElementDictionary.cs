@@ -58,7 +58,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Paper
 
             foreach(SectionStruct section_struct in section_structs)
             {
-                List<ItemStruct> item_structs = section_struct.GetItemStructs();
+                List<ItemStruct> item_structs = new List<ItemStruct>(section_struct.GetItemStructs());
                 foreach (ItemStruct item_struct in item_structs)
                 {
                     Item item = null;

@@ -22,7 +22,6 @@ using TelleRio.Biz.Model.Paper.Timeline;
 using TelleRio.Biz.Model.Paper.Timing;
 using TelleRio.Biz.Profile;
 using TelleRio.Infrastructure.DataType;
-using TelleRio.SubSystem.CBT.Model.Common;
 using TelleRio.SubSystem.CBT.Model.Paper;
 using TelleRio.SubSystem.CBT.Model.Paper.Item.Xslt;
 using TelleRio.SubSystem.CBT.Model.Paper.SN.Mapping;
@@ -30,6 +29,7 @@ using TelleRio.SubSystem.CBT.TestingRun.Assessment;
 using TelleRio.SubSystem.CBT.TestingRun.Paper.DataPackage;
 using TelleRio.SubSystem.CBT.TestingRun.Paper.Extract;
 using TelleRio.SubSystem.CBT.TestingRun.Paper.Lookup;
+using TelleRio.SubSystem.CBT.TestingRun.Paper.Exceptions;
 
 namespace TelleRio.SubSystem.CBT.TestingRun.Paper
 {
@@ -253,7 +253,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Paper
         {
             // The path is checked up front so a missing folder fails with
             // DirectoryNotFoundException naming the path.
-            if (Directory.Exists(dirPath) == false)
+            if (System.IO.Directory.Exists(dirPath) == false)
             {
                 throw new DirectoryNotFoundException(dirPath);
             }
@@ -365,7 +365,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Paper
         public static void SaveToFSDirectory(TRPaper paper, string dirPath)
         {
             // As in loading, a missing target folder is rejected before anything is written.
-            if (Directory.Exists(dirPath) == false)
+            if (System.IO.Directory.Exists(dirPath) == false)
             {
                 throw new DirectoryNotFoundException(dirPath);
             }
@@ -781,6 +781,34 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Paper
         {
             // Same lookup as FindItemBySID, returning null when the SID is not in the pool.
             return FindItemBySID(itemSID);
+        }
+
+        public IList<ItemMark> FindItemMarkBySID(Item item)
+        {
+            return new List<ItemMark>(item.Mark);
+        }
+
+        public IList<ItemFamily> GetAllItemFamilies()
+        {
+            List<ItemFamily> families = new List<ItemFamily>();
+            foreach (Item item in GetItems().EnumItems())
+            {
+                if (!families.Exists(f => f.Code == item.Family.Code)) families.Add(item.Family);
+            }
+            return families;
+        }
+
+        public IList<SubItemFamily> GetAllSubItemFamilies()
+        {
+            List<SubItemFamily> families = new List<SubItemFamily>();
+            foreach (Item item in GetItems().EnumItems())
+            {
+                foreach (SubItem subItem in item.SubItems)
+                {
+                    if (!families.Exists(f => f.Code == subItem.Family.Code)) families.Add(subItem.Family);
+                }
+            }
+            return families;
         }
 
         #endregion

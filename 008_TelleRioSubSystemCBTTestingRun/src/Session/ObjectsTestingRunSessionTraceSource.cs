@@ -4,7 +4,6 @@ using TelleRio.SubSystem.CBT.TestingRun;
 using TelleRio.SubSystem.CBT.TestingRun.Assessment;
 using TelleRio.Biz.Model.BaseData.Apply;
 using TelleRio.Biz.Contract.Directory.Testing.Package;
-using TelleRio.Support.ActualMachine;
 
 namespace TelleRio.SubSystem.CBT.TestingRun.Session {
     /// <summary>

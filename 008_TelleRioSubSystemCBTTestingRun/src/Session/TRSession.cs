@@ -3,7 +3,7 @@
 using static TelleRio.Biz.DataField.UsingState;
 using TelleRio.Infrastructure.DataType;
 using TelleRio.SubSystem.CBT.Model.Session;
-using TelleRio.SubSystem.CBT.Model.Session.SessionState;
+using static TelleRio.SubSystem.CBT.Model.Session.SessionState;
 using TelleRio.SubSystem.CBT.TestingRun.Host;
 using System;
 #endregion

@@ -1,4 +1,3 @@
-using TelleRio.SubSystem.CBT.TestingRun.Plain;
 
 namespace TelleRio.SubSystem.CBT.TestingRun.Session
 {

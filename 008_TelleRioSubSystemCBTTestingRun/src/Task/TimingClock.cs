@@ -176,9 +176,8 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Task
 
                 // Finishing happens on the tick after the remainder reaches zero. With a limit of
                 // 60 s and a start at 0, ticks report 0 to 59 s, the 61st tick sees zero remaining
-                // and raises Finishing. If elapsed ever goes past the limit, the remainder is
-                // negative and not zero, so the clock would keep ticking.
-                if (TimeValue.IsZero(timingRemain))
+                // and raises Finishing. An elapsed time already past the limit finishes at once.
+                if (TimeValue.IsZero(timingRemain) || timingRemain < TimeValue.Zero)
                 {
                     #region 计时完成，停止计时器，触发完成事件。
 
@@ -191,7 +190,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Task
                         // 将当前钟表的计时属性值装入事件参数，帮助处理器渲染计时界面。
                         OnTimingClockFinishing(this, eventArgs);
                     }
-                    catch (Exception ex)
+                    catch (System.Exception ex)
                     {
                         // Rethrowing with throw ex resets the stack trace. The exception then
                         // reaches SyncTimer's TickError handling, after the finally block below

@@ -3,8 +3,6 @@ using TelleRio.SubSystem.CBT.Model;
 using TelleRio.SubSystem.CBT.Model.Paper;
 using TelleRio.SubSystem.CBT.Exception;
 using TelleRio.Infrastructure.DataType;
-using TelleRio.Biz.DataField.Paper;
-using TelleRio.Biz.Model.Paper.Entrance;
 using TelleRio.Biz.Model.Testing;
 using TelleRio.Biz.Model.Paper.Timeline;
 using TelleRio.SubSystem.CBT.TestingRun.Apply;

@@ -1,6 +1,5 @@
 using System;
 
-using TelleRio.Biz.Contract.DataObjectVersion;
 using TelleRio.Biz.Model;
 using TelleRio.Infrastructure.DataType;
 

@@ -3,7 +3,6 @@ using System.Text;
 using System.Timers;
 using TelleRio.Biz.Model.Paper.Timeline;
 using TelleRio.Biz.Model.TimeSchedule;
-using TelleRio.SubSystem.CBT.Model.Paper.Timeline;
 using TelleRio.Infrastructure.DataType;
 using TelleRio.SubSystem.CBT.TestingRun.Timers;
 

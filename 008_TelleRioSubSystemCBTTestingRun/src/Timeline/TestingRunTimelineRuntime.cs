@@ -2,7 +2,6 @@
 
 using System;
 using TelleRio.Biz.Model.Paper.Timeline;
-using TelleRio.Biz.Model.Paper.Timeline.Struct;
 using TelleRio.Infrastructure.DataType;
 
 #endregion
@@ -36,10 +35,8 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Timeline
                 {
                     TimelineTaskPool.StopTimelineExecute(sid);
                 }
-                // This tick call runs once per execute inside the loop, so the pool sees several
-                // ticks per call.
-                TimelineTaskPool.OnTimelineExecuteTick(timelineDuration);
             }
+            TimelineTaskPool.OnTimelineExecuteTick(timelineDuration);
         }
 
         /// <summary>

@@ -109,8 +109,8 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Timers
         /// </summary>
         public class TickErrorEventArgs : EventArgs
         {
-            private Exception _error;
-            public TickErrorEventArgs(Exception error)
+            private System.Exception _error;
+            public TickErrorEventArgs(System.Exception error)
             {
                 Error = error;
             }
@@ -118,7 +118,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Timers
             /// <summary>
             /// Gets or Sets the exception that was thrown during the Tick event
             /// </summary>
-            public Exception Error
+            public System.Exception Error
             {
                 get { return _error; }
                 set { _error = value; }
@@ -179,7 +179,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Timers
                 // Raise the tick event
                 OnTick(tickEventArgs);
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 // An exception from Tick is passed to TickError instead of being rethrown. The
                 // timer then still restarts unless Cancel was set before the throw. An exception

@@ -1,7 +1,3 @@
-using TALVEVEX.Data;
-using TALVEVEX.Data.DS;
-using TALVEVEX.ETP.Exchange;
-using TALVEVEX.ETP.Exchange.DAL;
 
 namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf
 {

@@ -61,7 +61,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.External.Material
             {
                 used = true;
             }
-            catch (Exception)
+            catch (System.Exception)
             {
                 used = true;
             }
@@ -99,7 +99,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.External.Material
             {
                 used = true;
             }
-            catch (Exception)
+            catch (System.Exception)
             {
                 used = true;
             }

@@ -7,7 +7,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.External.Material
     /// Raised when external material files are still in use. The files are reported only through
     /// EMFIs, since no message is passed to the base Exception.
     /// </summary>
-    public class TRExternalMeterialFileUsedException : Exception
+    public class TRExternalMeterialFileUsedException : System.Exception
     {
         public TRExternalMeterialFileUsedException(IEnumerable<TRExternalMeterialFileInfo> emfis)
         {

@@ -1,4 +1,3 @@
-using TelleRio.SubSystem.CBT.Model.UPExchange;
 using System;
 using System.Collections.Generic;
 

@@ -4,9 +4,9 @@ namespace TelleRio.SubSystem.CBT.TestingRun.InteropMessage.Extends
 {
     public class TRExceptionInteropMessage : TRInteropMessageBase
     {
-        private Exception __Ex = null;
+        private System.Exception __Ex = null;
 
-        public Exception Ex
+        public System.Exception Ex
         {
             get { return __Ex; }
             set { __Ex = value; }
@@ -15,7 +15,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.InteropMessage.Extends
         /// <summary>
         /// Ex must not be null, since GetContent reads its Message.
         /// </summary>
-        public TRExceptionInteropMessage(Exception ex)
+        public TRExceptionInteropMessage(System.Exception ex)
         {
             Ex = ex;
         }

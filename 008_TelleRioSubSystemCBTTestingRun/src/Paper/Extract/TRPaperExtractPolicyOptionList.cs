@@ -11,10 +11,8 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Paper.Extract
         {
         }
 
-        /// <summary>
-        /// The collection argument is ignored, so this constructor always produces an empty list.
-        /// </summary>
         public TRPaperExtractPolicyOptionList(IEnumerable<TRPaperExtractPolicyOption> collection)
+            : base(collection)
         {
         }
     }

@@ -6,7 +6,6 @@ using System.Diagnostics;
 using TelleRio.Biz.Model.Paper;
 using TelleRio.Biz.Model.Paper.Struct.Section;
 using TelleRio.Biz.Model.Paper.Partition;
-using TelleRio.SubSystem.CBT.TestingRun.Paper.PartitionItem;
 
 namespace TelleRio.SubSystem.CBT.TestingRun.Paper.Extract
 {

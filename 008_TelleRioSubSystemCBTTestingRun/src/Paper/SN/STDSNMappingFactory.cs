@@ -53,7 +53,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Paper.SN
                 return new NullDecorateSequence();
             }
             return SNSequenceFamily.MakeDecoratableIntSequence(SNSequenceFamily.Decorates[paperSNPattern.SubItemSNPattern.SNSequenceFamilyCode],
-                paperSNPattern.ItemSNPattern.Suffix);
+                paperSNPattern.SubItemSNPattern.Suffix);
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Paper.SN
                 return new NullDecorateSequence();
             }
             return SNSequenceFamily.MakeDecoratableIntSequence(SNSequenceFamily.Decorates[paperSNPattern.InteractionSNPattern.SNSequenceFamilyCode],
-                paperSNPattern.ItemSNPattern.Suffix);
+                paperSNPattern.InteractionSNPattern.Suffix);
         }
 
         /// <summary>

@@ -124,16 +124,18 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Algorithm
                 fixededShuffleItems.Add(placeholder);
             }
 
-            // For each fixed item found at sorted position i, it is swapped back to its OldIndex.
-            // OldIndex must be below Count, or the indexer throws.
+            // Each fixed item is swapped from where it now stands back to its OldIndex (an earlier
+            // swap may have moved it from its sorted position i). OldIndex must be below Count, or
+            // the indexer throws.
             for (int i = 0; i < fixededShuffleItems.Count; i++)
             {
                 ShuffleItem task_ShuffleItem = fixededShuffleItems[i];
                 if (task_ShuffleItem.FixedFlag)
                 {
+                    int currentIndex = randomedShuffleItems.IndexOf(task_ShuffleItem);
                     ShuffleItem tmp_randomedItem = randomedShuffleItems[task_ShuffleItem.OldIndex];
                     randomedShuffleItems[task_ShuffleItem.OldIndex] = task_ShuffleItem;
-                    randomedShuffleItems[i] = tmp_randomedItem;
+                    randomedShuffleItems[currentIndex] = tmp_randomedItem;
                 }
             }
 

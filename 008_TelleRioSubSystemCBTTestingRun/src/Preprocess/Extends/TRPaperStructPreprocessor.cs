@@ -68,7 +68,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Extends
 
                 ShuffleItemCollection shuffleResult = ShuffleAlgorithm.Shuffle(shuffleItems);
 
-                List<SectionStruct> sectionStructList = paperStruct.GetSectionStructs();
+                List<SectionStruct> sectionStructList = new List<SectionStruct>(paperStruct.GetSectionStructs());
 
                 // OldIndex points into the list as it was before shuffling, so this list must be
                 // read in the same order BuildShuffleItems used.
@@ -104,7 +104,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Extends
 
                 ShuffleItemCollection shuffleResult = ShuffleAlgorithm.Shuffle(shuffleItems);
 
-                List<ItemStruct> itemStructList = sectionStruct.GetItemStructs();
+                List<ItemStruct> itemStructList = new List<ItemStruct>(sectionStruct.GetItemStructs());
 
                 for (int i = 0; i < shuffleResult.Count; i++)
                 {

@@ -87,7 +87,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib
                     {
                         this.db = EntLibDatabaseGenerator.CreateDatabase(this.ConnectionString, EntLibDatabaseProvider.Sql);
                     }
-                    catch (Exception ex)
+                    catch (System.Exception ex)
                     {
                         // A creation failure is wrapped so callers see an
                         // InvalidOperationException that keeps the cause as its inner exception.
@@ -237,7 +237,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib
 
                 this.Commit();
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 // Rollback runs before the exception leaves the method. The method then rethrows
                 // with throw ex.
@@ -305,7 +305,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib
 
                 this.Commit();
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 this.Rollback();
                 throw ex;

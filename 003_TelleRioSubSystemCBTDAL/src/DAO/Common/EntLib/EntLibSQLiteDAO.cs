@@ -89,7 +89,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib
                     {
                         db = EntLibDatabaseGenerator.CreateDatabase(ConnectionString, EntLibDatabaseProvider.SQLite);
                     }
-                    catch (Exception ex)
+                    catch (System.Exception ex)
                     {
                         throw new InvalidOperationException("An error occurred while creating database instance!", ex);
                     }
@@ -243,6 +243,12 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib
             }
 
             return rowCount;
+        }
+
+        public int ImportRecordsForBatch(IDataReader dataReader, string tableName, IEnumerable<DataField> fields)
+        {
+            // SQLite has no bulk copy, so a batch is imported row by row.
+            return ImportRecordsForEach(dataReader, tableName, fields);
         }
 
         public int ImportRecordsForBatch<T>(IList<T> tList, string tableName, IEnumerable<DataField> fields)

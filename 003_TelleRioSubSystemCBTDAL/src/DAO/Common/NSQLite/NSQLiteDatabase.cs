@@ -7,6 +7,25 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite
     /// </summary>
     public class NSQLiteDatabase
     {
+        /// <summary>
+        /// Some SQLite statements keep SQL Server's getdate(), so every SQLite connection gets it as a
+        /// function. SQLite binds the registered functions as a connection opens, so they are
+        /// registered once, before this class's helpers (or an EntLib SQLite database) open any.
+        /// </summary>
+        static NSQLiteDatabase()
+        {
+            SQLiteFunction.RegisterFunction(typeof(GetDateFunction));
+        }
+
+        [SQLiteFunction(Name = "getdate", Arguments = 0, FuncType = FunctionType.Scalar)]
+        private class GetDateFunction : SQLiteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                return System.DateTime.Now;
+            }
+        }
+
         public static void CreateFile(string databaseFilePath)
         {
             SQLiteConnection.CreateFile(databaseFilePath);

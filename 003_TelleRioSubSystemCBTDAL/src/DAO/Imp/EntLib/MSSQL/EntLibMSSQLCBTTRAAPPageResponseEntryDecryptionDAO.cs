@@ -5,7 +5,6 @@ using TelleRio.SubSystem.CBT.Exception;
 using System.Data.Common;
 using System.Transactions;
 using TelleRio.SubSystem.CBT.DAL.Entity;
-using TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL.RowMapper;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common;

@@ -5,7 +5,6 @@ using System.Data;
 using System.Data.Common;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common;
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
-using TelleRio.Support.Functions.ADO;
 using TelleRio.SubSystem.CBT.DAL.Struct;
 using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.DAL.Util;

@@ -244,7 +244,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
             Database.AddInParameter(dbCommand, "TESTING", DbType.String, testing);
             using (IDataReader reader = Database.ExecuteReader(dbCommand))
             {
-                return CBT_TR_PAPER.MakeFromDataReader(reader);
+                return CBT_TR_PAPER.MakeFromDataReaderWithoutDataContent(reader);
             }
         }
 
@@ -333,7 +333,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
             Database.AddInParameter(dbCommand, "TESTING", DbType.String, testing);
             using (IDataReader reader = Database.ExecuteReader(dbCommand))
             {
-                return CBT_TR_PAPER.MakeAllFromDataReader(reader);
+                return CBT_TR_PAPER.MakeAllFromDataReaderWithoutDataContent(reader);
             }
         }
 

@@ -7,7 +7,6 @@ using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
 using System.Data.Common;
 using System.Data.SqlClient;
-using TelleRio.SubSystem.CBT.DAL.DAO.Util;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
 
 

@@ -9,7 +9,7 @@ using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
 using TelleRio.SubSystem.CBT.DAL.Struct;
-using TelleRio.SubSystem.CBT.DAL.PO;
+using TelleRio.SubSystem.CBT.DAL.Struct.EntLib.MSSQL;
 using TelleRio.SubSystem.CBT.DAL.Util;
 
 namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
@@ -38,13 +38,13 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
             /// 试卷定时限制数据
             String commandText = String.Format(
 @"select * from CBT_TR_AAP_TIMING_BUNDLES where APPLY_ASSESSMENT_PAPER in (select {0} from {1} where {2}=@{2})",
-PO_CBT_TR_AAP_TIMING_BUNDLES.Field_SID.NAME,
-PO_CBT_TR_APPLY_ASSESSMENT_PAPERS.TABLE_NAME,
-PO_CBT_TR_APPLY_ASSESSMENT_PAPERS.Field_TESTING.NAME
+TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_SID,
+EntLibMSSQLCBTTRDatabase.TABLE_NAME_CBT_TR_APPLY_ASSESSMENT_PAPERS,
+TABLE_CBT_TR_APPLY_ASSESSMENT_PAPERS.FIELD_NAME_TESTING
 );
 
             DbCommand cmd = this.GetSqlStringCommand(this.Database, commandText);
-            this.Database.AddInParameter(cmd, PO_CBT_TR_APPLY_ASSESSMENT_PAPERS.Field_TESTING.NAME, DbType.String, testing);
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_APPLY_ASSESSMENT_PAPERS.FIELD_NAME_TESTING, DbType.String, testing);
 
             return this.Database.ExecuteReader(cmd);
         }
@@ -55,28 +55,28 @@ PO_CBT_TR_APPLY_ASSESSMENT_PAPERS.Field_TESTING.NAME
 
             String commandText = String.Format(
     @"select * from {3} where {4} in (select [{5}] from {6} where {7} in (select [{8}] from {12} where [{11}] in (select [{13}] from {16} where [{14}]=@{14} and [{15}] in ({17}))))",
-    PO_CBT_TR_AAP_TIMING_BUNDLES.Field_APPLY_ASSESSMENT_PAPER.NAME,
-    PO_CBT_TR_AAP_TIMING_BUNDLES.Field_SEQ.NAME,
-    PO_CBT_TR_AAP_TIMING_BUNDLES.Field_NAME.NAME,
-    PO_CBT_TR_AAP_TIMING_BUNDLES.TABLE_NAME,
-    PO_CBT_TR_AAP_TIMING_BUNDLES.Field_APPLY_ASSESSMENT_PAPER.NAME,
-    PO_CBT_TR_APPLY_ASSESSMENT_PAPERS.Field_SID.NAME,
-    PO_CBT_TR_APPLY_ASSESSMENT_PAPERS.TABLE_NAME,
-    PO_CBT_TR_APPLY_ASSESSMENT_PAPERS.Field_APPLY_ASSESSMENT.NAME,
-    PO_CBT_TR_APPLY_ASSESSMENTS.Field_SID.NAME,
-    PO_CBT_TR_APPLY_ASSESSMENTS.Field_USING_STATE.NAME,
-    PO_CBT_TR_APPLY_ASSESSMENTS.Field_TIMING_MAX_DURATION.NAME,
-    PO_CBT_TR_APPLY_ASSESSMENTS.Field_OWNER.NAME,
-    PO_CBT_TR_APPLY_ASSESSMENTS.TABLE_NAME,
-    PO_CBT_TR_SESSIONS.Field_SID.NAME,
-    PO_CBT_TR_SESSIONS.Field_TESTING.NAME,
-    PO_CBT_TR_SESSIONS.Field_CREATE_ACCOUNT.NAME,
-    PO_CBT_TR_SESSIONS.TABLE_NAME,
+    TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_APPLY_ASSESSMENT_PAPER,
+    TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_SEQ,
+    TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_NAME,
+    EntLibMSSQLCBTTRDatabase.TABLE_NAME_CBT_TR_AAP_TIMING_BUNDLES,
+    TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_APPLY_ASSESSMENT_PAPER,
+    TABLE_CBT_TR_APPLY_ASSESSMENT_PAPERS.FIELD_NAME_SID,
+    EntLibMSSQLCBTTRDatabase.TABLE_NAME_CBT_TR_APPLY_ASSESSMENT_PAPERS,
+    TABLE_CBT_TR_APPLY_ASSESSMENT_PAPERS.FIELD_NAME_APPLY_ASSESSMENT,
+    TABLE_CBT_TR_APPLY_ASSESSMENTS.FIELD_NAME_SID,
+    TABLE_CBT_TR_APPLY_ASSESSMENTS.FIELD_NAME_USING_STATE,
+    TABLE_CBT_TR_APPLY_ASSESSMENTS.FIELD_NAME_TIMING_MAX_DURATION,
+    TABLE_CBT_TR_APPLY_ASSESSMENTS.FIELD_NAME_OWNER,
+    EntLibMSSQLCBTTRDatabase.TABLE_NAME_CBT_TR_APPLY_ASSESSMENTS,
+    TABLE_CBT_TR_SESSIONS.FIELD_NAME_SID,
+    TABLE_CBT_TR_SESSIONS.FIELD_NAME_TESTING,
+    TABLE_CBT_TR_SESSIONS.FIELD_NAME_CREATE_ACCOUNT,
+    EntLibMSSQLCBTTRDatabase.TABLE_NAME_CBT_TR_SESSIONS,
     FormatCandidateParamList(candidateList)
     );
 
             DbCommand cmd = this.GetSqlStringCommand(this.Database, commandText);
-            this.Database.AddInParameter(cmd, PO_CBT_TR_SESSIONS.Field_TESTING.NAME, DbType.String, testing);
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_SESSIONS.FIELD_NAME_TESTING, DbType.String, testing);
             this.AddCandidateParams(cmd, candidateList);
 
             return this.Database.ExecuteReader(cmd);
@@ -89,13 +89,13 @@ PO_CBT_TR_APPLY_ASSESSMENT_PAPERS.Field_TESTING.NAME
             /// 试卷定时限制数据
             String commandText = String.Format(
 @"delete from CBT_TR_AAP_TIMING_BUNDLES where APPLY_ASSESSMENT_PAPER in (select {0} from {1} where {2}=@{2})",
-PO_CBT_TR_AAP_TIMING_BUNDLES.Field_SID.NAME,
-PO_CBT_TR_APPLY_ASSESSMENT_PAPERS.TABLE_NAME,
-PO_CBT_TR_APPLY_ASSESSMENT_PAPERS.Field_TESTING.NAME
+TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_SID,
+EntLibMSSQLCBTTRDatabase.TABLE_NAME_CBT_TR_APPLY_ASSESSMENT_PAPERS,
+TABLE_CBT_TR_APPLY_ASSESSMENT_PAPERS.FIELD_NAME_TESTING
 );
 
             DbCommand cmd = this.GetSqlStringCommand(this.Database, commandText);
-            this.Database.AddInParameter(cmd, PO_CBT_TR_APPLY_ASSESSMENT_PAPERS.Field_TESTING.NAME, DbType.String, testing);
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_APPLY_ASSESSMENT_PAPERS.FIELD_NAME_TESTING, DbType.String, testing);
 
             return this.Database.ExecuteNonQuery(cmd);
         }
@@ -106,16 +106,16 @@ PO_CBT_TR_APPLY_ASSESSMENT_PAPERS.Field_TESTING.NAME
 @"insert into CBT_TR_AAP_TIMING_BUNDLES(SID,APPLY_ASSESSMENT_PAPER,SEQ,NAME,DURATION,MIN_DURATION_LIMIT,MAX_DURATION_LIMIT,REFER_PAGES_CONTENT,ACCUMULATIVE_REFER_CONTENT,DURATION_SUM) values(@SID,@APPLY_ASSESSMENT_PAPER,@SEQ,@NAME,@DURATION,@MIN_DURATION_LIMIT,@MAX_DURATION_LIMIT,@REFER_PAGES_CONTENT,@ACCUMULATIVE_REFER_CONTENT,@DURATION_SUM)";
 
             DbCommand cmd = this.GetSqlStringCommand(this.Database, commandText);
-            this.Database.AddInParameter(cmd, PO_CBT_TR_AAP_TIMING_BUNDLES.Field_SID.NAME, DbType.String, entity.SID);
-            this.Database.AddInParameter(cmd, PO_CBT_TR_AAP_TIMING_BUNDLES.Field_APPLY_ASSESSMENT_PAPER.NAME, DbType.String, entity.APPLY_ASSESSMENT_PAPER);
-            this.Database.AddInParameter(cmd, PO_CBT_TR_AAP_TIMING_BUNDLES.Field_SEQ.NAME, DbType.Int32, SQLValue.FromInt(entity.SEQ));
-            this.Database.AddInParameter(cmd, PO_CBT_TR_AAP_TIMING_BUNDLES.Field_NAME.NAME, DbType.String, entity.NAME);
-            this.Database.AddInParameter(cmd, PO_CBT_TR_AAP_TIMING_BUNDLES.Field_DURATION.NAME, DbType.Single, SQLValue.FromSingle(entity.DURATION));
-            this.Database.AddInParameter(cmd, PO_CBT_TR_AAP_TIMING_BUNDLES.Field_MIN_DURATION_LIMIT.NAME, DbType.Single, SQLValue.FromSingle(entity.MIN_DURATION_LIMIT));
-            this.Database.AddInParameter(cmd, PO_CBT_TR_AAP_TIMING_BUNDLES.Field_MAX_DURATION_LIMIT.NAME, DbType.Single, SQLValue.FromSingle(entity.MAX_DURATION_LIMIT));
-            this.Database.AddInParameter(cmd, PO_CBT_TR_AAP_TIMING_BUNDLES.Field_REFER_PAGES_CONTENT.NAME, DbType.String, entity.REFER_PAGES_CONTENT);
-            this.Database.AddInParameter(cmd, PO_CBT_TR_AAP_TIMING_BUNDLES.Field_ACCUMULATIVE_REFER_CONTENT.NAME, DbType.String, entity.ACCUMULATIVE_REFER_CONTENT);
-            this.Database.AddInParameter(cmd, PO_CBT_TR_AAP_TIMING_BUNDLES.Field_DURATION_SUM.NAME, DbType.Single, SQLValue.FromSingle(entity.DURATION_SUM));
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_SID, DbType.String, entity.SID);
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_APPLY_ASSESSMENT_PAPER, DbType.String, entity.APPLY_ASSESSMENT_PAPER);
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_SEQ, DbType.Int32, SQLValue.FromInt(entity.SEQ));
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_NAME, DbType.String, entity.NAME);
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_DURATION, DbType.Single, SQLValue.FromSingle(entity.DURATION));
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_MIN_DURATION_LIMIT, DbType.Single, SQLValue.FromSingle(entity.MIN_DURATION_LIMIT));
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_MAX_DURATION_LIMIT, DbType.Single, SQLValue.FromSingle(entity.MAX_DURATION_LIMIT));
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_REFER_PAGES_CONTENT, DbType.String, entity.REFER_PAGES_CONTENT);
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_ACCUMULATIVE_REFER_CONTENT, DbType.String, entity.ACCUMULATIVE_REFER_CONTENT);
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_DURATION_SUM, DbType.Single, SQLValue.FromSingle(entity.DURATION_SUM));
 
             return this.Database.ExecuteNonQuery(cmd);
         }
@@ -131,16 +131,16 @@ PO_CBT_TR_APPLY_ASSESSMENT_PAPERS.Field_TESTING.NAME
 
             String commandText = String.Format(
 @"delete from CBT_TR_AAP_TIMING_BUNDLES where APPLY_ASSESSMENT_PAPER in (select [SID] from CBT_TR_APPLY_ASSESSMENT_PAPERS where APPLY_ASSESSMENT in (select [SID] from CBT_TR_APPLY_ASSESSMENTS where [OWNER] in (select [SID] from {4} where [TESTING]=@{3} and [CREATE_ACCOUNT] in ({5}))))",
-PO_CBT_TR_APPLY_ASSESSMENT_PAPERS.Field_SID.NAME,
-PO_CBT_TR_APPLY_ASSESSMENT_PAPERS.TABLE_NAME,
-PO_CBT_TR_APPLY_ASSESSMENT_PAPERS.Field_APPLY_ASSESSMENT.NAME,
-PO_CBT_TR_SESSIONS.Field_TESTING.NAME,
-PO_CBT_TR_SESSIONS.TABLE_NAME,
+TABLE_CBT_TR_APPLY_ASSESSMENT_PAPERS.FIELD_NAME_SID,
+EntLibMSSQLCBTTRDatabase.TABLE_NAME_CBT_TR_APPLY_ASSESSMENT_PAPERS,
+TABLE_CBT_TR_APPLY_ASSESSMENT_PAPERS.FIELD_NAME_APPLY_ASSESSMENT,
+TABLE_CBT_TR_SESSIONS.FIELD_NAME_TESTING,
+EntLibMSSQLCBTTRDatabase.TABLE_NAME_CBT_TR_SESSIONS,
 FormatCandidateParamList(candidateList)
  );
 
             DbCommand cmd = this.GetSqlStringCommand(this.Database, commandText);
-            this.Database.AddInParameter(cmd, PO_CBT_TR_SESSIONS.Field_TESTING.NAME, DbType.String, testing);
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_SESSIONS.FIELD_NAME_TESTING, DbType.String, testing);
             this.AddCandidateParams(cmd, candidateList);
 
             return this.Database.ExecuteNonQuery(cmd);
@@ -170,15 +170,15 @@ FormatCandidateParamList(candidateList)
         {
             String commandText = String.Format(
 @"delete from CBT_TR_AAP_TIMING_BUNDLES where APPLY_ASSESSMENT_PAPER in (select [SID] from CBT_TR_APPLY_ASSESSMENT_PAPERS where APPLY_ASSESSMENT in (select [SID] from CBT_TR_APPLY_ASSESSMENTS where [OWNER] in (select [SID] from {4} where [TESTING]=@{3} and [CREATE_ACCOUNT] in ({5}))))",
-PO_CBT_TR_APPLY_ASSESSMENT_PAPERS.Field_SID.NAME,
-PO_CBT_TR_APPLY_ASSESSMENT_PAPERS.TABLE_NAME,
-PO_CBT_TR_APPLY_ASSESSMENT_PAPERS.Field_APPLY_ASSESSMENT.NAME,
-PO_CBT_TR_SESSIONS.Field_TESTING.NAME,
-PO_CBT_TR_SESSIONS.TABLE_NAME,
+TABLE_CBT_TR_APPLY_ASSESSMENT_PAPERS.FIELD_NAME_SID,
+EntLibMSSQLCBTTRDatabase.TABLE_NAME_CBT_TR_APPLY_ASSESSMENT_PAPERS,
+TABLE_CBT_TR_APPLY_ASSESSMENT_PAPERS.FIELD_NAME_APPLY_ASSESSMENT,
+TABLE_CBT_TR_SESSIONS.FIELD_NAME_TESTING,
+EntLibMSSQLCBTTRDatabase.TABLE_NAME_CBT_TR_SESSIONS,
 candidateQuery);
 
             DbCommand cmd = this.GetSqlStringCommand(this.Database, commandText);
-            this.Database.AddInParameter(cmd, PO_CBT_TR_SESSIONS.Field_TESTING.NAME, DbType.String, testing);
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_SESSIONS.FIELD_NAME_TESTING, DbType.String, testing);
 
             return this.Database.ExecuteNonQuery(cmd);
         }
@@ -188,7 +188,7 @@ candidateQuery);
             String commandText = "select * from CBT_TR_AAP_TIMING_BUNDLES where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER order by SEQ";
 
             DbCommand cmd = this.GetSqlStringCommand(this.Database, commandText);
-            this.Database.AddInParameter(cmd, PO_CBT_TR_AAP_TIMING_BUNDLES.Field_APPLY_ASSESSMENT_PAPER.NAME, DbType.String, applyApplyAssessmentPaperSID);
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_APPLY_ASSESSMENT_PAPER, DbType.String, applyApplyAssessmentPaperSID);
 
             using (IDataReader dataReader = this.Database.ExecuteReader(cmd))
             {
@@ -214,8 +214,8 @@ candidateQuery);
             String commandText = "select APPLY_ASSESSMENT_PAPER,SID,BEGIN_TIME,END_TIME from CBT_TR_AAP_TIMING_BUNDLES where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER and SID=@SID";
 
             DbCommand cmd = this.GetSqlStringCommand(this.Database, commandText);
-            this.Database.AddInParameter(cmd, PO_CBT_TR_AAP_TIMING_BUNDLES.Field_APPLY_ASSESSMENT_PAPER.NAME, DbType.String, applyApplyAssessmentPaperSID);
-            this.Database.AddInParameter(cmd, PO_CBT_TR_AAP_TIMING_BUNDLES.Field_SID.NAME, DbType.String, timingBundleSID);
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_APPLY_ASSESSMENT_PAPER, DbType.String, applyApplyAssessmentPaperSID);
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_SID, DbType.String, timingBundleSID);
 
             using (IDataReader dataReader = this.Database.ExecuteReader(cmd))
             {
@@ -228,7 +228,7 @@ candidateQuery);
             String commandText = "select APPLY_ASSESSMENT_PAPER,SID,BEGIN_TIME,END_TIME from CBT_TR_AAP_TIMING_BUNDLES where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER";
 
             DbCommand cmd = this.GetSqlStringCommand(this.Database, commandText);
-            this.Database.AddInParameter(cmd, PO_CBT_TR_AAP_TIMING_BUNDLES.Field_APPLY_ASSESSMENT_PAPER.NAME, DbType.String, applyApplyAssessmentPaperSID);
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_APPLY_ASSESSMENT_PAPER, DbType.String, applyApplyAssessmentPaperSID);
 
             using (IDataReader dataReader = this.Database.ExecuteReader(cmd))
             {

@@ -19,9 +19,6 @@ using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
 using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.DAL.Struct;
 using TelleRio.SubSystem.CBT.DAL.Util;
-using TelleRio.SubSystem.CBT.DAL.Query.Common;
-using TelleRio.SubSystem.CBT.DAL.Query.Common.Util;
-using TelleRio.SubSystem.CBT.DAL.Query.Imp;
 
 namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 {
@@ -59,7 +56,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
             return ExecuteReaderBySql(sql, delegate(DbCommand command)
             {
-                Database.AddInParameter(command, CBT_TR_APPL_ASSE_PAPE.FIELD_TESTING, DbType.String, testing);
+                Database.AddInParameter(command, TABLE_CBT_TR_APPLY_ASSESSMENT_PAPERS.FIELD_NAME_TESTING, DbType.String, testing);
             });
         }
 
@@ -88,7 +85,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
             int affectRow = ExecuteNonQueryBySql(sql, delegate(DbCommand command)
             {
-                Database.AddInParameter(command, CBT_TR_APPL_ASSE_PAPE.FIELD_TESTING, DbType.String, testing);
+                Database.AddInParameter(command, TABLE_CBT_TR_APPLY_ASSESSMENT_PAPERS.FIELD_NAME_TESTING, DbType.String, testing);
             });
 
             return affectRow;

@@ -6,6 +6,7 @@ using TelleRio.SubSystem.CBT.DAL.Struct;
 using TelleRio.SubSystem.CBT.DAL.Util;
 using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
+using TelleRio.SubSystem.CBT.DAL.Adaption;
 using TelleRio.Biz.Model.Paper.Response;
 using TelleRio.Biz.Model;
 
@@ -167,6 +168,46 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
                 }
                 return dic;
             }
+        }
+        /// <summary>
+        /// 各报考试卷的最终作答（每页取CBT_TR_AAP_PAGES.PAGE_RESPONSE_FINAL所指的作答）及其条目。
+        /// 没有作答的报考试卷不在结果中。
+        /// </summary>
+        public Dictionary<string, PaperResponse> GetDic_ApplyAssessmentPaperSID_PaperResponse(IEnumerable<string> applyAssessmentPaperSIDList)
+        {
+            Dictionary<string, PaperResponse> dic = new Dictionary<string, PaperResponse>();
+            List<string> aapSIDs = applyAssessmentPaperSIDList.ToList();
+            if (aapSIDs.Count == 0)
+            {
+                return dic;
+            }
+            string sqlString = "select r.* from CBT_TR_AAP_PAGE_RESPS r inner join CBT_TR_AAP_PAGES p on p.APPLY_ASSESSMENT_PAPER=r.APPLY_ASSESSMENT_PAPER and p.PAGE_RESPONSE_FINAL=r.SID where r.APPLY_ASSESSMENT_PAPER in ("
+                + string.Join(",", aapSIDs.Select((sid, i) => "@AAP" + i).ToArray()) + ") order by p.SEQ";
+            List<CBT_TR_AAP_PAGE_RESPONSE> pageResponseEntities;
+            using (System.Data.IDataReader reader = this.ExecuteReaderBySql(sqlString, (command) =>
+            {
+                for (int i = 0; i < aapSIDs.Count; i++)
+                {
+                    this.Database.AddInParameter(command, "AAP" + i, System.Data.DbType.String, aapSIDs[i]);
+                }
+            }))
+            {
+                pageResponseEntities = CBT_TR_AAP_PAGE_RESPONSE.MakeAllFromDataReader(reader);
+            }
+            Dictionary<string, List<CBT_TR_AAP_PAGE_RESPONSE_ENTRY>> entries = LoadPageResponseEntriesByPageResponseSIDs(pageResponseEntities.Select(e => e.SID));
+            foreach (CBT_TR_AAP_PAGE_RESPONSE pageResponseEntity in pageResponseEntities)
+            {
+                PaperResponse paperResponse;
+                if (!dic.TryGetValue(pageResponseEntity.APPLY_ASSESSMENT_PAPER, out paperResponse))
+                {
+                    paperResponse = new PaperResponse();
+                    dic.Add(pageResponseEntity.APPLY_ASSESSMENT_PAPER, paperResponse);
+                }
+                List<CBT_TR_AAP_PAGE_RESPONSE_ENTRY> entryEntities;
+                paperResponse.PageResponses.Add(CBTTRAAPPageResponseFactory.MakeFullPageResponseFromEntity(pageResponseEntity,
+                    entries.TryGetValue(pageResponseEntity.SID, out entryEntities) ? entryEntities : new List<CBT_TR_AAP_PAGE_RESPONSE_ENTRY>()));
+            }
+            return dic;
         }
 
         #endregion

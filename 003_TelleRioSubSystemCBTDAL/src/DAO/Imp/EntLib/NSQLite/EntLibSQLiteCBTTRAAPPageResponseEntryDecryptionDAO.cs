@@ -6,9 +6,7 @@ using System.Data.Common;
 using System.Diagnostics;
 
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
-using TelleRio.SubSystem.CBT.DAL.DAO.Util;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
-using TelleRio.SubSystem.CBT.DAL.Entity.Util;
 using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.DAL.Util;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common;

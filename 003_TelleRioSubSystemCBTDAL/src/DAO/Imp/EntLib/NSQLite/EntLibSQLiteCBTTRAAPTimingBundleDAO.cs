@@ -79,8 +79,8 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
         public int InsertTimingBundle(Entity.CBT_TR_AAP_TIMING_BUNDLE entity)
         {
-            string sql = "insert into " + Entity.CBT_TR_AAP_TIMING_BUNDLE.TABLE_NAME + "(SID,APPLY_ASSESSMENT_PAPER,SEQ,NAME,DURATION,MIN_DURATION_LIMIT,MAX_DURATION_LIMIT,ACCUMULATIVE_REFER_CONTENT,DURATION_SUM)" +
-                         " values(@SID,@APPLY_ASSESSMENT_PAPER,@SEQ,@NAME,@DURATION,@MIN_DURATION_LIMIT,@MAX_DURATION_LIMIT,@ACCUMULATIVE_REFER_CONTENT,@DURATION_SUM)";
+            string sql = "insert into " + Entity.CBT_TR_AAP_TIMING_BUNDLE.TABLE_NAME + "(SID,APPLY_ASSESSMENT_PAPER,SEQ,NAME,DURATION,MIN_DURATION_LIMIT,MAX_DURATION_LIMIT,REFER_PAGES_CONTENT,ACCUMULATIVE_REFER_CONTENT,DURATION_SUM)" +
+                         " values(@SID,@APPLY_ASSESSMENT_PAPER,@SEQ,@NAME,@DURATION,@MIN_DURATION_LIMIT,@MAX_DURATION_LIMIT,@REFER_PAGES_CONTENT,@ACCUMULATIVE_REFER_CONTENT,@DURATION_SUM)";
 
             return ExecuteNonQueryBySql(sql, command =>
             {
@@ -93,6 +93,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
                 Database.AddInParameter(command, "DURATION", DbType.Single, SQLValue.FromSingle(entity.DURATION));
                 Database.AddInParameter(command, "MIN_DURATION_LIMIT", DbType.Single, SQLValue.FromSingle(entity.MIN_DURATION_LIMIT));
                 Database.AddInParameter(command, "MAX_DURATION_LIMIT", DbType.Single, SQLValue.FromSingle(entity.MAX_DURATION_LIMIT));
+                Database.AddInParameter(command, "REFER_PAGES_CONTENT", DbType.String, entity.REFER_PAGES_CONTENT);
                 Database.AddInParameter(command, "ACCUMULATIVE_REFER_CONTENT", DbType.String, entity.ACCUMULATIVE_REFER_CONTENT);
                 Database.AddInParameter(command, "DURATION_SUM", DbType.Single, SQLValue.FromSingle(entity.DURATION_SUM));
             });

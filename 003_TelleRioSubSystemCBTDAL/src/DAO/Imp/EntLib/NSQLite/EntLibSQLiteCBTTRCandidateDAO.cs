@@ -4,11 +4,9 @@ using System.Linq;
 using System.Text;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
-using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib.Base;
 using TelleRio.SubSystem.CBT.DAL.Entity;
 using System.Data;
 using System.Data.Common;
-using TelleRio.SubSystem.CBT.DAL.Exception.DAO;
 using TelleRio.SubSystem.CBT.DAL.Struct;
 using TelleRio.SubSystem.CBT.DAL.Util;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common;
@@ -417,6 +415,12 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
                 + " and ATTR_VALS_REGION='" + EscapeSqlLiteral(regionProvince) + "'";
             return strCmdText;
         }       
+
+        public string BuildCandidateQueryByRegionProvinceAndAssessments(string testing, string regionProvince, string assessmentFormatStr)
+        {
+            return BuildCandidateQueryByRegionProvince(testing, regionProvince)
+                + " and substr(TEST_CODE,1,2) in " + assessmentFormatStr;
+        }
 
         private static string EscapeSqlLiteral(string value)
         {

@@ -12,7 +12,6 @@ using TelleRio.SubSystem.CBT.Exception;
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
-using TelleRio.SubSystem.CBT.DAL.DAO.Util;
 using TelleRio.SubSystem.CBT.DAL.Util;
 using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.DAL.Struct;

@@ -207,7 +207,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
             // The values are copied into the list before the reader is disposed here.
             using (dataReader)
             {
-                return dataReader.MakeFieldAllFromDataReader<String>("PAPER");
+                return SQLValue.MakeFieldAllFromDataReader<String>(dataReader, "PAPER");
             }
         }
         #endregion

@@ -18,9 +18,6 @@ using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
 using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.DAL.Struct;
 using TelleRio.SubSystem.CBT.DAL.Util;
-using TelleRio.SubSystem.CBT.DAL.Query.Common;
-using TelleRio.SubSystem.CBT.DAL.Query.Common.Util;
-using TelleRio.SubSystem.CBT.DAL.Query.Imp;
 
 namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 {

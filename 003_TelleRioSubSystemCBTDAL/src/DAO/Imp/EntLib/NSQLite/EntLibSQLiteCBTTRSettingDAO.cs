@@ -6,7 +6,6 @@ using System.Data.Common;
 using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
-using TelleRio.SubSystem.CBT.DAL.DAO.Util;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common;
 using TelleRio.SubSystem.CBT.DAL.Struct;
 using TelleRio.SubSystem.CBT.DAL.Util;

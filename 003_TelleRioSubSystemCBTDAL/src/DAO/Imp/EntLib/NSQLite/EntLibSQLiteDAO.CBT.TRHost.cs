@@ -9,7 +9,6 @@ using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
 using TelleRio.SubSystem.CBT.DAL.Struct;
-using TelleRio.SubSystem.CBT.DAL.PO;
 using TelleRio.SubSystem.CBT.DAL.Util;
 using System.Data.SQLite;
 
@@ -41,7 +40,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
             return this.ExecuteReaderBySql(commandText, (DbCommand command) =>
             {
-                this.Database.AddInParameter(command, PO_CBT_TR_HOSTS.Field_TESTING.NAME, DbType.String, testing);
+                this.Database.AddInParameter(command, TABLE_CBT_TR_HOSTS.FIELD_NAME_TESTING, DbType.String, testing);
             });
         }
 
@@ -51,7 +50,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
             return this.ExecuteNonQueryBySql(commandText, (DbCommand command) =>
             {
-                this.Database.AddInParameter(command, PO_CBT_TR_HOSTS.Field_TESTING.NAME, DbType.String, testing);
+                this.Database.AddInParameter(command, TABLE_CBT_TR_HOSTS.FIELD_NAME_TESTING, DbType.String, testing);
             });
         }
 
@@ -61,11 +60,11 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
             return this.ExecuteNonQueryBySql(commandText, (DbCommand command) =>
              {
-                 this.Database.AddInParameter(command, PO_CBT_TR_HOSTS.Field_SID.NAME, DbType.String, entity.SID);
-                 this.Database.AddInParameter(command, PO_CBT_TR_HOSTS.Field_NAME.NAME, DbType.String, entity.NAME);
-                 this.Database.AddInParameter(command, PO_CBT_TR_HOSTS.Field_MAC.NAME, DbType.String, entity.MAC);
-                 this.Database.AddInParameter(command, PO_CBT_TR_HOSTS.Field_IP.NAME, DbType.String, entity.IP);
-                 this.Database.AddInParameter(command, PO_CBT_TR_HOSTS.Field_TESTING.NAME, DbType.String, entity.TESTING);
+                 this.Database.AddInParameter(command, TABLE_CBT_TR_HOSTS.FIELD_NAME_SID, DbType.String, entity.SID);
+                 this.Database.AddInParameter(command, TABLE_CBT_TR_HOSTS.FIELD_NAME_NAME, DbType.String, entity.NAME);
+                 this.Database.AddInParameter(command, TABLE_CBT_TR_HOSTS.FIELD_NAME_MAC, DbType.String, entity.MAC);
+                 this.Database.AddInParameter(command, TABLE_CBT_TR_HOSTS.FIELD_NAME_IP, DbType.String, entity.IP);
+                 this.Database.AddInParameter(command, TABLE_CBT_TR_HOSTS.FIELD_NAME_TESTING, DbType.String, entity.TESTING);
              });
         }
 
@@ -75,7 +74,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
             using (IDataReader dataReader = this.ExecuteReaderBySql(commandText, (DbCommand command) =>
             {
-                this.Database.AddInParameter(command, PO_CBT_TR_HOSTS.Field_SID.NAME, DbType.String, hostSID);
+                this.Database.AddInParameter(command, TABLE_CBT_TR_HOSTS.FIELD_NAME_SID, DbType.String, hostSID);
             }))
             {
                 return CBT_TR_HOST.MakeFromDataReader(dataReader);
@@ -88,8 +87,8 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
             using (IDataReader dataReader = this.ExecuteReaderBySql(commandText, (DbCommand command) =>
             {
-                this.Database.AddInParameter(command, PO_CBT_TR_HOSTS.Field_MAC.NAME, DbType.String, mac);
-                this.Database.AddInParameter(command, PO_CBT_TR_HOSTS.Field_TESTING.NAME, DbType.String, testing);
+                this.Database.AddInParameter(command, TABLE_CBT_TR_HOSTS.FIELD_NAME_MAC, DbType.String, mac);
+                this.Database.AddInParameter(command, TABLE_CBT_TR_HOSTS.FIELD_NAME_TESTING, DbType.String, testing);
             }))
             {
                 return CBT_TR_HOST.MakeFromDataReader(dataReader);
@@ -102,8 +101,8 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
             using (IDataReader dataReader = this.ExecuteReaderBySql(commandText, (DbCommand command) =>
             {
-                this.Database.AddInParameter(command, PO_CBT_TR_HOSTS.Field_IP.NAME, DbType.String, ip);
-                this.Database.AddInParameter(command, PO_CBT_TR_HOSTS.Field_TESTING.NAME, DbType.String, testing);
+                this.Database.AddInParameter(command, TABLE_CBT_TR_HOSTS.FIELD_NAME_IP, DbType.String, ip);
+                this.Database.AddInParameter(command, TABLE_CBT_TR_HOSTS.FIELD_NAME_TESTING, DbType.String, testing);
             }))
             {
                 return CBT_TR_HOST.MakeFromDataReader(dataReader);
@@ -116,7 +115,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
             using (IDataReader dataReader = this.ExecuteReaderBySql(commandText, (DbCommand command) =>
             {
-                this.Database.AddInParameter(command, PO_CBT_TR_HOSTS.Field_TESTING.NAME, DbType.String, testing);
+                this.Database.AddInParameter(command, TABLE_CBT_TR_HOSTS.FIELD_NAME_TESTING, DbType.String, testing);
             }))
             {
                 return CBT_TR_HOST.MakeAllFromDataReader(dataReader);
@@ -129,8 +128,8 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
             Object countValue = this.ExecuteScalarBySql(commandText, (DbCommand command) =>
             {
-                this.Database.AddInParameter(command, PO_CBT_TR_HOSTS.Field_MAC.NAME, DbType.String, mac);
-                this.Database.AddInParameter(command, PO_CBT_TR_HOSTS.Field_TESTING.NAME, DbType.String, testing);
+                this.Database.AddInParameter(command, TABLE_CBT_TR_HOSTS.FIELD_NAME_MAC, DbType.String, mac);
+                this.Database.AddInParameter(command, TABLE_CBT_TR_HOSTS.FIELD_NAME_TESTING, DbType.String, testing);
             });
 
             return Convert.ToInt32(countValue);
@@ -142,8 +141,8 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
             Object countValue = this.ExecuteScalarBySql(commandText, (DbCommand command) =>
             {
-                this.Database.AddInParameter(command, PO_CBT_TR_HOSTS.Field_IP.NAME, DbType.String, ip);
-                this.Database.AddInParameter(command, PO_CBT_TR_HOSTS.Field_TESTING.NAME, DbType.String, testing);
+                this.Database.AddInParameter(command, TABLE_CBT_TR_HOSTS.FIELD_NAME_IP, DbType.String, ip);
+                this.Database.AddInParameter(command, TABLE_CBT_TR_HOSTS.FIELD_NAME_TESTING, DbType.String, testing);
             });
 
             return Convert.ToInt32(countValue);

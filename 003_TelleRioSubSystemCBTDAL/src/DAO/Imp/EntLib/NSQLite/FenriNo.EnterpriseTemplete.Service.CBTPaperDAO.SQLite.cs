@@ -381,7 +381,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
             ))
             {
                 // Same lookup as LoadTRPaperBySID, but the entity is built without DATA_CONTENT.
-                return CBT_TR_PAPER.MakeFromDataReader(reader);
+                return CBT_TR_PAPER.MakeFromDataReaderWithoutDataContent(reader);
             }
         }
         /// <summary>
@@ -438,7 +438,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
                 }
             ))
             {
-                return CBT_TR_PAPER.MakeAllFromDataReader(reader);
+                return CBT_TR_PAPER.MakeAllFromDataReaderWithoutDataContent(reader);
             }
         }
         /// <summary>

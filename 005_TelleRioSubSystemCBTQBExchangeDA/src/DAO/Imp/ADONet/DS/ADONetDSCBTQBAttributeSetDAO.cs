@@ -1,10 +1,7 @@
 using System.Data;
+using TelleRio.SubSystem.CBT.DAL.DAO.Common.ADONetDS;
 using System.Data.Common;
 
-using TALVEVEX.Data;
-using TALVEVEX.Data.DS;
-using TALVEVEX.ETP.Exchange;
-using TALVEVEX.ETP.Exchange.DAL;
 
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity;

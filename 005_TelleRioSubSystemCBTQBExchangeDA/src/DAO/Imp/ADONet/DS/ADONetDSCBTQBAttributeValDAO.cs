@@ -1,4 +1,5 @@
 using System.Data;
+using TelleRio.SubSystem.CBT.DAL.DAO.Common.ADONetDS;
 
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Struct;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf;
@@ -10,7 +11,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.ADONet.DS
     /// Attribute-value DAO over an in-memory DataSet; all operations act on the
     /// CBT_QB_ATTRIBUTE_VALS table.
     /// </summary>
-    public class ADONetDSCBTQBAttributeValDAO : ADONetDSCBTQBDAO, ICBTQBAttributeValDAO
+    public partial class ADONetDSCBTQBAttributeValDAO : ADONetDSCBTQBDAO, ICBTQBAttributeValDAO
     {
         public ADONetDSCBTQBAttributeValDAO(DataSet dataSet)
             : base(dataSet) { }

@@ -2,6 +2,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.ADONet.DS
 {
     using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
     using TelleRio.SubSystem.CBT.DAL.Util;
+    using TelleRio.SubSystem.CBT.DAL.DAO.Common.ADONetDS;
     using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf;
     using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity;
     using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Struct;

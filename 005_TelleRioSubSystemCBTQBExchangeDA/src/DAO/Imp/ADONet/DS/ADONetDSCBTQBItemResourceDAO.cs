@@ -3,6 +3,7 @@ using System.Data;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Struct;
+using TelleRio.SubSystem.CBT.DAL.DAO.Common.ADONetDS;
 using TelleRio.SubSystem.CBT.DAL.Util;
 
 namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.ADONet.DS
@@ -10,7 +11,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.ADONet.DS
     /// <summary>
     /// Item resource rows held in an in-memory DataSet.
     /// </summary>
-    public class ADONetDSCBTQBItemResourceDAO : ADONetDSCBTQBDAO, ICBTQBItemResourceDAO
+    public partial class ADONetDSCBTQBItemResourceDAO : ADONetDSCBTQBDAO, ICBTQBItemResourceDAO
     {
         public ADONetDSCBTQBItemResourceDAO(DataSet dataSet) : base(dataSet) { }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using TelleRio.SubSystem.CBT.DAL.DAO.Common.ADONetDS;
 using System.Data.Common;
 
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity;

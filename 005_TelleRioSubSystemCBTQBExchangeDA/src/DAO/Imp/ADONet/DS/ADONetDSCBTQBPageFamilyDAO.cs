@@ -1,4 +1,5 @@
 using System.Data;
+using TelleRio.SubSystem.CBT.DAL.DAO.Common.ADONetDS;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Struct;
@@ -8,7 +9,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.ADONet.DS
     /// <summary>
     /// Page family rows held in an in-memory DataSet rather than a database.
     /// </summary>
-    public class ADONetDSCBTQBPageFamilyDAO : ADONetDSCBTQBDAO, ICBTQBPageFamilyDAO
+    public partial class ADONetDSCBTQBPageFamilyDAO : ADONetDSCBTQBDAO, ICBTQBPageFamilyDAO
     {
         public ADONetDSCBTQBPageFamilyDAO(DataSet dataSet) : base(dataSet) { }
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 
 using System.Data;
+using TelleRio.SubSystem.CBT.DAL.DAO.Common.ADONetDS;
 using TelleRio.SubSystem.CBT.DAL.Util;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Struct;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using TelleRio.SubSystem.CBT.DAL.DAO.Common.ADONetDS;
 using TelleRio.SubSystem.CBT.DAL.Util;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Struct;
@@ -60,9 +61,9 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.ADONet.DS
         {
             // divVal goes in as a one-element array so that it uses the same
             // DataFieldValue<string> shape as the itemSIDs list.
-            return ExportRecordsByStringFields("CBT_QB_SUBITEMS",
+            return ExportRecordsByStringFields("CBT_QB_SUBITEMS", new DataFieldValue<string>[] {
                 new DataFieldValue<string>(TABLE_CBT_QB_SUBITEMS.FIELD_NAME_DIV_VAL, new string[] { divVal }),
-                new DataFieldValue<string>(TABLE_CBT_QB_SUBITEMS.FIELD_NAME_ITEM_SID, itemSIDs));
+                new DataFieldValue<string>(TABLE_CBT_QB_SUBITEMS.FIELD_NAME_ITEM_SID, itemSIDs) });
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System.Data;
+using TelleRio.SubSystem.CBT.DAL.DAO.Common.ADONetDS;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Struct;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity;

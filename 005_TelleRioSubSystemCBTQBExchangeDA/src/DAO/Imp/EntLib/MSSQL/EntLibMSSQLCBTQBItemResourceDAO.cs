@@ -14,6 +14,8 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL
 {
     public partial class EntLibMSSQLCBTQBItemResourceDAO : EntLibMSSQLDAO, ICBTQBItemResourceDAO
     {
+        private EntLibMSSQLCBTQBItemResourceDAO m_DAOBase { get { return this; } }
+
         public EntLibMSSQLCBTQBItemResourceDAO(string connectionString)
             : base(connectionString)
         {
@@ -147,6 +149,18 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL
             {
                 return CBT_QB_ITEM_RESOURCE.MakeAllFromDataReader(reader);
             }
+        }
+
+        /// <summary>
+        /// Rows of the division that belong to the given items; the caller must dispose the reader.
+        /// </summary>
+        public IDataReader ExportItemResourceRecordsByItemSIDs(string divVal, System.Collections.Generic.IEnumerable<string> itemSIDs)
+        {
+            System.Collections.Generic.List<string> sidList = System.Linq.Enumerable.ToList(itemSIDs);
+            System.Data.Common.DbCommand command = GetSqlStringCommand(Database, "select * from CBT_QB_ITEM_RESOURCES where DIV_VAL=@DIV_VAL and " + "ITEM_SID in (" + EntLibCBTQBSQL.InParams("ITEM_SID", sidList) + ")");
+            EntLibCBTQBSQL.AddInParams(Database, command, "ITEM_SID", sidList);
+            Database.AddInParameter(command, "DIV_VAL", DbType.String, divVal);
+            return Database.ExecuteReader(command);
         }
     }
 }

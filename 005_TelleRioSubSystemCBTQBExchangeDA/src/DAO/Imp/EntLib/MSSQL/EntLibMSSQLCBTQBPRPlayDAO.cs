@@ -14,6 +14,8 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL
 {
     public partial class EntLibMSSQLCBTQBPRPlayDAO : EntLibMSSQLDAO, ICBTQBPRPlayDAO
     {
+        private EntLibMSSQLCBTQBPRPlayDAO m_DAOBase { get { return this; } }
+
         public EntLibMSSQLCBTQBPRPlayDAO(string connectionString)
             : base(connectionString)
         {

@@ -10,7 +10,6 @@ using System.Data;
 using TelleRio.SubSystem.CBT.DAL.Util;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
 
-using TALVEVEX.Web.Infrastructure.Utils;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Struct;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity;
@@ -163,5 +162,17 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL
         }
 
         #endregion
+
+        /// <summary>
+        /// Rows of the division that belong to the given items; the caller must dispose the reader.
+        /// </summary>
+        public IDataReader ExportSubItemRecordsByItemSIDs(string divVal, System.Collections.Generic.IEnumerable<string> itemSIDs)
+        {
+            System.Collections.Generic.List<string> sidList = System.Linq.Enumerable.ToList(itemSIDs);
+            System.Data.Common.DbCommand command = GetSqlStringCommand(Database, "select * from CBT_QB_SUBITEMS where DIV_VAL=@DIV_VAL and " + "ITEM_SID in (" + EntLibCBTQBSQL.InParams("ITEM_SID", sidList) + ")");
+            EntLibCBTQBSQL.AddInParams(Database, command, "ITEM_SID", sidList);
+            Database.AddInParameter(command, "DIV_VAL", DbType.String, divVal);
+            return Database.ExecuteReader(command);
+        }
     }
 }

@@ -26,7 +26,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite
 		public int ImportItemRecords(IDataReader dataReader)
 		{
 			string tableName = "CBT_QB_ITEMS"; // 表名称
-			string[] fields = TABLE_CBT_QB_ITEMS.GetFields(); // 表字段集合
+			var fields = TABLE_CBT_QB_ITEMS.GetFields(); // 表字段集合
 
 			// 导入
 			return base.ImportRecordsForEach(dataReader, tableName, fields);
@@ -125,5 +125,17 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite
 		}
 
 		#endregion
-	}
+
+        /// <summary>
+        /// Rows of the division that belong to the given items; the caller must dispose the reader.
+        /// </summary>
+        public IDataReader ExportItemRecordsByItemSIDs(string divVal, System.Collections.Generic.IEnumerable<string> itemSIDs)
+        {
+            System.Collections.Generic.List<string> sidList = System.Linq.Enumerable.ToList(itemSIDs);
+            System.Data.Common.DbCommand command = GetSqlStringCommand(Database, "select * from CBT_QB_ITEMS where DIV_VAL=@DIV_VAL and " + "SID in (" + EntLibCBTQBSQL.InParams("ITEM_SID", sidList) + ")");
+            EntLibCBTQBSQL.AddInParams(Database, command, "ITEM_SID", sidList);
+            Database.AddInParameter(command, "DIV_VAL", DbType.String, divVal);
+            return Database.ExecuteReader(command);
+        }
+    }
 }

@@ -130,5 +130,17 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite {
                 return CBT_QB_ITEM_MARK.MakeAllFromDataReader(reader);
             }
         }
+
+        /// <summary>
+        /// Rows of the division that belong to the given items; the caller must dispose the reader.
+        /// </summary>
+        public IDataReader ExportItemMarkRecordsByItemSIDs(string divVal, System.Collections.Generic.IEnumerable<string> itemSIDs)
+        {
+            System.Collections.Generic.List<string> sidList = System.Linq.Enumerable.ToList(itemSIDs);
+            System.Data.Common.DbCommand command = GetSqlStringCommand(Database, "select * from CBT_QB_ITEM_MARKS where DIV_VAL=@DIV_VAL and " + "ITEM_SID in (" + EntLibCBTQBSQL.InParams("ITEM_SID", sidList) + ")");
+            EntLibCBTQBSQL.AddInParams(Database, command, "ITEM_SID", sidList);
+            Database.AddInParameter(command, "DIV_VAL", DbType.String, divVal);
+            return Database.ExecuteReader(command);
+        }
     }
 }

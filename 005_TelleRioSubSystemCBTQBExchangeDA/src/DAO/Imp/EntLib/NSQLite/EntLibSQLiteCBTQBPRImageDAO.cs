@@ -13,6 +13,8 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite
 {
     public partial class EntLibSQLiteCBTQBPRImageDAO : EntLibSQLiteDAO, ICBTQBPRImageDAO
     {
+        private EntLibSQLiteCBTQBPRImageDAO m_DAOBase { get { return this; } }
+
         public EntLibSQLiteCBTQBPRImageDAO(string connectionString)
             : base(connectionString)
         {

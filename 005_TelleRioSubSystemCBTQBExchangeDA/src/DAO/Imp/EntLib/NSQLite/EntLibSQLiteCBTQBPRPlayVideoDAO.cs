@@ -5,12 +5,7 @@ using System.Data;
 using System.Data.Common;
 using System.Transactions;
 
-using TALVEVEX.Common;
-using TALVEVEX.DataAccess.Schemas;
-using TALVEVEX.DataAccess;
-using TALVEVEX.DataAccess.DAOEntLib;
 
-using TelleRio.Biz.Model;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
 
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity;

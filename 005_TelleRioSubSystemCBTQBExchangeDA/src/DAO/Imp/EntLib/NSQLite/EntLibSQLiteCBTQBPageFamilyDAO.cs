@@ -14,6 +14,8 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite
 {
     public partial class EntLibSQLiteCBTQBPageFamilyDAO : EntLibSQLiteDAO, ICBTQBPageFamilyDAO
     {
+        private EntLibSQLiteCBTQBPageFamilyDAO m_DAOBase { get { return this; } }
+
         public EntLibSQLiteCBTQBPageFamilyDAO(string connectionString)
             : base(connectionString)
         {

@@ -161,7 +161,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Domain
                 obj = Deserialize(xml);
                 return true;
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 exception = ex;
                 return false;
@@ -170,7 +170,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Domain
 
         public static bool Deserialize(string xml, out PaperSetting obj)
         {
-            Exception exception = null;
+            System.Exception exception = null;
             return Deserialize(xml, out obj, out exception);
         }
 
@@ -205,7 +205,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Domain
                 SaveToFile(fileName);
                 return true;
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 exception = ex;
                 return false;
@@ -252,7 +252,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Domain
                 obj = LoadFromFile(fileName);
                 return true;
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 exception = ex;
                 return false;
@@ -261,7 +261,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Domain
 
         public static bool LoadFromFile(string fileName,out PaperSetting obj)
         {
-            Exception exception = null;
+            System.Exception exception = null;
             return LoadFromFile(fileName, out obj, out exception);
         }
 

@@ -2,7 +2,6 @@ using System;
 using TelleRio.SubSystem.CBT.DAL.Util;
 using System.Data.Common;
 using TelleRio.SubSystem.CBT.DAL.DAO;
-using TelleRio.SubSystem.CBT.DAL.DAO.Util;
 
 namespace TelleRio.SubSystem.CBT.QB.Exchange.Domain
 {

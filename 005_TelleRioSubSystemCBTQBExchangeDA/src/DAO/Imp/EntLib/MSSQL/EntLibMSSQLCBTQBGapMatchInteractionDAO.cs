@@ -1,0 +1,119 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Linq;
+
+using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
+using TelleRio.SubSystem.CBT.DAL.Util;
+using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf;
+using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity;
+using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Struct;
+
+namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL
+{
+    /// <summary>
+    /// 基于EntLibMSSQL实现的针对CBT_QB_GAPMATCH_INTERACTIONS表的数据访问对象类
+    /// </summary>
+    public class EntLibMSSQLCBTQBGapMatchInteractionDAO : EntLibMSSQLDAO, ICBTQBGapMatchInteractionDAO
+    {
+        private const string TABLE_NAME = "CBT_QB_GAPMATCH_INTERACTIONS";
+
+        public EntLibMSSQLCBTQBGapMatchInteractionDAO(string connectionString)
+            : base(connectionString)
+        {
+        }
+
+        #region ICBTQBGapMatchInteractionDAO成员
+
+        public int ImportGapMatchInteractionRecords(IDataReader dataReader)
+        {
+            return ImportRecordsForEach(dataReader, TABLE_NAME, TABLE_CBT_QB_GAPMATCH_INTERACTIONS.GetFields());
+        }
+
+        /// <summary>
+        /// The caller must dispose the reader; a null divVal matches no rows, as "=" never matches null.
+        /// </summary>
+        public IDataReader ExportGapMatchInteractionRecordsByDivVal(string divVal)
+        {
+            DbCommand command = GetSqlStringCommand(Database, "select * from " + TABLE_NAME + " where DIV_VAL=@DIV_VAL");
+            Database.AddInParameter(command, "DIV_VAL", DbType.String, divVal);
+            return Database.ExecuteReader(command);
+        }
+
+        /// <summary>
+        /// Rows of the division that belong to the given items; the caller must dispose the reader.
+        /// </summary>
+        public IDataReader ExportGapMatchInteractionRecordsByItemSIDs(string divVal, IEnumerable<string> itemSIDs)
+        {
+            List<string> sidList = itemSIDs.ToList();
+            DbCommand command = GetSqlStringCommand(Database, "select * from CBT_QB_GAPMATCH_INTERACTIONS where DIV_VAL=@DIV_VAL and " + "SID in (select itr.SID from CBT_QB_INTERACTIONS itr,CBT_QB_SUBITEMS si where itr.SUBITEM_SID=si.SID and itr.DIV_VAL=si.DIV_VAL and si.ITEM_SID in (" + EntLibCBTQBSQL.InParams("ITEM_SID", sidList) + ") and si.DIV_VAL=@DIV_VAL)");
+            EntLibCBTQBSQL.AddInParams(Database, command, "ITEM_SID", sidList);
+            Database.AddInParameter(command, "DIV_VAL", DbType.String, divVal);
+            return Database.ExecuteReader(command);
+        }
+
+        public int DeleteGapMatchInteractionRecordsByDivVal(string divVal)
+        {
+            DbCommand command = GetSqlStringCommand(Database, "delete from " + TABLE_NAME + " where DIV_VAL=@DIV_VAL");
+            Database.AddInParameter(command, "DIV_VAL", DbType.String, divVal);
+            return Database.ExecuteNonQuery(command);
+        }
+
+        /// <summary>
+        /// One insert per entity; returns the sum of the affected rows, 0 for an empty sequence.
+        /// </summary>
+        public int InsertGapMatchInteractions(IEnumerable<CBT_QB_GAPMATCH_INTERACTION> entities)
+        {
+            string sql = "insert into " + TABLE_NAME + "(SID,PROMPT,BLOCK_QUOTE,GAP_TEXT_XML,DIV_VAL) values(@SID,@PROMPT,@BLOCK_QUOTE,@GAP_TEXT_XML,@DIV_VAL)";
+            int count = 0;
+            foreach (CBT_QB_GAPMATCH_INTERACTION entity in entities)
+            {
+                DbCommand command = GetSqlStringCommand(Database, sql);
+                Database.AddInParameter(command, "SID", DbType.String, entity.SID);
+                Database.AddInParameter(command, "PROMPT", DbType.String, entity.PROMPT);
+                Database.AddInParameter(command, "BLOCK_QUOTE", DbType.String, entity.BLOCK_QUOTE);
+                Database.AddInParameter(command, "GAP_TEXT_XML", DbType.String, entity.GAP_TEXT_XML);
+                Database.AddInParameter(command, "DIV_VAL", DbType.String, entity.DIV_VAL);
+                count += Database.ExecuteNonQuery(command);
+            }
+            return count;
+        }
+
+        /// <summary>
+        /// Keyed by item SID, then sub-item SID; rows come in item, sub-item and SEQ order.
+        /// </summary>
+        public Dictionary<string, Dictionary<string, Dictionary<string, CBT_QB_GAPMATCH_INTERACTION>>> LoadGapMatchInteractionsByItemSIDs(IEnumerable<string> itemSIDs, string divVal)
+        {
+            Dictionary<string, Dictionary<string, Dictionary<string, CBT_QB_GAPMATCH_INTERACTION>>> result = new Dictionary<string, Dictionary<string, Dictionary<string, CBT_QB_GAPMATCH_INTERACTION>>>();
+            List<string> sidList = itemSIDs.ToList();
+            if (sidList.Count == 0)
+            {
+                return result;
+            }
+            DbCommand command = GetSqlStringCommand(Database, "select si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ,x.* from CBT_QB_SUBITEMS si,CBT_QB_INTERACTIONS itr,CBT_QB_GAPMATCH_INTERACTIONS x where si.SID=itr.SUBITEM_SID and itr.SID=x.SID and si.DIV_VAL=itr.DIV_VAL and itr.DIV_VAL=x.DIV_VAL and si.ITEM_SID in (" + EntLibCBTQBSQL.InParams("ITEM_SID", sidList) + ") and " + EntLibCBTQBSQL.DivVal("si.", divVal) + " order by si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ");
+            EntLibCBTQBSQL.AddInParams(Database, command, "ITEM_SID", sidList);
+            EntLibCBTQBSQL.AddDivVal(Database, command, divVal);
+            using (IDataReader reader = Database.ExecuteReader(command))
+            {
+                while (reader.Read())
+                {
+                    CBT_QB_GAPMATCH_INTERACTION entity = CBT_QB_GAPMATCH_INTERACTION.ReadFromDataReader(reader);
+                    string itemSID = SQLValue.GetString(reader["ITEM_SID"]);
+                    string subItemSID = SQLValue.GetString(reader["SUBITEM_SID"]);
+                    if (!result.ContainsKey(itemSID))
+                    {
+                        result.Add(itemSID, new Dictionary<string, Dictionary<string, CBT_QB_GAPMATCH_INTERACTION>>());
+                    }
+                    if (!result[itemSID].ContainsKey(subItemSID))
+                    {
+                        result[itemSID].Add(subItemSID, new Dictionary<string, CBT_QB_GAPMATCH_INTERACTION>());
+                    }
+                    result[itemSID][subItemSID].Add(entity.SID, entity);
+                }
+            }
+            return result;
+        }
+
+        #endregion
+    }
+}

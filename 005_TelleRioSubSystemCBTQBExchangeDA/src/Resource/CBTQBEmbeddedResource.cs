@@ -1,0 +1,44 @@
+using System.Data.SQLite;
+using System.IO;
+using System.Reflection;
+using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
+
+namespace TelleRio.SubSystem.CBT.QB.Exchange.Resource
+{
+    /// <summary>
+    /// 素材库(QB)的嵌入资源：SQLite数据包的表结构脚本
+    /// </summary>
+    public static class CBTQBEmbeddedResource
+    {
+        public const string QB_EMBEDDED_RES_PATH_DBSCRIPT = "TelleRio.SubSystem.CBT.QB.Exchange.Resource.SQLite.CBT_QB_TABLES.sql";
+
+        /// <summary>
+        /// The CREATE TABLE script of the QB tables that the SQLite DAOs use.
+        /// </summary>
+        public static string GetSQLiteScript()
+        {
+            using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(QB_EMBEDDED_RES_PATH_DBSCRIPT))
+            using (StreamReader reader = new StreamReader(stream))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        /// <summary>
+        /// Adds the QB tables that the file lacks, creating the file when it does not exist.
+        /// </summary>
+        public static void CreateSQLiteTables(string filePath, string password = null)
+        {
+            if (!File.Exists(filePath))
+            {
+                NSQLiteDatabase.CreateFile(filePath);
+            }
+            using (SQLiteConnection connection = new SQLiteConnection(NSQLiteDatabase.FormatConnectionString(filePath, password)))
+            using (SQLiteCommand command = new SQLiteCommand(GetSQLiteScript(), connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+    }
+}

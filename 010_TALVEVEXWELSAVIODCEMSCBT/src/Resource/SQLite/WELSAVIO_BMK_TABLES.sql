@@ -1,0 +1,51 @@
+-- SQLite schema of the registration list (WELSAVIO_BMK) and the reference list it is checked against
+-- (WELSAVIO_BMK_CHECK, same columns), from Struct/TABLE_WELSAVIO_BMK; every field is text.
+
+CREATE TABLE IF NOT EXISTS WELSAVIO_BMK (
+    [ZKZH] TEXT,
+    [BMH] TEXT,
+    [XM] TEXT,
+    [XB] TEXT,
+    [CSRQ] TEXT,
+    [MZ] TEXT,
+    [SFZH] TEXT,
+    [ZY] TEXT,
+    [WHCD] TEXT,
+    [YZKZH] TEXT,
+    [BLCJZL] TEXT,
+    [KSPXZL] TEXT,
+    [LXDZ] TEXT,
+    [LXDH] TEXT,
+    [DGCL] TEXT,
+    [DGCP] TEXT,
+    [HAVEXP] TEXT,
+    [SJKCH] TEXT,
+    [SJPC] TEXT,
+    [ZDYXX] TEXT,
+    [ZWH] TEXT,
+    [TESTING] TEXT
+);
+CREATE TABLE IF NOT EXISTS WELSAVIO_BMK_CHECK (
+    [ZKZH] TEXT,
+    [BMH] TEXT,
+    [XM] TEXT,
+    [XB] TEXT,
+    [CSRQ] TEXT,
+    [MZ] TEXT,
+    [SFZH] TEXT,
+    [ZY] TEXT,
+    [WHCD] TEXT,
+    [YZKZH] TEXT,
+    [BLCJZL] TEXT,
+    [KSPXZL] TEXT,
+    [LXDZ] TEXT,
+    [LXDH] TEXT,
+    [DGCL] TEXT,
+    [DGCP] TEXT,
+    [HAVEXP] TEXT,
+    [SJKCH] TEXT,
+    [SJPC] TEXT,
+    [ZDYXX] TEXT,
+    [ZWH] TEXT,
+    [TESTING] TEXT
+);
