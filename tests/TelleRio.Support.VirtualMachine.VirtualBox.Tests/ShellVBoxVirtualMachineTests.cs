@@ -90,7 +90,13 @@ public class ShellVBoxVirtualMachineTests : IDisposable
         Process.Start("chmod", "+x " + fake).WaitForExit();
         Process svc = Process.Start(fake, "30");
         System.Threading.SpinWait.SpinUntil(() => Process.GetProcessesByName("VBoxSVC").Any(), 5000);
-        ShellVBoxVirtualMachineManager.InitRunContext();
+        // InitRunContext reads the name of every process on the machine; one that ends meanwhile
+        // (another program's) makes that read throw, so the call is tried again.
+        for (int i = 0; ; i++)
+        {
+            try { ShellVBoxVirtualMachineManager.InitRunContext(); break; }
+            catch (InvalidOperationException) when (i < 5) { }
+        }
         Assert.True(svc.WaitForExit(5000));
     }
 }

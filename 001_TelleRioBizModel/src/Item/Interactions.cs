@@ -21,6 +21,10 @@ namespace TelleRio.Biz.Model.Item
 
         public string Body { get; set; }
         public string Prompt { get; set; }
+        public string PromptWithNoHtml
+        {
+            get { return Prompt == null ? null : Prompt.ToHtmlPlainText(); }
+        }
         public int MaxChoices { get; set; }
         public bool AllowRandomSort { get; set; }
         public int ColumnCount { get; set; }
@@ -222,6 +226,22 @@ namespace TelleRio.Biz.Model.Item
                 return new ExternalMaterialAPPInfoList();
             }
             return new ExternalMaterialAPPInfoList(GetUsefulEMAInfos().Where(x => AppInfo.MarkResourceRefers.Any(r => r.EAMId == x.EAMId)));
+        }
+
+        /// <summary>
+        /// 应用信息中的外部交互族编码（不重复）
+        /// </summary>
+        public List<string> GetDistinctEIFCodesByAPPInfo()
+        {
+            return new[] { AppInfo == null ? null : AppInfo.EIFCode }.Where(c => !string.IsNullOrEmpty(c)).ToList();
+        }
+
+        /// <summary>
+        /// 交互编码与应用信息中的外部交互族编码（不重复）
+        /// </summary>
+        public List<string> GetDistinctEIFCodesByAll()
+        {
+            return new[] { Code }.Concat(GetDistinctEIFCodesByAPPInfo()).Where(c => !string.IsNullOrEmpty(c)).Distinct().ToList();
         }
     }
 }

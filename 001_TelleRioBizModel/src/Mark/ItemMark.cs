@@ -18,4 +18,15 @@ namespace TelleRio.Biz.Model.Mark
 
         public List<MarkStandardBase> MarkStandards { get; private set; }
     }
+
+    public static class MarkStandardListExtensions
+    {
+        /// <summary>
+        /// 按标识取评分标准；没有时返回 null。
+        /// </summary>
+        public static MarkStandardBase GetMarkStandardBySID(this List<MarkStandardBase> markStandards, string markStandardSID)
+        {
+            return markStandards.Find(ms => TelleRio.Infrastructure.DataType.Identifier.EqualSID(ms.GetSID(), markStandardSID));
+        }
+    }
 }

@@ -58,5 +58,19 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Paper
         {
             return (this.Count == 0);
         }
+
+        /// <summary>
+        /// 按试卷SID去重（同SID保留首个）后的试卷集合
+        /// </summary>
+        public ITRPaperCollection ToDictionary()
+        {
+            var papers = new Dictionary<string, TRPaper>();
+            foreach (TRPaper paper in this)
+            {
+                if (!papers.ContainsKey(paper.SID))
+                    papers.Add(paper.SID, paper);
+            }
+            return new TRPaperList(papers.Values);
+        }
     }
 }

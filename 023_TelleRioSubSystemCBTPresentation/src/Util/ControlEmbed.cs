@@ -202,7 +202,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.VM.Util
             {
                 SetParent(hwndChild, hwndContainer);
             }
-            catch (Exception) { }
+            catch (System.Exception) { }
         }
         /// <summary>
         /// A null container maps to EmptyHandle, which is how UnEmbedChildHandle detaches the
@@ -263,7 +263,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.VM.Util
                             WS_VISIBLE);
                 }
             }
-            catch (Exception) { }
+            catch (System.Exception) { }
         }
         
         /// <summary>
@@ -284,7 +284,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.VM.Util
                         wndContainer.GetWidth(), wndContainer.GetHeight(), true);
 
             }
-            catch (Exception) { }
+            catch (System.Exception) { }
         }
 #endregion
 

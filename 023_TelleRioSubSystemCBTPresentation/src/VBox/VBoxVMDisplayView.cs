@@ -39,7 +39,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.VM.VBox
             // A second BeginDisplay without an EndDisplay throws rather than replacing the window
             // already embedded.
             if (this.IsDisplaying())
-                throw new Exception("is displaying");
+                throw new System.Exception("is displaying");
 
             Debug.Assert(controlEmbed == null);
 
@@ -51,7 +51,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.VM.VBox
             // A zero handle means there is no window to embed, so it is rejected before any
             // ControlEmbed is created.
             if (wndVM == IntPtr.Zero)
-                throw new Exception("wndVM is null");
+                throw new System.Exception("wndVM is null");
 
             controlEmbed = new ControlEmbed(this, wndVM);
             controlEmbed.Embed();

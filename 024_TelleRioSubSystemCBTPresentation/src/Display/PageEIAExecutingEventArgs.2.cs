@@ -13,7 +13,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display
     /// <summary>
     /// 表示测试内容显示视图的页EIA执行中事件的参数类 - EIA信息、交互、页、项、测试实施交互外部应用上下文。
     /// </summary>
-    public class PageEIAExecutingEventArgs : EventArgs
+    public partial class PageEIAExecutingEventArgs : EventArgs
     {
         /// <summary>
         /// 属性 - EIA信息。

@@ -8,7 +8,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display
 
     using TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display.Notify;
 
-    public class PageEIAExecutingEventArgs: EventArgs
+    public partial class PageEIAExecutingEventArgs : EventArgs
     {
         private PageEIAInvokeNotify pageEIA;
         public PageEIAInvokeNotify PageEIA {

@@ -12,7 +12,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display
     /// <summary>
     /// 表示测试内容显示视图的页EMA执行中事件的参数类 - EMA信息、交互、页、项、测试实施交互外部应用上下文。
     /// </summary>
-    public class PageEMAExecutingEventArgs : EventArgs
+    public partial class PageEMAExecutingEventArgs : EventArgs
     {
         /// <summary>
         /// 属性 - EMA信息。

@@ -8,7 +8,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display
 
     using TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display.Notify;
 
-    public class PageEMAExecutingEventArgs: EventArgs
+    public partial class PageEMAExecutingEventArgs : EventArgs
     {
         private PageEMAInvokeNotify pageEMA;
         public PageEMAInvokeNotify PageEMA {

@@ -12,7 +12,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display
     /// <summary>
     /// 表示测试内容显示视图的页项属性值查找中事件的参数类 - 页、项、项属性名、项属性值、查找来源。
     /// </summary>
-    public class PageItemAttrValLookingEventArgs : EventArgs
+    public partial class PageItemAttrValLookingEventArgs : EventArgs
     {
         /// <summary>
         /// 属性 - 页。

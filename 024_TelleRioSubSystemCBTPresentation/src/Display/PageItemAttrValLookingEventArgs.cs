@@ -10,7 +10,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display
 
     using TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display.Notify;
 
-    public class PageItemAttrValLookingEventArgs: EventArgs
+    public partial class PageItemAttrValLookingEventArgs : EventArgs
     {
         private IEnumerable<PageItemAttrInvokeNotify.PageItemAttrItem> pageItemAttrs;
         public IEnumerable<PageItemAttrInvokeNotify.PageItemAttrItem> PageItemAttrs {

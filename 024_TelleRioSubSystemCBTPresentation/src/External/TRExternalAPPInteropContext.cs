@@ -5,7 +5,6 @@
  */
 namespace TelleRio.SubSystem.CBT.Presentation.Model.Testing.External
 {
-    using TelleRio.SubSystem.CBT.TestingRun.Item;
     using TelleRio.SubSystem.CBT.TestingRun.Candidate;
     using TelleRio.SubSystem.CBT.TestingRun.Paper;
 

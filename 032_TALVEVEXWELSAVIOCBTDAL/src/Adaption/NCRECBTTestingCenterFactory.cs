@@ -55,7 +55,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.Adaption
             // The session is stored only as its SID taken from GetTestingSID, the reverse of the
             // lookup done on read.
             WELSAVIO_CBT_TESTING_CENTER entity = new WELSAVIO_CBT_TESTING_CENTER(
-                testingCenter.SID, testingCenter.Name, testingCenter.Code, 
+                testingCenter.SID, testingCenter.Code, testingCenter.Name, 
                 testingCenter.GetTestingSID());
             return entity;
         }

@@ -13,6 +13,10 @@ namespace TelleRio.Biz.Model.Mark.Answer
         {
             UnAnswerd,
             Answerd,
+
+            // Names the marking service variants use for the same two stored values.
+            NoAnswer = UnAnswerd, EMPTY = UnAnswerd, None = UnAnswerd,
+            Normal = Answerd, ANSWER = Answerd, SingleAnswer = Answerd,
         }
 
 

@@ -7,6 +7,15 @@ namespace TelleRio.Biz.Model.Mark.Feedback
     /// </summary>
     public abstract class MarkFeedbackBase
     {
+        /// <summary>
+        /// 评分错误代码 (MarkError.ME_CODE_*; 0 when the standard ran normally)
+        /// </summary>
+        public int MarkErrorCode { get; set; }
+
+        public int GetMarkErrorCode()
+        {
+            return MarkErrorCode;
+        }
     }
 }
 
@@ -23,5 +32,10 @@ namespace TelleRio.Biz.Model.Mark.Feedback.Extends
         }
 
         public MarkCoefficient MarkCoefficient { get; set; }
+
+        /// <summary>
+        /// 评分细节 (text a file-operation check reports; empty for evaluation standards)
+        /// </summary>
+        public string MarkDetails { get; set; }
     }
 }

@@ -64,6 +64,23 @@ namespace TelleRio.Biz.Model.Paper.DisplayView
         }
 
         public DisplayViewMappingCollection<ItemDisplayViewMapping> ItemDisplayViewMappings { get; protected set; }
+
+        /// <summary>
+        /// 题族登记的显示视图族（未登记时为空）
+        /// </summary>
+        public IEnumerable<ItemDisplayViewFamily> LookupItemDisplayViewFamiliesByItemFamily(ItemFamily itemFamily)
+        {
+            ItemDisplayViewMapping mapping = this.ItemDisplayViewMappings.GetByCode(itemFamily.Code);
+            return mapping == null ? new ItemDisplayViewFamily[0] : new[] { mapping.ItemDisplayViewFamily };
+        }
+
+        /// <summary>
+        /// 题族的显示视图族：各视图序号共用题族登记的视图族，未登记时为 null
+        /// </summary>
+        public ItemDisplayViewFamily LookupItemDisplayViewFamilyByItemFamily(ItemFamily itemFamily, int viewSeq)
+        {
+            return this.LookupItemDisplayViewFamiliesByItemFamily(itemFamily).FirstOrDefault();
+        }
     }
 
     /// <summary>
@@ -77,6 +94,15 @@ namespace TelleRio.Biz.Model.Paper.DisplayView
         }
 
         public DisplayViewMappingCollection<PageDisplayViewMapping> PageDisplayViewMappings { get; protected set; }
+
+        /// <summary>
+        /// 页族登记的显示视图族，未登记时为 null
+        /// </summary>
+        public PageDisplayViewFamily LookupPageDisplayViewFamilyByPageFamily(PageFamily pageFamily)
+        {
+            PageDisplayViewMapping mapping = this.PageDisplayViewMappings.GetByCode(pageFamily.Code);
+            return mapping == null ? null : mapping.PageDisplayViewFamily;
+        }
     }
 
     /// <summary>

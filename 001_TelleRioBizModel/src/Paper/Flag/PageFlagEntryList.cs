@@ -6,6 +6,9 @@ namespace TelleRio.Biz.Model.Paper.Flag
 {
     public interface IPageFlagEntryCollection : IEnumerable<PageFlagEntry>
     {
+        PageFlagEntryList GetPageFlagEntriesByPages(IdentifierList pageSIDs);
+
+        PageFlagEntry GetPageFlagEntryByPath(ItemElementPath itemElementPath);
     }
 
     /// <summary>
@@ -41,6 +44,14 @@ namespace TelleRio.Biz.Model.Paper.Flag
         public PageFlagEntryList GetPageFlagEntriesByPage(string pageSID)
         {
             return new PageFlagEntryList(this.FindAll(entry => Identifier.EqualSID(entry.Page, pageSID)));
+        }
+
+        /// <summary>
+        /// 指定各页面的标记项；未指定页面（null）时为空表。
+        /// </summary>
+        public PageFlagEntryList GetPageFlagEntriesByPages(IdentifierList pageSIDs)
+        {
+            return new PageFlagEntryList(this.FindAll(entry => pageSIDs != null && pageSIDs.ContainsSID(entry.Page)));
         }
     }
 }

@@ -7,5 +7,9 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Result
     /// </summary>
     public class TRPaperPreprocessResultList : List<TRPaperPreprocessResult>
     {
+        public TRPaperPreprocessResult GetByPaperSID(string paperSID)
+        {
+            return this.Find((result) => TelleRio.Infrastructure.DataType.Identifier.EqualSID(result.PaperSID, paperSID));
+        }
     }
 }

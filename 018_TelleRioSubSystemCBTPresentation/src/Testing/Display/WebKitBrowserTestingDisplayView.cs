@@ -76,7 +76,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.WebKit.Testing.Display {
         private void OnTimerActiveTick(object sender, EventArgs e) {
             try {
                 this.FocusView(); 
-            } catch (Exception) { }
+            } catch (System.Exception) { }
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display.Function
     /// <summary>
     /// 获取页项内容调用功能。
     /// </summary>
-    public class GetPageItemContentInvokeFunction : TelleRio.SubSystem.CBT.Model.DisplayView.Operator.InvokeFunction
+    public class GetPageItemContentInvokeFunction : InvokeFunction
     {
         /// <summary>
         /// 调用功能名。

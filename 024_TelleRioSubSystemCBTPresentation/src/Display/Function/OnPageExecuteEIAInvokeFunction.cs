@@ -9,7 +9,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display.Function
     /// <summary>
     /// 页执行EIA调用功能。
     /// </summary>
-    public class OnPageExecuteEIAInvokeFunction : TelleRio.SubSystem.CBT.Model.DisplayView.Operator.InvokeFunction
+    public class OnPageExecuteEIAInvokeFunction : InvokeFunction
     {
         /// <summary>
         /// 调用功能名。

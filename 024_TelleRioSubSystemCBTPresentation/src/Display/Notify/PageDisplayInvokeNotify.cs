@@ -12,7 +12,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display.Notify
     /// 页显示调用通知。
     /// </summary>
     [JsonObject(MemberSerialization.OptIn)]
-    public class PageDisplayInvokeNotify : TelleRio.SubSystem.CBT.Model.DisplayView.Operator.InvokeNotify
+    public class PageDisplayInvokeNotify : InvokeNotify
     {
         /// <summary>
         /// Notify家族标识。

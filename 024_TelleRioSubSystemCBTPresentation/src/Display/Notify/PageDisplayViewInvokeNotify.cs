@@ -11,7 +11,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display.Notify
     /// 页显示视图调用通知。
     /// </summary>
     [JsonObject(MemberSerialization.OptIn)]
-    public class PageDisplayViewInvokeNotify : TelleRio.SubSystem.CBT.Model.DisplayView.Operator.InvokeNotify
+    public class PageDisplayViewInvokeNotify : InvokeNotify
     {
         /// <summary>
         /// Notify家族标识。

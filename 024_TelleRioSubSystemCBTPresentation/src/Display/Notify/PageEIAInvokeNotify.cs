@@ -12,7 +12,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display.Notify
     /// 页EIA调用通知。
     /// </summary>
     [JsonObject(MemberSerialization.OptIn)]
-    public class PageEIAInvokeNotify : TelleRio.SubSystem.CBT.Model.DisplayView.Operator.InvokeNotify
+    public class PageEIAInvokeNotify : InvokeNotify
     {
         /// <summary>
         /// Notify家族标识。

@@ -15,7 +15,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display.Notify
     /// 页焦点调用通知。
     /// </summary>
     [JsonObject(MemberSerialization.OptIn)]
-    public class PageFocusInvokeNotify : TelleRio.SubSystem.CBT.Model.DisplayView.Operator.InvokeNotify
+    public class PageFocusInvokeNotify : InvokeNotify
     {
         /// <summary>
         /// Notify家族标识。

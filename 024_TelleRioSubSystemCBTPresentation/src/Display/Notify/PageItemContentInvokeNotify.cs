@@ -11,7 +11,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display.Notify
     /// 页项内容调用通知。
     /// </summary>
     [JsonObject(MemberSerialization.OptIn)]
-    public class PageItemContentInvokeNotify : TelleRio.SubSystem.CBT.Model.DisplayView.Operator.InvokeNotify
+    public class PageItemContentInvokeNotify : InvokeNotify
     {
         /// <summary>
         /// Notify家族标识。

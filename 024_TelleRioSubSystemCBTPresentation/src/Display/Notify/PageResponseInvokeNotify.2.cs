@@ -18,7 +18,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display.Notify
     /// 作答相应调用通知。
     /// </summary>
     [JsonObject(MemberSerialization.OptIn)]
-    public class PageResponseInvokeNotify : TelleRio.SubSystem.CBT.Model.DisplayView.Operator.InvokeNotify
+    public class PageResponseInvokeNotify : InvokeNotify
     {
         /// <summary>
         /// Notify家族标识。

@@ -16,6 +16,7 @@ namespace TelleRio.Biz.Model.Mark.Answer.Set
     /// </summary>
     public interface IMarkAnswerCollection : IEnumerable<MarkAnswerBase>
     {
+        void Add(MarkAnswerBase markAnswer);
         int GetMarkAnswerCount();
         MarkAnswerBase GetMarkAnswerByCapturePointSID(string capturePointSID);
         IMarkAnswerCollection GetMarkAnswersByCapturePointSIDs(IdentifierList capturePointSIDs);

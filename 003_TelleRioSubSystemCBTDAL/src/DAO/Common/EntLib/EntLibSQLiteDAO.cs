@@ -258,6 +258,17 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib
             return ImportRecordsForEach(new ObjectListDataReader<T>(tList), tableName, fields);
         }
 
+        public int ImportRecordsForBatchWithoutTrans(IDataReader dataReader, string tableName, IEnumerable<DataField> fields)
+        {
+            // The row-by-row import opens no transaction of its own.
+            return ImportRecordsForEach(dataReader, tableName, fields);
+        }
+
+        public int ImportRecordsForBatchWithoutTrans<T>(IList<T> tList, string tableName, IEnumerable<DataField> fields)
+        {
+            return ImportRecordsForBatch(tList, tableName, fields);
+        }
+
         #endregion
     }
 }

@@ -98,7 +98,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.MSSQL
             // parameters; only TESTING is a parameter. The join selects columns of both tables
             // under "select *".
             string sql = string.Format(@"select * from WELSAVIO_TEST_CANDIDATES,WELSAVIO_CBT_TESTING_CANDIDATES where WELSAVIO_TEST_CANDIDATES.SID=WELSAVIO_CBT_TESTING_CANDIDATES.CANDIDATE and WELSAVIO_CBT_TESTING_CANDIDATES.TESTING=@TESTING and WELSAVIO_TEST_CANDIDATES.ZKZH in ({0})",
-                                       testCodes.FormatParamsToString());
+                                       SQLHelper.FormatParamsToString(testCodes));
             System.Data.Common.DbCommand dbc = base.GetSqlStringCommand(Database, sql);
 
             Database.AddInParameter(dbc, "TESTING", DbType.String, testing);
@@ -227,7 +227,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.MSSQL
                             on CBT_TR_SESSIONS.sid = CBT_TR_APPLY_ASSESSMENTS.owner
                             LEFT JOIN WELSAVIO_CBM_MARKING_CANDIDATE_PAPER_RESULTS
                             on CANDIDATE_SID = WELSAVIO_CBM_MARKING_CANDIDATE_PAPER_RESULTS.CANDIDATE and CBT_TR_CANDIDATES.TESTING = WELSAVIO_CBM_MARKING_CANDIDATE_PAPER_RESULTS.TESTING
-							 where CBT_TR_CANDIDATES.TESTING=@TESTING and test_code in ({0}) group by test_code,CANDIDATE_SID", testCodeList.FormatParamsToString());
+							 where CBT_TR_CANDIDATES.TESTING=@TESTING and test_code in ({0}) group by test_code,CANDIDATE_SID", SQLHelper.FormatParamsToString(testCodeList));
             // test_code values are inlined; an empty list produces "in ()" and the query fails.
             using (System.Data.Common.DbCommand dbc = base.GetSqlStringCommand(Database, sql))
             {

@@ -151,7 +151,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.MSSQL
         /// </summary>
         public List<WELSAVIO_CBT_TESTING_PAPER> LoadTestingPapersByAssessmentSID(string testingSID, string assessmentSID)
         {
-            string sql = "select SID,NAME,CODE,DATA_NAME,TESTING from WELSAVIO_CBT_TESTING_PAPERS where TESTING=@TESTING and SID "
+            string sql = "select SID,NAME,CODE,DATA_NAME,TESTING,EFFECTIVE_BEGIN_TIME,EFFECTIVE_END_TIME,DATA_CONTENT_USING_STATE from WELSAVIO_CBT_TESTING_PAPERS where TESTING=@TESTING and SID "
                 + "in (select paper from WELSAVIO_CBT_TESTING_ASSESSMENT_PAPERS where TESTING = @TESTING and TESTING_ASSESSMENT=@TESTING_ASSESSMENT)";
             DbCommand cmd = GetSqlStringCommand(Database, sql);
             Database.AddInParameter(cmd, "TESTING", DbType.String, testingSID);

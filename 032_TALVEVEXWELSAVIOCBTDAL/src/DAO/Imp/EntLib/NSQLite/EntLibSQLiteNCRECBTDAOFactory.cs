@@ -61,9 +61,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
         /// <returns>INCRECBTManagerDAO。</returns>
         public INCRECBTManagerDAO GetCBTManagerDAO()
         {
-            // Calling this throws NotImplementedException, so callers of this factory must not ask
-            // it for a manager DAO.
-            throw new NotImplementedException();
+            return new EntLibSQLiteNCRECBTManagerDAO(ConnectionString);
         }
 
         /// <summary>
@@ -251,9 +249,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
         /// <returns>INCRECBTTestingRunResourceDAO</returns>
         public INCRECBTTestingRunResourceDAO GetCBTTestingRunResourceDAO()
         {
-            // Calling this throws NotImplementedException, so run resources cannot be obtained
-            // from this factory even though the WELSAVIO_CBT_TESTING_RUN_RESOURCE entity exists.
-            throw new NotImplementedException();
+            return new EntLibSQLiteNCRECBTTestingRunResourceDAO(ConnectionString);
         }
         #endregion
     }

@@ -9,6 +9,7 @@ using TelleRio.Biz.Model;
 using TelleRio.SubSystem.CBT.DAL.Util;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
 using TALVEVEX.WELSAVIO.CBT.DAL.Entity;
+using TALVEVEX.WELSAVIO.CBT.DAL.Struct;
 using TALVEVEX.WELSAVIO.CBT.DAL.DAO.Inf;
 using TALVEVEX.WELSAVIO.CBT.Model;
 
@@ -77,7 +78,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
             using (var reader = ExecuteReaderBySql(sql,
                        command =>
                        {
-                           Database.AddInParameter(command, WELSAVIO_CBT_TESTING_ARRANGE.TABLE_WELSAVIO_CBT_TESTING_ARRANGE.FIELD_NAME_TESTING, DbType.String, testing);
+                           Database.AddInParameter(command, TABLE_WELSAVIO_CBT_TESTING_ARRANGES.FIELD_NAME_TESTING, DbType.String, testing);
                        }))
             {
                 return WELSAVIO_CBT_TESTING_ARRANGE.MakeAllFromDataReader(reader);
@@ -94,8 +95,8 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
             using (var reader = ExecuteReaderBySql(sql,
                        command =>
                        {
-                           Database.AddInParameter(command, WELSAVIO_CBT_TESTING_ARRANGE.TABLE_WELSAVIO_CBT_TESTING_ARRANGE.FIELD_NAME_TESTING, DbType.String, testing);
-                           Database.AddInParameter(command, WELSAVIO_CBT_TESTING_ARRANGE.TABLE_WELSAVIO_CBT_TESTING_ARRANGE.FIELD_NAME_TESTING_OPEN, DbType.String, testingOpenSID);
+                           Database.AddInParameter(command, TABLE_WELSAVIO_CBT_TESTING_ARRANGES.FIELD_NAME_TESTING, DbType.String, testing);
+                           Database.AddInParameter(command, TABLE_WELSAVIO_CBT_TESTING_ARRANGES.FIELD_NAME_TESTING_OPEN, DbType.String, testingOpenSID);
                        }))
             {
                 return WELSAVIO_CBT_TESTING_ARRANGE.MakeAllFromDataReader(reader);
@@ -107,16 +108,16 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
         /// </summary>
         public List<string> LoadTestingCandidateSIDsByTestingOpen(string testing, string testingOpenSID)
         {
-            var sql = "select " + WELSAVIO_CBT_TESTING_ARRANGE.TABLE_WELSAVIO_CBT_TESTING_ARRANGE.FIELD_NAME_TESTING_CANDIDATE +
+            var sql = "select " + TABLE_WELSAVIO_CBT_TESTING_ARRANGES.FIELD_NAME_TESTING_CANDIDATE +
                         " from WELSAVIO_CBT_TT_ARRAS where TESTING=@TESTING and TESTING_OPEN=@TESTING_OPEN";
             using (var reader = ExecuteReaderBySql(sql,
                        command =>
                        {
-                           Database.AddInParameter(command, WELSAVIO_CBT_TESTING_ARRANGE.TABLE_WELSAVIO_CBT_TESTING_ARRANGE.FIELD_NAME_TESTING, DbType.String, testing);
-                           Database.AddInParameter(command, WELSAVIO_CBT_TESTING_ARRANGE.TABLE_WELSAVIO_CBT_TESTING_ARRANGE.FIELD_NAME_TESTING_OPEN, DbType.String, testingOpenSID);
+                           Database.AddInParameter(command, TABLE_WELSAVIO_CBT_TESTING_ARRANGES.FIELD_NAME_TESTING, DbType.String, testing);
+                           Database.AddInParameter(command, TABLE_WELSAVIO_CBT_TESTING_ARRANGES.FIELD_NAME_TESTING_OPEN, DbType.String, testingOpenSID);
                        }))
             {
-                return SQLValue.MakeFieldAllFromDataReader<string>(reader, WELSAVIO_CBT_TESTING_ARRANGE.TABLE_WELSAVIO_CBT_TESTING_ARRANGE.FIELD_NAME_TESTING_CANDIDATE);
+                return SQLValue.MakeFieldAllFromDataReader<string>(reader, TABLE_WELSAVIO_CBT_TESTING_ARRANGES.FIELD_NAME_TESTING_CANDIDATE);
             }
         }
 
@@ -126,16 +127,16 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
         /// </summary>
         public string LoadTestingOpenSIDByCandidateSID(string testing, string candidateSID)
         {
-            var sql = "select " + WELSAVIO_CBT_TESTING_ARRANGE.TABLE_WELSAVIO_CBT_TESTING_ARRANGE.FIELD_NAME_TESTING_OPEN +
+            var sql = "select " + TABLE_WELSAVIO_CBT_TESTING_ARRANGES.FIELD_NAME_TESTING_OPEN +
                         " from WELSAVIO_CBT_TT_ARRAS where TESTING=@TESTING and TESTING_CANDIDATE=@TESTING_CANDIDATE";
             using (var reader = ExecuteReaderBySql(sql,
                        command =>
                        {
-                           Database.AddInParameter(command, WELSAVIO_CBT_TESTING_ARRANGE.TABLE_WELSAVIO_CBT_TESTING_ARRANGE.FIELD_NAME_TESTING, DbType.String, testing);
-                           Database.AddInParameter(command, WELSAVIO_CBT_TESTING_ARRANGE.TABLE_WELSAVIO_CBT_TESTING_ARRANGE.FIELD_NAME_TESTING_CANDIDATE, DbType.String, candidateSID);
+                           Database.AddInParameter(command, TABLE_WELSAVIO_CBT_TESTING_ARRANGES.FIELD_NAME_TESTING, DbType.String, testing);
+                           Database.AddInParameter(command, TABLE_WELSAVIO_CBT_TESTING_ARRANGES.FIELD_NAME_TESTING_CANDIDATE, DbType.String, candidateSID);
                        }))
             {
-                return SQLValue.MakeFieldFromDataReader<string>(reader, WELSAVIO_CBT_TESTING_ARRANGE.TABLE_WELSAVIO_CBT_TESTING_ARRANGE.FIELD_NAME_TESTING_OPEN);
+                return SQLValue.MakeFieldFromDataReader<string>(reader, TABLE_WELSAVIO_CBT_TESTING_ARRANGES.FIELD_NAME_TESTING_OPEN);
             }
         }
         #endregion

@@ -9,6 +9,7 @@ using TelleRio.Biz.Model;
 using TelleRio.SubSystem.CBT.DAL.Util;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
 using TALVEVEX.WELSAVIO.CBT.DAL.Entity;
+using TALVEVEX.WELSAVIO.CBT.DAL.Struct;
 using TALVEVEX.WELSAVIO.CBT.DAL.DAO.Inf;
 using TALVEVEX.WELSAVIO.CBT.Model;
 
@@ -82,7 +83,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
             using (var reader = ExecuteReaderBySql(sql, 
                 command => 
                 {
-                    Database.AddInParameter(command, WELSAVIO_CBT_TESTING_ASSESSMENT.TABLE_WELSAVIO_CBT_TESTING_ASSESSMENT.FIELD_NAME_SID, DbType.String, assessmentSID);
+                    Database.AddInParameter(command, TABLE_WELSAVIO_CBT_TESTING_ASSESSMENTS.FIELD_NAME_SID, DbType.String, assessmentSID);
                 }))
             {
                 return WELSAVIO_CBT_TESTING_ASSESSMENT.MakeFromDataReader(reader);                
@@ -119,7 +120,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
             using (var reader = ExecuteReaderBySql(sql,
                        command =>
                        {
-                           Database.AddInParameter(command, WELSAVIO_CBT_TESTING_ASSESSMENT.TABLE_WELSAVIO_CBT_TESTING_ASSESSMENT.FIELD_NAME_TESTING, DbType.String, testing);
+                           Database.AddInParameter(command, TABLE_WELSAVIO_CBT_TESTING_ASSESSMENTS.FIELD_NAME_TESTING, DbType.String, testing);
                        }))
             {
                 return WELSAVIO_CBT_TESTING_ASSESSMENT.MakeAllFromDataReader(reader);

@@ -178,24 +178,24 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
             WELSAVIO_CBT_TESTING testing = LoadTestingByCode(testingCode);
             if (testing == null) return;
 
-            // This must run before WELSAVIO_CBT_TESTING_CANDIDATES is cleared, because the subquery
+            // This must run before WELSAVIO_CBT_TT_CANDS is cleared, because the subquery
             // finds the candidate rows through that link table; reversing the order would leave
             // the candidate records behind.
-            string sqlstr = "delete from WELSAVIO_TEST_CANDIDATES where sid in ( select CANDIDATE from WELSAVIO_CBT_TESTING_CANDIDATES where TESTING=@TESTING)";
+            string sqlstr = "delete from WELSAVIO_TEST_CANDS where sid in ( select CANDIDATE from WELSAVIO_CBT_TT_CANDS where TESTING=@TESTING)";
             ExecuteNonQueryBySql(sqlstr, delegate(DbCommand command)
             {
                 Database.AddInParameter(command, "TESTING", DbType.String, testing.SID);
             });
 
             // Each table is cleared by its TESTING column using the exam SID, not its code.
-            DeleteDataByTestingSid("WELSAVIO_CBT_TESTING_CENTERS", testing.SID);
-            DeleteDataByTestingSid("WELSAVIO_CBT_TESTING_ROOMS", testing.SID);
-            DeleteDataByTestingSid("WELSAVIO_CBT_TESTING_ARRANGES", testing.SID);
-            DeleteDataByTestingSid("WELSAVIO_CBT_TESTING_CANDIDATES", testing.SID);
-            DeleteDataByTestingSid("WELSAVIO_CBT_TESTING_OPENS", testing.SID);
-            DeleteDataByTestingSid("WELSAVIO_CBT_TESTING_ASSESSMENTS", testing.SID);
-            DeleteDataByTestingSid("WELSAVIO_CBT_TESTING_ASSESSMENT_PAPERS", testing.SID);
-            DeleteDataByTestingSid("WELSAVIO_CBT_TESTING_PAPERS", testing.SID);
+            DeleteDataByTestingSid("WELSAVIO_CBT_TT_CENTS", testing.SID);
+            DeleteDataByTestingSid("WELSAVIO_CBT_TT_ROOMS", testing.SID);
+            DeleteDataByTestingSid("WELSAVIO_CBT_TT_ARRAS", testing.SID);
+            DeleteDataByTestingSid("WELSAVIO_CBT_TT_CANDS", testing.SID);
+            DeleteDataByTestingSid("WELSAVIO_CBT_TT_OPENS", testing.SID);
+            DeleteDataByTestingSid("WELSAVIO_CBT_TT_ASSES", testing.SID);
+            DeleteDataByTestingSid("WELSAVIO_CBT_TT_ASSE_PAPES", testing.SID);
+            DeleteDataByTestingSid("WELSAVIO_CBT_TT_PAPES", testing.SID);
             DeleteDataByTestingSid("WELSAVIO_BMK", testing.SID);
 
             // The exam row goes last so that the SID stays resolvable until every dependent table

@@ -160,7 +160,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
           // Only papers linked to the given session within the same exam are returned. The exam
           // filter is applied to both the paper table and the link table.
           string sql =
-                   "select SID,NAME,CODE,DATA_NAME,TESTING from WELSAVIO_CBT_TT_PAPES " +
+                   "select SID,NAME,CODE,DATA_NAME,TESTING,EFFECTIVE_BEGIN_TIME,EFFECTIVE_END_TIME,DATA_CONTENT_USING_STATE from WELSAVIO_CBT_TT_PAPES " +
                    "where TESTING=@TESTING and SID in (select paper from WELSAVIO_CBT_TT_ASSE_PAPES where TESTING = @TESTING and TESTING_ASSESSMENT=@TESTING_ASSESSMENT)";           
           using (IDataReader dr = ExecuteReaderBySql(sql, (command) =>
           {

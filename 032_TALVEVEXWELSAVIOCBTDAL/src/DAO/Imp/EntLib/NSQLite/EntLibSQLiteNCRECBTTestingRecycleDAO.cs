@@ -299,7 +299,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
         {
             // Counts distinct candidates that have at least one paper result in this session. A
             // candidate with several results or assessments is counted once.
-            string sql = @"select count(distinct cpr.CANDIDATE) from WELSAVIO_CBT_TT_ARRAS arranges, VIEW_CBT_TR_CAND_STATE_FL csf, WELSAVIO_CBM_MK_CAND_PAPE_RSLS cpr  where arranges.TESTING=csf.TESTING and arranges.TESTING_CANDIDATE=csf.CANDIDATE and arranges.TESTING_ASSESSMENT=csf.ASSESSMENT and cpr.TESTING=csf.TESTING and cpr.TESTING_CANDIDATE=csf.CANDIDATE and cpr.ASSESSMENT=csf.ASSESSMENT and csf.TESTING=@TESTING and testing_open=@openSid ";
+            string sql = @"select count(distinct cpr.CANDIDATE) from WELSAVIO_CBT_TT_ARRAS arranges, VIEW_CBT_TR_CAND_STATE_FL csf, WELSAVIO_CBM_MK_CAND_PAPE_RSLS cpr  where arranges.TESTING=csf.TESTING and arranges.TESTING_CANDIDATE=csf.CANDIDATE and arranges.TESTING_ASSESSMENT=csf.ASSESSMENT and cpr.TESTING=csf.TESTING and cpr.CANDIDATE=csf.CANDIDATE and cpr.ASSESSMENT=csf.ASSESSMENT and csf.TESTING=@TESTING and testing_open=@openSid ";
             var count = ExecuteScalarBySql(sql, (a) =>
             {
                 this.Database.AddInParameter(a, "TESTING", DbType.String, testingSID);
@@ -315,7 +315,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
             // The inner join to WELSAVIO_CBM_MK_CAND_PAPE_RSLS keeps only arranged rows that have a
             // paper result. This query has no DISTINCT, so a candidate can appear more than once,
             // and the number of rows may exceed the count from GetMarkingCandidateCountBySid.
-            string sql = @"select welsavio_bmk.*,LOGIN_LAST_COMM_TIME,LAST_SUBMIT_TIME from (select arranges.TESTING_OPEN,csf.* from WELSAVIO_CBT_TT_ARRAS arranges, VIEW_CBT_TR_CAND_STATE_FL csf, WELSAVIO_CBM_MK_CAND_PAPE_RSLS cpr  where arranges.TESTING=csf.TESTING and arranges.TESTING_CANDIDATE=csf.CANDIDATE and arranges.TESTING_ASSESSMENT=csf.ASSESSMENT and cpr.TESTING=csf.TESTING and cpr.TESTING_CANDIDATE=csf.CANDIDATE and cpr.ASSESSMENT=csf.ASSESSMENT and csf.TESTING=@TESTING and testing_open=@openSid ) t left join CBT_TR_CANDS on t.candidate = CBT_TR_CANDS.CANDIDATE_SID left join WELSAVIO_BMK on CBT_TR_CANDS.test_code = WELSAVIO_BMK.zkzh left join CBT_TR_SESSS on CANDIDATE_SID = CREATE_ACCOUNT and CBT_TR_SESSS.TESTING=@TESTING left join VIEW_CBT_TR_APPL_ASSES_FL on CBT_TR_SESSS.sid = VIEW_CBT_TR_APPL_ASSES_FL.owner";
+            string sql = @"select welsavio_bmk.*,LOGIN_LAST_COMM_TIME,LAST_SUBMIT_TIME from (select arranges.TESTING_OPEN,csf.* from WELSAVIO_CBT_TT_ARRAS arranges, VIEW_CBT_TR_CAND_STATE_FL csf, WELSAVIO_CBM_MK_CAND_PAPE_RSLS cpr  where arranges.TESTING=csf.TESTING and arranges.TESTING_CANDIDATE=csf.CANDIDATE and arranges.TESTING_ASSESSMENT=csf.ASSESSMENT and cpr.TESTING=csf.TESTING and cpr.CANDIDATE=csf.CANDIDATE and cpr.ASSESSMENT=csf.ASSESSMENT and csf.TESTING=@TESTING and testing_open=@openSid ) t left join CBT_TR_CANDS on t.candidate = CBT_TR_CANDS.CANDIDATE_SID left join WELSAVIO_BMK on CBT_TR_CANDS.test_code = WELSAVIO_BMK.zkzh left join CBT_TR_SESSS on CANDIDATE_SID = CREATE_ACCOUNT and CBT_TR_SESSS.TESTING=@TESTING left join VIEW_CBT_TR_APPL_ASSES_FL on CBT_TR_SESSS.sid = VIEW_CBT_TR_APPL_ASSES_FL.owner";
             var dt = ExecuteDataSetBySql(sql, (a) =>
             {
                 this.Database.AddInParameter(a, "TESTING", DbType.String, testingSID);

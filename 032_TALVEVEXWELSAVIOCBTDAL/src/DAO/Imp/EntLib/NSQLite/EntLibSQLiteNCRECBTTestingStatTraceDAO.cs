@@ -148,5 +148,54 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
                     return WELSAVIO_CBT_TESTING_STAT_TRACE.MakeAllFromDataReader(reader);
                 }
         }
+
+        public List<WELSAVIO_CBT_TESTING_STAT_TRACE> LoadTestingStateTracesByTestingAndCreator(string testing, string creator)
+        {
+            const string sql = "select * from WELSAVIO_CBT_TT_STAT_TRACS where TESTING=@TESTING and CREATOR=@CREATOR";
+
+            using (IDataReader reader = this.ExecuteReaderBySql(sql,
+                   (command) =>
+                   {
+                       this.Database.AddInParameter(command, "TESTING", DbType.String, testing);
+                       this.Database.AddInParameter(command, "CREATOR", DbType.String, creator);
+                   }
+               ))
+            {
+                return WELSAVIO_CBT_TESTING_STAT_TRACE.MakeAllFromDataReader(reader);
+            }
+        }
+
+        public List<WELSAVIO_CBT_TESTING_STAT_TRACE> LoadTestingStateTracesByTestingAndOrg(string testing, string orgCode)
+        {
+            const string sql = "select * from WELSAVIO_CBT_TT_STAT_TRACS where TESTING=@TESTING and ORG_CODE=@ORG_CODE";
+
+            using (IDataReader reader = this.ExecuteReaderBySql(sql,
+                   (command) =>
+                   {
+                       this.Database.AddInParameter(command, "TESTING", DbType.String, testing);
+                       this.Database.AddInParameter(command, "ORG_CODE", DbType.String, orgCode);
+                   }
+               ))
+            {
+                return WELSAVIO_CBT_TESTING_STAT_TRACE.MakeAllFromDataReader(reader);
+            }
+        }
+
+        public WELSAVIO_CBT_TESTING_STAT_TRACE LoadFirstTestingStateTraceByTestingAndOrgAndCreateFlag(string testing, string orgCode, int createFlag)
+        {
+            const string sql = "select * from WELSAVIO_CBT_TT_STAT_TRACS where TESTING=@TESTING and ORG_CODE=@ORG_CODE and CREATE_FLAG=@CREATE_FLAG";
+
+            using (IDataReader reader = this.ExecuteReaderBySql(sql,
+                   (command) =>
+                   {
+                       this.Database.AddInParameter(command, "TESTING", DbType.String, testing);
+                       this.Database.AddInParameter(command, "ORG_CODE", DbType.String, orgCode);
+                       this.Database.AddInParameter(command, "CREATE_FLAG", DbType.Int32, createFlag);
+                   }
+               ))
+            {
+                return WELSAVIO_CBT_TESTING_STAT_TRACE.MakeFromDataReader(reader);
+            }
+        }
     }
 }

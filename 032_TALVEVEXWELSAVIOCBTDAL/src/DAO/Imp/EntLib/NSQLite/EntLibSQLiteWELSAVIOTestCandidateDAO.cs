@@ -1,4 +1,5 @@
 using TALVEVEX.WELSAVIO.CBT.DAL.Entity;
+using TALVEVEX.WELSAVIO.CBT.DAL.Struct;
 using TelleRio.Infrastructure.DataType;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
 using TelleRio.SubSystem.CBT.DAL.Util;
@@ -74,7 +75,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
             using (IDataReader dr = ExecuteReaderBySql(sql, command =>
             {
-                Database.AddInParameter(command, WELSAVIO_TEST_CANDIDATE.FLD_NAME_SID, DbType.String, candidateSID);
+                Database.AddInParameter(command, TABLE_WELSAVIO_TEST_CANDIDATES.FIELD_NAME_SID, DbType.String, candidateSID);
             }))
             {
                 // This reads the record through WELSAVIO_TEST_CANDIDATE.MakeFromDataReader, and
@@ -90,7 +91,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
             using (IDataReader dr = ExecuteReaderBySql(sql, command =>
             {
-                Database.AddInParameter(command, WELSAVIO_TEST_CANDIDATE.FLD_NAME_ZKZH, DbType.String, candidateZkzh);
+                Database.AddInParameter(command, TABLE_WELSAVIO_TEST_CANDIDATES.FIELD_NAME_ZKZH, DbType.String, candidateZkzh);
             }))
             {
                 return WELSAVIO_TEST_CANDIDATE.MakeFromDataReader(dr);
