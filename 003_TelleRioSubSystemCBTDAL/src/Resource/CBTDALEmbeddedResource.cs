@@ -19,14 +19,22 @@ namespace TelleRio.SubSystem.CBT.DAL.Resource
         public const string CBT_EMBEDDED_RES_PATH_DBSCRIPT = "TelleRio.SubSystem.CBT.DAL.Resource.SQLite.CBT_DB_TEMPLATE.sql";
 
         /// <summary>
-        /// 模板数据库文件的内容：在临时文件中运行内置的建库脚本而得。
+        /// 题库(QB)表的建库脚本（005的脚本文件，嵌入本程序集），与上面的脚本一起生成模板数据库。
+        /// </summary>
+        public const string CBT_EMBEDDED_RES_PATH_QBSCRIPT = "TelleRio.SubSystem.CBT.DAL.Resource.SQLite.CBT_QB_TABLES.sql";
+
+        /// <summary>
+        /// 模板数据库文件的内容：在临时文件中运行内置的建库脚本（测试运行表与题库表）而得。
         /// </summary>
         public static Stream GetCBTDBFileTemplate()
         {
-            string script;
-            using (StreamReader reader = new StreamReader(EmbeddedResourceHelper.GetStreamEmbeddedResource(CBT_EMBEDDED_RES_ASSEMBLY_NAME, CBT_EMBEDDED_RES_PATH_DBSCRIPT)))
+            string script = "";
+            foreach (string resource in new[] { CBT_EMBEDDED_RES_PATH_DBSCRIPT, CBT_EMBEDDED_RES_PATH_QBSCRIPT })
             {
-                script = reader.ReadToEnd();
+                using (StreamReader reader = new StreamReader(EmbeddedResourceHelper.GetStreamEmbeddedResource(CBT_EMBEDDED_RES_ASSEMBLY_NAME, resource)))
+                {
+                    script += reader.ReadToEnd() + "\n";
+                }
             }
             string filePath = Path.GetTempFileName();
             try
