@@ -2,11 +2,31 @@
  * Commands of 015 WELSAVIO CBT Resource with 033's business metadata, and of 020 DisplayView:
  * biz-resource prints an assessment code's metadata entry and its resources (instruction,
  * requirement, instruction image); package-item-view renders one item of a paper package folder
- * (Items/<item SID>/ItemTemplate.xsl over its Item.xml) through 020's XSLT item view.
+ * (Items/<item SID>/ItemTemplate.xsl over its Item.xml) through 020's XSLT item view; page-view loads
+ * the paper of a paper package folder (008's TRPaper through 026's package directory), numbers it
+ * and renders one page (Pages/<page SID>/PageTemplate.xsl) through 020's XSLT page view.
  */
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
+using TelleRio.Biz.Contract.Directory.Testing.Package.Extends.FileSystem;
+using TelleRio.Biz.Contract.Directory.Testing.Package.Extends.FileSystem.Xslt;
+using TelleRio.Biz.Contract.Directory.Testing.Package.MxGraph.Extends.FileSystem;
+using TelleRio.Biz.Model.Paper.DisplayView;
+using TelleRio.Biz.Model.Paper.Flag;
+using TelleRio.Biz.Model.Paper.Page.Extends.Xslt;
+using TelleRio.Biz.Model.Paper.Response;
+using TelleRio.SubSystem.CBT.DisplayView.Html;
+using TelleRio.SubSystem.CBT.DisplayView.Xslt.Page;
+using TelleRio.SubSystem.CBT.DisplayView.Xslt.Resource;
+using TelleRio.SubSystem.CBT.Model.DisplayView;
+using TelleRio.SubSystem.CBT.Model.Paper.SN.Mapping;
+using TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display.Notify;
+using TelleRio.SubSystem.CBT.TestingRun.Paper;
+using TelleRio.SubSystem.CBT.TestingRun.Paper.SN;
+using TelleRio.Support.Functions;
 using TALVEVEX.WELSAVIO.CBT.Model.TestingRun;
 using TALVEVEX.WELSAVIO.CBT.Resource;
 using TelleRio.Biz.Model.Item;
@@ -35,6 +55,43 @@ namespace BackEnd
             XsltDisplayViewContext.Current.XsltTransformEngine = SaxonTransformEngine.GetInstance();
             Console.WriteLine(new XsltItemDisplayView(new Item { SID = args[1] }).GetControl());
             return 0;
+        }
+
+        private static int PaperPageView(string[] args)
+        {
+            TRPaper paper = TRPaper.LoadFromFSDirectory(args[0]);
+            paper.PaperSNMapping = new PaperSNMapping(new STDSNMappingFactory().MakeSNMappings(paper));
+            var info = new FSTestingPaperPackageDirectoryInfo(args[0]);
+            var page = (XsltPage)paper.PaperPage.GetPageSet().GetPageBySID(args[1]);
+            page.Template = new FSXsltTestingPagePackageDirectory(info.GetPageDirPath(args[1])).ReadTemplateFile();
+            var resources = new PaperPackagePageResources(paper, info);
+            XsltDisplayViewContext.Current.DisplayViewFileProvider = new PaperPackageDisplayViewFiles(args[0]);
+            XsltDisplayViewContext.Current.DisplayViewLinkResourceProvider = resources;
+            XsltDisplayViewContext.Current.DisplayViewReferenceResourceProvider = resources;
+            XsltDisplayViewContext.Current.DefaultPageDisplayViewReplySerializer = new InvokeNotifyPageDisplayViewReplySerializer();
+            XsltDisplayViewContext.Current.XsltTransformEngine = SaxonTransformEngine.GetInstance();
+            var view = new XsltPageDisplayView { Page = page, ViewDataContext = new DisplayViewDataContext(new PageDisplayViewReply(new PageResponseEntryList(), new PageFlagEntryList()), paper) };
+            string html = File.ReadAllText((string)view.GetControl());
+            if (args.Length > 2) File.WriteAllText(args[2], html); else Console.WriteLine(html);
+            return 0;
+        }
+
+        /// <summary>
+        /// A paper package's page resources: the paper's .js/.css link resources, and its Resources
+        /// and MxGraph index with paths relative to DisplayViews, where the page is written.
+        /// </summary>
+        private class PaperPackagePageResources : IHtmlDisplayViewLinkResourceProvider, IXsltDisplayViewReferenceResourceProvider
+        {
+            private readonly TRPaper paper;
+            private readonly FSTestingPaperPackageDirectoryInfo info;
+            public PaperPackagePageResources(TRPaper paper, FSTestingPaperPackageDirectoryInfo info) { this.paper = paper; this.info = info; }
+            public List<string> GetJsSources() { return paper.PaperDisplayView.DisplayViewSetting.GetLinkResourcesByFamily(".js").GetNames(); }
+            public List<string> GetJsContents() { return new List<string>(); }
+            public List<string> GetCssSources() { return paper.PaperDisplayView.DisplayViewSetting.GetLinkResourcesByFamily(".css").GetNames(); }
+            public List<string> GetCssContents() { return new List<string>(); }
+            public List<XsltDisplayViewReferenceResource> GetPageReferenceResources(string page) { return info.GetResourceNamePathMappings().Select(pair => new XsltDisplayViewReferenceResource(pair.Key, Relative(pair.Value))).ToList(); }
+            public XsltDisplayViewReferenceResource GetPageMxGraphIndex(string page) { return new XsltDisplayViewReferenceResource("index.html", Relative(FSMxGraphDirectoryInfo.FromParentDirPath(info.GetDisplayViewsDirPath()).GetIndexPath())); }
+            private string Relative(string path) { return PathHelper.GetRelativePath(info.GetDisplayViewsDirPath(), path).Replace("\\", "/"); }
         }
 
         /// <summary>

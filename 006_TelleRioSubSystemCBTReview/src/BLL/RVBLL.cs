@@ -6,6 +6,7 @@ using TelleRio.SubSystem.CBT.Review.DAL.DAO.Imp.MSSQL;
 using TelleRio.SubSystem.CBT.Review.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.Service.TestingRun.Assessment;
 using TelleRio.SubSystem.CBT.Service.TestingRun.Assessment.Imp;
+using TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf;
 
@@ -38,7 +39,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL
 
         private static RVTRBLLService _rvTRBLLService = null;
 
-        private static RVQBItemMngService _rvQBItemMngService = null;
+        private static QBDPItemService _rvQBItemMngService = null;
 
         private static RVQBAttributeMngService _rvQBAttributeMngService = null;
 
@@ -65,14 +66,25 @@ namespace TelleRio.SubSystem.CBT.Review.BLL
         /// </summary>
         public static void InitBLL(string dbConnString_qb,string dbConnString_cbt)
         {
-            _cbtRVDAOFactory = new EntLibMSSQLCBTRVDAOFactory( dbConnString_qb );
+            InitBLL(new EntLibMSSQLCBTRVDAOFactory( dbConnString_qb ),
+                new QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL.EntLibMSSQLCBTQBDAOFactory( dbConnString_cbt ),
+                new EntLibMSSQLCBTTRDAOFactory( dbConnString_cbt ),
+                new TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL.EntLibMSSQLCBTClockingDAO( dbConnString_cbt ));
+        }
 
-            _cbtQBDAOFactory = new QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL.EntLibMSSQLCBTQBDAOFactory( dbConnString_cbt );
+        /// <summary>
+        /// 以给定的数据访问工厂（如 SQLite 的）初始化各服务
+        /// </summary>
+        public static void InitBLL(ICBTRVDAOFactory cbtRVDAOFactory, ICBTQBDAOFactory cbtQBDAOFactory, ICBTTRDAOFactory cbtTRDAOFactory, ICBTClockingDAO cbtClockingDAO)
+        {
+            _cbtRVDAOFactory = cbtRVDAOFactory;
 
-            _cbtTRDAOFactory = new EntLibMSSQLCBTTRDAOFactory( dbConnString_cbt );
+            _cbtQBDAOFactory = cbtQBDAOFactory;
+
+            _cbtTRDAOFactory = cbtTRDAOFactory;
 
             // The clock DAO is kept private and is reached only through GetCurrentTime.
-            _cbtClockingDAO = new TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL.EntLibMSSQLCBTClockingDAO( dbConnString_cbt );
+            _cbtClockingDAO = cbtClockingDAO;
 
             _rvSigningService = new RVSigningBLLService(_cbtRVDAOFactory);
 
@@ -91,7 +103,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL
 
             _rvTRBLLService = new RVTRBLLService( _cbtTRDAOFactory );
 
-            _rvQBItemMngService = new RVQBItemMngService( _cbtQBDAOFactory );
+            _rvQBItemMngService = new QBDPItemService( _cbtQBDAOFactory );
 
             _rvQBAttributeMngService = new RVQBAttributeMngService( _cbtQBDAOFactory );
 
@@ -154,7 +166,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL
             return _rvTRBLLService;
         }
 
-        public static RVQBItemMngService GetRVQBItemMngService()
+        public static QBDPItemService GetRVQBItemMngService()
         {
             return _rvQBItemMngService;
         }

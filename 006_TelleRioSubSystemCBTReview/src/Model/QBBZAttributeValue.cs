@@ -37,22 +37,22 @@ namespace TelleRio.SubSystem.CBT.Review.Model
             // yields null except when StringVal itself is null.
             switch (attrDef.Type.EnumValue)
             {
-                case AttriDefTypes.TIME:
+                case AttriDefTypes.DateTime:
                     // Fixed 24-hour format, e.g. "2001-02-03 04:05:06"; no value gives an empty
                     // string, not null.
                     return attrVal.DateTimeVal.HasValue ? attrVal.DateTimeVal.Value.ToString("yyyy-MM-dd HH:mm:ss") : String.Empty;
-                case AttriDefTypes.BIN:
+                case AttriDefTypes.File:
                     // Binary content is never exposed; it always reads as an empty string.
                     return String.Empty;
-                case AttriDefTypes.CTSTR:
+                case AttriDefTypes.ListOfChar:
                     return attrVal.StringVal;
-                case AttriDefTypes.RICHTEXT:
+                case AttriDefTypes.TreeOfChar:
                     return attrVal.StringVal;
-                case AttriDefTypes.SIMPSTR:
+                case AttriDefTypes.SingleChar:
                     return attrVal.StringVal;
-                case AttriDefTypes.NUMERIC:
+                case AttriDefTypes.SingleNum:
                     return attrVal.NumeralVal.HasValue ? attrVal.NumeralVal.Value.ToString() : String.Empty;
-                case AttriDefTypes.ENUM:
+                case AttriDefTypes.ListOfNum:
                     return attrVal.StringVal;
                 default:
                     return String.Empty;

@@ -1,4 +1,4 @@
-using TelleRio.SubSystem.CBT.TestingRun.TRAbendHandlingMode;
+using static TelleRio.SubSystem.CBT.TestingRun.TRAbendHandlingMode;
 
 namespace TelleRio.SubSystem.CBT.Service.TestingRun.Candidate
 {

@@ -27,10 +27,7 @@ using TelleRio.Support.Packaging;
 using TelleRio.Support.Specification.Operator;
 using TelleRio.Support.Specification.Operator.Match;
 using TelleRio.Support.Specification.Operator.Match.Extends;
-using TelleRio.Support.Specification.Operator.Family.Extends;
 using TelleRio.Support.Specification;
-using TelleRio.Support.Specification.Operator.Logical;
-using TelleRio.Support.Specification.Operator.Logical.Extends;
 
 namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
 {
@@ -443,10 +440,10 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
                 {
                     return new GapMatchMarkCoefficientRule(new MarkCoefficientFeedback(MarkCoefficient.Make(scoreValue)), new StringMarkAnswer(interaction.SID.ToString(), "", ""));
                 }
-                throw new Exception("不能为该交互添加评分规则");
+                throw new System.Exception("不能为该交互添加评分规则");
             }
             else
-                throw new Exception("不能为该交互添加评分规则");
+                throw new System.Exception("不能为该交互添加评分规则");
         }
 
         /// <summary>

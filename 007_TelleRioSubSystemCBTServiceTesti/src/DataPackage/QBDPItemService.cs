@@ -8,11 +8,10 @@ using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity;
 using TelleRio.SubSystem.CBT.QB.Exchange.Domain;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf;
 
-using TelleRio.SubSystem.CBT.TestingRun.DAL.DAO;
 
 using TelleRio.Biz.Model;
 using TelleRio.Biz.Model.Item;
-using TelleRio.Biz.Model.Item.ItemFamily;
+using static TelleRio.Biz.Model.Item.ItemFamily;
 using TelleRio.Biz.Model.Item.Set;
 using TelleRio.Biz.Model.Attribute;
 

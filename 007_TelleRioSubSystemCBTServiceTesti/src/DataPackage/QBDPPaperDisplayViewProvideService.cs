@@ -56,17 +56,17 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
             List<string> paperCsss = "ItemStyleSheetForTest.css".Split(',').ToList();
 
             paperScripts.ForEach(fn =>
-                paperDisplayViewFiles.Add(fn, File.ReadAllBytes(Path.Combine(paperScriptFileDir, fn)))
+                paperDisplayViewFiles.Add(fn, System.IO.File.ReadAllBytes(Path.Combine(paperScriptFileDir, fn)))
             );
             paperCsss.ForEach(fn =>
-                paperDisplayViewFiles.Add(fn, File.ReadAllBytes(Path.Combine(paperCssFileDir, fn)))
+                paperDisplayViewFiles.Add(fn, System.IO.File.ReadAllBytes(Path.Combine(paperCssFileDir, fn)))
             );
 
             if (paperDisplayViewFiles != null && paperDisplayViewFiles.Count() > 0)
             {
                 foreach (var kvFile in paperDisplayViewFiles)
                 {
-                    File.WriteAllBytes(Path.Combine(displayViewDirPath, kvFile.Key), kvFile.Value);
+                    System.IO.File.WriteAllBytes(Path.Combine(displayViewDirPath, kvFile.Key), kvFile.Value);
                 }
             }
 

@@ -101,13 +101,13 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
         /// </summary>
         /// <param name="paperSID"></param>
         /// <returns></returns>
-        protected Paper LoadPaperBySID(ICBTQBDAOFactory cbtQBDAOFactory, string paperSID, string divVal) {
+        protected QB.Exchange.Domain.Paper LoadPaperBySID(ICBTQBDAOFactory cbtQBDAOFactory, string paperSID, string divVal) {
             ICBTQBPaperDAO cbtQBPaperDAO = cbtQBDAOFactory.GetCBTQBPaperDAO();
 
             #region 1.加载试卷
             CBT_QB_PAPER cbt_qb_paper = cbtQBPaperDAO.LoadPaperBySID(paperSID, divVal);
 
-            Paper paper = new Paper();
+            QB.Exchange.Domain.Paper paper = new QB.Exchange.Domain.Paper();
             paper.SID = cbt_qb_paper.SID;
             paper.Name = cbt_qb_paper.NAME;
             paper.SettingXml = cbt_qb_paper.SETTING_XML;
@@ -201,7 +201,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
         /// <param name="qbdm_paper"></param>
         /// <param name="itemRepository"></param>
         /// <returns></returns>
-        protected TelleRio.Biz.Model.Paper.Paper GenerateQBBizPaper(Paper qbdm_paper, IItemRepository itemRepository) {
+        protected TelleRio.Biz.Model.Paper.Paper GenerateQBBizPaper(QB.Exchange.Domain.Paper qbdm_paper, IItemRepository itemRepository) {
             TelleRio.Biz.Model.Paper.Paper qbbz_paper = new TelleRio.Biz.Model.Paper.Paper(qbdm_paper.SID, qbdm_paper.Name);
 
             #region 一、加载业务框架下的试题项集合
@@ -225,7 +225,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
         /// <param name="qbdm_paper"></param>
         /// <param name="qbbz_itemPool"></param>
         /// <returns></returns>
-        protected PaperStruct GenerateQBBizPaperStruct(Paper qbdm_paper, ItemPool qbbz_itemPool) {
+        protected PaperStruct GenerateQBBizPaperStruct(QB.Exchange.Domain.Paper qbdm_paper, ItemPool qbbz_itemPool) {
             #region 一、生成业务框架下的分区分组用到的参考分区字典
             Dictionary<int, List<string>> combinedPartitionSIDsDic = new Dictionary<int, List<string>>();
 
@@ -377,12 +377,13 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
             Directory.CreateDirectory(packageDirPath);
 
             FSTestingPaperPackageDirectoryInfo packageInfo = new FSTestingPaperPackageDirectoryInfo(packageDirPath);
+            Directory.CreateDirectory(Path.GetDirectoryName(packageInfo.GetPaperProfilePath()));
             #endregion
 
             #region 2.>初始化业务框架下的试卷对象：考卷、题库、试题等
             // The paper must load before the item repository. Both are read from the same source
             // factory and the same divVal.
-            Paper qbdm_paper = LoadPaperBySID(cbtQBDAOFactory_src, paperSID, divVal);
+            QB.Exchange.Domain.Paper qbdm_paper = LoadPaperBySID(cbtQBDAOFactory_src, paperSID, divVal);
             IItemRepository itemRepository = this.LoadItemsByPaperSID(cbtQBDAOFactory_src, paperSID, divVal);
             TelleRio.Biz.Model.Paper.Paper qbbz_paper = GenerateQBBizPaper(qbdm_paper, itemRepository);
             #endregion
@@ -482,7 +483,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
             foreach(PaperResource qbdm_resource in qbdm_paper.Resources) {
                 // Files are named SID plus extension, and that is also the name the timeline
                 // resources refer to.
-                File.WriteAllBytes(Path.Combine(packageResourceDirPath, qbdm_resource.SID + qbdm_resource.Extension), qbdm_resource.Data);
+                System.IO.File.WriteAllBytes(Path.Combine(packageResourceDirPath, qbdm_resource.SID + qbdm_resource.Extension), qbdm_resource.Data);
 
                 ResourceFamily resourceFamily = ResourceFamily.Default;
                 if(qbdm_resource is PaperImage) {
@@ -504,7 +505,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
                 // Image resources go into the shared resources folder. Every other kind goes into
                 // the item's own folder.
                 var itemResourcePath = itemResource.Type.EnumValue == ItemResourceType.Image ? packageResourceDirPath : packageInfo.GetItemDirPath(itemResource.ItemSID);
-                File.WriteAllBytes(Path.Combine(itemResourcePath, itemResource.SID + itemResource.Extension), itemResource.Data);
+                System.IO.File.WriteAllBytes(Path.Combine(itemResourcePath, itemResource.SID + itemResource.Extension), itemResource.Data);
             }
             #endregion
 
@@ -614,7 +615,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
                         // Play resources are looked up by SID in the map filled while the paper
                         // resources were written. The key must exist there, or the indexer throws.
                         SimpleTimelineResource timelineResource = new SimpleTimelineResource(playResource.SID.ToString(), playResource.SID + playResource.Extension, qbdpResSidToBizResFamilyDic[playResource.SID], new TimeValue((float)playResource.DelaySeconds, TimeValueUnit.Second), TimeValue.Empty, TimelineResourceActionMode.Play);
-                        AbsoluteTimelineExecute timelineExecute = new AbsoluteTimelineExecute(executeSID, executeSID, timelineResource, timeline);
+                        AbsoluteTimelineExecute timelineExecute = new AbsoluteTimelineExecute(executeSID, executeSID, TimeValue.Zero, timelineResource, timeline);
                         timeline.TimelineExecutes.Add(timelineExecute);
                     }
                     paperTimeline.Timelines.Add(timeline);
@@ -698,8 +699,8 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
                 if(displayViewSetting != null) {
                     PaperItemDisplayView paperItemDisplayView = new PaperItemDisplayView();
                     // Only item families "01" and "02" are mapped to the Xslt view.
-                    paperItemDisplayView.ItemDisplayViewMappings.Regist(new ItemDisplayViewMapping(new ItemFamily("01", string.Empty), ItemDisplayViewFamily.Xslt));
-                    paperItemDisplayView.ItemDisplayViewMappings.Regist(new ItemDisplayViewMapping(new ItemFamily("02", string.Empty), ItemDisplayViewFamily.Xslt));
+                    paperItemDisplayView.ItemDisplayViewMappings.Regist(new ItemDisplayViewMapping(new ItemFamily { Code = "01", Name = string.Empty }, ItemDisplayViewFamily.Xslt));
+                    paperItemDisplayView.ItemDisplayViewMappings.Regist(new ItemDisplayViewMapping(new ItemFamily { Code = "02", Name = string.Empty }, ItemDisplayViewFamily.Xslt));
 
                     PaperPageDisplayView paperPageDisplayView = new PaperPageDisplayView();
                     paperPageDisplayView.PageDisplayViewMappings.Regist(new PageDisplayViewMapping(TelleRio.Biz.Model.Paper.Page.PageFamily.Xslt, PageDisplayViewFamily.Xslt));
@@ -728,8 +729,8 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
                 // The zip sits beside the package directory and is named by paper SID. Any old zip
                 // with that name is removed first.
                 String zipFilePath = Path.Combine(dirPath_dest, string.Format("{0}.zip", qbdm_paper.SID));
-                if(File.Exists(zipFilePath)) {
-                    File.Delete(zipFilePath);
+                if(System.IO.File.Exists(zipFilePath)) {
+                    System.IO.File.Delete(zipFilePath);
                 }
                 FSPackaging fsPackaging = new FSPackaging();
                 // The paper's Decryptkey is passed to the packager.
@@ -807,8 +808,8 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
 
                 // Files are read into memory before any of them is written. A missing source file
                 // throws before the output folder receives anything.
-                Action<string> writeScriptFileds = fn => paperDisplayViewFiles.Add(fn, File.ReadAllBytes(Path.Combine(paperScriptFileDir, fn)));
-                Action<string> writeCSSFileds = fn => paperDisplayViewFiles.Add(fn, File.ReadAllBytes(Path.Combine(paperCssFileDir, fn)));
+                Action<string> writeScriptFileds = fn => paperDisplayViewFiles.Add(fn, System.IO.File.ReadAllBytes(Path.Combine(paperScriptFileDir, fn)));
+                Action<string> writeCSSFileds = fn => paperDisplayViewFiles.Add(fn, System.IO.File.ReadAllBytes(Path.Combine(paperCssFileDir, fn)));
 
                 // The same list is used both to copy files and to register script links, so a name
                 // added here must exist in the script directory.
@@ -822,7 +823,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
 
                 if(paperDisplayViewFiles != null && paperDisplayViewFiles.Count() > 0) {
                     foreach(KeyValuePair<string, Byte[]> paperDisplayViewFile in paperDisplayViewFiles) {
-                        File.WriteAllBytes(Path.Combine(displayViewDirPath, paperDisplayViewFile.Key), paperDisplayViewFile.Value);
+                        System.IO.File.WriteAllBytes(Path.Combine(displayViewDirPath, paperDisplayViewFile.Key), paperDisplayViewFile.Value);
                     }
                 }
 
@@ -883,7 +884,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
                     String paperImagesFileDir = paperImagesFileDir_default;
 
                     // Add throws if a name appears twice in the list.
-                    Action<string> writeImagesFileds = fn => paperFixedResFiles.Add(fn, File.ReadAllBytes(Path.Combine(paperImagesFileDir, fn)));
+                    Action<string> writeImagesFileds = fn => paperFixedResFiles.Add(fn, System.IO.File.ReadAllBytes(Path.Combine(paperImagesFileDir, fn)));
 
                     // Every listed image must exist in the images directory, or ReadAllBytes
                     // throws.
@@ -894,7 +895,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
 
                     if(paperFixedResFiles != null && paperFixedResFiles.Count() > 0) {
                         foreach(KeyValuePair<string, Byte[]> paperFixedResFile in paperFixedResFiles) {
-                            File.WriteAllBytes(Path.Combine(packageResourceDirPath, paperFixedResFile.Key), paperFixedResFile.Value);
+                            System.IO.File.WriteAllBytes(Path.Combine(packageResourceDirPath, paperFixedResFile.Key), paperFixedResFile.Value);
                         }
                     }
                 }

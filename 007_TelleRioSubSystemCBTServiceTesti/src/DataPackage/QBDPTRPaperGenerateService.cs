@@ -613,13 +613,13 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
                         // Each play resource becomes an absolute execute with a fresh SID used as
                         // both its identifiers. The file name is the resource SID plus its
                         // extension, the start delay is given in seconds, the duration is empty,
-                        // and the action mode is SyncNext.
+                        // and the action mode is Play.
                         var executeSID = SIDObject.NewSID();
-                        var tmpExecute = new AbsoluteTimelineExecute(executeSID, executeSID,
+                        var tmpExecute = new AbsoluteTimelineExecute(executeSID, executeSID, TimeValue.Zero,
                             new SimpleTimelineResource(playResource.SID.ToString(), playResource.SID + playResource.Extension,
                                 paperResourceMediumFamilys[playResource.SID],
                                 new TimeValue(playResource.DelaySeconds, TimeValueUnit.Second),
-                                TimeValue.Empty, TimelineResourceActionMode.SyncNext),
+                                TimeValue.Empty, TimelineResourceActionMode.Play),
                                 mp_timeline);
                         mp_timeline.TimelineExecutes.Add(tmpExecute);
                     }
@@ -717,9 +717,9 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
                 if (displayViewSetting != null)
                 {
                     var itemDisplayView = new PaperItemDisplayView();
-                    itemDisplayView.ItemDisplayViewMappings.Regist(new ItemDisplayViewMapping(new ItemFamily("01", string.Empty),
+                    itemDisplayView.ItemDisplayViewMappings.Regist(new ItemDisplayViewMapping(new ItemFamily { Code = "01", Name = string.Empty },
                         ItemDisplayViewFamily.Xslt));
-                    itemDisplayView.ItemDisplayViewMappings.Regist(new ItemDisplayViewMapping(new ItemFamily("02", string.Empty),
+                    itemDisplayView.ItemDisplayViewMappings.Regist(new ItemDisplayViewMapping(new ItemFamily { Code = "02", Name = string.Empty },
                         ItemDisplayViewFamily.Xslt));
 
                     var pageDisplayView = new PaperPageDisplayView();
@@ -757,7 +757,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
             dataPackage.PaperSN = ProfileFacade.LoadPaperSNFromString(paperSNXml);
             dataPackage.PaperMark = ProfileFacade.LoadPaperMarkFromString(paperMarkXml);
             dataPackage.PaperItem = ProfileFacade.LoadPaperItemFromString(paperItemXml);
-            if (paperPageXml != null)
+            if (paperDisplayViewXml != null)
             {
                 // The display view resolves its item mappings against
                 // dataPackage.PaperItem.ItemFamilies, so PaperItem must be loaded before this

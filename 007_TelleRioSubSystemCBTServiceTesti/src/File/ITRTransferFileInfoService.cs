@@ -2,7 +2,6 @@ using TelleRio.SubSystem.CBT.File;
 using TelleRio.SubSystem.CBT.File.Extends.FileSystem;
 using TelleRio.SubSystem.CBT.File.Extends.Remote;
 using TelleRio.SubSystem.CBT.TestingRun.Testing;
-using TelleRio.SubSystem.CBT.File.Extends.Remote.Testing;
 
 namespace TelleRio.SubSystem.CBT.Service.TestingRun.File
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using TelleRio.SubSystem.CBT.TestingRun.Engine;
 using TelleRio.SubSystem.CBT.TestingRun.Engine.Event;
-using TelleRio.SubSystem.CBT.Biz.Dictionary.PaperSN.Mapping;
 using TelleRio.Infrastructure.DataType;
 using TelleRio.Biz.Model.Item;
 using TelleRio.Biz.Model.Item.Set;
@@ -22,14 +21,11 @@ using TelleRio.Biz.Model.Paper.Flag;
 using TelleRio.Biz.Model.Paper.Page;
 using TelleRio.SubSystem.CBT.Model.Paper.SN.Mapping;
 using TelleRio.SubSystem.CBT.TestingRun.Assessment;
-using TelleRio.SubSystem.CBT.TestingRun.Engine.Communications;
-using TelleRio.SubSystem.CBT.TestingRun.Engine.State;
 using TelleRio.Biz.Model.Assessment;
 using TelleRio.Biz.Model.Paper.Page.Refer;
 using TelleRio.SubSystem.CBT.TestingRun.Data;
 using TelleRio.Biz.Model.Paper.Struct.Section;
 using TelleRio.SubSystem.CBT.Model.Session;
-using TelleRio.SubSystem.CBT.Review.BLL.Data;
 using TelleRio.Biz.Model.Mark.Answer;
 using TelleRio.Biz.Model.Paper.Mark;
 using TelleRio.Biz.Model.Mark.Marking.Handler.Extends.STD;
@@ -40,7 +36,6 @@ using TelleRio.Biz.Model.Mark.Answer.Extends;
 using TelleRio.Biz.Model.Mark.Marking.Handler.Set;
 using TelleRio.Biz.Model.Mark.Feedback.Extends;
 using TelleRio.Biz.Model.External.Resource;
-using TelleRio.SubSystem.CBT.TestingRun.Data.Resource;
 using TelleRio.SubSystem.CBT.TestingRun.Timeline;
 
 namespace TelleRio.SubSystem.CBT.Review.BLL.Engine
@@ -1384,7 +1379,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Engine
 
             foreach (string itemSID in itemGroupedEntries.Keys)
             {
-                ItemMark itemMark = paperMark.GetItemMarkByItemSID(itemSID);
+                TelleRio.Biz.Model.Mark.ItemMark itemMark = paperMark.GetItemMarkByItemSID(itemSID);
                 // Items the paper has no marking data for are skipped before itemCounter is
                 // incremented. Item numbers therefore count only marked items, not every item on
                 // the page.

@@ -492,13 +492,13 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
                 }
                 else
                 {
-                    throw new Exception("不能为该交互添加评分规则");
+                    throw new System.Exception("不能为该交互添加评分规则");
                 }
 
             }
             else
             {
-                throw new Exception("不能为该交互添加评分规则");
+                throw new System.Exception("不能为该交互添加评分规则");
             }
 
         }

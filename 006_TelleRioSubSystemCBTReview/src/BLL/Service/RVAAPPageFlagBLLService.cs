@@ -78,7 +78,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
                 {
                     // An insert that affects zero rows aborts the loop; inside a caller's
                     // transaction scope the earlier entries are then rolled back too.
-                    throw new Exception("插入页面标记项数据失败");
+                    throw new System.Exception("插入页面标记项数据失败");
                 }
             }
         }

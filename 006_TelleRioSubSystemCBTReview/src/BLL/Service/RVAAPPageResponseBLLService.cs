@@ -9,29 +9,22 @@ using TelleRio.Infrastructure.Runtime.Exp;
 using TelleRio.Biz.Profile;
 using TelleRio.Biz.Model;
 using TelleRio.Biz.DataField;
-using TelleRio.Biz.Contract.Service.BLL;
 
-using TelleRio.Biz.Profile.Template;
-using TelleRio.Biz.Profile.Template.TestCSS;
 using TelleRio.Biz.Model.Paper;
 using TelleRio.Biz.Model.Template;
 using TelleRio.SubSystem.CBT.Model;
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.TestingRun;
 using TelleRio.SubSystem.CBT.TestingRun.Apply;
-using TelleRio.SubSystem.CBT.Service.TestingRun.BLL.DataManage;
 using TelleRio.SubSystem.CBT.DAL.DAO;
 using TelleRio.SubSystem.CBT.DAL.Entity;
-using TelleRio.SubSystem.CBT.DAL.Entity.Settings;
 using TelleRio.SubSystem.CBT.DAL.Adaption;
 
 using TelleRio.Infrastructure.DataType;
-using TelleRio.Support.Specification.Date;
 using TelleRio.Biz.Model.Paper.Timing.Bundle;
 using TelleRio.Biz.Model.Paper.Timing;
 using TelleRio.Biz.Model.Paper.Response;
 
-using TelleRio.Support.Specification.Data.Txt.TextExchange;
 using TelleRio.Support.Packaging;
 using System.Data.Common;
 
@@ -188,7 +181,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
         public int GetFinalPageResponseAnsweredCount(string applyAssessmentPaperSID)
         {
             List<string> pageResponseSIDs = this.GetCBTTRAAPPageResponseDAO().LoadFinalPageResponseSIDsByAAP(applyAssessmentPaperSID);
-            return this.GetCBTTRAAPPageResponseEntryDAO().LoadPageResponseEntryCountByPRSIDsAndAS(pageResponseSIDs, ResponseAnswerState.ConvertToInteger(ResponseAnswerState.StateValue.Answered));
+            return this.GetCBTTRAAPPageResponseEntryDAO().LoadPageResponseEntryCountByPRSIDsAndAS(pageResponseSIDs, ResponseAnswerState.ConvertToInteger(ResponseAnswerState.StateValue.Completed));
         }
 
         public void AddPageResponse(TRApplyAssessmentPaper applyAssessmentPaper, PageResponse pageResponse)

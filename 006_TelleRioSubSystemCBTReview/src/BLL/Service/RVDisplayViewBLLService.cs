@@ -9,9 +9,9 @@ using TelleRio.Support.Functions;
 using TelleRio.Support.OS;
 using TelleRio.Biz.Model.Item;
 using TelleRio.Biz.Model.Item.Set;
+using TelleRio.Biz.Model.Paper;
 using TelleRio.Biz.Model.Paper.Page;
 using TelleRio.Biz.Model.Paper.Flag;
-using TelleRio.Biz.Model.Paper.Fragment;
 using TelleRio.Biz.Model.Paper.DisplayView;
 using TelleRio.Biz.Model.Paper.Page.Block;
 using TelleRio.Biz.Model.Paper.Response;
@@ -25,8 +25,6 @@ using TelleRio.SubSystem.CBT.TestingRun.Testing;
 using TelleRio.SubSystem.CBT.TestingRun.Directory;
 using TelleRio.SubSystem.CBT.TestingRun.Assessment;
 using TelleRio.SubSystem.CBT.TestingRun.Paper;
-using TelleRio.SubSystem.CBT.TestingRun.Paper.Fragment;
-using TelleRio.SubSystem.CBT.TestingRun.Response;
 using TelleRio.SubSystem.CBT.TestingRun.Package;
 using TelleRio.SubSystem.CBT.Model.DisplayView;
 using TelleRio.SubSystem.CBT.Model.DisplayView.Source;
@@ -64,7 +62,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
 
         protected IIdentifierFormatter GetIdentifierFormatter()
         {
-            return IdentifierFormatterStub.GetInstance();
+            return IdentifierFormatterDigest.GetInstance();
         }
 
         #endregion

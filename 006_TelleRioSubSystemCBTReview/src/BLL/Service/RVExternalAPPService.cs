@@ -111,7 +111,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
                 // it is not read after the call, so failures are not reported to the caller.
                 failureMessage = null;
 
-                eaf.EAHandler.ModifyAPPDocPath(dirPath, ref failureMessage);
+                eaf.EAHandler.ModifyAPPDocPath(dirPath, out failureMessage);
             }
         }
 

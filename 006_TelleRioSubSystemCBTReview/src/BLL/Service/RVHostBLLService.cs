@@ -6,10 +6,7 @@ using TelleRio.Infrastructure.Runtime.Exp;
 using TelleRio.Biz.Profile;
 using TelleRio.Biz.Model;
 using TelleRio.Biz.DataField;
-using TelleRio.Biz.Contract.Service.BLL;
 
-using TelleRio.Biz.Profile.Template;
-using TelleRio.Biz.Profile.Template.TestCSS;
 using TelleRio.Biz.Model.Paper;
 using TelleRio.Biz.Model.Template;
 using TelleRio.SubSystem.CBT.Model.Host;
@@ -18,19 +15,15 @@ using TelleRio.Support.OS.Windows.Host;
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.TestingRun;
 using TelleRio.SubSystem.CBT.TestingRun.Apply;
-using TelleRio.SubSystem.CBT.Service.TestingRun.BLL.DataManage;
 using TelleRio.SubSystem.CBT.DAL.DAO;
 using TelleRio.SubSystem.CBT.DAL.Entity;
-using TelleRio.SubSystem.CBT.DAL.Entity.Settings;
 using TelleRio.SubSystem.CBT.DAL.Adaption;
 
 using TelleRio.Infrastructure.DataType;
-using TelleRio.Support.Specification.Date;
 using TelleRio.Biz.Model.Paper.Timing.Bundle;
 using TelleRio.Biz.Model.Paper.Timing;
 using TelleRio.Biz.Model.Paper.Response;
 
-using TelleRio.Support.Specification.Data.Txt.TextExchange;
 using TelleRio.Support.Packaging;
 using System.Data.Common;
 

@@ -10,7 +10,6 @@ using TelleRio.SubSystem.CBT.TestingRun.Candidate;
 using TelleRio.SubSystem.CBT.TestingRun.Directory;
 using TelleRio.SubSystem.CBT.TestingRun.Assessment;
 using TelleRio.SubSystem.CBT.TestingRun.Paper;
-using TelleRio.SubSystem.CBT.TestingRun.Response;
 using TelleRio.SubSystem.CBT.TestingRun.Package;
 
 namespace TelleRio.SubSystem.CBT.Review.BLL.Service

@@ -42,15 +42,15 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             var cssList = "ItemStyleSheetForTest.css".Split(',').ToList();
             // Dictionary.Add throws on a duplicate name, and ReadAllBytes throws if a listed file
             // is absent from the source directory.
-            scriptList.ForEach(fn => paperDisplayViewFiles.Add(fn, File.ReadAllBytes(Path.Combine(paperScriptFileDir, fn))));
-            cssList.ForEach(fn => paperDisplayViewFiles.Add(fn, File.ReadAllBytes(Path.Combine(paperCssFileDir, fn))));
+            scriptList.ForEach(fn => paperDisplayViewFiles.Add(fn, System.IO.File.ReadAllBytes(Path.Combine(paperScriptFileDir, fn))));
+            cssList.ForEach(fn => paperDisplayViewFiles.Add(fn, System.IO.File.ReadAllBytes(Path.Combine(paperCssFileDir, fn))));
 
             if (paperDisplayViewFiles != null && paperDisplayViewFiles.Count() > 0)
             {
                 foreach (var kp in paperDisplayViewFiles)
                 {
                     // Existing files with the same names in the target directory are overwritten.
-                    File.WriteAllBytes(Path.Combine(displayViewDirPath, kp.Key), kp.Value);
+                    System.IO.File.WriteAllBytes(Path.Combine(displayViewDirPath, kp.Key), kp.Value);
                 }
             }
 

@@ -41,7 +41,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
 
             fileList.ForEach(fn =>
             {
-                var file_bytes = File.ReadAllBytes(Path.Combine(paperImagesFileDir, fn));
+                var file_bytes = System.IO.File.ReadAllBytes(Path.Combine(paperImagesFileDir, fn));
                 // A name listed twice would throw here, because Dictionary.Add rejects duplicate
                 // keys.
                 paperFixedResFiles.Add(fn, file_bytes);
@@ -53,7 +53,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
                 {
                     // Existing files of the same name in the package folder are overwritten. The
                     // folder must already exist.
-                    File.WriteAllBytes(Path.Combine(packageResourceDirPath, kv.Key), kv.Value);
+                    System.IO.File.WriteAllBytes(Path.Combine(packageResourceDirPath, kv.Key), kv.Value);
                 }
             }
         }

@@ -33,7 +33,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             BasicInfo user = dao.LoadQBUserByUsrPwd(username, password);
             if (user == null)
             {
-                throw new Exception("用户名或密码错误");
+                throw new System.Exception("用户名或密码错误");
             }
 
             // The plain password is kept on the RVUser along with the loaded user info.

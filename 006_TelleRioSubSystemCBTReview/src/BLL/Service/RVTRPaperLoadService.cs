@@ -25,6 +25,7 @@ using TelleRio.Biz.Model.Paper.Struct;
 using TelleRio.Biz.Model.Paper.Timing;
 using TelleRio.Biz.Model.Mark;
 using TelleRio.SubSystem.CBT.TestingRun.Paper;
+using TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage;
 
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity;
@@ -76,7 +77,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             // then loads those items into an in-memory repository.
             ICBTQBPoolItemReferDAO rDao = cbtQBDAOFactory.GetCBTQBPoolItemReferDAO();
             List<string> itemSIDs = rDao.LoadItemSIDsByPaperSID(paperSID, divVal);
-            RVQBItemMngService qbService = new RVQBItemMngService(cbtQBDAOFactory);
+            QBDPItemService qbService = new QBDPItemService(cbtQBDAOFactory);
             IList<TelleRio.Biz.Model.Item.Item> items = qbService.GetItemsBySIDs(itemSIDs, divVal, true, true, true, true);
             IItemRepository repository = new SimpleItemRepository(items);
             return repository;
@@ -432,8 +433,8 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
         /// <param name="paperDisplayViewProvideService">paperDisplayViewProvideService</param>
         /// <returns>TRPaperMetadata</returns>
         protected TRPaperMetadata DoGenerateTRPaperMetadataByPaperSIDFromV2(string divVal, string paperSID,
-            ICBTQBDAOFactory cbtQBDAOFactory_src, RVQBPaperPackageGenerateService.PaperFixedResourceProvideService paperFixedResourceProvideService = null,
-            RVQBPaperPackageGenerateService.PaperDisplayViewProvideService paperDisplayViewProvideService = null)
+            ICBTQBDAOFactory cbtQBDAOFactory_src, QBDPTRPaperGenerateService.PaperFixedResourceProvideService paperFixedResourceProvideService = null,
+            QBDPTRPaperGenerateService.PaperDisplayViewProvideService paperDisplayViewProvideService = null)
         {
             TRPaperMetadata trPaperMetadata = new TRPaperMetadata();
 
@@ -450,6 +451,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             #region DM生成Biz.Paper并序列化至bundle
 
             TelleRio.Biz.Model.Paper.Paper qbbz_paper = GenerateQBBizPaper(qbdm_paper, itemRepository);
+            trPaperMetadata.PaperInfo = new BasicInfo(qbdm_paper.SID, qbdm_paper.Name, qbdm_paper.Code);
             trPaperMetadata.ItemPool = qbbz_paper.ItemPool;
             trPaperMetadata.Profiles_PaperContent = ProfileFacade.SavePaperToString(TelleRio.Biz.Model.Paper.Paper.ConvertToTransferPaper(qbbz_paper));
 
@@ -639,6 +641,8 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             }
 
             trPaperMetadata.Profiles_PaperTimingContent = ProfileFacade.SavePaperTimingToString(qbbz_paperTiming);
+            // No timing lines are loaded here, so the paper's timeline is empty.
+            trPaperMetadata.Profiles_PaperTimelineContent = ProfileFacade.SavePaperTimelineToString(new TelleRio.Biz.Model.Paper.Timeline.PaperTimeline());
 
             #endregion
 
@@ -734,8 +738,9 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             trPaper.PaperItem = ProfileFacade.LoadPaperItemFromString(trPaperMetadata.Profiles_PaperItemContent);
             // Display views are resolved against the item families loaded on the previous line, so
             // PaperItem must be set first.
-            trPaper.PaperDisplayView = ProfileFacade.LoadPaperDisplayViewFromString(trPaperMetadata.Profiles_PaperDisplayViewContent, 
-                trPaper.PaperItem.ItemFamilies, Biz.Model.Paper.Page.PageFamily.Familys);
+            if (trPaperMetadata.Profiles_PaperDisplayViewContent != null)
+                trPaper.PaperDisplayView = ProfileFacade.LoadPaperDisplayViewFromString(trPaperMetadata.Profiles_PaperDisplayViewContent, 
+                    trPaper.PaperItem.ItemFamilies, Biz.Model.Paper.Page.PageFamily.Familys);
             trPaper.PaperUISectionSheet = ProfileFacade.LoadPaperUISectionSheetFromString(
                 trPaperMetadata.Profiles_PaperUISectionSheetContent);
             return trPaper;

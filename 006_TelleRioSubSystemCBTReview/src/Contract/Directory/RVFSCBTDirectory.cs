@@ -32,7 +32,7 @@ namespace TelleRio.SubSystem.CBT.Review.Contract.Directory
         public static void CreateDirectory(string cbtDirPath)
         {
             FSCBTDirectoryInfo directoryInfo = new FSCBTDirectoryInfo(cbtDirPath);
-            FSTestingClientDirectory.CreateDirectory(directoryInfo.GetClientDirPath(), IdentifierFormatterStub.GetInstance());
+            FSTestingClientDirectory.CreateDirectory(directoryInfo.GetClientDirPath(), IdentifierFormatterDigest.GetInstance());
             FSTestingServerDirectory.CreateDirectory(directoryInfo.GetServerDirPath());
             FSTestingFileServerDirectory.CreateDirectory(directoryInfo.GetFileServerDirPath());
             FSTestingManagingDirectory.CreateDirectory(directoryInfo.GetManagingDirPath());
@@ -75,7 +75,7 @@ namespace TelleRio.SubSystem.CBT.Review.Contract.Directory
         {
             //由于生成对象时，并不判断是否存在。因此，有必要再次确定。特别是与Index相关的可能会导致异常问题。
             string clientDirPath = FSDirectory.EnsureExsits(DirectoryInfo.GetClientDirPath());
-            return new FSTestingClientDirectory(clientDirPath, IdentifierFormatterStub.GetInstance());
+            return new FSTestingClientDirectory(clientDirPath, IdentifierFormatterDigest.GetInstance());
         }
 
         public ITestingServerDirectory GetTestingServerDirectory()

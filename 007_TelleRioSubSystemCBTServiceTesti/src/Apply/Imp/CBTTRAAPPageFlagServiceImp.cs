@@ -66,7 +66,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Apply.Imp
                 }
                 else if (pageFlagEntryDao.InsertPageFlagEntry(entity).IsZero())
                 {
-                    throw new Exception("插入页面标记项数据失败");
+                    throw new System.Exception("插入页面标记项数据失败");
                 }
             }
         }

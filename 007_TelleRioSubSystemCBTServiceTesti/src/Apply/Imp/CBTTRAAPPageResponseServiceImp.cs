@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 
-using TelleRio.Support.Specification.Enums;
 using TelleRio.Infrastructure.DataType;
 using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
@@ -226,13 +225,13 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Apply.Imp
             return results;
         }
         /// <summary>
-        /// This counts entries in the HasAnswered state across the final responses of the paper, so
+        /// This counts entries in the Completed (answered) state across the final responses of the paper, so
         /// it counts entries rather than pages.
         /// </summary>
         public int GetFinalPageResponseAnsweredCount(string applyAssessmentPaperSID)
         {
             List<string> pageResponseSIDs = GetAAPPageResponseDAO().LoadFinalPageResponseSIDsByAAP(applyAssessmentPaperSID);
-            return GetAAPPageResponseEntryDAO().LoadPageResponseEntryCountByPRSIDsAndAS(pageResponseSIDs, ResponseAnswerState.ConvertToInteger(ResponseAnswerState.StateValue.HasAnswered));
+            return GetAAPPageResponseEntryDAO().LoadPageResponseEntryCountByPRSIDsAndAS(pageResponseSIDs, ResponseAnswerState.ConvertToInteger(ResponseAnswerState.StateValue.Completed));
         }
         #endregion
 

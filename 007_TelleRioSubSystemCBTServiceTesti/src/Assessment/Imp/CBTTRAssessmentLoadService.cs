@@ -14,6 +14,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Assessment.Imp
     using TelleRio.SubSystem.CBT.TestingRun.Testing;
     using TelleRio.SubSystem.CBT.TestingRun.Paper;
     using TelleRio.SubSystem.CBT.TestingRun.Assessment;
+    using TelleRio.SubSystem.CBT.TestingRun.Paper.Exceptions;
     using TelleRio.SubSystem.CBT.TestingRun.Paper.Lookup;
     using TelleRio.SubSystem.CBT.TestingRun.Paper.DataPackage;
     using TelleRio.SubSystem.CBT.DAL.Adaption;

@@ -6,7 +6,7 @@ using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.DAL.Adaption;
 using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.TestingRun.Paper;
-using TelleRio.SubSystem.CBT.TestingRun.Assessment.Factory;
+using TelleRio.SubSystem.CBT.TestingRun.Paper.Exceptions;
 using TelleRio.SubSystem.CBT.Model.Paper;
 using System.Diagnostics;
 using TelleRio.Support.Functions;

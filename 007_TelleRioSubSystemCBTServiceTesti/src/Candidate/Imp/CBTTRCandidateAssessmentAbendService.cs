@@ -1,7 +1,6 @@
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.TestingRun.Candidate;
 using TelleRio.SubSystem.CBT.DAL.Exception;
-using TelleRio.SubSystem.CBT.TestingRun.Candidate.Inf;
 using TelleRio.SubSystem.CBT.TestingRun;
 
 namespace TelleRio.SubSystem.CBT.Service.TestingRun.Candidate.Imp

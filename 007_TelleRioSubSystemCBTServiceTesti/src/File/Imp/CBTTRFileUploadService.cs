@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using TelleRio.SubSystem.CBT.File;
-using TelleRio.SubSystem.CBT.TestingRun.File;
 using TelleRio.Biz.DataField;
 
 namespace TelleRio.SubSystem.CBT.Service.TestingRun.File.Imp
@@ -158,7 +157,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.File.Imp
                     //移除
                     unUploadFileTransferItems.RemoveFirst();
                 }
-                catch (Exception)
+                catch (System.Exception)
                 {
                     //更新未完成的传送项的重试次数
                     if (firstUnUploadFileTransferItem.RetryCount < this.MaxRetryCount)

@@ -6,7 +6,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.File.Rsync
     /// <summary>
     /// Carries the failed rsync result. No message is passed to the base Exception.
     /// </summary>
-    public class TRFileRsyncFaultException : Exception
+    public class TRFileRsyncFaultException : System.Exception
     {
         public TRFileRsyncFaultException(RsyncResult result)
         {

@@ -1,6 +1,5 @@
 using System;
 using TelleRio.Tool.Rsync;
-using TelleRio.SubSystem.CBT.TestingRun.File.Rsync;
 using TelleRio.SubSystem.CBT.TestingRun.Timers;
 using System.IO;
 using System.ComponentModel;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.TestingRun.Paper;
-using TelleRio.SubSystem.CBT.TestingRun.Paper.Convert;
 using TelleRio.SubSystem.CBT.TestingRun.Preprocess.Result;
 
 namespace TelleRio.SubSystem.CBT.Service.TestingRun.Testing.Imp

@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using TelleRio.Biz.DataField.Process;
 using TelleRio.Biz.Model.PaperActivity;
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.DAL.DB;
@@ -9,23 +8,14 @@ using TelleRio.SubSystem.CBT.TestingRun.Assessment;
 using TelleRio.SubSystem.CBT.TestingRun.Paper;
 using TelleRio.SubSystem.CBT.TestingRun.Paper.DataPackage;
 using TelleRio.SubSystem.CBT.TestingRun.Paper.Extract;
-using TelleRio.SubSystem.CBT.TestingRun.Paper.ExtractSchedule;
-using TelleRio.SubSystem.CBT.TestingRun.Paper.Rule;
 using TelleRio.SubSystem.CBT.QB.Exchange;
 using TelleRio.SubSystem.CBT.QB.Exchange.QbPackage;
 using TelleRio.Support.Functions;
-using TelleRio.Support.Specification.DataPackage;
 using TelleRio.Tool.Rsync;
 using TelleRio.Biz.Contract.Directory.Testing.FileService;
 using TelleRio.Biz.Contract.Directory.Testing.Packaging;
 using TelleRio.SubSystem.CBT.TestingRun.Package;
-using TelleRio.Support.Packaging.Format;
-using TelleRio.SubSystem.CBT.Service.TestingRun.TestingResourceDirectory;
-using TelleRio.SubSystem.CBT.Service.TestingRun.TestingResourceDirectory.Imp;
 using TelleRio.SubSystem.CBT.Service.TestingRun.Testing;
-using TelleRio.SubSystem.CBT.Service.TestingRun.Process;
-using TelleRio.SubSystem.CBT.Service.TestingRun.Process.Imp;
-using TelleRio.SubSystem.CBT.Service.TestingRun.TestingSchedule.Imp;
 using TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage;
 
 

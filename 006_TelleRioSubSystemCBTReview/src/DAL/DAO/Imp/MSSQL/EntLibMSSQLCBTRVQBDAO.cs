@@ -23,12 +23,12 @@ namespace TelleRio.SubSystem.CBT.Review.DAL.DAO.Imp.MSSQL
         {
             string sql = @"select SID,Name from QBUser where [ID]=@ID and [Password]=@PASSWORD";
 
-            DbCommand cmd = base.GetSqlStringCommand(base.Database, sql);
+            DbCommand cmd = base.GetSqlStringCommand(this.Database, sql);
 
-            base.Database.AddInParameter(cmd, "ID", DbType.String, username);
-            base.Database.AddInParameter(cmd, "PASSWORD", DbType.String, password);
+            this.Database.AddInParameter(cmd, "ID", DbType.String, username);
+            this.Database.AddInParameter(cmd, "PASSWORD", DbType.String, password);
 
-            using (IDataReader reader = base.Database.ExecuteReader(cmd))
+            using (IDataReader reader = this.Database.ExecuteReader(cmd))
             {
                 while (reader.Read())
                 {
@@ -42,11 +42,11 @@ namespace TelleRio.SubSystem.CBT.Review.DAL.DAO.Imp.MSSQL
         {
             string sql = @"select SID,Name from QBDomain where SID in (select DomainSID from Lib where SID in (select SphereSID from UserRole where UserSID=@USER_SID)) union select SID,Name from QBDomain where SID in (select SphereSID from UserRole where UserSID=@USER_SID)";
 
-            DbCommand cmd = base.GetSqlStringCommand(base.Database, sql);
+            DbCommand cmd = base.GetSqlStringCommand(this.Database, sql);
 
-            base.Database.AddInParameter(cmd, "USER_SID", DbType.String, userSID);
+            this.Database.AddInParameter(cmd, "USER_SID", DbType.String, userSID);
 
-            using (IDataReader reader = base.Database.ExecuteReader(cmd))
+            using (IDataReader reader = this.Database.ExecuteReader(cmd))
             {
                 BasicInfoList list = new BasicInfoList();
                 while (reader.Read())
@@ -61,12 +61,12 @@ namespace TelleRio.SubSystem.CBT.Review.DAL.DAO.Imp.MSSQL
         {
             string sql = @"select SID,Name,Code from Lib where DomainSID=@DOMAIN_SID and SID in (select SphereSID from UserRole where UserSID=@USER_SID) order by Code";
 
-            DbCommand cmd = base.GetSqlStringCommand(base.Database, sql);
+            DbCommand cmd = base.GetSqlStringCommand(this.Database, sql);
 
-            base.Database.AddInParameter(cmd, "DOMAIN_SID", DbType.String, domainSID);
-            base.Database.AddInParameter(cmd, "USER_SID", DbType.String, userSID);
+            this.Database.AddInParameter(cmd, "DOMAIN_SID", DbType.String, domainSID);
+            this.Database.AddInParameter(cmd, "USER_SID", DbType.String, userSID);
 
-            using (IDataReader reader = base.Database.ExecuteReader(cmd))
+            using (IDataReader reader = this.Database.ExecuteReader(cmd))
             {
                 BasicInfoList list = new BasicInfoList();
                 while (reader.Read())
@@ -81,12 +81,12 @@ namespace TelleRio.SubSystem.CBT.Review.DAL.DAO.Imp.MSSQL
         {
             string sql = @"select * from paper where LibSID=@LIB_SID and DomainSID=@DOMAIN_SID order by Name";
 
-            DbCommand cmd = base.GetSqlStringCommand(base.Database, sql);
+            DbCommand cmd = base.GetSqlStringCommand(this.Database, sql);
 
-            base.Database.AddInParameter(cmd, "DOMAIN_SID", DbType.String, domainSID);
-            base.Database.AddInParameter(cmd, "LIB_SID", DbType.String, libSID);
+            this.Database.AddInParameter(cmd, "DOMAIN_SID", DbType.String, domainSID);
+            this.Database.AddInParameter(cmd, "LIB_SID", DbType.String, libSID);
 
-            using (IDataReader reader = base.Database.ExecuteReader(cmd))
+            using (IDataReader reader = this.Database.ExecuteReader(cmd))
             {
                 BasicInfoList list = new BasicInfoList();
                 while (reader.Read())
@@ -101,11 +101,11 @@ namespace TelleRio.SubSystem.CBT.Review.DAL.DAO.Imp.MSSQL
         {
             string sql = @"select SID,Name,Code from Lib where DomainSID=@DOMAIN_SID order by Code";
 
-            DbCommand cmd = base.GetSqlStringCommand(base.Database, sql);
+            DbCommand cmd = base.GetSqlStringCommand(this.Database, sql);
 
-            base.Database.AddInParameter(cmd, "DOMAIN_SID", DbType.String, domainSID);
+            this.Database.AddInParameter(cmd, "DOMAIN_SID", DbType.String, domainSID);
 
-            using (IDataReader reader = base.Database.ExecuteReader(cmd))
+            using (IDataReader reader = this.Database.ExecuteReader(cmd))
             {
                 BasicInfoList list = new BasicInfoList();
                 while (reader.Read())

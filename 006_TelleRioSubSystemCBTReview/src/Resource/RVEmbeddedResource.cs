@@ -1,0 +1,33 @@
+using System.Data.SQLite;
+using System.IO;
+using System.Reflection;
+using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
+
+namespace TelleRio.SubSystem.CBT.Review.Resource
+{
+    /// <summary>
+    /// 复核的嵌入资源：题库用户、领域、库、试卷表的 SQLite 建表脚本
+    /// </summary>
+    public static class RVEmbeddedResource
+    {
+        public const string RV_EMBEDDED_RES_PATH_DBSCRIPT = "TelleRio.SubSystem.CBT.Review.Resource.SQLite.CBT_RV_TABLES.sql";
+
+        /// <summary>
+        /// Adds the tables that the file lacks, creating the file when it does not exist.
+        /// </summary>
+        public static void CreateSQLiteTables(string filePath)
+        {
+            if (!System.IO.File.Exists(filePath))
+            {
+                NSQLiteDatabase.CreateFile(filePath);
+            }
+            using (StreamReader reader = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream(RV_EMBEDDED_RES_PATH_DBSCRIPT)))
+            using (SQLiteConnection connection = new SQLiteConnection(NSQLiteDatabase.FormatConnectionString(filePath)))
+            using (SQLiteCommand command = new SQLiteCommand(reader.ReadToEnd(), connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+    }
+}

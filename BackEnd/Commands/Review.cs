@@ -1,0 +1,132 @@
+/*
+ * 006 review: a reviewer signs in with the question-bank account, takes a paper of the tree, runs it
+ * in review mode through RVTREngine (each page opened, a response submitted) and the attempt is
+ * stored (J26–J32). The start plays the host: it fills the testing-run contexts and is the engine's
+ * view. Stores as in 003: CBTServerStore = SQLite (files RVQBSQLiteFile and CBTServerSQLiteFile) or
+ * MSSQL (connection strings RVQB and CBTServer).
+ */
+using System;
+using System.Configuration;
+using System.Linq;
+using TelleRio.Biz.Model.Paper.Response;
+using TelleRio.Infrastructure.DataType;
+using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
+using TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite;
+using TelleRio.SubSystem.CBT.Model.Paper.SN.Mapping;
+using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite;
+using TelleRio.SubSystem.CBT.QB.Exchange.Resource;
+using TelleRio.SubSystem.CBT.Review.BLL;
+using TelleRio.SubSystem.CBT.Review.BLL.Engine;
+using TelleRio.SubSystem.CBT.Review.BLL.Service;
+using TelleRio.SubSystem.CBT.Review.DAL.DAO.Imp.SQLite;
+using TelleRio.SubSystem.CBT.Review.Model;
+using TelleRio.SubSystem.CBT.Review.Resource;
+using TelleRio.SubSystem.CBT.TestingRun.Assessment;
+using TelleRio.SubSystem.CBT.TestingRun.Candidate;
+using TelleRio.SubSystem.CBT.TestingRun.Engine;
+using TelleRio.SubSystem.CBT.TestingRun.Host;
+using TelleRio.SubSystem.CBT.TestingRun.Paper;
+using TelleRio.SubSystem.CBT.TestingRun.Paper.SN;
+using TelleRio.SubSystem.CBT.TestingRun.Testing;
+using static TelleRio.Biz.DataField.UsingState;
+
+namespace BackEnd
+{
+    internal static partial class Program
+    {
+        /// <summary>
+        /// review &lt;paper SID&gt; &lt;username&gt; &lt;password&gt; [answer]: every item of each page is answered
+        /// with the answer text (default "A").
+        /// </summary>
+        private static int Review(string[] args)
+        {
+            TelleRio.Support.Functions.Security.DES.DefaultKey = ConfigurationManager.AppSettings["AnswerDESKey"];
+            TelleRio.Support.Functions.Security.DES.DefaultIV = ConfigurationManager.AppSettings["AnswerDESIV"];
+            if (ConfigurationManager.AppSettings["CBTServerStore"] == "MSSQL")
+                RVBLL.InitBLL(ConfigurationManager.ConnectionStrings["RVQB"].ConnectionString, ConfigurationManager.ConnectionStrings["CBTServer"].ConnectionString);
+            else
+            {
+                string qb = ConfigurationManager.AppSettings["RVQBSQLiteFile"], cbt = ConfigurationManager.AppSettings["CBTServerSQLiteFile"];
+                RVEmbeddedResource.CreateSQLiteTables(qb);
+                var trFactory = MakeTRDAOFactory("config");
+                CBTQBEmbeddedResource.CreateSQLiteTables(cbt);
+                RVBLL.InitBLL(EntLibSQLiteCBTRVDAOFactory.MakeFromFilePath(qb), new EntLibSQLiteCBTQBDAOFactory(NSQLiteDatabase.FormatConnectionString(cbt)),
+                    trFactory, new EntLibSQLiteCBTClockingDAO(NSQLiteDatabase.FormatConnectionString(cbt)));
+            }
+
+            RVBLL.GetRVSigningBLLService().SignIn(args[1], args[2]);
+            RVContext rv = RVContext.GetValidCurrent();
+            RVPaper rvPaper = RVBLL.GetRVPaperChooseBLLService().LoadRVPapers(rv.GetValidRVUser().QBUserInfo.ID)
+                .SelectMany(d => d.ChildFolders).SelectMany(l => l.ChildObjects).FirstOrDefault(p => p.GetSID() == args[0]);
+            if (rvPaper == null)
+            {
+                Console.Error.WriteLine("paper {0} is not in {1}'s libraries", args[0], args[1]);
+                return 1;
+            }
+            RVBLL.GetRVPaperChooseBLLService().ChooseRVPaper(rvPaper);
+
+            string aapSID = RunReview(args.Length > 3 ? args[3] : "A");
+            Console.WriteLine("reviewer {0} on {1}, paper {2} ({3}), attempt {4}", rv.GetValidRVUser().GetName(), TRHostContext._CurrentHostInfo.Name, rvPaper.GetName(), rvPaper.GetSID(), aapSID);
+            foreach (PageResponse response in RVBLL.GetRVAAPPageResponseBLLService().GetFinalPageResponsesByPaper(aapSID))
+            {
+                Console.WriteLine("  page {0}: {1}", response.Page,
+                    string.Join(", ", response.EnumPageResponseEntries().Select(e => e.Item + "=" + ((PageResponseAnswer)e.Answer).Content)));
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// The host's part of a review run; returns the attempt's paper SID.
+        /// </summary>
+        private static string RunReview(string answer)
+        {
+            RVContext rv = RVContext.GetValidCurrent();
+            TRHostContext._CurrentHostInfo = RVBLL.GetRVHostBLLService().GetLocalHostInfo();
+            TRPaper paper = new RVTRPaperLoadService(RVBLL._cbtQBDAOFactory).LoadTRPaperByPaperSID(rv.GetValidRVPaper().QBDivVal, rv.GetValidRVPaper().GetSID());
+            paper.PaperSNMapping = new PaperSNMapping(new STDSNMappingFactory().MakeSNMappings(paper));
+            TRTestingContext.Selecting.Testing = new TRTesting("rv_testing", DateTime.Now, "Review", "review", UsingStateValue.Using, DateTime.MinValue, DateTime.MinValue, 0);
+            TRCandidateContext.Selecting.Candidate = new TRCandidate(rv.MakeTRCandidateSID(), rv.GetValidRVUser().GetName(), rv.GetValidRVUser().GetUsername(), string.Empty, string.Empty, null);
+            TRAssessment assessment = new TRAssessment(rv.MakeTRAssessmentSID(), DateTime.Now, rv.GetValidRVAssessment().Name, rv.GetValidRVAssessment().Name, UsingStateValue.Using, DateTime.MinValue, DateTime.MaxValue, TimeValue.Zero);
+            assessment.Papers.Add(paper);
+            TRAssessmentContext.Selecting.Assessment = TRAssessmentContext.Running.Assessment = assessment;
+            TRAssessmentContext.Selecting.ApplyAssessmentSID = rv.MakeTRAASID();
+            TRPaperContext.Selecting.Paper = paper;
+            TRPaperContext.Selecting.ApplyAssessmentPaperSID = rv.MakeTRAAPSID();
+
+            RVTREngine engine = RVTREngine.GetInstance();
+            engine.SetEngineContext(new RVTREngineContext(RVBLL.GetRVTRBLLService(), null, new ReviewView(engine, answer), null));
+            engine.BeginTestingCommand("rv_testing");
+            foreach (var page in paper.PaperPage.GetPageSet().EnumPages())
+            {
+                engine.GotoPageCommand(page.GetSID());
+            }
+            engine.SubmitResponseCommand();
+            engine.EndPaperCommand();
+            return TRPaperContext.GetValidRunningApplyAssessmentPaperSID();
+        }
+
+        /// <summary>
+        /// The engine's view: the current page's response, each item answered with the same text.
+        /// </summary>
+        private class ReviewView : ITREngineView
+        {
+            private readonly RVTREngine engine;
+            private readonly string answer;
+
+            public ReviewView(RVTREngine engine, string answer)
+            {
+                this.engine = engine;
+                this.answer = answer;
+            }
+
+            public PageResponse GetTestingPageResponse()
+            {
+                PageResponse response = new PageResponse(engine.GetCurrentPage().GetSID(), TimeValue.Zero);
+                response.SID = Identifier.Format(Guid.NewGuid());
+                foreach (var item in engine.GetItemsByCurrentPage())
+                    response.AddPageResponseEntry(new PageResponseEntry(item.SID.ToString(), null, null, new PageResponseAnswer(answer, answer, string.Empty)));
+                return response;
+            }
+        }
+    }
+}
