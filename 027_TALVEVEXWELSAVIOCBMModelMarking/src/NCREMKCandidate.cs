@@ -4,8 +4,6 @@
  * GetTestCode overrides return the stored properties. GetTRCandidateSID returns the same SID, so
  * the candidate's marking id and its test-run id are one value in this class.
  */
-using TALVEVEX.WELSAVIO.CBM.Model.Paper.Sources;
-using TALVEVEX.WELSAVIO.CBM.Model.Paper;
 using TelleRio.Biz.Model.Candidate.Test;
 using TelleRio.Infrastructure.DataType;
 using TelleRio.Biz.Model.Candidate;

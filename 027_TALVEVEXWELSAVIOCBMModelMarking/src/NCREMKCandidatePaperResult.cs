@@ -8,10 +8,8 @@
  * null checks.
  */
 using System;
-using TALVEVEX.WELSAVIO.CBM.Model.Paper.Sources;
 using TelleRio.Biz.Model.ExamAssessment;
 using TelleRio.Biz.Model.Candidate;
-using TALVEVEX.WELSAVIO.CBM.Model.Paper;
 using TelleRio.Biz.Model.Candidate.Test;
 using TelleRio.Infrastructure.DataType;
 using TALVEVEX.WELSAVIO.CBT.Model.Candidate;

@@ -21,7 +21,12 @@ namespace TALVEVEX.WELSAVIO.CBM.Model.Marking
             /// <summary>
             /// 手动的
             /// </summary>
-            Manual = 2
+            Manual = 2,
+
+            // Names the service variants use for the same two stored values: units that the
+            // engine scores, and units left to graders (their score is NaN until marked).
+            Normal = Automatic, STD = Automatic, Automation = Automatic, EvaluationMarkMode = Automatic,
+            HandMark = Manual, STEP = Manual, ITEM = Manual, AI_2MAN = Manual, OnLine = Manual
         }
 
         public static int AutomaticIntValue

@@ -4,8 +4,6 @@
  * NCREMKTestingSetting, while the parameterless constructor leaves TestingSetting null. The
  * accessor methods return null instead of failing when the exam is unset.
  */
-using TALVEVEX.WELSAVIO.CBM.Model.Paper.Sources;
-using TALVEVEX.WELSAVIO.CBM.Model.Paper;
 using TelleRio.Infrastructure.DataType;
 
 namespace TALVEVEX.WELSAVIO.CBM.Model.Marking

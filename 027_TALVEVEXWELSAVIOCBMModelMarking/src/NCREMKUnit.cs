@@ -7,7 +7,6 @@
  * NCREMKUnitIntfParams object is rebuilt from that text and written back to it on demand.
  */
 using System.Text;
-using TALVEVEX.WELSAVIO.CBM.Model.Paper;
 using TelleRio.Infrastructure.DataType;
 
 namespace TALVEVEX.WELSAVIO.CBM.Model.Marking

@@ -8,7 +8,6 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Entity
     using System.Data;
     using System.Data.SqlClient;
     using TALVEVEX.WELSAVIO.CBM.Model;
-    using TALVEVEX.WELSAVIO.CBM.Model.Common;
     using TelleRio.SubSystem.CBT.DAL.Util;    
 
     public class WELSAVIO_CBM_MARKING_ASSESSMENT

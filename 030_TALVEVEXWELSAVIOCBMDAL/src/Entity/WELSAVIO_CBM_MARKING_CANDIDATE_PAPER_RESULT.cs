@@ -8,7 +8,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Entity
     using System.Data.SqlClient;
     using TelleRio.SubSystem.CBT.DAL.Util;    
 
-    public class WELSAVIO_CBM_MARKING_CANDIDATE_PAPER_RESULT
+    public partial class WELSAVIO_CBM_MARKING_CANDIDATE_PAPER_RESULT
     {
         public WELSAVIO_CBM_MARKING_CANDIDATE_PAPER_RESULT() { }
 

@@ -24,7 +24,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Entity
 	//		ENABLE VALIDATE
 	//	)
 	// 
-	public class WELSAVIO_CBM_MARKING_CANDIDATE_UNIT_RESULT
+	public partial class WELSAVIO_CBM_MARKING_CANDIDATE_UNIT_RESULT
 	{
 		/// <summary>
 		/// The score is a float, so SCORE keeps only single precision even where the column is

@@ -7,7 +7,6 @@ using TelleRio.Biz.DataField;
 using TelleRio.Biz.Profile;
 using TelleRio.SubSystem.CBT.DAL.Util;
 using TelleRio.SubSystem.CBT.DAL;
-using TelleRio.Biz.DataField.Filter;
 using TALVEVEX.WELSAVIO.CBM.Model.Marking;
 
 namespace TALVEVEX.WELSAVIO.CBM.DAL.Entity

@@ -7,14 +7,13 @@ using TelleRio.Biz.DataField;
 using TelleRio.Biz.Profile;
 using TelleRio.SubSystem.CBT.DAL.Util;
 using TelleRio.SubSystem.CBT.DAL;
-using TelleRio.Biz.DataField.Filter;
 
 namespace TALVEVEX.WELSAVIO.CBM.DAL.Entity
 {
 	/// <summary>
 	/// Row of a marking unit within a marking paper, ordered by SEQ.
 	/// </summary>
-	public class WELSAVIO_CBM_MARKING_UNIT
+	public partial class WELSAVIO_CBM_MARKING_UNIT
 	{
 		public WELSAVIO_CBM_MARKING_UNIT() { }
 		/// <summary>

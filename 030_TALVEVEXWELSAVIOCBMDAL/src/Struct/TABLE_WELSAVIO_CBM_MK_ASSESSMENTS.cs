@@ -6,7 +6,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Struct
     /// <summary>
     /// 考核场地/批次表
     /// </summary>
-    public class TABLE_WELSAVIO_CBM_MK_ASSESSMENTS {
+    public partial class TABLE_WELSAVIO_CBM_MK_ASSESSMENTS {
         /// <summary>
         /// 记录唯一标识，字符型
         /// </summary>

@@ -10,7 +10,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Struct
     /// ----- ITEMS
     /// 主观测试----题目
     /// </summary>
-    public class TABLE_WELSAVIO_CBM_MK_ITEMS
+    public partial class TABLE_WELSAVIO_CBM_MK_ITEMS
     {       
         #region FIELD_NAME
 

@@ -7,7 +7,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Struct
     /// Column names for marking papers. PAPER holds the teaching paper id that the DataSet DAOs use
     /// to find a marking paper.
     /// </summary>
-    public class TABLE_WELSAVIO_CBM_MK_PAPERS
+    public partial class TABLE_WELSAVIO_CBM_MK_PAPERS
     {
         /// <summary>
         /// 系统编号

@@ -5,7 +5,7 @@ using System.Data.SqlClient;
 using TALVEVEX.WELSAVIO.CBM.DAL;
 using TelleRio.SubSystem.CBT.DAL.Util;
 
-    public class TABLE_WELSAVIO_CBM_MK_TESTINGS
+    public partial class TABLE_WELSAVIO_CBM_MK_TESTINGS
     {
         public const string FIELD_NAME_SID="SID";
         public const string FIELD_NAME_MK_EXAM="MK_EXAM";

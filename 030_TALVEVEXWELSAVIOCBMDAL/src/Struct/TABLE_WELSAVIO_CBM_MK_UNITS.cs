@@ -6,7 +6,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Struct
     /// <summary>
     /// Column names of the marking-unit table. GetFields returns them for record import and export.
     /// </summary>
-    public class TABLE_WELSAVIO_CBM_MK_UNITS
+    public partial class TABLE_WELSAVIO_CBM_MK_UNITS
     {
         public const string FIELD_NAME_SID = "SID";
         public const string FIELD_NAME_MK_PAPER = "MK_PAPER";

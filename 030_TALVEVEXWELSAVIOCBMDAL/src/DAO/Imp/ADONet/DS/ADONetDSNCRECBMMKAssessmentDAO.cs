@@ -1,12 +1,10 @@
 using System.Data;
 
-using TelleRio.SubSystem.CBT.DAL.DAO.Common.ADONet.Util;
 using TelleRio.Infrastructure.DataType;
 using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Inf;
 using TALVEVEX.WELSAVIO.CBM.DAL.Entity;
 using TALVEVEX.WELSAVIO.CBM.DAL.Struct;
 using TelleRio.SubSystem.CBT.DAL.Util;
-using TALVEVEX.WELSAVIO.CBM.DAL.Util;
 
 
 namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
@@ -161,5 +159,38 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
         #endregion
         #endregion
         #endregion
+
+        /// <summary>
+        /// 实体操作不适用于内存数据集(同 Testing/Unit DAO)
+        /// </summary>
+        public int InsertMarkingAssessment(WELSAVIO_CBM_MARKING_ASSESSMENT entity)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public int DeleteMarkingAssessmentBySID(string markingAssessmentSID)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public WELSAVIO_CBM_MARKING_ASSESSMENT LoadMarkingAssessmentBySID(string markingAssessmentSID)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public System.Collections.Generic.Dictionary<string, WELSAVIO_CBM_MARKING_ASSESSMENT> LoadMarkingAssessmentBySIDs(System.Collections.Generic.IEnumerable<string> markingAssessmentSIDs)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public System.Collections.Generic.List<WELSAVIO_CBM_MARKING_ASSESSMENT> LoadMarkingAssessmentsByTesting(string testing)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public System.Collections.Generic.List<WELSAVIO_CBM_MARKING_ASSESSMENT> LoadMarkingAssessmentsByManualExistState(string testing, bool manualExistState)
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

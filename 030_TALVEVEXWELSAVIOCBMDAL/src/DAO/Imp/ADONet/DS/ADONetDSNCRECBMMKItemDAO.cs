@@ -1,12 +1,10 @@
 using System.Data;
 
-using TelleRio.SubSystem.CBT.DAL.DAO.Common.ADONet.Util;
 using TelleRio.Infrastructure.DataType;
 using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Inf;
 using TALVEVEX.WELSAVIO.CBM.DAL.Entity;
 using TALVEVEX.WELSAVIO.CBM.DAL.Struct;
 using TelleRio.SubSystem.CBT.DAL.Util;
-using TALVEVEX.WELSAVIO.CBM.DAL.Util;
 
 
 namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
@@ -141,7 +139,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
             // This uses the multi-value DeleteRecordsByStringFields form because units holds
             // several SIDs, rather than the single-value DeleteRecordsByStringField.
             int i = DeleteRecordsByStringFields("WELSAVIO_CBM_MARKING_ITEMS", 
-                new DataFieldValue<string>("UNIT", units));
+                new[] { new DataFieldValue<string>("UNIT", units) });
             return i;
         }
         #endregion
@@ -166,7 +164,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
             // consistent for one paper.
             var units = FindMKUnitSIDsByTRPaperSID(trTestingSID, trPaperSID);
             int j = LoadRecordCountByStringFields("WELSAVIO_CBM_MARKING_ITEMS",
-                new DataFieldValue<string>("UNIT", units));
+                new[] { new DataFieldValue<string>("UNIT", units) });
             return j;
         }
         #endregion
@@ -174,5 +172,33 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
         #endregion
 
         #endregion
+
+        /// <summary>
+        /// 实体操作不适用于内存数据集(同 Testing/Unit DAO)
+        /// </summary>
+        public int InsertMarkingItem(WELSAVIO_CBM_MARKING_ITEM entity)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public int DeleteMarkingItemsByTRPaperSID(string trTestingSID, string trPaperSID)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public int DeleteMarkingItemsByMKPaperSID(string mkPaperSID)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public System.Collections.Generic.List<WELSAVIO_CBM_MARKING_ITEM> LoadMarkingItemsByMKPaperSID(string mkPaperSID)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<WELSAVIO_CBM_MARKING_ITEM>> LoadMarkingItemsByUnits(System.Collections.Generic.IEnumerable<string> units)
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -1,12 +1,10 @@
 using System.Data;
 
-using TelleRio.SubSystem.CBT.DAL.DAO.Common.ADONet.Util;
 using TelleRio.Infrastructure.DataType;
 using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Inf;
 using TALVEVEX.WELSAVIO.CBM.DAL.Entity;
 using TALVEVEX.WELSAVIO.CBM.DAL.Struct;
 using TelleRio.SubSystem.CBT.DAL.Util;
-using TALVEVEX.WELSAVIO.CBM.DAL.Util;
 
 
 namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
@@ -162,5 +160,43 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
         #endregion
         #endregion
         #endregion
+
+        /// <summary>
+        /// 实体操作不适用于内存数据集(同 Testing/Unit DAO)
+        /// </summary>
+        public int InsertMarkingPaper(WELSAVIO_CBM_MARKING_PAPER entity)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public int UpdateMarkingPaperBySID(WELSAVIO_CBM_MARKING_PAPER entity)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public int DeleteMarkingPaperBySID(string mkPaperSID)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public WELSAVIO_CBM_MARKING_PAPER LoadMarkingPaperBySID(string markingPaperSID)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public WELSAVIO_CBM_MARKING_PAPER LoadMarkingPaperByPaper(string testing, string paper)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public System.Collections.Generic.List<WELSAVIO_CBM_MARKING_PAPER> LoadMarkingPapersByTesting(string testing)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public WELSAVIO_CBM_MARKING_PAPER LoadFirstMKPaperByTRPaperSID(string trPaperSID)
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -4,7 +4,6 @@ using System.Data.Common;
 using System.Data;
 
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
-using TelleRio.SubSystem.CBT.DAL.DAO.Common.ADONet.DS;
 using TelleRio.SubSystem.CBT.DAL.Util;
 using TelleRio.Biz.Model.Status;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using TelleRio.SubSystem.CBT.DAL.DAO.Util.ADONet.DS;
-using TelleRio.SubSystem.CBT.DAL.Struct.Schema;
 using TelleRio.SubSystem.CBT.DAL.Reader;
 using TelleRio.Infrastructure.DataType;
 using TelleRio.SubSystem.CBT.DAL.Util;

@@ -213,5 +213,24 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL
 
         #endregion 阅卷考点（TALVEVEX.WELSAVIO.CBM.DAL.Entity.WELSAVIO_CBM_MARKING_ASSESSMENT）
 
+        public IDataReader ExportMKAssessmentRecordsByTRAssessmentSID(string trTestingSID, string trAssessmentSID)
+        {
+            DbCommand command = GetSqlStringCommand(Database, "select * from WELSAVIO_CBM_MARKING_ASSESSMENTS where TR_ASSESSMENT_SID=@TR_ASSESSMENT_SID");
+            Database.AddInParameter(command, "TR_ASSESSMENT_SID", DbType.String, trAssessmentSID);
+            return Database.ExecuteReader(command);
+        }
+
+        public int DeleteMKAssessmentRecordsByTRAssessmentSID(string trTestingSID, string trAssessmentSID)
+        {
+            DbCommand command = GetSqlStringCommand(Database, "delete from WELSAVIO_CBM_MARKING_ASSESSMENTS where TR_ASSESSMENT_SID=@TR_ASSESSMENT_SID");
+            Database.AddInParameter(command, "TR_ASSESSMENT_SID", DbType.String, trAssessmentSID);
+            return Database.ExecuteNonQuery(command);
+        }
+
+        public int LoadMKAssessmentRecordCountByAll()
+        {
+            DbCommand command = GetSqlStringCommand(Database, "select count(*) from WELSAVIO_CBM_MARKING_ASSESSMENTS");
+            return System.Convert.ToInt32(Database.ExecuteScalar(command));
+        }
     }
 }

@@ -6,7 +6,6 @@ using TelleRio.SubSystem.CBT.DAL.Util;
 using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Inf;
 using TALVEVEX.WELSAVIO.CBM.DAL.Entity;
 using TALVEVEX.WELSAVIO.CBM.DAL.Struct;
-using TALVEVEX.WELSAVIO.CBM.DAL.Exception;
 
 
 namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL
@@ -149,5 +148,25 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL
         }
 
         #endregion
+
+        public IDataReader ExportMKExamRecordsByTRExamSID(string trExamSID)
+        {
+            DbCommand command = GetSqlStringCommand(Database, "select * from WELSAVIO_CBM_MARKING_EXAMS where TR_EXAM_SID=@TR_EXAM_SID");
+            Database.AddInParameter(command, "TR_EXAM_SID", DbType.String, trExamSID);
+            return Database.ExecuteReader(command);
+        }
+
+        public int DeleteMKExamRecordsByTRExamSID(string trExamSID)
+        {
+            DbCommand command = GetSqlStringCommand(Database, "delete from WELSAVIO_CBM_MARKING_EXAMS where TR_EXAM_SID=@TR_EXAM_SID");
+            Database.AddInParameter(command, "TR_EXAM_SID", DbType.String, trExamSID);
+            return Database.ExecuteNonQuery(command);
+        }
+
+        public int LoadMKExamRecordCountByAll()
+        {
+            DbCommand command = GetSqlStringCommand(Database, "select count(*) from WELSAVIO_CBM_MARKING_EXAMS");
+            return System.Convert.ToInt32(Database.ExecuteScalar(command));
+        }
     }
 }

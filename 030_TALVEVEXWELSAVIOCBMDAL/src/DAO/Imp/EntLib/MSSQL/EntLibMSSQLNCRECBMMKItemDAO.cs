@@ -235,5 +235,12 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL
                 return dic;
             }
         }
+
+        public int LoadMKItemRecordCountByTRPaperSID(string trTestingSID, string trPaperSID)
+        {
+            DbCommand command = GetSqlStringCommand(Database, "select count(*) from WELSAVIO_CBM_MARKING_ITEMS mkis,WELSAVIO_CBM_MARKING_UNITS mkus,WELSAVIO_CBM_MARKING_PAPERS mkps where mkis.UNIT=mkus.SID and mkus.MK_PAPER=mkps.SID and mkps.PAPER=@PAPER");
+            Database.AddInParameter(command, "PAPER", DbType.String, trPaperSID);
+            return System.Convert.ToInt32(Database.ExecuteScalar(command));
+        }
     }
 }

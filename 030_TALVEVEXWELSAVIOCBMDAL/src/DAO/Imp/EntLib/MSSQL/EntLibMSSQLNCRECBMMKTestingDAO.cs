@@ -129,5 +129,32 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL
             Object obj = Database.ExecuteScalar(sqlCmd);
             return SQLValue.GetInt(obj);
         }
+
+        public IDataReader ExportMKTestingRecordsByTRTestingSID(string trTestingSID)
+        {
+            DbCommand command = GetSqlStringCommand(Database, "select * from WELSAVIO_CBM_MARKING_TESTINGS where TR_TESTING_SID=@TR_TESTING_SID");
+            Database.AddInParameter(command, "TR_TESTING_SID", DbType.String, trTestingSID);
+            return Database.ExecuteReader(command);
+        }
+
+        public int DeleteMKTestingRecordsByTRTestingSID(string trTestingSID)
+        {
+            DbCommand command = GetSqlStringCommand(Database, "delete from WELSAVIO_CBM_MARKING_TESTINGS where TR_TESTING_SID=@TR_TESTING_SID");
+            Database.AddInParameter(command, "TR_TESTING_SID", DbType.String, trTestingSID);
+            return Database.ExecuteNonQuery(command);
+        }
+
+        public int LoadMKTestingRecordCountByAll()
+        {
+            DbCommand command = GetSqlStringCommand(Database, "select count(*) from WELSAVIO_CBM_MARKING_TESTINGS");
+            return System.Convert.ToInt32(Database.ExecuteScalar(command));
+        }
+
+        public string LoadTRTestingSIDBySID(string mkTestingSID)
+        {
+            DbCommand command = GetSqlStringCommand(Database, "select TR_TESTING_SID from WELSAVIO_CBM_MARKING_TESTINGS where SID=@SID");
+            Database.AddInParameter(command, "SID", DbType.String, mkTestingSID);
+            return SQLValue.GetString(Database.ExecuteScalar(command));
+        }
     }
 }

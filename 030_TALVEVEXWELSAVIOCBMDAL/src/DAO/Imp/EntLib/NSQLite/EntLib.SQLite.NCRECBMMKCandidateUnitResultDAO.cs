@@ -206,7 +206,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
        public NCRECBMMarkingCandidateUnitResultEntityDataReaderBase LoadMarkingCandidateUnitResults(string testing, string assessment, string provinceCode, int markMode)
        {
            string strSql = "select mcurs.* " +
-                          "from WELSAVIO_CBM_MK_CAND_UNIT_RSLS mcurs,WELSAVIO_CBM_MK_CAND_PAPE_RSLS mcprs, WELSAVIO_CBM_MARKING_UNITS mus " +
+                          "from WELSAVIO_CBM_MK_CAND_UNIT_RSLS mcurs,WELSAVIO_CBM_MK_CAND_PAPE_RSLS mcprs, WELSAVIO_CBM_MK_UNITS mus " +
                           "where mcurs.CANDIDATE_PAPER_RESULT=mcprs.SID and mcurs.UNIT=mus.SID and mcprs.PROVINCE_CODE=@PROVINCE_CODE and mcprs.TESTING=@TESTING and " +
                           "mcprs.ASSESSMENT=@ASSESSMENT and mus.MARK_MODE=@MARK_MODE";
            return new EntLibNCRECBMMarkingCandidateUnitResultEntityDataReader(base.ExecuteReaderBySql(strSql, command =>

@@ -339,5 +339,17 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
                 return hsh;
             }
         }
+
+        public int ImportCandidatePaperResultForBatch(IDataReader dataReader)
+        {
+            return ImportRecordsForBatch(dataReader, "WELSAVIO_CBM_MK_CAND_PAPE_RSLS",
+                TABLE_WELSAVIO_CBM_MK_CANDIDATE_PAPER_RESULTS.GetFields());
+        }
+
+        public int InsertMarkingCandidatePaperResultsWithoutTrans(IList<WELSAVIO_CBM_MARKING_CANDIDATE_PAPER_RESULT> entityList)
+        {
+            return ImportRecordsForBatchWithoutTrans(entityList, "WELSAVIO_CBM_MK_CAND_PAPE_RSLS",
+                TABLE_WELSAVIO_CBM_MK_CANDIDATE_PAPER_RESULTS.GetFields());
+        }
     }
 }

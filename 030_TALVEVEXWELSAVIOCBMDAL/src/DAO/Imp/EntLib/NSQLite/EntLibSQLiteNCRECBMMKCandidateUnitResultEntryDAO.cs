@@ -278,7 +278,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
      public ViewNCRECBMMarkingCandidateUnitResultEntryEntityDataReaderBase LoadViewMKCandidateUnitResultEntriesByCandidateSID(string candidateSID, string assessmentSID, string testingSID)
      {
          const string sql =
-             @"select * from VIEW_WELSAVIO_CBM_MK_CURES where CANDIDATE=@CANDIDATE and ASSESSMENT=@ASSESSMENT and TESTING=@TESTING ";
+             @"select * from VIEW_WELSAVIO_CBM_MK_CAND_UNIT_RSL_ENTS where CANDIDATE=@CANDIDATE and ASSESSMENT=@ASSESSMENT and TESTING=@TESTING ";
          return new EntLibViewNCRECBMMarkingCandidateUnitResultEntryEntityDataReader(ExecuteReaderBySql(sql,
                command =>
                {
@@ -299,7 +299,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
          }
          List<string> candidateList = candidateSIDs.ToList();
          string sql =
-             @"select * from VIEW_WELSAVIO_CBM_MK_CURES where CANDIDATE in (" +
+             @"select * from VIEW_WELSAVIO_CBM_MK_CAND_UNIT_RSL_ENTS where CANDIDATE in (" +
              FormatParameterNames("CANDIDATE", candidateList.Count) + ") and TESTING=@TESTING ";
          return new EntLibViewNCRECBMMarkingCandidateUnitResultEntryEntityDataReader(ExecuteReaderBySql(sql,
                command =>
@@ -313,5 +313,42 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
      #endregion
 
         #endregion
+
+        public int ImportMarkingCandidateUnitResultEntrysForBatch(IDataReader dataReader)
+        {
+            return ImportRecordsForBatch(dataReader,
+                "WELSAVIO_CBM_MK_CAND_UNIT_RSL_ENTS",
+                TABLE_WELSAVIO_CBM_MK_CANDIDATE_UNIT_RESULT_ENTRIES.GetFields());
+        }
+
+        public ViewNCRECBMMarkingCandidateUnitResultEntryEntityDataReaderBase LoadViewMKCandidateUnitResultEntriesByCandidateSIDs(IEnumerable<string> candidateSIDs, string assessmentSID, string testingSID)
+        {
+            var values = ToValueList(candidateSIDs);
+            if (values.Count == 0)
+            {
+                return new EntLibViewNCRECBMMarkingCandidateUnitResultEntryEntityDataReader(null);
+            }
+            string sql = "select * from VIEW_WELSAVIO_CBM_MK_CAND_UNIT_RSL_ENTS where CANDIDATE in (" + FormatParameterNames("CANDIDATE", values.Count) + ") and ASSESSMENT=@ASSESSMENT and TESTING=@TESTING";
+            return new EntLibViewNCRECBMMarkingCandidateUnitResultEntryEntityDataReader(ExecuteReaderBySql(sql, command =>
+            {
+                AddInListParameters(command, "CANDIDATE", values);
+                Database.AddInParameter(command, "ASSESSMENT", DbType.String, assessmentSID);
+                Database.AddInParameter(command, "TESTING", DbType.String, testingSID);
+            }));
+        }
+
+        public ViewNCRECBMMarkingCandidateUnitResultEntryEntityDataReaderBase LoadViewMKCandidateUnitResultEntriesByCPRSID(string mkCandidatePaperResultSID)
+        {
+            string sql = "select * from VIEW_WELSAVIO_CBM_MK_CAND_UNIT_RSL_ENTS where CANDIDATE_PAPER_RESULT=@CANDIDATE_PAPER_RESULT";
+            return new EntLibViewNCRECBMMarkingCandidateUnitResultEntryEntityDataReader(ExecuteReaderBySql(sql, command =>
+                Database.AddInParameter(command, "CANDIDATE_PAPER_RESULT", DbType.String, mkCandidatePaperResultSID)));
+        }
+
+        public ViewNCRECBMMarkingCandidateUnitResultEntryEntityDataReaderBase LoadViewMKCandidateUnitResultEntriesByCURSID(string mkCandidateUnitResultSID)
+        {
+            string sql = "select * from VIEW_WELSAVIO_CBM_MK_CAND_UNIT_RSL_ENTS where CANDIDATE_UNIT_RESULT=@CANDIDATE_UNIT_RESULT";
+            return new EntLibViewNCRECBMMarkingCandidateUnitResultEntryEntityDataReader(ExecuteReaderBySql(sql, command =>
+                Database.AddInParameter(command, "CANDIDATE_UNIT_RESULT", DbType.String, mkCandidateUnitResultSID)));
+        }
     }
 }

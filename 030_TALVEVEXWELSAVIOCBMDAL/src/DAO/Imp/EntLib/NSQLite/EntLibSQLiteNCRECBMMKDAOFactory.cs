@@ -35,7 +35,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
 
 
         /// <summary>
-        /// The manual mark entry and command execute DAOs are not provided for SQLite and throw
+        /// The manual mark entry and database copy/delete DAOs are not provided for SQLite and throw
         /// NotImplementedException.
         /// </summary>
         public INCRECBMMKManualMarkDataEntryDAO GetCBMMarkingManualMarkDataEntryDAO()
@@ -45,7 +45,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
 
         public TelleRio.SubSystem.CBT.DAL.DAO.Inf.ICommandExecuteDAO GetCommandExecuteDAO()
         {
-            throw new NotImplementedException();
+            return new TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite.EntLibSQLiteCommandExecuteDAO(connectionString);
         }
 
         public INCRECBMCommandExecuteDAO GetCBMCommandExecuteDAO()

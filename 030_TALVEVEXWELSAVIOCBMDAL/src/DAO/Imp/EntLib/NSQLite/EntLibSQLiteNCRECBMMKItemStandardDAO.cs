@@ -254,5 +254,13 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
         }
 
         #endregion INCRECBMMKItemStandardDAO 成员
+
+        public int LoadMKItemStandardRecordCountByTRPaperSID(string trTestingSID, string trPaperSID)
+        {
+            // 与按试卷导出同一连接条件，只按 PAPER 过滤
+            string sql = "select count(*) from WELSAVIO_CBM_MK_ITEM_STANS mkiss,WELSAVIO_CBM_MK_ITEMS mkis,WELSAVIO_CBM_MK_UNITS mkus,WELSAVIO_CBM_MK_PAPES mkps where mkiss.MARKING_ITEM=mkis.SID and mkis.UNIT=mkus.SID and mkus.MK_PAPER=mkps.SID and mkps.PAPER=@PAPER";
+            return System.Convert.ToInt32(ExecuteScalarBySql(sql, command =>
+                Database.AddInParameter(command, "PAPER", DbType.String, trPaperSID)));
+        }
     }
 }

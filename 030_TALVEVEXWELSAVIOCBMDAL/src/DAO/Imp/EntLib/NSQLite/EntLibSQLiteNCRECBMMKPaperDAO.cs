@@ -8,12 +8,9 @@ using TelleRio.Infrastructure.DataType;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
 using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Inf;
 using TALVEVEX.WELSAVIO.CBM.DAL.Entity;
-using TALVEVEX.WELSAVIO.CBM.DAL.Util;
 using TALVEVEX.WELSAVIO.CBM.DAL.Struct;
 using TelleRio.Biz.Model.Common;
-using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib.Util;
 using TelleRio.SubSystem.CBT.DAL.Util;
-using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib.AutoMapper;
 
 
 namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
@@ -150,7 +147,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
         {
             // As with the export, trTestingSID is ignored here, and every row whose PAPER matches
             // is deleted whatever its MK_TESTING.
-            string sql = "delete from WELSAVIO_CBM_MK_PAPES mkps where mkps.PAPER=@PAPER";
+            string sql = "delete from WELSAVIO_CBM_MK_PAPES as mkps where mkps.PAPER=@PAPER";
             int i = ExecuteNonQueryBySql(sql, command =>
             {
                 this.Database.AddInParameter(command, "PAPER", DbType.String, trPaperSID);
@@ -354,5 +351,13 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
 
       
         #endregion
+
+        public int LoadMKPaperRecordCountByTRPaperSID(string trTestingSID, string trPaperSID)
+        {
+            // 与按试卷导出同一连接条件，只按 PAPER 过滤
+            string sql = "select count(*) from WELSAVIO_CBM_MK_PAPES mkps where mkps.PAPER=@PAPER";
+            return System.Convert.ToInt32(ExecuteScalarBySql(sql, command =>
+                Database.AddInParameter(command, "PAPER", DbType.String, trPaperSID)));
+        }
     }
 }
