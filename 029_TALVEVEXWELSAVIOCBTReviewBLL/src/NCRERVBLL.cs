@@ -110,8 +110,8 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
             // display-view directories go to the display-view provider; the package directory and
             // retrieval URL go to the package service itself.
             _rvTestingPackageService = new NCRERVTestingPackageService(_cbtQBDAOFactory,_cbtTRDAOFactory, _cbmMKDAOFactory,
-                new TelleRio.SubSystem.CBT.Review.BLL.Service.RVQBPaperPackageGenerateService.PaperFixedResourceProvideService(dirPath_paperImage),
-                new TelleRio.SubSystem.CBT.Review.BLL.Service.RVQBPaperPackageGenerateService.PaperDisplayViewProvideService(dirPath_paperScript, dirPath_paperCss, dirPath_paperDisplayViewResource),
+                new TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage.QBDPPaperPackageConvertService.PaperFixedResourceProvideService(dirPath_paperImage),
+                new TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage.QBDPPaperPackageConvertService.PaperDisplayViewProvideService(dirPath_paperScript, dirPath_paperCss, dirPath_paperDisplayViewResource),
                 dirPath_paperPackageV2, url_paperPackageV2_get);
             
         }

@@ -28,6 +28,19 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
 
         #endregion
 
+        /// <summary>
+        /// 评卷模式只认识当前科目, so listing a testing's assessments is not supported.
+        /// </summary>
+        public System.Collections.Generic.List<NCREMKAssessment> GetMKAssessmentsByMKTestingSID(string mkTestingSID, INCREMKTestingSource mkTestingSource = null)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public System.Collections.Generic.List<NCREMKAssessment> GetMKAssessmentsByManualExistState(string mkTestingSID, bool manualExistState, INCREMKTestingSource mkTestingSource = null)
+        {
+            throw new System.NotSupportedException();
+        }
+
         #endregion
 
         #region 应试科目的服务接口实现

@@ -46,6 +46,52 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
         }
         #endregion
 
+        /// <summary>
+        /// 评卷模式只有当前考生: its SID stands for the test code given.
+        /// </summary>
+        public NCREMKCandidate GetMKCandidateByTRCandidateTestCode(string trTestingSID, string testCode)
+        {
+            return new NCREMKCandidate(trCandidateContext.Candidate.SID, testCode);
+        }
+
+        public NCREMKCandidateList GetMKCandidatesByTRCandidateSIDs(System.Collections.Generic.IEnumerable<string> trCandidateSIDs, string trTestingSID)
+        {
+            NCREMKCandidateList rtn = new NCREMKCandidateList();
+            foreach (string trCandidateSID in trCandidateSIDs)
+            {
+                rtn.Add(GetMKCandidateBySID(trTestingSID, trCandidateSID));
+            }
+            return rtn;
+        }
+
+        public string GetMKCandidateSIDByTRCandidateSID(string trCandidateSID)
+        {
+            return trCandidateSID;
+        }
+
+        public string GetTRCandidateSIDByMKCandidateSID(string mkCandidateSID)
+        {
+            return mkCandidateSID;
+        }
+
+        /// <summary>
+        /// Lists of candidates by assessment, province or stored results are not kept in review mode.
+        /// </summary>
+        public System.Collections.Generic.List<NCREMKCandidate> GetMKCandidatesByTRAssessmentSID(string trTestingSID, string trAssessmentSID)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public System.Collections.Generic.List<NCREMKCandidate> GetMKCandidatesByTRAssessmentSIDAndProvince(string trTestingSID, string trAssessmentSID, string provinceCode)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public System.Collections.Generic.List<NCREMKCandidate> GetNotExistInPAPER_RESULTSCandidatesByProvince(string trTestingSID, string provinceCode)
+        {
+            throw new System.NotSupportedException();
+        }
+
         #endregion
 
     }

@@ -26,6 +26,19 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
             return rtn;
         }
 
+        /// <summary>
+        /// 只有当前应试的科目
+        /// </summary>
+        public TRAssessmentList GetAssessmentsBySIDs(string testingSID, System.Collections.Generic.IEnumerable<string> assessmentSIDs)
+        {
+            return new TRAssessmentList { TRAssessmentContext.GetValidRunningAssessment() };
+        }
+
+        public ITRAssessmentCollection GetAssessmentsByTesting(string testingSID)
+        {
+            return GetAssessmentsBySIDs(testingSID, null);
+        }
+
         #endregion
     }
 }

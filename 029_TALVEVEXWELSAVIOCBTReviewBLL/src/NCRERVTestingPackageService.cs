@@ -20,7 +20,7 @@ using TelleRio.Support.Packaging.Zip.SharpZipLib;
 using TelleRio.SubSystem.CBT.QB.Exchange.BLL.Services;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.TestingRun.CandidateFolder;
-using TelleRio.SubSystem.CBT.TestingRun.Item;
+using TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage;
 using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Inf;
 using TALVEVEX.WELSAVIO.CBM.Model.Marking;
 using TALVEVEX.WELSAVIO.CBM.Service.Marking;
@@ -34,8 +34,8 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
     /// </summary>
     public class NCRERVTestingPackageService
     {
-        private RVQBPaperPackageGenerateService.PaperFixedResourceProvideService paperFixedResourceProvideService;
-        private RVQBPaperPackageGenerateService.PaperDisplayViewProvideService paperDisplayViewProvideService;
+        private QBDPPaperPackageConvertService.PaperFixedResourceProvideService paperFixedResourceProvideService;
+        private QBDPPaperPackageConvertService.PaperDisplayViewProvideService paperDisplayViewProvideService;
         private ICBTQBDAOFactory cbtQBDAOFactory_main;
         private ICBTTRDAOFactory cbtTRDAOFactory_main;
         private INCRECBMMKDAOFactory cbmMKDAOFactory_main;
@@ -51,8 +51,8 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
             ICBTQBDAOFactory cbtQBDAOFactory_main,
             ICBTTRDAOFactory cbtTRDAOFactory_main,
             INCRECBMMKDAOFactory cbmMKDAOFactory_main,
-            RVQBPaperPackageGenerateService.PaperFixedResourceProvideService paperFixedResourceProvideService,
-            RVQBPaperPackageGenerateService.PaperDisplayViewProvideService paperDisplayViewProvideService,
+            QBDPPaperPackageConvertService.PaperFixedResourceProvideService paperFixedResourceProvideService,
+            QBDPPaperPackageConvertService.PaperDisplayViewProvideService paperDisplayViewProvideService,
             string dirPath_paperPackageV2,
             string url_paperPackageV2_get)
         {
@@ -185,8 +185,8 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
 
             testingPkgDir.SaveAssessment(trAssessmentContext.AssessmentSID, TRAssessment.ToTransferAssessmentWithAll(trAssessmentContext.Assessment));
 
-            var paperPkgGenSvr = new RVQBPaperPackageGenerateService();
-            paperPkgGenSvr.GeneratePaperPackageByPaperSIDFromV2ToV1(rvPaper.QBDivVal,
+            var paperPkgGenSvr = new QBDPPaperPackageConvertService();
+            paperPkgGenSvr.ConvertPaperPackageByPaperSIDFromV2ToV1(rvPaper.QBDivVal,
                 trPaperInfo.ID, filePath_paperPackageV2, testingPaperPackageDir.GetTestingPaperPackageDirectoryInfo().GetDirPath(),
                 false, false, this.paperFixedResourceProvideService, this.paperDisplayViewProvideService);
             DoGenerateAndSaveMKPaperByTRPaperSID(rvPaper.GetSID(), trTestingContext.TestingSID,

@@ -3,7 +3,7 @@
  * reviewer's username, an underscore and the paper name, for example "alice_PaperA".
  */
 using TelleRio.SubSystem.CBT.Review.BLL;
-using TelleRio.SubSystem.CBT.TestingRun.CandidateFolder.TRCandidateFolder;
+using static TelleRio.SubSystem.CBT.TestingRun.CandidateFolder.TRCandidateFolder;
 namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
 {
     public class RVTRCandidateFolderInternalPathProviderImp : IInternalPathProvider

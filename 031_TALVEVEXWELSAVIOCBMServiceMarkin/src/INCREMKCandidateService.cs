@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using TelleRio.Biz.DataField;
-using TelleRio.Biz.DataField.CandidateField;
-using TALVEVEX.WELSAVIO.CBM.Model.CBT;
 using TALVEVEX.WELSAVIO.CBM.Model.Marking;
 
 namespace TALVEVEX.WELSAVIO.CBM.Service.Marking

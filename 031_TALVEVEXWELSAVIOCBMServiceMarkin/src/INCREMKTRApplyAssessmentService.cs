@@ -1,4 +1,3 @@
-using TelleRio.Biz.ScoreIndicatorDescriptor;
 using TelleRio.SubSystem.CBT.TestingRun.Assessment;
 using TelleRio.SubSystem.CBT.TestingRun.Paper.Extract;
 using TelleRio.SubSystem.CBT.TestingRun.Preprocess.Result;

@@ -1,5 +1,4 @@
 using TelleRio.Biz.Model.Paper.Response;
-using TelleRio.SubSystem.CBT.TestingRun.Score;
 
 namespace TALVEVEX.WELSAVIO.CBM.Service.Marking
 {

@@ -1,6 +1,6 @@
 using TelleRio.SubSystem.CBT.TestingRun;
 using TelleRio.SubSystem.CBT.TestingRun.CandidateFolder;
-using TelleRio.SubSystem.CBT.TestingRun.CandidateFolder.TRCandidateFolder;
+using static TelleRio.SubSystem.CBT.TestingRun.CandidateFolder.TRCandidateFolder;
 
 namespace TALVEVEX.WELSAVIO.CBM.Service.Marking
 {

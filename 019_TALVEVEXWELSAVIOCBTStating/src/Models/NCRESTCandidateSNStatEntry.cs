@@ -586,7 +586,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Stating.Models
 					foreach (var mkItem in mkUnit.MKItems)
 					{
 						var qbItem = trPaper_apply.FindItemBySID(mkItem.ItemSID);
-						var itemMark = trPaper_apply.PaperMark.ItemMarks.GetItemMarkByItemSID(mkItem.ItemSID);
+						var itemMark = trPaper_apply.PaperMark.GetItemMarkByItemSID(mkItem.ItemSID);
 
 						SectionStruct sectionStruct = null;
 						int indexOfSection = 0;

@@ -2,7 +2,6 @@ using System;
 using TALVEVEX.WELSAVIO.CBM.DAL.Struct.ADONet.DS;
 using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Inf;
 using System.Data;
-using TALVEVEX.WELSAVIO.CBM.DAL.Struct.Inf;
 using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS;
 
 namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp

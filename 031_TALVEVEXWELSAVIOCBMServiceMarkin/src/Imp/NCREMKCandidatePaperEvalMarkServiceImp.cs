@@ -16,12 +16,12 @@ using TelleRio.Biz.Model.Mark.Standard.Extends.MarkCoefficientEvaluator;
 using TelleRio.Biz.Model.Mark.Answer.Extends;
 using TelleRio.Biz.Model.Mark.Answer;
 using TelleRio.Biz.Model.Mark;
+using ItemMark = TelleRio.Biz.Model.Mark.ItemMark;
 using TelleRio.Biz.Model.Mark.Feedback;
 using TelleRio.Biz.Model.Mark.Feedback.Extends;
 using TelleRio.SubSystem.CBT.TestingRun.Paper;
 using TelleRio.SubSystem.CBT.TestingRun.Paper.Extract;
 using TelleRio.Biz.Model.Mark.Answer.ProcessAnswer;
-using TelleRio.Biz.Model.Paper.Study;
 using TelleRio.Biz.Model.Paper.Extract;
 using TelleRio.Biz.Model.Mark.Standard.Extends.StringEvaluator;
 

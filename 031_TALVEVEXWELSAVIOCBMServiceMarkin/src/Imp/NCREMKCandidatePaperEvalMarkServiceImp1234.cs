@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using TelleRio.Biz.Model.Item;
 using TelleRio.Biz.Model.Mark;
+using ItemMark = TelleRio.Biz.Model.Mark.ItemMark;
 using TelleRio.Biz.Model.Mark.Answer;
 using TelleRio.Biz.Model.Mark.Answer.Extends;
 using TelleRio.Biz.Model.Mark.Answer.Set;

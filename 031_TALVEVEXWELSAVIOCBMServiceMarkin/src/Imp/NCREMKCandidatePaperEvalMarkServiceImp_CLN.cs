@@ -7,11 +7,7 @@ using System.Diagnostics;
 
 using TALVEVEX.WELSAVIO.CBM.Model.Marking;
 
-using TALVEVEX.WELSAVIO.CBM.MxgraphDescriptor; //系统单元引用
-using TALVEVEX.WELSAVIO.CBM.Manual;
-using TALVEVEX.WELSAVIO.CBM.Service.Manuals;
 
-using TelleRio.SubSystem.CBT.TestingRun.Helper;
 using TelleRio.SubSystem.CBT.TestingRun.Paper;
 using TelleRio.SubSystem.CBT.TestingRun.Paper.Extract;
 using TelleRio.Biz.Model.Paper;
@@ -21,19 +17,17 @@ using TelleRio.Biz.Model.Paper.Struct.Section;
 
 using TelleRio.Biz.Model.Paper.Partition;
 using TelleRio.Biz.Model.Mark;
+using ItemMark = TelleRio.Biz.Model.Mark.ItemMark;
 using TelleRio.Biz.Model.Mark.Standard;
 using TelleRio.Biz.Model.Mark.Standard.Extends;
 
 
 using TelleRio.Biz.Model.Item;
 using TelleRio.Biz.Model.Paper.Struct;
-using TALVEVEX.WELSAVIO.CBM.Model.Marking.Scheme;
 
 using TALVEVEX.WELSAVIO.CBM.Model;
 using TelleRio.Biz.Model.PaperGroup;
-using TALVEVEX.WELSAVIO.CBM.Service.Config.model;
 using TelleRio.Biz.Model;
-using TALVEVEX.WELSAVIO.CBM.Service.services;
 using TelleRio.Biz.Model.Mark.Feedback.Extends;
 
 using TelleRio.Biz.Model.Mark.Feedback;
@@ -45,10 +39,8 @@ using TelleRio.Infrastructure.DataType;
 using TelleRio.Biz.Model.Mark.Answer;
 using TelleRio.Biz.Model.Mark.Answer.Set;
 
-using TALVEVEX.WELSAVIO.CBM.Model.Marking.Merge;
-using TALVEVEX.WELSAVIO.CBM.Model.Marking.Standard;
 
-using TelleRio.Biz.Model.Item.Interaction;
+using static TelleRio.Biz.Model.Item.Interaction;
 using TelleRio.Biz.Model.Paper.Struct.Item;
 using TelleRio.Biz.Model.Mark.Answer.Extends;
 

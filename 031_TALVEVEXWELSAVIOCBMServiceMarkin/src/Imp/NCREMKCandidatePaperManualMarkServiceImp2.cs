@@ -5,6 +5,7 @@ using System.Drawing;
 using TelleRio.Biz.Model.Item;
 using TelleRio.Biz.Model.Item.Set;
 using TelleRio.Biz.Model.Mark;
+using ItemMark = TelleRio.Biz.Model.Mark.ItemMark;
 using TelleRio.Biz.Model.Mark.Standard;
 using TelleRio.Biz.Model.Mark.Standard.Extends;
 using TelleRio.Biz.Model.Paper.Response;

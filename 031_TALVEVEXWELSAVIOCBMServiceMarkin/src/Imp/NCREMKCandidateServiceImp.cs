@@ -122,6 +122,23 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
         }
 
         /// <summary>
+        /// Candidates come back in the order of the SIDs given; SIDs with no candidate row are left out.
+        /// </summary>
+        public NCREMKCandidateList GetMKCandidatesByTRCandidateSIDs(IEnumerable<string> trCandidateSIDs, string trTestingSID)
+        {
+            Dictionary<string, CBT_TR_CANDIDATE> entities = GetCBTTRCandidateDAO().LoadCandidatesBySIDs(trTestingSID, trCandidateSIDs);
+            NCREMKCandidateList mkCandidates = new NCREMKCandidateList();
+            foreach (string trCandidateSID in trCandidateSIDs)
+            {
+                if (entities.TryGetValue(trCandidateSID, out CBT_TR_CANDIDATE entity))
+                {
+                    mkCandidates.Add(MakeMKCandidateFromEntity(entity));
+                }
+            }
+            return mkCandidates;
+        }
+
+        /// <summary>
         /// This is an identity mapping; the two SID spaces are the same.
         /// </summary>
         public string GetMKCandidateSIDByTRCandidateSID(string trCandidateSID)

@@ -48,6 +48,22 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
             return WELSAVIO_CBM_MARKING_PROVINCE.MakeMarkingProvincesFromEntities(entity_mkProvinces);
         }
 
+        public Province GetProvinceByCode(string provinceCode)
+        {
+            return GetProvinces().GetProvinceByCode(provinceCode);
+        }
+
+        public IProvinceCollection GetProvinceByCodes(params string[] provinceCodes)
+        {
+            IProvinceCollection all = GetProvinces();
+            ProvinceList provinces = new ProvinceList();
+            foreach (string provinceCode in provinceCodes)
+            {
+                provinces.Add(all.GetProvinceByCode(provinceCode));
+            }
+            return provinces;
+        }
+
         #endregion
 
     }

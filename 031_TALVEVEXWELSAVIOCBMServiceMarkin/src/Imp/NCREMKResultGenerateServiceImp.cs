@@ -6,7 +6,6 @@ using TelleRio.SubSystem.CBT.Service.TestingRun.Testing.Imp;
 using TALVEVEX.WELSAVIO.CBM.Model.Marking;
 using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
-using TALVEVEX.WELSAVIO.CBM.DAL.Struct.Inf;
 using TelleRio.Biz.Model.Paper;
 using TelleRio.Biz.Model.Paper.Response;
 using TelleRio.SubSystem.CBT.Model.General;
@@ -16,19 +15,14 @@ using TelleRio.Biz.Model.Item.Body;
 using TelleRio.SubSystem.CBT.Service.TestingRun.Assessment;
 using TelleRio.SubSystem.CBT.DAL.Entity;
 using System.Diagnostics;
-using TelleRio.SubSystem.CBT.Profile.TestingRun.Assessment;
 using TelleRio.SubSystem.CBT.Profile;
 using TelleRio.SubSystem.CBT.TestingRun.Testing;
 using TelleRio.SubSystem.CBT.TestingRun.Preprocess.Result;
 using TelleRio.SubSystem.CBT.TestingRun.Paper.Lookup;
 using TelleRio.SubSystem.CBT.TestingRun.Paper.Extract;
-using TelleRio.SubSystem.CBT.Init.Internal;
-using TALVEVEX.WELSAVIO.CBM.Model.Marking.MxGraphFlow.MarkingPapers;
-using TALVEVEX.WELSAVIO.CBM.Model.Candidate;
 using TelleRio.SubSystem.CBT.TestingRun.Assessment;
 using TelleRio.SubSystem.CBT.TestingRun.Paper;
 using TelleRio.Infrastructure.DataType;
-using TALVEVEX.WELSAVIO.CBM.Service.Marking.Inf;
 
 namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
 {

@@ -15,7 +15,6 @@ using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.Model.Paper;
 using TelleRio.Biz.Contract.Directory.Testing.Package;
 using TelleRio.Biz.Contract.Directory.Testing.Package.Extends.FileSystem;
-using TelleRio.Biz.Contract.Paper.DataPackage.TestingPaperMetadata;
 using TelleRio.Biz.DataField;
 using TelleRio.SubSystem.CBT.Profile;
 using TALVEVEX.WELSAVIO.CBM.AppLog;

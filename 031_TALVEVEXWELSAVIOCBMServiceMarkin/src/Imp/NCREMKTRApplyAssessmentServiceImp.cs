@@ -1,5 +1,4 @@
 using TelleRio.Infrastructure.DataType.INFO;
-using TelleRio.SubSystem.CBT.DAL.DAO.Factory;
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.Profile;

@@ -33,7 +33,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
 
         public ITestingPaperPackageDirectory FindTestingPaperPackageDir( string paperSID )
         {
-            throw new NotImplementedException();
+            return GetTestingPaperPackageDir( null, paperSID );
         }
 
         #endregion
