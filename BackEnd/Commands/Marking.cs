@@ -1,7 +1,7 @@
 /*
  * 031 marking services over the marking store of App.config (CBMMarkingSQLiteFile, made from 030's
  * SQLite tables when missing): query the stored results of an assessment (job 9) and compute and save
- * their topic numbers (job 11).
+ * their topic numbers (job 11); mark an assessment's candidates from the test-run store (jobs 1, 6–8).
  */
 using System;
 using System.Configuration;
@@ -12,6 +12,11 @@ using TALVEVEX.WELSAVIO.CBM.DAL.Resource;
 using TALVEVEX.WELSAVIO.CBM.Model.Marking;
 using TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
+using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
+using TelleRio.SubSystem.CBT.Service.TestingRun.Assessment;
+using TelleRio.SubSystem.CBT.Service.TestingRun.Assessment.Imp;
+using TelleRio.SubSystem.CBT.TestingRun.Paper;
+using TelleRio.SubSystem.CBT.TestingRun.Paper.Lookup;
 
 namespace BackEnd
 {
@@ -52,5 +57,40 @@ namespace BackEnd
             Console.WriteLine("topic numbers saved: {0}", entries.Count);
             return 0;
         }
+
+        /// <summary>
+        /// mark &lt;testing SID&gt; &lt;assessment SID&gt;: generate the marking units of the assessment's papers, mark its
+        /// candidates from the test-run store (CBTServer), store the results and print each score.
+        /// </summary>
+        private static int MarkingMark(string[] args)
+        {
+            TelleRio.Support.Functions.Security.DES.DefaultKey = ConfigurationManager.AppSettings["AnswerDESKey"];
+            TelleRio.Support.Functions.Security.DES.DefaultIV = ConfigurationManager.AppSettings["AnswerDESIV"];
+            ICBTTRDAOFactory trFactory = MakeTRDAOFactory("config");
+            INCRECBMMKDAOFactory mkFactory = MakeMarkingDAOFactory();
+            string testingSID = args[0], assessmentSID = args[1];
+            ITRAssessmentCacheService assessmentCache = new CBTTRAssessmentCacheService();
+            ITRPaperLookupPathCollection lookup = TRPaperLookupDirectoryRegistry.GetInstance();
+            var paperService = new NCREMKPaperServiceImp(mkFactory);
+            foreach (TRPaper trPaper in new NCREMKTRAssessmentServiceImp(trFactory, assessmentCache, lookup).GetAssessmentBySID(testingSID, assessmentSID).Papers)
+            {
+                var mkPaper = new NCREMKPaper(trPaper.SID, testingSID, trPaper.SID);
+                paperService.DeleteMKPaperUnitsByMKPaperSID(mkPaper.SID);
+                paperService.SaveMKPaper(mkPaper);
+                paperService.AddMKPaperUnits(mkPaper, new NCREMKUnitsGenerateServiceImp().GenerateMarkingUnits(trPaper));
+            }
+            NCREMKTesting mkTesting = new NCREMKTestingServiceImp(mkFactory).GetMKTestingByTRTestingSID(testingSID);
+            NCREMKAssessment mkAssessment = new NCREMKAssessmentServiceImp(mkFactory).GetMKAssessmentsByTRAssessmentSID(assessmentSID);
+            var candidates = new NCREMKCandidateServiceImp(trFactory, mkFactory).GetMKCandidatesByTRAssessmentSID(testingSID, assessmentSID);
+            var results = new NCREMKResultGenerateServiceImp(trFactory, mkFactory, assessmentCache, lookup).GenerateMKResults(candidates, mkTesting, mkAssessment);
+            var resultService = new NCREMKCandidatePaperResultServiceImp(mkFactory);
+            resultService.RemoveMKCandidatePaperResultsByMKAssessmentSID(testingSID, assessmentSID);
+            resultService.AddMKCandidatePaperResults(results);
+            foreach (NCREMKCandidatePaperResult result in results)
+                Console.WriteLine("{0}\tpaper {1}\tscore {2}", result.MKCandidate.SID, result.MKPaper?.SID, result.Emfs);
+            Console.WriteLine("candidates marked: {0}", results.Count);
+            return 0;
+        }
     }
 }
+
