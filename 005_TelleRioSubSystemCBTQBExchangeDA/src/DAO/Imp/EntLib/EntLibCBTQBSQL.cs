@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using TelleRio.SubSystem.CBT.DAL.Util;
 
 namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib
 {
@@ -41,6 +43,53 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib
             {
                 db.AddInParameter(command, "DIV_VAL", DbType.String, divVal);
             }
+        }
+
+        /// <summary>
+        /// Rows of "select si.ITEM_SID,…SUBITEM_SID… where …" for the items of the division, keyed by item SID,
+        /// then sub-item SID, in item, sub-item and SEQ order; no items give an empty dictionary without SQL.
+        /// </summary>
+        public static Dictionary<string, Dictionary<string, C>> LoadByItemSIDs<T, C>(Database db, Func<string, DbCommand> newCommand, string select,
+            IEnumerable<string> itemSIDs, string divVal, Func<IDataReader, T> read, Action<C, T> add) where C : new()
+        {
+            Dictionary<string, Dictionary<string, C>> result = new Dictionary<string, Dictionary<string, C>>();
+            List<string> sidList = itemSIDs.ToList();
+            if (sidList.Count == 0)
+            {
+                return result;
+            }
+            DbCommand command = newCommand(select + " and si.ITEM_SID in (" + InParams("ITEM_SID", sidList) + ") and " + DivVal("si.", divVal) + " order by si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ");
+            AddInParams(db, command, "ITEM_SID", sidList);
+            AddDivVal(db, command, divVal);
+            using (IDataReader reader = db.ExecuteReader(command))
+            {
+                while (reader.Read())
+                {
+                    T entity = read(reader);
+                    string itemSID = SQLValue.GetString(reader["ITEM_SID"]);
+                    string subItemSID = SQLValue.GetString(reader["SUBITEM_SID"]);
+                    if (!result.ContainsKey(itemSID))
+                    {
+                        result.Add(itemSID, new Dictionary<string, C>());
+                    }
+                    if (!result[itemSID].ContainsKey(subItemSID))
+                    {
+                        result[itemSID].Add(subItemSID, new C());
+                    }
+                    add(result[itemSID][subItemSID], entity);
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Rows of the given interaction table keyed by item SID, sub-item SID and interaction SID.
+        /// </summary>
+        public static Dictionary<string, Dictionary<string, Dictionary<string, T>>> LoadByItemSIDs<T>(Database db, Func<string, DbCommand> newCommand, string table,
+            IEnumerable<string> itemSIDs, string divVal, Func<IDataReader, T> read, Func<T, string> sid)
+        {
+            return LoadByItemSIDs<T, Dictionary<string, T>>(db, newCommand, "select si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ,x.* from CBT_QB_SUBITEMS si,CBT_QB_INTERACTIONS itr," + table + " x where si.SID=itr.SUBITEM_SID and itr.SID=x.SID and si.DIV_VAL=itr.DIV_VAL and itr.DIV_VAL=x.DIV_VAL",
+                itemSIDs, divVal, read, (d, e) => d.Add(sid(e), e));
         }
     }
 }

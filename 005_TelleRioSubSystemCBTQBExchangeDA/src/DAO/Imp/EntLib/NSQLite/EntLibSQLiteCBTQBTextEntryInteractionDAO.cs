@@ -4,7 +4,6 @@ using System.Data.Common;
 using System.Linq;
 
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
-using TelleRio.SubSystem.CBT.DAL.Util;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Struct;
@@ -87,34 +86,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite
         /// </summary>
         public Dictionary<string, Dictionary<string, Dictionary<string, CBT_QB_TEXTENTRY_INTERACTION>>> LoadTextEntryInteractionsByItemSIDs(IEnumerable<string> itemSIDs, string divVal)
         {
-            Dictionary<string, Dictionary<string, Dictionary<string, CBT_QB_TEXTENTRY_INTERACTION>>> result = new Dictionary<string, Dictionary<string, Dictionary<string, CBT_QB_TEXTENTRY_INTERACTION>>>();
-            List<string> sidList = itemSIDs.ToList();
-            if (sidList.Count == 0)
-            {
-                return result;
-            }
-            DbCommand command = GetSqlStringCommand(Database, "select si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ,x.* from CBT_QB_SUBITEMS si,CBT_QB_INTERACTIONS itr,CBT_QB_TXET_ITRCS x where si.SID=itr.SUBITEM_SID and itr.SID=x.SID and si.DIV_VAL=itr.DIV_VAL and itr.DIV_VAL=x.DIV_VAL and si.ITEM_SID in (" + EntLibCBTQBSQL.InParams("ITEM_SID", sidList) + ") and " + EntLibCBTQBSQL.DivVal("si.", divVal) + " order by si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ");
-            EntLibCBTQBSQL.AddInParams(Database, command, "ITEM_SID", sidList);
-            EntLibCBTQBSQL.AddDivVal(Database, command, divVal);
-            using (IDataReader reader = Database.ExecuteReader(command))
-            {
-                while (reader.Read())
-                {
-                    CBT_QB_TEXTENTRY_INTERACTION entity = CBT_QB_TEXTENTRY_INTERACTION.ReadFromDataReader(reader);
-                    string itemSID = SQLValue.GetString(reader["ITEM_SID"]);
-                    string subItemSID = SQLValue.GetString(reader["SUBITEM_SID"]);
-                    if (!result.ContainsKey(itemSID))
-                    {
-                        result.Add(itemSID, new Dictionary<string, Dictionary<string, CBT_QB_TEXTENTRY_INTERACTION>>());
-                    }
-                    if (!result[itemSID].ContainsKey(subItemSID))
-                    {
-                        result[itemSID].Add(subItemSID, new Dictionary<string, CBT_QB_TEXTENTRY_INTERACTION>());
-                    }
-                    result[itemSID][subItemSID].Add(entity.SID, entity);
-                }
-            }
-            return result;
+            return EntLibCBTQBSQL.LoadByItemSIDs(Database, sql => GetSqlStringCommand(Database, sql), TABLE_NAME, itemSIDs, divVal, CBT_QB_TEXTENTRY_INTERACTION.ReadFromDataReader, e => e.SID);
         }
 
         #endregion
