@@ -3,7 +3,8 @@
  * as export-testing's "config"): a candidate's sign-in choices (J36) and deleting a testing (J45);
  * a runnable paper from a question-bank data package (DP V2) and its V1 paper package (J42); a
  * candidate's exam data package (J41), its papers from TestingRunPaperLookupDir and their
- * question-bank data from TestingRunQBDataPackageCacheDir.
+ * question-bank data from TestingRunQBDataPackageCacheDir; the V1 package carries the page scripts,
+ * stylesheet and images of PaperDisplayViewDir.
  */
 using System;
 using System.Configuration;
@@ -59,7 +60,8 @@ namespace BackEnd
 
         /// <summary>
         /// generate-paper &lt;QB data package&gt; &lt;paper SID&gt; &lt;out folder&gt; [division]: build the
-        /// runnable paper and print it, then write its V1 paper package to &lt;out folder&gt;/&lt;paper SID&gt;.
+        /// runnable paper and print it, then write its V1 paper package to &lt;out folder&gt;/&lt;paper SID&gt;
+        /// with the display view files of PaperDisplayViewDir.
         /// </summary>
         private static int GeneratePaper(string[] args)
         {
@@ -72,7 +74,10 @@ namespace BackEnd
                 return 1;
             }
             Console.WriteLine("paper {0} {1}: {2} items, {3} sections", paper.SID, paper.Name, paper.ItemPool.GetAllItems().Count, paper.PaperStruct.GetAllSectionStructs().Count);
-            new QBDPPaperPackageConvertService().ConvertPaperPackageByPaperSIDFromV2ToV1(division, args[1], source, args[2], true, false);
+            string displayViewDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["PaperDisplayViewDir"]);
+            new QBDPPaperPackageConvertService().ConvertPaperPackageByPaperSIDFromV2ToV1(division, args[1], source, args[2], true, false,
+                new QBDPPaperPackageConvertService.PaperFixedResourceProvideService(Path.Combine(displayViewDir, "Image")),
+                new QBDPPaperPackageConvertService.PaperDisplayViewProvideService(displayViewDir, displayViewDir, Path.Combine(displayViewDir, "Image")));
             Console.WriteLine("V1 package written to {0}", args[2]);
             return 0;
         }

@@ -7,6 +7,7 @@ using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity;
 using TelleRio.SubSystem.CBT.QB.Exchange.Domain;
 using TelleRio.SubSystem.CBT.QB.Exchange.Resource;
 using TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage;
+using TelleRio.SubSystem.CBT.TestingRun.Paper;
 using Xunit;
 
 namespace TRServiceTests
@@ -49,13 +50,45 @@ namespace TRServiceTests
             string dest = Path.Combine(Path.GetTempPath(), "qbv1_" + Guid.NewGuid().ToString("N"));
             try
             {
-                new QBDPPaperPackageConvertService().ConvertPaperPackageByPaperSIDFromV2ToV1(null, "P1", source, dest, true, false);
+                // The display view maps the item families 01 and 02, which the QB package holds.
+                source.GetCBTQBItemFamilyDAO().InsertItemFamilys(new[] { new CBT_QB_ITEM_FAMILY { CODE = "01", NAME = "Choice", VIEW_COUNT = 1 }, new CBT_QB_ITEM_FAMILY { CODE = "02", NAME = "Essay", VIEW_COUNT = 1 } });
+                // The shipped page resources (BackEnd/PaperDisplayView), as generate-paper passes them.
+                string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PaperDisplayView");
+                new QBDPPaperPackageConvertService().ConvertPaperPackageByPaperSIDFromV2ToV1(null, "P1", source, dest, true, false,
+                    new QBDPPaperPackageConvertService.PaperFixedResourceProvideService(Path.Combine(shipped, "Image")),
+                    new QBDPPaperPackageConvertService.PaperDisplayViewProvideService(shipped, shipped, Path.Combine(shipped, "Image")));
 
-                Assert.True(Directory.GetFiles(Path.Combine(dest, "P1"), "*", SearchOption.AllDirectories).Length > 0);
+                string package = Path.Combine(dest, "P1");
+                foreach (string file in new[] { "jquery-1.8.2.js", "jquery-1.8.2.min.js", "jquery.autosize.js", "TestQuestion.js", "QuestImage.js", "ItemStyleSheetForTest.css" })
+                    Assert.True(File.Exists(Path.Combine(package, "DisplayViews", file)), file);
+                Assert.Equal(20, Directory.GetFiles(Path.Combine(package, "Resources"), "*.png").Length);
+                Assert.Equal(20, Directory.GetFiles(Path.Combine(package, "DisplayViews"), "*.png").Length);
+                var setting = TRPaper.LoadFromFSDirectory(package).PaperDisplayView.DisplayViewSetting;
+                Assert.Equal(new[] { "jquery-1.8.2.js", "jquery-1.8.2.min.js", "jquery.autosize.js", "TestQuestion.js", "QuestImage.js" }, setting.GetLinkResourcesByFamily(".js").GetNames());
+                Assert.Equal(new[] { "ItemStyleSheetForTest.css" }, setting.GetLinkResourcesByFamily(".css").GetNames());
             }
             finally
             {
                 if (Directory.Exists(dest)) Directory.Delete(dest, true);
+            }
+        }
+
+        [Fact]
+        public void MissingFixedImageWritesNone()
+        {
+            string images = Path.Combine(Path.GetTempPath(), "qbimg_" + Guid.NewGuid().ToString("N")), target = images + "_out";
+            Directory.CreateDirectory(images);
+            Directory.CreateDirectory(target);
+            try
+            {
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PaperDisplayView", "Image", "help.png"), Path.Combine(images, "help.png"));
+                Assert.Throws<FileNotFoundException>(() => new QBDPPaperPackageConvertService.PaperFixedResourceProvideService(images).GeneratePaperFixedResources(target));
+                Assert.Empty(Directory.GetFiles(target));
+            }
+            finally
+            {
+                Directory.Delete(images, true);
+                Directory.Delete(target, true);
             }
         }
 
