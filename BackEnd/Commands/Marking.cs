@@ -59,8 +59,9 @@ namespace BackEnd
         }
 
         /// <summary>
-        /// mark &lt;testing SID&gt; &lt;assessment SID&gt;: generate the marking units of the assessment's papers, mark its
-        /// candidates from the test-run store (CBTServer), store the results and print each score.
+        /// mark &lt;testing SID&gt; &lt;assessment SID&gt;: generate the marking units of the assessment's papers (packages
+        /// under TestingRunPaperLookupDir), mark its candidates from the test-run store (CBTServer), store the results
+        /// and print each score.
         /// </summary>
         private static int MarkingMark(string[] args)
         {
@@ -70,6 +71,7 @@ namespace BackEnd
             INCRECBMMKDAOFactory mkFactory = MakeMarkingDAOFactory();
             string testingSID = args[0], assessmentSID = args[1];
             ITRAssessmentCacheService assessmentCache = new CBTTRAssessmentCacheService();
+            TRPaperLookupDirectoryRegistry.GetInstance().AddDirPath(System.IO.Path.GetFullPath(ConfigurationManager.AppSettings["TestingRunPaperLookupDir"]));
             ITRPaperLookupPathCollection lookup = TRPaperLookupDirectoryRegistry.GetInstance();
             var paperService = new NCREMKPaperServiceImp(mkFactory);
             foreach (TRPaper trPaper in new NCREMKTRAssessmentServiceImp(trFactory, assessmentCache, lookup).GetAssessmentBySID(testingSID, assessmentSID).Papers)
