@@ -5,6 +5,7 @@
  */
 using System;
 using System.Configuration;
+using System.IO;
 using TALVEVEX.WELSAVIO.CBM.Model.Marking;
 using TALVEVEX.WELSAVIO.CBT.Review.BLL;
 
@@ -15,9 +16,10 @@ namespace BackEnd
         private static void InitReviewBLL()
         {
             Func<string, string> setting = key => ConfigurationManager.AppSettings[key];
+            Func<string, string> shipped = key => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, setting(key));
             NCRERVBLL.InitBLL(ConfigurationManager.ConnectionStrings["QBServer"].ConnectionString, ServerConnectionString,
-                ConfigurationManager.ConnectionStrings["CBMServer"].ConnectionString, setting("ReviewPaperScriptDir"), setting("ReviewPaperCssDir"),
-                setting("ReviewPaperImageDir"), setting("ReviewDisplayViewResourceDir"), setting("ReviewPaperPackageV2Dir"), setting("ReviewPaperPackageV2Url"));
+                ConfigurationManager.ConnectionStrings["CBMServer"].ConnectionString, shipped("ReviewPaperScriptDir"), shipped("ReviewPaperCssDir"),
+                shipped("ReviewPaperImageDir"), shipped("ReviewDisplayViewResourceDir"), setting("ReviewPaperPackageV2Dir"), setting("ReviewPaperPackageV2Url"));
         }
 
         /// <summary>
