@@ -1,4 +1,3 @@
-using System.Data.SQLite;
 using System.IO;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
 using TelleRio.Support.Functions;
@@ -31,21 +30,13 @@ namespace TelleRio.SubSystem.CBT.DAL.Resource
             string script = "";
             foreach (string resource in new[] { CBT_EMBEDDED_RES_PATH_DBSCRIPT, CBT_EMBEDDED_RES_PATH_QBSCRIPT })
             {
-                using (StreamReader reader = new StreamReader(EmbeddedResourceHelper.GetStreamEmbeddedResource(CBT_EMBEDDED_RES_ASSEMBLY_NAME, resource)))
-                {
-                    script += reader.ReadToEnd() + "\n";
-                }
+                script += EmbeddedResourceHelper.GetStringEmbeddedResource(CBT_EMBEDDED_RES_ASSEMBLY_NAME, resource) + "\n";
             }
             string filePath = Path.GetTempFileName();
             try
             {
                 NSQLiteDatabase.CreateFile(filePath);
-                using (SQLiteConnection connection = new SQLiteConnection(NSQLiteDatabase.FormatConnectionString(filePath)))
-                using (SQLiteCommand command = new SQLiteCommand(script, connection))
-                {
-                    connection.Open();
-                    command.ExecuteNonQuery();
-                }
+                NSQLiteDatabase.ExecuteScript(filePath, script);
                 return new MemoryStream(File.ReadAllBytes(filePath));
             }
             finally

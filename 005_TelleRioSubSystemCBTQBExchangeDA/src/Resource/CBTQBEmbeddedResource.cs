@@ -1,7 +1,7 @@
-using System.Data.SQLite;
 using System.IO;
 using System.Reflection;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
+using TelleRio.Support.Functions;
 
 namespace TelleRio.SubSystem.CBT.QB.Exchange.Resource
 {
@@ -17,11 +17,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Resource
         /// </summary>
         public static string GetSQLiteScript()
         {
-            using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(QB_EMBEDDED_RES_PATH_DBSCRIPT))
-            using (StreamReader reader = new StreamReader(stream))
-            {
-                return reader.ReadToEnd();
-            }
+            return EmbeddedResourceHelper.GetStringEmbeddedResource(Assembly.GetExecutingAssembly(), QB_EMBEDDED_RES_PATH_DBSCRIPT);
         }
 
         /// <summary>
@@ -33,12 +29,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Resource
             {
                 NSQLiteDatabase.CreateFile(filePath);
             }
-            using (SQLiteConnection connection = new SQLiteConnection(NSQLiteDatabase.FormatConnectionString(filePath, password)))
-            using (SQLiteCommand command = new SQLiteCommand(GetSQLiteScript(), connection))
-            {
-                connection.Open();
-                command.ExecuteNonQuery();
-            }
+            NSQLiteDatabase.ExecuteScript(filePath, GetSQLiteScript(), password);
         }
     }
 }

@@ -1,7 +1,6 @@
-using System.Data.SQLite;
-using System.IO;
 using System.Reflection;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
+using TelleRio.Support.Functions;
 
 namespace TelleRio.SubSystem.CBT.Review.Resource
 {
@@ -21,13 +20,7 @@ namespace TelleRio.SubSystem.CBT.Review.Resource
             {
                 NSQLiteDatabase.CreateFile(filePath);
             }
-            using (StreamReader reader = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream(RV_EMBEDDED_RES_PATH_DBSCRIPT)))
-            using (SQLiteConnection connection = new SQLiteConnection(NSQLiteDatabase.FormatConnectionString(filePath)))
-            using (SQLiteCommand command = new SQLiteCommand(reader.ReadToEnd(), connection))
-            {
-                connection.Open();
-                command.ExecuteNonQuery();
-            }
+            NSQLiteDatabase.ExecuteScript(filePath, EmbeddedResourceHelper.GetStringEmbeddedResource(Assembly.GetExecutingAssembly(), RV_EMBEDDED_RES_PATH_DBSCRIPT));
         }
     }
 }

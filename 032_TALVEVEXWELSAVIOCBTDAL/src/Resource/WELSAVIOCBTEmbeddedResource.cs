@@ -1,7 +1,6 @@
-using System.Data.SQLite;
-using System.IO;
 using System.Reflection;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
+using TelleRio.Support.Functions;
 
 namespace TALVEVEX.WELSAVIO.CBT.DAL.Resource
 {
@@ -17,11 +16,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.Resource
         /// </summary>
         public static string GetSQLiteScript()
         {
-            using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(WELSAVIO_CBT_EMBEDDED_RES_PATH_DBSCRIPT))
-            using (StreamReader reader = new StreamReader(stream))
-            {
-                return reader.ReadToEnd();
-            }
+            return EmbeddedResourceHelper.GetStringEmbeddedResource(Assembly.GetExecutingAssembly(), WELSAVIO_CBT_EMBEDDED_RES_PATH_DBSCRIPT);
         }
 
         /// <summary>
@@ -29,12 +24,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.Resource
         /// </summary>
         public static void CreateSQLiteTables(string filePath, string password = null)
         {
-            using (SQLiteConnection connection = new SQLiteConnection(NSQLiteDatabase.FormatConnectionString(filePath, password)))
-            using (SQLiteCommand command = new SQLiteCommand(GetSQLiteScript(), connection))
-            {
-                connection.Open();
-                command.ExecuteNonQuery();
-            }
+            NSQLiteDatabase.ExecuteScript(filePath, GetSQLiteScript(), password);
         }
     }
 }

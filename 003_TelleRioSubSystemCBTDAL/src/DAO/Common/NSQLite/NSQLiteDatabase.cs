@@ -47,6 +47,19 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite
         }
 
         /// <summary>
+        /// Runs a script of statements (for example an embedded CREATE TABLE script) on the file.
+        /// </summary>
+        public static void ExecuteScript(string filePath, string script, string password = null)
+        {
+            using (SQLiteConnection connection = new SQLiteConnection(FormatConnectionString(filePath, password)))
+            using (SQLiteCommand command = new SQLiteCommand(script, connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>
         /// Opens the file with no password, so the file must not already be encrypted.
         /// </summary>
         public static void ChangePassword(string filePath, string password = null)
