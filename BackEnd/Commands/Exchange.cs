@@ -9,7 +9,6 @@
 using System;
 using System.Configuration;
 using System.Data;
-using System.Data.SQLite;
 using System.IO;
 using TALVEVEX.WELSAVIO.DC.EMS_CBT.DAL.DAO.Imp.EntLib.MSSQL;
 using TALVEVEX.WELSAVIO.DC.EMS_CBT.DAL.DAO.Imp.EntLib.NSQLite;
@@ -23,6 +22,7 @@ using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity;
 using TelleRio.SubSystem.CBT.QB.Exchange.Resource;
+using TelleRio.Support.Functions;
 
 namespace BackEnd
 {
@@ -54,6 +54,14 @@ namespace BackEnd
             get { return ConfigurationManager.ConnectionStrings["CBTServer"].ConnectionString; }
         }
 
+        /// <summary>
+        /// Adds 010's registration tables (WELSAVIO_BMK and its check list) that the SQLite file lacks.
+        /// </summary>
+        private static void CreateBmkTables(string file)
+        {
+            NSQLiteDatabase.ExecuteScript(file, EmbeddedResourceHelper.GetStringEmbeddedResource(typeof(INCREODIDAOFactory).Assembly, "TALVEVEX.WELSAVIO.DC.EMS_CBT.Resource.SQLite.WELSAVIO_BMK_TABLES.sql"));
+        }
+
         private static int QBCopy(string[] args)
         {
             string file = SQLiteStoreFile(args[2]);
@@ -80,14 +88,7 @@ namespace BackEnd
         {
             string file = SQLiteStoreFile(args.Length > 2 ? args[2] : "config");
             if (file != null)
-            {
-                using (Stream stream = typeof(INCREODIDAOFactory).Assembly.GetManifestResourceStream("TALVEVEX.WELSAVIO.DC.EMS_CBT.Resource.SQLite.WELSAVIO_BMK_TABLES.sql"))
-                using (SQLiteConnection connection = new SQLiteConnection(NSQLiteDatabase.FormatConnectionString(file)))
-                {
-                    connection.Open();
-                    new SQLiteCommand(new StreamReader(stream).ReadToEnd(), connection).ExecuteNonQuery();
-                }
-            }
+                CreateBmkTables(file);
             INCREODIDAOFactory factory = file == null ? (INCREODIDAOFactory)new EntLibMSSQLNCREODIDAOFactory(ServerConnectionString)
                 : new NSQLiteNCREODIDAOFactory(NSQLiteDatabase.FormatConnectionString(file));
             Console.WriteLine("org\tmissing\textra\tname differs");

@@ -6,7 +6,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.MSSQL;
@@ -15,7 +14,6 @@ using TALVEVEX.WELSAVIO.CBT.DAL.DAO.Inf;
 using TALVEVEX.WELSAVIO.CBT.DAL.Entity;
 using TALVEVEX.WELSAVIO.CBT.DAL.Resource;
 using TALVEVEX.WELSAVIO.CBT.Model.Stat;
-using TALVEVEX.WELSAVIO.DC.EMS_CBT.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
 
 namespace BackEnd
@@ -27,12 +25,7 @@ namespace BackEnd
             string file = SQLiteStoreFile("config");
             if (file == null)
                 return new EntLibMSSQLNCRECBTDAOFactory(ServerConnectionString);
-            using (Stream stream = typeof(INCREODIDAOFactory).Assembly.GetManifestResourceStream("TALVEVEX.WELSAVIO.DC.EMS_CBT.Resource.SQLite.WELSAVIO_BMK_TABLES.sql"))
-            using (SQLiteConnection connection = new SQLiteConnection(NSQLiteDatabase.FormatConnectionString(file)))
-            {
-                connection.Open();
-                new SQLiteCommand(new StreamReader(stream).ReadToEnd(), connection).ExecuteNonQuery();
-            }
+            CreateBmkTables(file);
             WELSAVIOCBTEmbeddedResource.CreateSQLiteTables(file);
             return new EntLibSQLiteNCRECBTDAOFactory(NSQLiteDatabase.FormatConnectionString(file));
         }
