@@ -6,13 +6,10 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Data;
-using System.IO;
 using TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL;
 using TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite;
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
-using TelleRio.SubSystem.CBT.DAL.Resource;
 
 namespace BackEnd
 {
@@ -30,19 +27,10 @@ namespace BackEnd
 
         private static ICBTTRDAOFactory MakeTRDAOFactory(string store)
         {
-            if (store == "config")
-            {
-                if (ConfigurationManager.AppSettings["CBTServerStore"] == "MSSQL")
-                    return new EntLibMSSQLCBTTRDAOFactory(ConfigurationManager.ConnectionStrings["CBTServer"].ConnectionString);
-                store = ConfigurationManager.AppSettings["CBTServerSQLiteFile"];
-            }
-            if (!File.Exists(store))
-            {
-                using (Stream template = CBTDALEmbeddedResource.GetCBTDBFileTemplate())
-                using (FileStream file = File.Create(store))
-                    template.CopyTo(file);
-            }
-            return EntLibSQLiteCBTTRDAOFactory.MakeFromFilePath(store);
+            string file = SQLiteStoreFile(store);
+            if (file == null)
+                return new EntLibMSSQLCBTTRDAOFactory(ServerConnectionString);
+            return EntLibSQLiteCBTTRDAOFactory.MakeFromFilePath(file);
         }
 
         private static int MoveTesting(ICBTTRDAOFactory from, string testing, ICBTTRDAOFactory to)

@@ -42,16 +42,16 @@ namespace BackEnd
         {
             TelleRio.Support.Functions.Security.DES.DefaultKey = ConfigurationManager.AppSettings["AnswerDESKey"];
             TelleRio.Support.Functions.Security.DES.DefaultIV = ConfigurationManager.AppSettings["AnswerDESIV"];
-            if (ConfigurationManager.AppSettings["CBTServerStore"] == "MSSQL")
-                RVBLL.InitBLL(ConfigurationManager.ConnectionStrings["RVQB"].ConnectionString, ConfigurationManager.ConnectionStrings["CBTServer"].ConnectionString);
+            string cbt = SQLiteStoreFile("config");
+            if (cbt == null)
+                RVBLL.InitBLL(ConfigurationManager.ConnectionStrings["RVQB"].ConnectionString, ServerConnectionString);
             else
             {
-                string qb = ConfigurationManager.AppSettings["RVQBSQLiteFile"], cbt = ConfigurationManager.AppSettings["CBTServerSQLiteFile"];
+                string qb = ConfigurationManager.AppSettings["RVQBSQLiteFile"];
                 RVEmbeddedResource.CreateSQLiteTables(qb);
-                var trFactory = MakeTRDAOFactory("config");
                 CBTQBEmbeddedResource.CreateSQLiteTables(cbt);
                 RVBLL.InitBLL(EntLibSQLiteCBTRVDAOFactory.MakeFromFilePath(qb), new EntLibSQLiteCBTQBDAOFactory(NSQLiteDatabase.FormatConnectionString(cbt)),
-                    trFactory, new EntLibSQLiteCBTClockingDAO(NSQLiteDatabase.FormatConnectionString(cbt)));
+                    MakeTRDAOFactory(cbt), new EntLibSQLiteCBTClockingDAO(NSQLiteDatabase.FormatConnectionString(cbt)));
             }
 
             RVBLL.GetRVSigningBLLService().SignIn(args[1], args[2]);
