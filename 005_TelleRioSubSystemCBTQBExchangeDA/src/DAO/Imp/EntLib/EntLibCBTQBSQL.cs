@@ -46,6 +46,25 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib
         }
 
         /// <summary>
+        /// The condition on an interaction table's SID for the interactions of the items ({0}).
+        /// </summary>
+        public const string INTERACTIONS_OF_ITEMS = "SID in (select itr.SID from CBT_QB_INTERACTIONS itr,CBT_QB_SUBITEMS si where itr.SUBITEM_SID=si.SID and itr.DIV_VAL=si.DIV_VAL and si.ITEM_SID in ({0}) and si.DIV_VAL=@DIV_VAL)";
+
+        /// <summary>
+        /// Rows of the table in the division that meet the condition, where {0} stands for the item SIDs;
+        /// the caller must dispose the reader.
+        /// </summary>
+        public static IDataReader ExportByItemSIDs(Database db, Func<string, DbCommand> newCommand, string table, string condition,
+            string divVal, IEnumerable<string> itemSIDs)
+        {
+            List<string> sidList = itemSIDs.ToList();
+            DbCommand command = newCommand("select * from " + table + " where DIV_VAL=@DIV_VAL and " + string.Format(condition, InParams("ITEM_SID", sidList)));
+            AddInParams(db, command, "ITEM_SID", sidList);
+            db.AddInParameter(command, "DIV_VAL", DbType.String, divVal);
+            return db.ExecuteReader(command);
+        }
+
+        /// <summary>
         /// Rows of "select si.ITEM_SID,…SUBITEM_SID… where …" for the items of the division, keyed by item SID,
         /// then sub-item SID, in item, sub-item and SEQ order; no items give an empty dictionary without SQL.
         /// </summary>

@@ -44,11 +44,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL
         /// </summary>
         public IDataReader ExportInteractionRecordsByItemSIDs(string divVal, IEnumerable<string> itemSIDs)
         {
-            List<string> sidList = itemSIDs.ToList();
-            DbCommand command = GetSqlStringCommand(Database, "select * from CBT_QB_INTERACTIONS where DIV_VAL=@DIV_VAL and " + "SUBITEM_SID in (select SID from CBT_QB_SUBITEMS where ITEM_SID in (" + EntLibCBTQBSQL.InParams("ITEM_SID", sidList) + ") and DIV_VAL=@DIV_VAL)");
-            EntLibCBTQBSQL.AddInParams(Database, command, "ITEM_SID", sidList);
-            Database.AddInParameter(command, "DIV_VAL", DbType.String, divVal);
-            return Database.ExecuteReader(command);
+            return EntLibCBTQBSQL.ExportByItemSIDs(Database, sql => GetSqlStringCommand(Database, sql), "CBT_QB_INTERACTIONS", "SUBITEM_SID in (select SID from CBT_QB_SUBITEMS where ITEM_SID in ({0}) and DIV_VAL=@DIV_VAL)", divVal, itemSIDs);
         }
 
         public int DeleteInteractionRecordsByDivVal(string divVal)

@@ -45,11 +45,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL
         /// </summary>
         public IDataReader ExportItemRecordsByItemSIDs(string divVal, IEnumerable<string> itemSIDs)
         {
-            List<string> sidList = itemSIDs.ToList();
-            DbCommand command = GetSqlStringCommand(Database, "select * from CBT_QB_ITEMS where DIV_VAL=@DIV_VAL and " + "SID in (" + EntLibCBTQBSQL.InParams("ITEM_SID", sidList) + ")");
-            EntLibCBTQBSQL.AddInParams(Database, command, "ITEM_SID", sidList);
-            Database.AddInParameter(command, "DIV_VAL", DbType.String, divVal);
-            return Database.ExecuteReader(command);
+            return EntLibCBTQBSQL.ExportByItemSIDs(Database, sql => GetSqlStringCommand(Database, sql), "CBT_QB_ITEMS", "SID in ({0})", divVal, itemSIDs);
         }
 
         public int DeleteItemRecordsByDivVal(string divVal)

@@ -44,11 +44,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite
         /// </summary>
         public IDataReader ExportChoiceInteractionRecordsByItemSIDs(string divVal, IEnumerable<string> itemSIDs)
         {
-            List<string> sidList = itemSIDs.ToList();
-            DbCommand command = GetSqlStringCommand(Database, "select * from CBT_QB_CHOC_ITRCS where DIV_VAL=@DIV_VAL and " + "SID in (select itr.SID from CBT_QB_INTERACTIONS itr,CBT_QB_SUBITEMS si where itr.SUBITEM_SID=si.SID and itr.DIV_VAL=si.DIV_VAL and si.ITEM_SID in (" + EntLibCBTQBSQL.InParams("ITEM_SID", sidList) + ") and si.DIV_VAL=@DIV_VAL)");
-            EntLibCBTQBSQL.AddInParams(Database, command, "ITEM_SID", sidList);
-            Database.AddInParameter(command, "DIV_VAL", DbType.String, divVal);
-            return Database.ExecuteReader(command);
+            return EntLibCBTQBSQL.ExportByItemSIDs(Database, sql => GetSqlStringCommand(Database, sql), "CBT_QB_CHOC_ITRCS", EntLibCBTQBSQL.INTERACTIONS_OF_ITEMS, divVal, itemSIDs);
         }
 
         public int DeleteChoiceInteractionRecordsByDivVal(string divVal)

@@ -148,11 +148,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite
         /// </summary>
         public IDataReader ExportDocEditInteractionRecordsByItemSIDs(string divVal, System.Collections.Generic.IEnumerable<string> itemSIDs)
         {
-            System.Collections.Generic.List<string> sidList = System.Linq.Enumerable.ToList(itemSIDs);
-            System.Data.Common.DbCommand command = GetSqlStringCommand(Database, "select * from CBT_QB_DCED_ITRCS where DIV_VAL=@DIV_VAL and " + "SID in (select itr.SID from CBT_QB_INTERACTIONS itr,CBT_QB_SUBITEMS si where itr.SUBITEM_SID=si.SID and itr.DIV_VAL=si.DIV_VAL and si.ITEM_SID in (" + EntLibCBTQBSQL.InParams("ITEM_SID", sidList) + ") and si.DIV_VAL=@DIV_VAL)");
-            EntLibCBTQBSQL.AddInParams(Database, command, "ITEM_SID", sidList);
-            Database.AddInParameter(command, "DIV_VAL", DbType.String, divVal);
-            return Database.ExecuteReader(command);
+            return EntLibCBTQBSQL.ExportByItemSIDs(Database, sql => GetSqlStringCommand(Database, sql), "CBT_QB_DCED_ITRCS", EntLibCBTQBSQL.INTERACTIONS_OF_ITEMS, divVal, itemSIDs);
         }
     }
 

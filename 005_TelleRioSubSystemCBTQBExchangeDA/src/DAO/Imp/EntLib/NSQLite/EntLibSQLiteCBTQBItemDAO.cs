@@ -131,11 +131,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite
         /// </summary>
         public IDataReader ExportItemRecordsByItemSIDs(string divVal, System.Collections.Generic.IEnumerable<string> itemSIDs)
         {
-            System.Collections.Generic.List<string> sidList = System.Linq.Enumerable.ToList(itemSIDs);
-            System.Data.Common.DbCommand command = GetSqlStringCommand(Database, "select * from CBT_QB_ITEMS where DIV_VAL=@DIV_VAL and " + "SID in (" + EntLibCBTQBSQL.InParams("ITEM_SID", sidList) + ")");
-            EntLibCBTQBSQL.AddInParams(Database, command, "ITEM_SID", sidList);
-            Database.AddInParameter(command, "DIV_VAL", DbType.String, divVal);
-            return Database.ExecuteReader(command);
+            return EntLibCBTQBSQL.ExportByItemSIDs(Database, sql => GetSqlStringCommand(Database, sql), "CBT_QB_ITEMS", "SID in ({0})", divVal, itemSIDs);
         }
     }
 }

@@ -137,11 +137,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite
         /// </summary>
         public IDataReader ExportSubItemRecordsByItemSIDs(string divVal, System.Collections.Generic.IEnumerable<string> itemSIDs)
         {
-            System.Collections.Generic.List<string> sidList = System.Linq.Enumerable.ToList(itemSIDs);
-            System.Data.Common.DbCommand command = GetSqlStringCommand(Database, "select * from CBT_QB_SUBITEMS where DIV_VAL=@DIV_VAL and " + "ITEM_SID in (" + EntLibCBTQBSQL.InParams("ITEM_SID", sidList) + ")");
-            EntLibCBTQBSQL.AddInParams(Database, command, "ITEM_SID", sidList);
-            Database.AddInParameter(command, "DIV_VAL", DbType.String, divVal);
-            return Database.ExecuteReader(command);
+            return EntLibCBTQBSQL.ExportByItemSIDs(Database, sql => GetSqlStringCommand(Database, sql), "CBT_QB_SUBITEMS", "ITEM_SID in ({0})", divVal, itemSIDs);
         }
     }
 }
