@@ -23,8 +23,8 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Extends
 
             TRPaperPageReorderdPreprocessorResult priorPreprocessorResult2 = priorPreprocessorResult as TRPaperPageReorderdPreprocessorResult;
             List<PageBundle> pageBundles = new List<PageBundle>(paper.PaperPage.EnumPageBundles());
-            List<string> order = (priorPreprocessorResult2 != null && !string.IsNullOrEmpty(priorPreprocessorResult2.Text))
-                ? new List<string>(priorPreprocessorResult2.Text.Split(','))
+            List<string> order = (priorPreprocessorResult2 != null && !string.IsNullOrEmpty(priorPreprocessorResult2.Content))
+                ? new List<string>(priorPreprocessorResult2.Content.Split(','))
                 : BuildPageBundleOrder(paper, pageBundles);
 
             paper.PaperPage.DeletePageBundles();

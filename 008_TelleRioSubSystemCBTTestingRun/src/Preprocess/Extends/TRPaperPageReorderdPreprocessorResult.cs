@@ -1,4 +1,3 @@
-using System;
 using TelleRio.SubSystem.CBT.TestingRun.Preprocess.Result;
 
 namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Extends
@@ -6,26 +5,13 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Extends
     /// <summary>
     /// 试卷预处理器 - 试卷页面重排列预处理器结果：内容为处理后的顺序（以逗号分隔的SID）。
     /// </summary>
-    public class TRPaperPageReorderdPreprocessorResult : TRPaperPreprocessorResultBase
+    public class TRPaperPageReorderdPreprocessorResult : SerializableTRPaperPreprocessorResult
     {
         public TRPaperPageReorderdPreprocessorResult() { }
 
         public TRPaperPageReorderdPreprocessorResult(string preprocessorFamilyCode, string content)
-            : base(preprocessorFamilyCode)
+            : base(preprocessorFamilyCode, content)
         {
-            this.Text = content;
-        }
-
-        public string Text { get; set; }
-
-        protected override string SerializeToString()
-        {
-            return Text;
-        }
-
-        protected override void DeserializeFromString(string text)
-        {
-            Text = text;
         }
     }
 }

@@ -1,31 +1,17 @@
-using System;
 using TelleRio.SubSystem.CBT.TestingRun.Preprocess.Result;
 
 namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Extends
 {
     /// <summary>
-    /// 试卷预处理器 - 试卷编号映射预处理器结果：内容为处理后的顺序（以逗号分隔的SID）。
+    /// 试卷预处理器 - 试卷编号映射预处理器结果：内容为空（编号由顺序重算）。
     /// </summary>
-    public class TRPaperSNMappingPreprocessorResult : TRPaperPreprocessorResultBase
+    public class TRPaperSNMappingPreprocessorResult : SerializableTRPaperPreprocessorResult
     {
         public TRPaperSNMappingPreprocessorResult() { }
 
         public TRPaperSNMappingPreprocessorResult(string preprocessorFamilyCode, string content)
-            : base(preprocessorFamilyCode)
+            : base(preprocessorFamilyCode, content)
         {
-            this.Text = content;
-        }
-
-        public string Text { get; set; }
-
-        protected override string SerializeToString()
-        {
-            return Text;
-        }
-
-        protected override void DeserializeFromString(string text)
-        {
-            Text = text;
         }
     }
 }
