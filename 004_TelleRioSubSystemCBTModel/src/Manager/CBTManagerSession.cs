@@ -58,7 +58,7 @@ public class CBTManagerSession
         // it is not added to Sessions, so callers must add it themselves.
         return new CBTAccountSession(
             SessionBase.MakeSID(), DateTime.Now, this.AccountSID
-            , SessionState.SessionStateValue.Openned
+            , SessionState.SessionStateValue.Opened
             , Token.NewValue()
             , (string)null
             );

@@ -93,8 +93,7 @@ namespace TelleRio.SubSystem.CBT.Model.Session
             /// <summary>
             /// 打开，Int：1
             /// </summary>
-            Opened = 1,
-            Openned = Opened
+            Opened = 1
         }
 
         public static int ConvertToInteger(SessionStateValue sessionStateValue)

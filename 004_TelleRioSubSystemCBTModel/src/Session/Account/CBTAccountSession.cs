@@ -39,7 +39,7 @@ namespace TelleRio.SubSystem.CBT.Model.Session.Account
         /// </summary>
         public bool IsOpenned()
         {
-            return this.SessionState == SessionStateValue.Openned;
+            return this.SessionState == SessionStateValue.Opened;
         }
 
         public override string GetSID()
