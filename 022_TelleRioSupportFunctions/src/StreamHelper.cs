@@ -20,12 +20,7 @@ namespace TelleRio.Support.Functions
         /// </summary>
         public static void SaveToStreamFromStreamWithNotClose(Stream src, Stream dest)
         {
-            byte[] buffer = new byte[4096];
-            int count;
-            while ((count = src.Read(buffer, 0, buffer.Length)) > 0)
-            {
-                dest.Write(buffer, 0, count);
-            }
+            src.CopyTo(dest);
         }
     }
 }

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using System.IO;
+using TelleRio.Support.Functions;
 
 namespace TelleRio.Biz.Model.External.Application
 {
@@ -32,7 +32,7 @@ namespace TelleRio.Biz.Model.External.Application
         /// </summary>
         public string GetFileExtension()
         {
-            return string.IsNullOrEmpty(this.FileName) ? string.Empty : Path.GetExtension(this.FileName);
+            return FileExtension.GetExtensionFromString(this.FileName);
         }
     }
 

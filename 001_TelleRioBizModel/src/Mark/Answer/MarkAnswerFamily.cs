@@ -48,7 +48,7 @@ namespace TelleRio.Biz.Model.Mark.Answer
 
             public MarkAnswerFamily this[string code]
             {
-                get { return registry.Exists(code) ? registry.GetRegistObj(code) : null; }
+                get { return registry.GetRegistObj(code); }
             }
 
             public void Regist(MarkAnswerFamily family)

@@ -25,10 +25,7 @@ namespace TelleRio.Biz.Model.Paper.Flag
         /// </summary>
         public PageFlagEntry GetPageFlagEntryByPath(ItemElementPath itemElementPath)
         {
-            return this.Find(entry => entry.ItemElementPath != null
-                && string.Equals(entry.ItemElementPath.Item, itemElementPath.Item)
-                && string.Equals(entry.ItemElementPath.SubItem, itemElementPath.SubItem)
-                && string.Equals(entry.ItemElementPath.Interaction, itemElementPath.Interaction));
+            return this.Find(entry => itemElementPath.Equals(entry.ItemElementPath));
         }
 
         /// <summary>

@@ -101,11 +101,12 @@ namespace TelleRio.Biz.Model.Paper.Struct
         {
             foreach (SectionStruct section in this.GetAllSectionStructs())
             {
+                IItemStructCollection itemStructs = section.GetItemStructs();
                 int pigIndex = 0;
                 foreach (var pig in section.PartitionItemGroupSet)
                 {
                     int itemIndex = 0;
-                    foreach (ItemStruct itemStruct in section.GetItemStructs())
+                    foreach (ItemStruct itemStruct in itemStructs)
                     {
                         IItemSet itemSet = itemStruct.ExtactItemSet(pig);
                         if (itemSet != null && itemSet.ExistsItemByItemSID(itemSID))
