@@ -7,6 +7,7 @@
 using System;
 using System.Configuration;
 using System.IO;
+using TelleRio.SubSystem.CBT.Service.TestingRun.Testing.Imp;
 using TelleRio.SubSystem.CBT.TestingRun.Assessment;
 using TelleRio.SubSystem.CBT.TestingRun.Package;
 using TelleRio.SubSystem.CBT.TestingRun.Paper;
@@ -26,9 +27,7 @@ namespace BackEnd
         {
             TRPaper template = TRPaper.LoadFromFSDirectory(args[0]);
             TRPaper paper = TRPaper.ExtractPaper(template, new TRPaperExtractor(template), out TRPaperExtractResult extractResult);
-            TRPaperPreprocessResult preprocessResult = new TRPaperPreprocessResult(paper.SID);
-            foreach (TRPaperPreprocessorFamily family in TRPaperPreprocessorFamily.Applys)
-                preprocessResult.PreprocessorResults.Add(InstanceHelper.Create<ITRPaperPreprocessor>(family.TypeAssemblyName, family.TypeFullName).Preprocessing(null, paper, null));
+            TRPaperPreprocessResult preprocessResult = new CBTTRPreprocessingService(TRPaperPreprocessorFamily.Applys).PreprocessingPaper(paper, null);
             string dirPath = Path.Combine(args[1], paper.SID);
             FileHelper.CopyDir(args[0], dirPath, true, false);
             TRPaper.SaveToFSDirectory(paper, dirPath);
