@@ -73,6 +73,9 @@ namespace BackEnd
                 }
                 return args.Length == 0 ? 0 : 1;
             }
+            // the stored answers and question-bank items are encrypted with the DES key and vector of App.config
+            TelleRio.Support.Functions.Security.DES.DefaultKey = System.Configuration.ConfigurationManager.AppSettings["AnswerDESKey"];
+            TelleRio.Support.Functions.Security.DES.DefaultIV = System.Configuration.ConfigurationManager.AppSettings["AnswerDESIV"];
             try
             {
                 return command.Run(args.Skip(1).ToArray());

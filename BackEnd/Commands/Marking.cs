@@ -65,8 +65,6 @@ namespace BackEnd
         /// </summary>
         private static int MarkingMark(string[] args)
         {
-            TelleRio.Support.Functions.Security.DES.DefaultKey = ConfigurationManager.AppSettings["AnswerDESKey"];
-            TelleRio.Support.Functions.Security.DES.DefaultIV = ConfigurationManager.AppSettings["AnswerDESIV"];
             ICBTTRDAOFactory trFactory = MakeTRDAOFactory("config");
             INCRECBMMKDAOFactory mkFactory = MakeMarkingDAOFactory();
             string testingSID = args[0], assessmentSID = args[1];

@@ -40,8 +40,6 @@ namespace BackEnd
         /// </summary>
         private static int Review(string[] args)
         {
-            TelleRio.Support.Functions.Security.DES.DefaultKey = ConfigurationManager.AppSettings["AnswerDESKey"];
-            TelleRio.Support.Functions.Security.DES.DefaultIV = ConfigurationManager.AppSettings["AnswerDESIV"];
             string cbt = SQLiteStoreFile("config");
             if (cbt == null)
                 RVBLL.InitBLL(ConfigurationManager.ConnectionStrings["RVQB"].ConnectionString, ServerConnectionString);
