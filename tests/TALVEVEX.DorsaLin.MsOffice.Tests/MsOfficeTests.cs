@@ -110,6 +110,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         [InlineData("Sheet1", 1, "A1", "Total", null)]
         [InlineData("Sheet1", 1, "A2", "42", null)]
         [InlineData("Sheet1", 1, "A3", "TRUE", null)]
+        [InlineData("Sheet1", 1, "A4", "180", null)]
         [InlineData("Other", 1, "A2", "42", null)]
         [InlineData("Other", 2, "A2", null, "不存在'Other'Sheet")]
         public void ExcelCellIsFoundByNameOrSheetPosition(string sheet, int alias, string cell, string expected, string error)

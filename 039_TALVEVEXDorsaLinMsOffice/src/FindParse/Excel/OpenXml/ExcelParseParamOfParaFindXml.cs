@@ -110,8 +110,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
             Cell cell = wsPart.Worksheet.Descendants<Cell>().Where(c => c.CellReference == addressName).FirstOrDefault();
             if (cell != null)
             {
-                //以不同类型取出值
-                value = cell.InnerText;
+                //以不同类型取出值; a formula cell keeps its value in CellValue beside the formula text
+                value = cell.CellValue != null ? cell.CellValue.Text : cell.InnerText;
 
                 if (cell.DataType != null)
                 {
