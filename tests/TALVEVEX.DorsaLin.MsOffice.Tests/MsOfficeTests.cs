@@ -148,6 +148,18 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
             Assert.Equal(error, answer.ErrInfo);
         }
 
+        /// <summary>
+        /// Issue 22: a text box's character spacing in points, and one column where it sets no count.
+        /// </summary>
+        [Theory]
+        [InlineData("Spacing", "1.5")]
+        [InlineData("ParagraphColumnCount", "1")]
+        public void SlideTextSpacingAndUnsetColumnCountAreRead(string key, string expected)
+        {
+            var param = new PptParseParamOfSlideFindXml { SlideNum = 1, TextFrame = 1, Find = "Note", OpvbKey = new OfficePropValueBase { PropKey = key } };
+            Assert.Equal(expected, ((KsAnswerOfString)param.GetKsAnswer(Path.Combine(dir, "answer.pptx"), dir)).KsAnswerTxt);
+        }
+
         [Fact]
         public void UnknownPropertyKeyGivesAnErrorNotAnException()
         {

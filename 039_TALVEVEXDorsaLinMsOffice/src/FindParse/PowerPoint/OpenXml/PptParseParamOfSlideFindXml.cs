@@ -284,6 +284,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                 if (TextFrame <= at)
                                 {
                                     P.TextBody ele_RelationShip = slidePart.Slide.Descendants<TextBody>().ElementAt<TextBody>(TextFrame - 1);
+                                    // spc is in hundredths of a point; unset is 0, as Font.Spacing reads it
+                                    A.RunProperties runProperties = ele_RelationShip.Descendants<A.RunProperties>().FirstOrDefault();
+                                    ansKsResult.KsAnswerTxt = (runProperties != null && runProperties.Spacing != null ? runProperties.Spacing.Value / 100f : 0f).ToString();
                                 }
                             }
                             else if (enumType == PptSlideFindEnum.ParagraphColumnCount)
@@ -297,7 +300,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                     {
                                         if (body.InnerText.Contains(Find))
                                         {
-                                            ansKsResult.KsAnswerTxt = body.BodyProperties.ColumnCount.ToString();
+                                            // an unset numCol is one column
+                                            ansKsResult.KsAnswerTxt = body.BodyProperties.ColumnCount == null ? "1" : body.BodyProperties.ColumnCount.ToString();
                                             return ansKsResult;
                                         }
                                     }
