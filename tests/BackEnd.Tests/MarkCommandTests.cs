@@ -31,12 +31,12 @@ using TelleRio.Biz.Model.Paper.Struct.Section;
 using TelleRio.Biz.Model.Paper.Timeline;
 using TelleRio.Biz.Model.Paper.Timing;
 using TelleRio.Biz.Contract.Directory.Testing.Package.Extends.FileSystem;
-using TelleRio.SubSystem.CBT.DAL.Adaption;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
 using TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite;
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.DAL.Resource;
+using TelleRio.SubSystem.CBT.Service.TestingRun.Apply.Imp;
 using TelleRio.SubSystem.CBT.Service.TestingRun.Testing.Imp;
 using TelleRio.SubSystem.CBT.TestingRun.Paper;
 using TelleRio.SubSystem.CBT.TestingRun.Paper.Extract;
@@ -113,16 +113,14 @@ namespace BackEnd.Tests
             PageResponse response = PageResponse.MakeWithStatUsage("R" + sid, "PG1", 3f, DateTime.Now, "submit");
             response.AddPageResponseEntry(new PageResponseEntry("i1", "si1", "iti1", new PageResponseAnswer(answer1, answer1, "")));
             response.AddPageResponseEntry(new PageResponseEntry("i2", "si2", "iti2", new PageResponseAnswer(answer2, answer2, "")));
-            f.GetCBTTRAAPPageResponseDAO().InsertPageResponse(CBTTRAAPPageResponseFactory.MakeEntiryFromPageResponse(response, "AAP" + sid));
-            foreach (CBT_TR_AAP_PAGE_RESPONSE_ENTRY entry in CBTTRAAPPageResponseFactory.MakeEntitiesFromPageResponseEntries(response.EnumPageResponseEntries(), response))
-                f.GetCBTTRAAPPageResponseEntryDAO().InsertPageResponseEntry(entry);
             f.GetCBTTRAAPPageDAO().InsertAAPPage(new CBT_TR_AAP_PAGE("AAP" + sid, "PG1", 1, 0f, null));
-            f.GetCBTTRAAPPageDAO().UpdateAAPPageResponseFinalByAAPAndPage("AAP" + sid, "PG1", "R" + sid);
+            new CBTTRAAPPageResponseServiceImp(f).AddPageResponse("AAP" + sid, response);
         }
 
         /// <summary>
         /// Issue 13: the start's mark command on stores and a paper package made by hand, at the paths of
         /// BackEnd's App.config (relative to the working folder): C1 answers both items right, C2 one.
+        /// Issue 22: the answers are saved through 007's page-response service, which sets the page's final response.
         /// </summary>
         [Fact]
         public void MarkPrintsTheScoreOfEachCandidate()

@@ -1,6 +1,10 @@
+using System;
 using System.Linq;
 using TelleRio.Biz.Model.Paper.Flag;
+using TelleRio.Biz.Model.Paper.Response;
+using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.Service.TestingRun.Apply.Imp;
+using TelleRio.SubSystem.CBT.Service.TestingRun.Testing.Imp;
 using Xunit;
 
 namespace TRServiceTests
@@ -19,6 +23,22 @@ namespace TRServiceTests
                 var entries = service.GetPageFlagEntries("AAP1");
 
                 Assert.Equal(FlagState.FlagStateValue.UnFlagging, entries.Cast<PageFlagEntry>().Single().State);
+            }
+        }
+
+        /// <summary>
+        /// Issue 22: a response backed up for a page is its final one, so the backup's latest response finds it.
+        /// </summary>
+        [Fact]
+        public void BackedUpPageResponseIsTheLatest()
+        {
+            using (var store = new Store())
+            {
+                store.Factory.GetCBTTRAAPPageDAO().InsertAAPPage(new CBT_TR_AAP_PAGE("AAP1", "P1", 1, 0f, null));
+                var service = new CBTTRReplyBackupService(store.Factory);
+                service.AddPageResponse("AAP1", PageResponse.MakeWithStatUsage("R1", "P1", 3f, DateTime.Now, "submit"));
+
+                Assert.Equal("R1", service.LoadLatestPageResponse("AAP1", "P1").SID);
             }
         }
     }

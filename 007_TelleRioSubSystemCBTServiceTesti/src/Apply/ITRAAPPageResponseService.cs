@@ -11,7 +11,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Apply
     public interface ITRAAPPageResponseService
     {
         /// <summary>
-        /// The final response is the one returned for the page, as distinct from the responses
+        /// The final response is the one returned for the page: the latest of the responses
         /// added through AddPageResponse.
         /// </summary>
         PageResponse GetFinalPageResponse(TelleRio.SubSystem.CBT.TestingRun.Apply.TRApplyAssessmentPaper applyAssessmentPaper, string pageSID);

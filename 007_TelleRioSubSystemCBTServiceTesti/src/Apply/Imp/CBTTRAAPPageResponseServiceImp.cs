@@ -280,6 +280,8 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Apply.Imp
             // The duration is added to a running sum, so adding the same response twice counts its
             // time twice.
             applyAssessmentPagePageDAO.IncreaseAAPPageDurationSum(applyAssessmentPaperSID, pageResponse.Page, pageResponse.Duration.ToStandard());
+            // the page's final response is the one just added: the reads of final answers look for it
+            applyAssessmentPagePageDAO.UpdateAAPPageResponseFinalByAAPAndPage(applyAssessmentPaperSID, pageResponse.Page, pageResponse.SID);
         }
 
         #endregion

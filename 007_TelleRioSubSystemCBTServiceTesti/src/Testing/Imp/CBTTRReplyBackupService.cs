@@ -52,7 +52,8 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Testing.Imp
         }
 
         /// <summary>
-        /// Inserts the page response header first and then one row per entry. There is no
+        /// Inserts the page response header first and then one row per entry, and makes it the page's
+        /// final response (the page's row must exist). There is no
         /// transaction here, so a failure partway can leave a header with only some of its entries.
         /// </summary>
         public void AddPageResponse(string applyAssessmentPaperSID, PageResponse pageResponse)
@@ -64,6 +65,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Testing.Imp
             {
                 dao2.InsertPageResponseEntry(CBTTRAAPPageResponseFactory.MakeEntityFromPageResponseEntry(entry, pageResponse));
             }
+            GetCBTTRAAPPageDAO().UpdateAAPPageResponseFinalByAAPAndPage(applyAssessmentPaperSID, pageResponse.Page, pageResponse.SID);
         }
 
         /// <summary>
