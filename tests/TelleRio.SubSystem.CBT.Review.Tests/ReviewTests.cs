@@ -90,7 +90,10 @@ namespace TelleRio.SubSystem.CBT.Review.Tests
                 TRPaper paper = new RVTRPaperLoadService(RVBLL._cbtQBDAOFactory).LoadTRPaperByPaperSID("rv_tr_Paper1_li", "P1");
                 Assert.Equal("Paper1", paper.Name);
                 Assert.Equal(new[] { "S1" }, paper.PaperStruct.GetAllSectionStructs().ConvertAll(x => x.GetSID()));
-                Assert.Equal("PG1", Assert.Single(paper.PaperPage.GetPageSet().EnumPages()).GetSID());
+                var page = Assert.Single(paper.PaperPage.GetPageSet().EnumPages());
+                Assert.Equal("PG1", page.GetSID());
+                // the page keeps its family's template through the page profile, which stores none
+                Assert.Equal(Stores.PageTemplate, ((TelleRio.Biz.Model.Paper.Page.Extends.Xslt.XsltPage)page).Template);
             }
         }
 

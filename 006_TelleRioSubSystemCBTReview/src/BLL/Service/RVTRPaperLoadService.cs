@@ -581,6 +581,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
 
                 XsltPage qbbz_page = new XsltPage(page.SID, page.Seq.ToString(), xsltFormat);
                 qbbz_paperPage.AddPage(qbbz_page);
+                trPaperMetadata.PageTemplates.Add(page.SID, xsltFormat);
             }
             
             trPaperMetadata.Profiles_PaperPageContent = ProfileFacade.SavePaperPageToString(qbbz_paperPage);
@@ -730,6 +731,10 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             // to the same item set instances.
             trPaper.PaperStruct = ProfileFacade.LoadPaperStructFromString(trPaperMetadata.Profiles_PaperStructContent, trPaper.ItemPool);
             trPaper.PaperPage = ProfileFacade.LoadPaperPageFromString(trPaperMetadata.Profiles_PaperPageContent);
+            // The page profile keeps each page's SID and name only: the Xslt templates are put back
+            // from the metadata, as the package loader reads them from each page's folder.
+            foreach (XsltPage page in trPaper.PaperPage.GetPageSet().EnumPages().OfType<XsltPage>())
+                page.Template = trPaperMetadata.PageTemplates[page.GetSID()];
             trPaper.PaperTiming = ProfileFacade.LoadPaperTimingFromString(trPaperMetadata.Profiles_PaperTimingContent);
             trPaper.PaperTimeline = ProfileFacade.LoadPaperTimelineFromString(trPaperMetadata.Profiles_PaperTimelineContent);
             trPaper.PaperRelation = ProfileFacade.LoadPaperRelationFromString(trPaperMetadata.Profiles_PaperRelationContent);
@@ -797,6 +802,11 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             /// Profiles_PaperPageContent
             /// </summary>
             public string Profiles_PaperPageContent;
+
+            /// <summary>
+            /// The Xslt template of each page by page SID, which the page profile does not keep
+            /// </summary>
+            public Dictionary<string, string> PageTemplates = new Dictionary<string, string>();
 
             /// <summary>
             /// Profiles_PaperDisplayViewContent
