@@ -182,6 +182,28 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Tests
             Assert.False(runtime.TimelineTaskPool.ContainsTimelineExecute("e1"));
         }
 
+        /// <summary>
+        /// A resource with no duration (as converted paper packages hold) plays from its begin until
+        /// the timeline stops.
+        /// </summary>
+        [Fact]
+        public void Timeline_PlaysAudioWithNoDurationUntilItStops()
+        {
+            var family = new ResourceFamily("trtest-audio2", "音频", "");
+            ResourceFamily.AudioPlays.Regist(family);
+            var timeline = new Biz.Model.Paper.Timeline.Timeline("t1");
+            timeline.TimelineExecutes.Add(new Execute(new SimpleTimelineResource("r1", "听力", family, TimeValue.Zero, TimeValue.Empty, TimelineResourceActionMode.Play), 0));
+            var player = new Player();
+            TestingRunTimelineRuntimeContext.Current.AudioResourcePlayProvider = player;
+            var runtime = new TestingRunTimelineRuntime(timeline);
+
+            runtime.StartRunning();
+            for (int i = 0; i < 3; i++) runtime.OnTestingTimeTick(TimeValue.FromStandard(1000));
+            Assert.Equal(new[] { "play r1" }, player.Calls);
+            runtime.StopRunning();
+            Assert.Equal(new[] { "play r1", "stop r1" }, player.Calls);
+        }
+
         [Theory]
         [InlineData(TRSetupFlag.FlagValue.Yes, TRMoNFlag.FlagValue.MoN, TRQB.QBDataStateValue.Setup)]
         [InlineData(TRSetupFlag.FlagValue.No, TRMoNFlag.FlagValue.MoN, TRQB.QBDataStateValue.Simulative)]

@@ -14,7 +14,9 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Timeline
 
         /// <summary>
         /// Advances elapsed time, starts executes whose window [begin, end) contains it and stops
-        /// those past end. With begin 10 and end 20, it starts at 10 and stops at 20.
+        /// those past end. With begin 10 and end 20, it starts at 10 and stops at 20. An execute
+        /// whose resource has no duration (Empty, as paper package conversion writes the play
+        /// resources) has no end: it starts at its begin and runs until the timeline stops.
         /// </summary>
         public void OnTestingTimeTick(TimeValue tickDuration)
         {
@@ -26,7 +28,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Timeline
                 sid = timelineExecute.GetSID();
                 begin = timelineExecute.GetBegin();
                 end = timelineExecute.GetEnd();
-                if (timelineDuration >= begin && timelineDuration < end &&
+                if (timelineDuration >= begin && (timelineDuration < end || TimeValue.IsEmpty(end)) &&
                     !TimelineTaskPool.ContainsTimelineExecute(sid))
                 {
                     TimelineTaskPool.StartTimelineExecute(timelineExecute);
