@@ -1,10 +1,11 @@
 /*
  * Wires up the review tool's data access and marking services as shared static singletons, so the
  * rest of the review layer can reach them through static getters. InitBLL must run first, because
- * every field starts out null. InitBLL builds the SQL Server DAO factories, then the services that
- * depend on those factories, and only then the marking service, which is assembled from the
- * already-filled fields through the getters. Two getters, GetMKCandidateService and
- * GetMKResultGenerateService, build a new object on every call instead of returning a field.
+ * every field starts out null. InitBLL takes the DAO factories (from connection strings it builds the
+ * SQL Server ones), then builds the services that depend on those factories, and only then the
+ * marking service, which is assembled from the already-filled fields through the getters. Two
+ * getters, GetMKCandidateService and GetMKResultGenerateService, build a new object on every call
+ * instead of returning a field.
  */
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.Review.DAL.DAO.Inf;
@@ -75,12 +76,27 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
             string dirPath_paperCss, string dirPath_paperImage, string dirPath_paperDisplayViewResource,
              string dirPath_paperPackageV2 , string url_paperPackageV2_get)
         {
+            InitBLL(new TelleRio.SubSystem.CBT.Review.DAL.DAO.Imp.MSSQL.EntLibMSSQLCBTRVDAOFactory(dbConnString_qb),
+                new TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL.EntLibMSSQLCBTQBDAOFactory(dbConnString_cbt),
+                new TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL.EntLibMSSQLCBTTRDAOFactory(dbConnString_cbt),
+                new TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL.EntLibMSSQLNCRECBMMKDAOFactory(dbConnString_cbm),
+                dirPath_paperScript, dirPath_paperCss, dirPath_paperImage, dirPath_paperDisplayViewResource, dirPath_paperPackageV2, url_paperPackageV2_get);
+        }
+
+        /// <summary>
+        /// 以给定的数据访问工厂（如 SQLite 的）初始化各服务
+        /// </summary>
+        public static void InitBLL(ICBTRVDAOFactory cbtRVDAOFactory, ICBTQBDAOFactory cbtQBDAOFactory, ICBTTRDAOFactory cbtTRDAOFactory,
+            INCRECBMMKDAOFactory cbmMKDAOFactory, string dirPath_paperScript,
+            string dirPath_paperCss, string dirPath_paperImage, string dirPath_paperDisplayViewResource,
+             string dirPath_paperPackageV2 , string url_paperPackageV2_get)
+        {
             // The factories must be assigned before any service below, because several services
             // capture them in their constructors.
-            _cbtRVDAOFactory = new TelleRio.SubSystem.CBT.Review.DAL.DAO.Imp.MSSQL.EntLibMSSQLCBTRVDAOFactory(dbConnString_qb);
-            _cbtQBDAOFactory = new TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL.EntLibMSSQLCBTQBDAOFactory(dbConnString_cbt);
-            _cbtTRDAOFactory = new TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL.EntLibMSSQLCBTTRDAOFactory(dbConnString_cbt);
-            _cbmMKDAOFactory = new TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL.EntLibMSSQLNCRECBMMKDAOFactory(dbConnString_cbm);
+            _cbtRVDAOFactory = cbtRVDAOFactory;
+            _cbtQBDAOFactory = cbtQBDAOFactory;
+            _cbtTRDAOFactory = cbtTRDAOFactory;
+            _cbmMKDAOFactory = cbmMKDAOFactory;
 
             _trAssessmentCacheService = new CBTTRAssessmentCacheService();
 

@@ -40,6 +40,27 @@ namespace BackEnd
         /// </summary>
         private static int Review(string[] args)
         {
+            RVPaper rvPaper = ChooseReviewPaper(args);
+            if (rvPaper == null)
+                return 1;
+            RVContext rv = RVContext.GetValidCurrent();
+
+            string aapSID = RunReview(args.Length > 3 ? args[3] : "A");
+            Console.WriteLine("reviewer {0} on {1}, paper {2} ({3}), attempt {4}", rv.GetValidRVUser().GetName(), TRHostContext._CurrentHostInfo.Name, rvPaper.GetName(), rvPaper.GetSID(), aapSID);
+            foreach (PageResponse response in RVBLL.GetRVAAPPageResponseBLLService().GetFinalPageResponsesByPaper(aapSID))
+            {
+                Console.WriteLine("  page {0}: {1}", response.Page,
+                    string.Join(", ", response.EnumPageResponseEntries().Select(e => e.Item + "=" + ((PageResponseAnswer)e.Answer).Content)));
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Signs the reviewer in (args: paper SID, username, password) over the review stores and
+        /// chooses the paper; null when the paper is not in the reviewer's libraries.
+        /// </summary>
+        private static RVPaper ChooseReviewPaper(string[] args)
+        {
             string cbt = SQLiteStoreFile("config");
             if (cbt == null)
                 RVBLL.InitBLL(ConfigurationManager.ConnectionStrings["RVQB"].ConnectionString, ServerConnectionString);
@@ -53,24 +74,13 @@ namespace BackEnd
             }
 
             RVBLL.GetRVSigningBLLService().SignIn(args[1], args[2]);
-            RVContext rv = RVContext.GetValidCurrent();
-            RVPaper rvPaper = RVBLL.GetRVPaperChooseBLLService().LoadRVPapers(rv.GetValidRVUser().QBUserInfo.ID)
+            RVPaper rvPaper = RVBLL.GetRVPaperChooseBLLService().LoadRVPapers(RVContext.GetValidCurrent().GetValidRVUser().QBUserInfo.ID)
                 .SelectMany(d => d.ChildFolders).SelectMany(l => l.ChildObjects).FirstOrDefault(p => p.GetSID() == args[0]);
             if (rvPaper == null)
-            {
                 Console.Error.WriteLine("paper {0} is not in {1}'s libraries", args[0], args[1]);
-                return 1;
-            }
-            RVBLL.GetRVPaperChooseBLLService().ChooseRVPaper(rvPaper);
-
-            string aapSID = RunReview(args.Length > 3 ? args[3] : "A");
-            Console.WriteLine("reviewer {0} on {1}, paper {2} ({3}), attempt {4}", rv.GetValidRVUser().GetName(), TRHostContext._CurrentHostInfo.Name, rvPaper.GetName(), rvPaper.GetSID(), aapSID);
-            foreach (PageResponse response in RVBLL.GetRVAAPPageResponseBLLService().GetFinalPageResponsesByPaper(aapSID))
-            {
-                Console.WriteLine("  page {0}: {1}", response.Page,
-                    string.Join(", ", response.EnumPageResponseEntries().Select(e => e.Item + "=" + ((PageResponseAnswer)e.Answer).Content)));
-            }
-            return 0;
+            else
+                RVBLL.GetRVPaperChooseBLLService().ChooseRVPaper(rvPaper);
+            return rvPaper;
         }
 
         /// <summary>
@@ -90,7 +100,15 @@ namespace BackEnd
             TRAssessmentContext.Selecting.ApplyAssessmentSID = rv.MakeTRAASID();
             TRPaperContext.Selecting.Paper = paper;
             TRPaperContext.Selecting.ApplyAssessmentPaperSID = rv.MakeTRAAPSID();
+            return RunReviewEngine(paper, answer);
+        }
 
+        /// <summary>
+        /// Runs the selected sitting's paper through the engine: each page opened and its items
+        /// answered. Returns the attempt's paper SID.
+        /// </summary>
+        private static string RunReviewEngine(TRPaper paper, string answer)
+        {
             RVTREngine engine = RVTREngine.GetInstance();
             engine.SetEngineContext(new RVTREngineContext(RVBLL.GetRVTRBLLService(), null, new ReviewView(engine, answer), null));
             engine.BeginTestingCommand("rv_testing");
@@ -104,7 +122,8 @@ namespace BackEnd
         }
 
         /// <summary>
-        /// The engine's view: the current page's response, each item answered with the same text.
+        /// The engine's view: the current page's response, each interaction of its items answered
+        /// with the same text.
         /// </summary>
         private class ReviewView : ITREngineView
         {
@@ -122,7 +141,9 @@ namespace BackEnd
                 PageResponse response = new PageResponse(engine.GetCurrentPage().GetSID(), TimeValue.Zero);
                 response.SID = Identifier.Format(Guid.NewGuid());
                 foreach (var item in engine.GetItemsByCurrentPage())
-                    response.AddPageResponseEntry(new PageResponseEntry(item.SID.ToString(), null, null, new PageResponseAnswer(answer, answer, string.Empty)));
+                    foreach (var subItem in item.SubItems)
+                        foreach (var interaction in subItem.Interactions)
+                            response.AddPageResponseEntry(new PageResponseEntry(item.SID.ToString(), subItem.SID, interaction.SID, new PageResponseAnswer(answer, answer, string.Empty)));
                 return response;
             }
         }

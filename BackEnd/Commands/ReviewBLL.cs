@@ -1,13 +1,29 @@
 /*
- * 029 review back end: wire NCRERVBLL with the settings of App.config (J1) and mark the reviewed
- * candidate of the current sitting (J3). 029 builds MSSQL factories only (QBServer, CBTServer and
- * CBMServer connection strings), so marking follows its code to SQL Server, which these machines lack.
+ * 029 review back end: wire NCRERVBLL with the settings of App.config (J1), start a reviewer's
+ * sitting, answer it and mark it (J3). Stores as in 006's review: CBTServerStore = SQLite (files
+ * RVQBSQLiteFile, CBTServerSQLiteFile and CBMMarkingSQLiteFile) or MSSQL (connection strings
+ * QBServer, CBTServer and CBMServer).
  */
 using System;
 using System.Configuration;
 using System.IO;
+using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite;
 using TALVEVEX.WELSAVIO.CBM.Model.Marking;
 using TALVEVEX.WELSAVIO.CBT.Review.BLL;
+using TelleRio.Biz.Model.Resource.Config;
+using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
+using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite;
+using TelleRio.SubSystem.CBT.Review.Contract.Directory;
+using TelleRio.SubSystem.CBT.Review.DAL.DAO.Imp.SQLite;
+using TelleRio.SubSystem.CBT.TestingRun.Assessment;
+using TelleRio.SubSystem.CBT.TestingRun.Candidate;
+using TelleRio.SubSystem.CBT.TestingRun.CandidateFolder;
+using TelleRio.SubSystem.CBT.TestingRun.Directory;
+using TelleRio.SubSystem.CBT.TestingRun.Exam;
+using TelleRio.SubSystem.CBT.TestingRun.Package;
+using TelleRio.SubSystem.CBT.TestingRun.Paper;
+using TelleRio.SubSystem.CBT.TestingRun.Testing;
+using TelleRio.Support.Packaging.Config;
 
 namespace BackEnd
 {
@@ -17,8 +33,18 @@ namespace BackEnd
         {
             Func<string, string> setting = key => ConfigurationManager.AppSettings[key];
             Func<string, string> shipped = key => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, setting(key));
-            NCRERVBLL.InitBLL(ConfigurationManager.ConnectionStrings["QBServer"].ConnectionString, ServerConnectionString,
-                ConfigurationManager.ConnectionStrings["CBMServer"].ConnectionString, shipped("ReviewPaperScriptDir"), shipped("ReviewPaperCssDir"),
+            string cbt = SQLiteStoreFile("config");
+            if (cbt == null)
+            {
+                NCRERVBLL.InitBLL(ConfigurationManager.ConnectionStrings["QBServer"].ConnectionString, ServerConnectionString,
+                    ConfigurationManager.ConnectionStrings["CBMServer"].ConnectionString, shipped("ReviewPaperScriptDir"), shipped("ReviewPaperCssDir"),
+                    shipped("ReviewPaperImageDir"), shipped("ReviewDisplayViewResourceDir"), setting("ReviewPaperPackageV2Dir"), setting("ReviewPaperPackageV2Url"));
+                return;
+            }
+            TelleRio.SubSystem.CBT.Review.Resource.RVEmbeddedResource.CreateSQLiteTables(setting("RVQBSQLiteFile"));
+            TelleRio.SubSystem.CBT.QB.Exchange.Resource.CBTQBEmbeddedResource.CreateSQLiteTables(cbt);
+            NCRERVBLL.InitBLL(EntLibSQLiteCBTRVDAOFactory.MakeFromFilePath(setting("RVQBSQLiteFile")), new EntLibSQLiteCBTQBDAOFactory(NSQLiteDatabase.FormatConnectionString(cbt)),
+                MakeTRDAOFactory(cbt), MakeMarkingDAOFactory(), shipped("ReviewPaperScriptDir"), shipped("ReviewPaperCssDir"),
                 shipped("ReviewPaperImageDir"), shipped("ReviewDisplayViewResourceDir"), setting("ReviewPaperPackageV2Dir"), setting("ReviewPaperPackageV2Url"));
         }
 
@@ -37,18 +63,31 @@ namespace BackEnd
         }
 
         /// <summary>
-        /// review-mark &lt;candidate SID&gt; &lt;assessment SID&gt; &lt;testing SID&gt; &lt;exam SID&gt;: mark and save the
-        /// reviewed candidate of the current sitting, then print each paper's score.
+        /// review-mark &lt;paper SID&gt; &lt;username&gt; &lt;password&gt; [answer]: the reviewer's sitting of the
+        /// paper is started through 029 (its V2 package fetched from ReviewPaperPackageV2Url and deployed
+        /// under ReviewCBTDir), each page's items answered with the answer text (default "A"), then the
+        /// sitting is marked and saved and each paper's score printed.
         /// </summary>
         private static int ReviewMark(string[] args)
         {
-            InitReviewBLL();
-            if (!TelleRio.SubSystem.CBT.TestingRun.Candidate.TRCandidateContext.Selecting.ExistsCandidate())
-            {
-                Console.WriteLine("no reviewed candidate is selected: the review sitting (006's RVContext and the TR contexts) is not started");
+            if (ChooseReviewPaper(args) == null)
                 return 1;
-            }
-            NCREMKCandidateResultSimple result = NCRERVBLL.GetRVMarkingService().GenerateAndSaveMKCandidateResultWithSimple(args[0], args[1], args[2], args[3]);
+            InitReviewBLL();
+            // the host's part of a sitting: the review's CBT folders and candidate folders, the data package name and the resource families
+            string dir = Path.GetFullPath(ConfigurationManager.AppSettings["ReviewCBTDir"]);
+            TRDirectoryContext.Current.CBTDirectory = RVFSCBTDirectory.CreateDirectoryWithCBT(dir);
+            TRCandidateFolder._DefaultTRCFSpaceDirPath = dir;
+            TRPackageContext.Current.DataPackageName = ((PackageConfigSection)ConfigurationManager.GetSection(PackageConfigSection.CONFIG_SECTION_NAME)).Package.Packaging.DataPackageDivide.DataPackageName;
+            ResourceConfigSection.Init((ResourceConfigSection)ConfigurationManager.GetSection(ResourceConfigSection.CONFIG_SECTION_NAME));
+            Directory.CreateDirectory(ConfigurationManager.AppSettings["ReviewPaperPackageV2Dir"]);
+            NCRERVBLL.GetRVTestingBLLService().InitTesting(false);
+
+            TRPaper paper = TRAssessmentContext.GetValidRunningAssessment().Papers[0];
+            Console.WriteLine("sitting of {0}: candidate {1}, assessment {2}, testing {3}, exam {4}, attempt {5}", paper.SID, TRCandidateContext.GetValidSelectingCandidateSID(),
+                TRAssessmentContext.Selecting.AssessmentSID, TRTestingContext.GetValidSelectingTestingSID(), TRExamContext.GetValidSelectingExamSID(),
+                RunReviewEngine(paper, args.Length > 3 ? args[3] : "A"));
+            NCREMKCandidateResultSimple result = NCRERVBLL.GetRVMarkingService().GenerateAndSaveMKCandidateResultWithSimple(TRCandidateContext.GetValidSelectingCandidateSID(),
+                TRAssessmentContext.Selecting.AssessmentSID, TRTestingContext.GetValidSelectingTestingSID(), TRExamContext.GetValidSelectingExamSID());
             foreach (NCREMKCandidatePaperResultSimple paperResult in result.MKCandidatePaperResults)
                 Console.WriteLine("{0}\tpaper {1}\tscore {2}", paperResult.SID, paperResult.MKPaperSID, paperResult.Emfs);
             return 0;
