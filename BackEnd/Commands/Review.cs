@@ -1,14 +1,18 @@
 /*
  * 006 review: a reviewer signs in with the question-bank account, takes a paper of the tree, runs it
  * in review mode through RVTREngine (each page opened, a response submitted) and the attempt is
- * stored (J26–J32). The start plays the host: it fills the testing-run contexts and is the engine's
- * view. Stores as in 003: CBTServerStore = SQLite (files RVQBSQLiteFile and CBTServerSQLiteFile) or
- * MSSQL (connection strings RVQB and CBTServer).
+ * stored (J26–J32). The start plays the host: it fills the testing-run contexts, is the engine's
+ * view and plays each page's timelines through 025's players. Stores as in 003: CBTServerStore =
+ * SQLite (files RVQBSQLiteFile and CBTServerSQLiteFile) or MSSQL (connection strings RVQB and
+ * CBTServer).
  */
 using System;
+using System.Collections.Generic;
 using System.Configuration;
+using System.IO;
 using System.Linq;
 using TelleRio.Biz.Model.Paper.Response;
+using TelleRio.Biz.Model.Paper.Timeline;
 using TelleRio.Infrastructure.DataType;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
 using TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite;
@@ -28,6 +32,10 @@ using TelleRio.SubSystem.CBT.TestingRun.Host;
 using TelleRio.SubSystem.CBT.TestingRun.Paper;
 using TelleRio.SubSystem.CBT.TestingRun.Paper.SN;
 using TelleRio.SubSystem.CBT.TestingRun.Testing;
+using TelleRio.SubSystem.CBT.TestingRun.Timeline;
+using TelleRio.Support.Device.Models.Audio.Play;
+using TelleRio.Support.Device.Models.Media;
+using TelleRio.Support.Device.Models.Video.Play;
 using static TelleRio.Biz.DataField.UsingState;
 
 namespace BackEnd
@@ -100,21 +108,29 @@ namespace BackEnd
             TRAssessmentContext.Selecting.ApplyAssessmentSID = rv.MakeTRAASID();
             TRPaperContext.Selecting.Paper = paper;
             TRPaperContext.Selecting.ApplyAssessmentPaperSID = rv.MakeTRAAPSID();
-            return RunReviewEngine(paper, answer);
+            return RunReviewEngine(paper, answer, string.Empty);
         }
 
         /// <summary>
-        /// Runs the selected sitting's paper through the engine: each page opened and its items
-        /// answered. Returns the attempt's paper SID.
+        /// Runs the selected sitting's paper through the engine: each page opened, its timelines
+        /// played (resource files in the folder given) while it is shown, and its items answered.
+        /// Returns the attempt's paper SID.
         /// </summary>
-        private static string RunReviewEngine(TRPaper paper, string answer)
+        private static string RunReviewEngine(TRPaper paper, string answer, string resourceDir)
         {
+            var player = new TimelinePlayer(resourceDir);
+            TestingRunTimelineRuntimeContext.Current.AudioResourcePlayProvider = player;
+            TestingRunTimelineRuntimeContext.Current.VideoResourcePlayProvider = player;
+            TestingRunTimelineResourceContext.Current.TimelineResourcePathProvider = player;
             RVTREngine engine = RVTREngine.GetInstance();
             engine.SetEngineContext(new RVTREngineContext(RVBLL.GetRVTRBLLService(), null, new ReviewView(engine, answer), null));
             engine.BeginTestingCommand("rv_testing");
             foreach (var page in paper.PaperPage.GetPageSet().EnumPages())
             {
                 engine.GotoPageCommand(page.GetSID());
+                var timelines = engine.GetCurrentPaperTimelineRuntimeManager().Runtimes.Where(r => r.Timeline.ContainsPage(page.GetSID())).ToList();
+                timelines.ForEach(r => { r.StartRunning(); r.OnTestingTimeTick(TimeValue.Zero); });
+                timelines.ForEach(r => r.StopRunning());
             }
             engine.SubmitResponseCommand();
             engine.EndPaperCommand();
@@ -146,6 +162,70 @@ namespace BackEnd
                             response.AddPageResponseEntry(new PageResponseEntry(item.SID.ToString(), subItem.SID, interaction.SID, new PageResponseAnswer(answer, answer, string.Empty)));
                 return response;
             }
+        }
+
+        /// <summary>
+        /// The host's players of the timelines: each audio or video resource, a file of the paper
+        /// package's resources, plays on 025's players (the DirectX stand-ins run their clock over the
+        /// file), and its position is printed.
+        /// </summary>
+        private class TimelinePlayer : IAudioResourcePlayProvider, IAudioResourcePlay, IVideoResourcePlayProvider, IVideoResourcePlay, ITimelineResourcePathProvider
+        {
+            private readonly string resourceDir;
+            private readonly Dictionary<string, MediaPlayer> players = new Dictionary<string, MediaPlayer>();
+
+            public TimelinePlayer(string resourceDir)
+            {
+                this.resourceDir = resourceDir;
+            }
+
+            public IAudioResourcePlay GetAudioResourcePlay() { return this; }
+            public IVideoResourcePlay GetVideoResourcePlay() { return this; }
+
+            public string GetTimelineResourcePath(ITimelineResource resource)
+            {
+                return Path.Combine(resourceDir, resource.GetTimelineResourceName());
+            }
+
+            private void Play(ITimelineResource resource, MediaPlayer player)
+            {
+                players[resource.GetTimelineResourceSID()] = player;
+                player.FileName = TestingRunTimelineResourceContext.Current.TimelineResourcePathProvider.GetTimelineResourcePath(resource);
+                player.PositionChanged += (s, e) =>
+                {
+                    if (players.ContainsValue(player))
+                        Console.WriteLine("  timeline {0}: position {1:0.0} / {2:0.0} s", resource.GetTimelineResourceName(), player.GetPosition(), player.GetDuration());
+                };
+                player.Play();
+            }
+
+            private void Stop(ITimelineResource resource)
+            {
+                MediaPlayer player = players[resource.GetTimelineResourceSID()];
+                players.Remove(resource.GetTimelineResourceSID());
+                Console.WriteLine("  timeline {0}: stopped at {1:0.0} s", resource.GetTimelineResourceName(), player.GetPosition());
+                player.Stop();
+            }
+
+            private void StopAll<T>() where T : MediaPlayer
+            {
+                foreach (var pair in players.Where(p => p.Value is T).ToList())
+                {
+                    players.Remove(pair.Key);
+                    pair.Value.Stop();
+                }
+            }
+
+            public void PlayAudio(ITimelineResource resource) { Play(resource, new AudioPlayer()); }
+            public void PlayVideo(ITimelineResource resource) { Play(resource, new VideoPlayer(null)); }
+            public void PauseAudio(ITimelineResource resource) { players[resource.GetTimelineResourceSID()].Pause(); }
+            public void PauseVideo(ITimelineResource resource) { players[resource.GetTimelineResourceSID()].Pause(); }
+            public void PauseAllAudios() { players.Values.OfType<AudioPlayer>().ToList().ForEach(p => p.Pause()); }
+            public void PauseAllVideos() { players.Values.OfType<VideoPlayer>().ToList().ForEach(p => p.Pause()); }
+            public void StopAudio(ITimelineResource resource) { Stop(resource); }
+            public void StopVideo(ITimelineResource resource) { Stop(resource); }
+            public void StopAllAudios() { StopAll<AudioPlayer>(); }
+            public void StopAllVideos() { StopAll<VideoPlayer>(); }
         }
     }
 }

@@ -83,9 +83,12 @@ namespace BackEnd
             NCRERVBLL.GetRVTestingBLLService().InitTesting(false);
 
             TRPaper paper = TRAssessmentContext.GetValidRunningAssessment().Papers[0];
+            string resources = TRDirectoryContext.GetValidCurrentCBTDirectory().GetTestingClientDirectory().GetTestingClientCandidateDirectory(TRCandidateContext.GetValidSelectingCandidateSID())
+                .GetTestingPackageDirectory(TRAssessmentContext.GetValidSelectingApplyAssessmentSID(), TRPackageContext.Current.DataPackageName)
+                .GetTestingPaperPackageDirectory(TRAssessmentContext.Selecting.AssessmentSID, paper.SID).GetTestingPaperPackageDirectoryInfo().GetResourcesDirPath();
             Console.WriteLine("sitting of {0}: candidate {1}, assessment {2}, testing {3}, exam {4}, attempt {5}", paper.SID, TRCandidateContext.GetValidSelectingCandidateSID(),
                 TRAssessmentContext.Selecting.AssessmentSID, TRTestingContext.GetValidSelectingTestingSID(), TRExamContext.GetValidSelectingExamSID(),
-                RunReviewEngine(paper, args.Length > 3 ? args[3] : "A"));
+                RunReviewEngine(paper, args.Length > 3 ? args[3] : "A", resources));
             NCREMKCandidateResultSimple result = NCRERVBLL.GetRVMarkingService().GenerateAndSaveMKCandidateResultWithSimple(TRCandidateContext.GetValidSelectingCandidateSID(),
                 TRAssessmentContext.Selecting.AssessmentSID, TRTestingContext.GetValidSelectingTestingSID(), TRExamContext.GetValidSelectingExamSID());
             foreach (NCREMKCandidatePaperResultSimple paperResult in result.MKCandidatePaperResults)
