@@ -44,7 +44,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite
 
         public IDataReader ExportGapMatchInteractionRecordsByItemSIDs(String divVal, IEnumerable<string> itemSIDs)
         {
-            throw new NotImplementedException();
+            return EntLibCBTQBSQL.ExportByItemSIDs(Database, sql => GetSqlStringCommand(Database, sql), "CBT_QB_GPMC_ITRCS", EntLibCBTQBSQL.INTERACTIONS_OF_ITEMS, divVal, itemSIDs);
         }
 
         /// <summary>

@@ -43,7 +43,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite
 
         public IDataReader ExportItemResourceRecordsByItemSIDs(String divVal, IEnumerable<string> itemSIDs)
         {
-            throw new NotImplementedException();
+            return EntLibCBTQBSQL.ExportByItemSIDs(Database, sql => GetSqlStringCommand(Database, sql), "CBT_QB_ITEM_RESS", "ITEM_SID in ({0})", divVal, itemSIDs);
         }
 
         /// <summary>
