@@ -552,7 +552,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
                     Directory.CreateDirectory(pageBackupPath);
                 }
                 String pageTemplateFileBackupPath = Path.Combine(pageBackupPath, "PageTemplate.xsl");
-                FileHelper.WriteText(pageTemplateFileBackupPath, pageTemplate);
+                FileHelper.WriteText(pageTemplateFileBackupPath, System.Text.Encoding.UTF8, pageTemplate);
                 #endregion
             }
 
