@@ -4,7 +4,9 @@
  * requirement, instruction image); package-item-view renders one item of a paper package folder
  * (Items/<item SID>/ItemTemplate.xsl over its Item.xml) through 020's XSLT item view; page-view loads
  * the paper of a paper package folder (008's TRPaper through 026's package directory), numbers it
- * and renders one page (Pages/<page SID>/PageTemplate.xsl) through 020's XSLT page view.
+ * and renders one page (Pages/<page SID>/PageTemplate.xsl) through 020's XSLT page view. Both take
+ * the folder's full path (the views make URIs of it) and first decrypt the items' *_cryp files
+ * beside them, as a package that generate-paper writes holds them only encrypted.
  */
 using System;
 using System.Collections.Generic;
@@ -18,6 +20,7 @@ using TelleRio.Biz.Model.Paper.DisplayView;
 using TelleRio.Biz.Model.Paper.Flag;
 using TelleRio.Biz.Model.Paper.Page.Extends.Xslt;
 using TelleRio.Biz.Model.Paper.Response;
+using TelleRio.Biz.Profile;
 using TelleRio.SubSystem.CBT.DisplayView.Html;
 using TelleRio.SubSystem.CBT.DisplayView.Xslt.Page;
 using TelleRio.SubSystem.CBT.DisplayView.Xslt.Resource;
@@ -51,7 +54,8 @@ namespace BackEnd
 
         private static int PackageItemView(string[] args)
         {
-            XsltDisplayViewContext.Current.DisplayViewFileProvider = new PaperPackageDisplayViewFiles(args[0]);
+            string dir = DecryptPackageItems(args[0]);
+            XsltDisplayViewContext.Current.DisplayViewFileProvider = new PaperPackageDisplayViewFiles(dir);
             XsltDisplayViewContext.Current.XsltTransformEngine = SaxonTransformEngine.GetInstance();
             Console.WriteLine(new XsltItemDisplayView(new Item { SID = args[1] }).GetControl());
             return 0;
@@ -59,13 +63,14 @@ namespace BackEnd
 
         private static int PaperPageView(string[] args)
         {
-            TRPaper paper = TRPaper.LoadFromFSDirectory(args[0]);
+            string dir = DecryptPackageItems(args[0]);
+            TRPaper paper = TRPaper.LoadFromFSDirectory(dir);
             paper.PaperSNMapping = new PaperSNMapping(new STDSNMappingFactory().MakeSNMappings(paper));
-            var info = new FSTestingPaperPackageDirectoryInfo(args[0]);
+            var info = new FSTestingPaperPackageDirectoryInfo(dir);
             var page = (XsltPage)paper.PaperPage.GetPageSet().GetPageBySID(args[1]);
             page.Template = new FSXsltTestingPagePackageDirectory(info.GetPageDirPath(args[1])).ReadTemplateFile();
             var resources = new PaperPackagePageResources(paper, info);
-            XsltDisplayViewContext.Current.DisplayViewFileProvider = new PaperPackageDisplayViewFiles(args[0]);
+            XsltDisplayViewContext.Current.DisplayViewFileProvider = new PaperPackageDisplayViewFiles(dir);
             XsltDisplayViewContext.Current.DisplayViewLinkResourceProvider = resources;
             XsltDisplayViewContext.Current.DisplayViewReferenceResourceProvider = resources;
             XsltDisplayViewContext.Current.DefaultPageDisplayViewReplySerializer = new InvokeNotifyPageDisplayViewReplySerializer();
@@ -74,6 +79,20 @@ namespace BackEnd
             string html = File.ReadAllText((string)view.GetControl());
             if (args.Length > 2) File.WriteAllText(args[2], html); else Console.WriteLine(html);
             return 0;
+        }
+
+        /// <summary>
+        /// The full path of a paper package folder, after its items' encrypted files (written with the
+        /// DES key and vector of App.config) are decrypted beside them by 002's ProfileFileHelper.
+        /// </summary>
+        private static string DecryptPackageItems(string folder)
+        {
+            string dir = Path.GetFullPath(folder);
+            ProfileFileHelper.Crypt_DES_DefaultKey = TelleRio.Support.Functions.Security.DES.DefaultKey;
+            ProfileFileHelper.Crypt_DES_DefaultIV = TelleRio.Support.Functions.Security.DES.DefaultIV;
+            foreach (string itemDir in Directory.GetDirectories(Path.Combine(dir, "Items")))
+                ProfileFileHelper.DecryptFilesByDirPathWithDES(itemDir);
+            return dir;
         }
 
         /// <summary>
