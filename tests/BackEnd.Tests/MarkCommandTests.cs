@@ -55,7 +55,8 @@ namespace BackEnd.Tests
         public void Dispose() { Directory.Delete(dir, true); }
 
         /// <summary>
-        /// One section, items i1 and i2, each scored 1 when its interaction's answer equals "A".
+        /// One section, items i1 and i2 (sub-item si1, interaction iti1, …), each scored 1 when its
+        /// interaction's answer equals "A".
         /// </summary>
         private static TRPaper MakePaper()
         {
@@ -67,7 +68,12 @@ namespace BackEnd.Tests
             {
                 var set = new StaticItemSet("set" + sid, "集", 0, 1);
                 var item = new Item("01") { SID = sid, Code = sid };
-                foreach (var subItem in item.SubItems) subItem.ItemSID = sid;
+                foreach (var subItem in item.SubItems)
+                {
+                    subItem.ItemSID = sid;
+                    subItem.SID = "s" + sid;
+                    foreach (var interaction in subItem.Interactions) interaction.SID = "it" + sid;
+                }
                 set.AddItem(item);
                 pool.AddItemSet(set);
                 entries.Add(new KeyValuePair<string, IItemSet>("is" + sid, set));
@@ -121,11 +127,10 @@ namespace BackEnd.Tests
         }
 
         /// <summary>
-        /// Issue 13: the start's mark command on stores and a paper package made by hand, at the paths of
-        /// BackEnd's App.config (relative to the working folder): C1 answers both items right, C2 one.
+        /// Stores and a paper package made by hand, at the paths of BackEnd's App.config (relative to the
+        /// working folder): C1 answers both items right, C2 one.
         /// </summary>
-        [Fact]
-        public void MarkPrintsTheScoreOfEachCandidate()
+        private void MakeStoresAndPaper()
         {
             KeyValueConfigurationCollection settings = ConfigurationManager.OpenExeConfiguration(exe).AppSettings.Settings;
             TelleRio.Support.Functions.Security.DES.DefaultKey = settings["AnswerDESKey"].Value;
@@ -162,19 +167,51 @@ namespace BackEnd.Tests
             centralFactory.GetCBMMarkingTestingDAO().InsertMarkingTesting(new WELSAVIO_CBM_MARKING_TESTING { SID = "T1", NAME = "T", CODE = "T", TR_TESTING_SID = "T1" });
             centralFactory.GetCBMMarkingAssessmentDAO().InsertMarkingAssessment(new WELSAVIO_CBM_MARKING_ASSESSMENT { SID = "A1", NAME = "A", CODE = "A", TR_ASSESSMENT_SID = "A1", MK_TESTING = "T1" });
             new NCRECBMMKMetadataService().TransferMarkMetadataByAll(centralFactory, new EntLibSQLiteNCRECBMMKDAOFactory(NSQLiteDatabase.FormatConnectionString(At("CBMMarkingSQLiteFile"))));
+        }
 
-            var start = new ProcessStartInfo("mono", $"\"{exe}\" mark T1 A1") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true };
-            string output;
+        private string Run(string arguments)
+        {
+            var start = new ProcessStartInfo("mono", $"\"{exe}\" {arguments}") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
             using (Process process = Process.Start(start))
             {
-                output = process.StandardOutput.ReadToEnd();
+                string output = process.StandardOutput.ReadToEnd() + process.StandardError.ReadToEnd();
                 process.WaitForExit();
                 Assert.True(process.ExitCode == 0, output);
+                return output;
             }
+        }
+
+        /// <summary>
+        /// Issue 13: the start's mark command.
+        /// </summary>
+        [Fact]
+        public void MarkPrintsTheScoreOfEachCandidate()
+        {
+            MakeStoresAndPaper();
+
+            string output = Run("mark T1 A1");
 
             Assert.Contains("C1\tpaper p1\tscore 2", output);
             Assert.Contains("C2\tpaper p1\tscore 1", output);
             Assert.Contains("candidates marked: 2", output);
+        }
+
+        /// <summary>
+        /// Issue 19: candidate-stats of a marked candidate (its stored answers are read with App.config's
+        /// DES key) prints a line per question with its score.
+        /// </summary>
+        [Fact]
+        public void CandidateStatsPrintsEachQuestionOfAMarkedCandidate()
+        {
+            MakeStoresAndPaper();
+            Run("mark T1 A1");
+
+            string output = Run("candidate-stats C2 A1 T1 E1 papers");
+
+            Assert.Contains("paper p1", output);
+            Assert.Contains("已评分\t1\t", output);
+            Assert.Contains("已评分\t0\t", output);
+            Assert.Contains("questions 2, scored 1, not scored 1, score 1", output);
         }
     }
 }
