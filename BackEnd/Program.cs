@@ -73,9 +73,11 @@ namespace BackEnd
                 }
                 return args.Length == 0 ? 0 : 1;
             }
-            // the stored answers and question-bank items are encrypted with the DES key and vector of App.config
+            // the stored answers and the packages' item files are encrypted with the DES key and vector of App.config
             TelleRio.Support.Functions.Security.DES.DefaultKey = System.Configuration.ConfigurationManager.AppSettings["AnswerDESKey"];
             TelleRio.Support.Functions.Security.DES.DefaultIV = System.Configuration.ConfigurationManager.AppSettings["AnswerDESIV"];
+            TelleRio.Biz.Profile.ProfileFileHelper.Crypt_DES_DefaultKey = TelleRio.Support.Functions.Security.DES.DefaultKey;
+            TelleRio.Biz.Profile.ProfileFileHelper.Crypt_DES_DefaultIV = TelleRio.Support.Functions.Security.DES.DefaultIV;
             try
             {
                 return command.Run(args.Skip(1).ToArray());

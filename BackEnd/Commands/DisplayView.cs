@@ -88,8 +88,6 @@ namespace BackEnd
         private static string DecryptPackageItems(string folder)
         {
             string dir = Path.GetFullPath(folder);
-            ProfileFileHelper.Crypt_DES_DefaultKey = TelleRio.Support.Functions.Security.DES.DefaultKey;
-            ProfileFileHelper.Crypt_DES_DefaultIV = TelleRio.Support.Functions.Security.DES.DefaultIV;
             foreach (string itemDir in Directory.GetDirectories(Path.Combine(dir, "Items")))
                 ProfileFileHelper.DecryptFilesByDirPathWithDES(itemDir);
             return dir;

@@ -4,7 +4,6 @@ using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Xml;
-using TelleRio.Biz.Profile;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
 using TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite;
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
@@ -116,11 +115,6 @@ namespace BackEnd.Tests
             KeyValueConfigurationCollection settings = ConfigurationManager.OpenExeConfiguration(exe).AppSettings.Settings;
             string At(string key) => Path.Combine(dir, settings[key].Value);
             File.Copy(Path.Combine(dir, "qb.db"), Path.Combine(Directory.CreateDirectory(Path.Combine(At("TestingRunQBDataPackageCacheDir"), "T1")).FullName, "P1.db"));
-            // build-package loads the paper's items from their plain files
-            ProfileFileHelper.Crypt_DES_DefaultKey = settings["AnswerDESKey"].Value;
-            ProfileFileHelper.Crypt_DES_DefaultIV = settings["AnswerDESIV"].Value;
-            foreach (string itemDir in Directory.GetDirectories(Path.Combine(At("TestingRunPaperLookupDir"), "P1", "Items")))
-                ProfileFileHelper.DecryptFilesByDirPathWithDES(itemDir);
             using (Stream template = CBTDALEmbeddedResource.GetCBTDBFileTemplate())
             using (FileStream file = File.Create(At("CBTServerSQLiteFile")))
                 template.CopyTo(file);

@@ -2,12 +2,12 @@
  * Item package directory backed by the file system for XSLT items: the data, template and
  * sub-item template files named by FSXsltTestingItemPackageDirectoryInfo are read as whole text.
  * Where a file has only its encrypted copy (the name with _cryp, as paper package conversion writes
- * the item files), the copy is first decrypted beside it with the default DES key and vector.
+ * the item files), the directory's encrypted files are first decrypted beside them by 002's ProfileFileHelper.
  */
 using System.IO;
 using TelleRio.Biz.Contract.Directory.Common.Extends.FileSystem;
 using TelleRio.Biz.Contract.Directory.Testing.Package.Xslt;
-using TelleRio.Support.Functions.Security;
+using TelleRio.Biz.Profile;
 
 namespace TelleRio.Biz.Contract.Directory.Testing.Package.Extends.FileSystem.Xslt
 {
@@ -37,26 +37,26 @@ namespace TelleRio.Biz.Contract.Directory.Testing.Package.Extends.FileSystem.Xsl
             return this.DirectoryInfo;
         }
 
-        private static string ReadFileText(string filePath, string crypFilePath)
+        private string ReadItemFileText(string filePath)
         {
-            if (!File.Exists(filePath) && File.Exists(crypFilePath))
-                DES.DecryptToFileFromFile(crypFilePath, filePath, DES.DefaultKey, DES.DefaultIV);
+            if (!File.Exists(filePath))
+                ProfileFileHelper.DecryptFilesByDirPathWithDES(this.GetDirPath());
             return ReadFileText(filePath);
         }
 
         public string ReadDataFile()
         {
-            return ReadFileText(this.DirectoryInfo.GetDataFilePath(), this.DirectoryInfo.GetDataFilePathWithCryp());
+            return ReadItemFileText(this.DirectoryInfo.GetDataFilePath());
         }
 
         public string ReadTemplateFile()
         {
-            return ReadFileText(this.DirectoryInfo.GetTemplateFilePath(), this.DirectoryInfo.GetTemplateFilePathWithCryp());
+            return ReadItemFileText(this.DirectoryInfo.GetTemplateFilePath());
         }
 
         public string ReadSubItemTemplateFile(int subItemSeq)
         {
-            return ReadFileText(this.DirectoryInfo.GetSubItemTemplateFilePath(subItemSeq), this.DirectoryInfo.GetSubItemTemplateFilePathWithCryp(subItemSeq));
+            return ReadItemFileText(this.DirectoryInfo.GetSubItemTemplateFilePath(subItemSeq));
         }
     }
 }
