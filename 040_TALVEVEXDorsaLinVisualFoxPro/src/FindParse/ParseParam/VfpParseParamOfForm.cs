@@ -258,7 +258,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
 
                     return rtnKsAnswer;
                 case VfpFormEnum.ChkOpenForm:
-                    FoxServer.FoxApplication oppApp = (FoxServer.FoxApplication)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("008B6010-1F3D-11D1-B0C8-00A0C9055D74")));
+                    FoxServer.FoxApplication oppApp = new FoxServer.FoxApplication();
                     try
                     {
                         oppApp.DoCmd("USE \"" + vfpFile + "\"");
@@ -284,7 +284,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                 case VfpFormEnum.ChkBzForm_BtnType:
                 case VfpFormEnum.ChkBzForm_Sort:
                 case VfpFormEnum.ChkBzForm_Title:
-                    oppApp = (FoxServer.FoxApplication)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("008B6010-1F3D-11D1-B0C8-00A0C9055D74")));
+                    oppApp = new FoxServer.FoxApplication();
                     try
                     {
                         oppApp.DoCmd("USE \"" + vfpFile + "\"");
@@ -451,7 +451,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
             errMsg = string.Empty;
             
 
-            FoxServer.FoxApplication oAppObj = (FoxServer.FoxApplication)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("008B6010-1F3D-11D1-B0C8-00A0C9055D74")));
+            FoxServer.FoxApplication oAppObj = new FoxServer.FoxApplication();
             try
             {
                 oAppObj.DoCmd("USE \"" + vfpFile + "\"");
