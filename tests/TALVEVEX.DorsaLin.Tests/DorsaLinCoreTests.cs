@@ -130,13 +130,15 @@ namespace TALVEVEX.DorsaLin.Tests
         }
 
         [Fact]
-        public void ScoringXmlEncryptionRoundTrips()
+        public void ScoringXmlEncryptionRoundTripsUnderAFolderWithCapitals()
         {
-            string src = Path.Combine(dir, "src.xml");
+            string rules = Directory.CreateDirectory(Path.Combine(dir, "Rules")).FullName;
+            string src = Path.Combine(rules, "Src.XML");
             File.WriteAllText(src, "<QuestItem QuestCode='1'><File FileName='a.txt'/></QuestItem>");
-            SysUtils.EncryptOfWelsavioScoringXmlFile(src, dir, "enc.xml");
-            Assert.Contains("CipherData", File.ReadAllText(Path.Combine(dir, "enc.xml")));
-            XmlDocument doc = SysUtils.DecryptOfWelsavioScoringXmlFile(Path.Combine(dir, "enc.xml"));
+            SysUtils.EncryptOfWelsavioScoringFile(src, rules, "Enc.xml");
+            Assert.Contains("CipherData", File.ReadAllText(Path.Combine(rules, "Enc.xml")));
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(SysUtils.DecryptOfWelsavioScoringFile(Path.Combine(rules, "Enc.xml")));
             Assert.Equal("a.txt", ((XmlElement)doc.SelectSingleNode("QuestItem/File")).GetAttribute("FileName"));
         }
 

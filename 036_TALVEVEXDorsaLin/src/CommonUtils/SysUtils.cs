@@ -140,12 +140,11 @@ namespace TALVEVEX.DorsaLin.CommonUtils
             if (encoding == null)
                 encoding = Encoding.UTF8;
 
-            srcFullFilePath = srcFullFilePath.ToLower();
-            if(srcFullFilePath.EndsWith(".xml"))
+            if(srcFullFilePath.ToLower().EndsWith(".xml"))
             {
                 EncryptOfWelsavioScoringXmlFile(srcFullFilePath,destPath,targetFileName);
             }
-            else if(srcFullFilePath.EndsWith(".ini"))
+            else if(srcFullFilePath.ToLower().EndsWith(".ini"))
             {
                 EncryptOfWelsavioScoringFileStub(srcFullFilePath,destPath,targetFileName,encoding);
             }
@@ -157,13 +156,12 @@ namespace TALVEVEX.DorsaLin.CommonUtils
             if(encoding == null)
                 encoding = Encoding.UTF8;
 
-            srcFullFilePath = srcFullFilePath.ToLower();
-            if(srcFullFilePath.EndsWith(".xml"))
+            if(srcFullFilePath.ToLower().EndsWith(".xml"))
             {
                 XmlDocument xmldoc = DecryptOfWelsavioScoringXmlFile(srcFullFilePath,0);
                 return xmldoc.OuterXml;
             }
-            else if(srcFullFilePath.EndsWith(".ini"))
+            else if(srcFullFilePath.ToLower().EndsWith(".ini"))
             {
                 return DecryptOfWelsavioScoringFileStub(srcFullFilePath,encoding);
             }
