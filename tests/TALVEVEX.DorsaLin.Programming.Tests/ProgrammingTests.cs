@@ -49,6 +49,17 @@ namespace TALVEVEX.DorsaLin.Programming.Tests
             Assert.Contains("for(i=1;i<=10;i+=1)", desc);
         }
 
+        [Fact]
+        public void VBFileCompareScoresIdenticalFilesFull()
+        {
+            File.WriteAllText(Path.Combine(dir, "Std.frm"), "Text1.Text = \"Hello\"\r\n");
+            string desc, point = Point("ProgText", 5, "PropKey='FileCompare' SysStdFile='Std.frm' MatchType='97'", "<StdAnswer><Value>True</Value></StdAnswer>");
+            File.WriteAllText(Path.Combine(dir, "Form1.frm"), "Text1.Text = \"Hello\"\r\n");
+            Assert.Equal(5, Score("VB", "Form1.frm", point, out desc));
+            File.WriteAllText(Path.Combine(dir, "Form1.frm"), "Text1.Text = \"Bye\"\r\n");
+            Assert.Equal(0, Score("VB", "Form1.frm", point, out desc));
+        }
+
         [Theory]
         [InlineData("#{+i~1}!;", "i++;|++i;|i+=1;|i=i+1;|i=1+i;")]
         [InlineData("#{-n~2}!", "n-=2|n=n-2|n=-2+n")]

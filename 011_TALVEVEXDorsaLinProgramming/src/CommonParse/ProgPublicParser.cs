@@ -915,15 +915,15 @@ namespace TALVEVEX.DorsaLin.Programming.CommonParse
 		/// <returns></returns>
 		public string FileCompare(string AnalyticalContent, string ComparefileContent, string MatchType)
 		{
-			AnalyticalContent = AnalyticalContent.Replace(" ", "");
+			AnalyticalContent = AnalyticalContent.Replace(" ", "").ToUpper();
 			ComparefileContent = ComparefileContent.Replace(" ", "");
 			string Result = "False";
 			switch (MatchType)
 			{
 				case "97":
-					// Spaces are removed first, then the first file is compared case-sensitively
-					// with the upper-cased second file, giving "True" or "False". The "97" case
-					// and the default case do the same comparison.
+					// Spaces are removed first, then both files are compared upper-cased (so case
+					// is ignored), giving "True" or "False". The "97" case and the default case do
+					// the same comparison.
 					Result = AnalyticalContent.Equals(ComparefileContent.ToUpper()).ToString();
 					break;
 				default:

@@ -78,12 +78,9 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
             else if (this.PropKey == "FileCompare")
             {
                 {
-                    // The standard file is looked for in the answer file's folder, keeping
-                    // everything up to and including the last backslash, e.g. "a\\b\\Form1.frm"
-                    // gives "a\\b\\" + SysStdFile; a path without a backslash gives an empty
-                    // prefix.
-                    string targetProjPath = obj.ToString().Substring(0, obj.ToString().LastIndexOf("\\") + 1);
-                    string FileCompare_abs = targetProjPath + this.SysStdFile;
+                    // The standard file is looked for in the answer file's folder; a path without a
+                    // folder gives the bare SysStdFile.
+                    string FileCompare_abs = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(obj.ToString()), this.SysStdFile);
                     string srcStrOfStd;
                     // Any exception while reading the standard file or comparing ends in an empty
                     // answer whose ErrInfo names the expected file path.
