@@ -110,6 +110,18 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Tests
             Assert.Equal(new[] { "1.1.1", "1.1.2" }, Papers.ItemSIDs(loaded.Extracting()));
         }
 
+        [Fact]
+        public void PoliciesMadeFromThePaperSaveToXmlAndLoadBack()
+        {
+            TRPaper paper = Papers.Make(2, 1, 2);
+            foreach (TRPaperExtractPolicy policy in new[] { TRPaperExtractPolicy.MakeFromTRPaper(paper), TRPaperExtractPolicy.MakeFromTRPaperWithSeq(paper) })
+            {
+                TRPaperExtractPolicy loaded = TRPaperExtractPolicy.LoadFromXml(TRPaperExtractPolicy.SaveToXml(policy));
+                Assert.Equal(TRPaperExtractPolicy.SaveToXml(policy), TRPaperExtractPolicy.SaveToXml(loaded));
+                Assert.True(loaded.GetTRSectionExtractPolicyBySeq(2).SectionRefer.MatchRefer(policy.GetTRSectionExtractPolicyBySeq(2).SectionRefer));
+            }
+        }
+
         [Theory]
         [InlineData(TRSectionPIGPickMode.MinCountThenRandom, 3)]
         [InlineData(TRSectionPIGPickMode.Random, 1)]

@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 using TelleRio.Infrastructure.DataType;
 
 namespace TelleRio.Biz.Model.Paper.Struct.Section.Refer
@@ -6,6 +7,8 @@ namespace TelleRio.Biz.Model.Paper.Struct.Section.Refer
     /// <summary>
     /// 节结构引用基类
     /// </summary>
+    [XmlInclude(typeof(SectionStructIdentifierRefer))]
+    [XmlInclude(typeof(SectionStructSeqRefer))]
     public abstract class SectionStructReferBase : ISectionStructRefer
     {
         public abstract SectionStruct GetReferSectionStruct(ISectionStructCollection sectionStructs);
@@ -18,6 +21,10 @@ namespace TelleRio.Biz.Model.Paper.Struct.Section.Refer
     /// </summary>
     public class SectionStructIdentifierRefer : SectionStructReferBase
     {
+        public SectionStructIdentifierRefer()
+        {
+        }
+
         public SectionStructIdentifierRefer(string sectionStructSID)
         {
             this.SectionStructSID = sectionStructSID;

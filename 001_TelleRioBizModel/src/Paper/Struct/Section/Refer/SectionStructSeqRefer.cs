@@ -7,6 +7,10 @@ namespace TelleRio.Biz.Model.Paper.Struct.Section.Refer
     /// </summary>
     public class SectionStructSeqRefer : SectionStructReferBase
     {
+        public SectionStructSeqRefer()
+        {
+        }
+
         public SectionStructSeqRefer(int seq)
         {
             this.Seq = seq;
