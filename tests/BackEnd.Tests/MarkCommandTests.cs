@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
-using System.Diagnostics;
 using System.IO;
 using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite;
 using TALVEVEX.WELSAVIO.CBM.DAL.Entity;
@@ -47,13 +46,8 @@ using Item = TelleRio.Biz.Model.Item.Item;
 
 namespace BackEnd.Tests
 {
-    public class MarkCommandTests : IDisposable
+    public class MarkCommandTests : CommandTestBase
     {
-        private readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "mark_cmd_" + Guid.NewGuid().ToString("N"))).FullName;
-        private readonly string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BackEnd.exe");
-
-        public void Dispose() { Directory.Delete(dir, true); }
-
         /// <summary>
         /// One section, items i1 and i2 (sub-item si1, interaction iti1, …), each scored 1 when its
         /// interaction's answer equals "A".
@@ -167,17 +161,6 @@ namespace BackEnd.Tests
             new NCRECBMMKMetadataService().TransferMarkMetadataByAll(centralFactory, new EntLibSQLiteNCRECBMMKDAOFactory(NSQLiteDatabase.FormatConnectionString(At("CBMMarkingSQLiteFile"))));
         }
 
-        private string Run(string arguments)
-        {
-            var start = new ProcessStartInfo("mono", $"\"{exe}\" {arguments}") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-            using (Process process = Process.Start(start))
-            {
-                string output = process.StandardOutput.ReadToEnd() + process.StandardError.ReadToEnd();
-                process.WaitForExit();
-                Assert.True(process.ExitCode == 0, output);
-                return output;
-            }
-        }
 
         /// <summary>
         /// Issue 13: the start's mark command.

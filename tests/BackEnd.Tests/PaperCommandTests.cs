@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
-using System.Diagnostics;
 using System.IO;
 using System.Xml;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
@@ -23,13 +22,8 @@ namespace BackEnd.Tests
     /// question-bank data package made by hand (paper P1: choice item I1 in section S1 on page PG1,
     /// I2 in S2 on PG2, division P1), run in a folder with the relative paths of BackEnd's App.config.
     /// </summary>
-    public class PaperCommandTests : IDisposable
+    public class PaperCommandTests : CommandTestBase
     {
-        private readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "paper_cmd_" + Guid.NewGuid().ToString("N"))).FullName;
-        private readonly string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BackEnd.exe");
-
-        public void Dispose() { Directory.Delete(dir, true); }
-
         public PaperCommandTests()
         {
             const string D = "P1";
@@ -65,17 +59,6 @@ namespace BackEnd.Tests
             Assert.Contains("paper P1 Paper one: 2 items, 2 sections", Run("generate-paper qb.db P1 papers P1"));
         }
 
-        private string Run(string arguments)
-        {
-            var start = new ProcessStartInfo("mono", $"\"{exe}\" {arguments}") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-            using (Process process = Process.Start(start))
-            {
-                string output = process.StandardOutput.ReadToEnd() + process.StandardError.ReadToEnd();
-                process.WaitForExit();
-                Assert.True(process.ExitCode == 0, output);
-                return output;
-            }
-        }
 
         /// <summary>
         /// The items go into the package only encrypted, and each page template loads as the XML its

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data.SQLite;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Threading;
@@ -22,14 +21,9 @@ using Xunit;
 
 namespace BackEnd.Tests
 {
-    public class ReviewMarkCommandTests : IDisposable
+    public class ReviewMarkCommandTests : CommandTestBase
     {
         private const string Div = "rv_tr_Paper1_li";
-        private readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "rvmark_cmd_" + Guid.NewGuid().ToString("N"))).FullName;
-        private readonly string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BackEnd.exe");
-
-        public void Dispose() { SQLiteConnection.ClearAllPools(); Directory.Delete(dir, true); }
-
         private static void Exec(string file, string sql, params object[] values)
         {
             using (var connection = new SQLiteConnection(NSQLiteDatabase.FormatConnectionString(file)))
@@ -108,13 +102,7 @@ namespace BackEnd.Tests
                     request.Response.OutputStream.Write(data, 0, data.Length);
                     request.Response.Close();
                 }) { IsBackground = true }.Start();
-                var start = new ProcessStartInfo("mono", $"\"{exe}\" review-mark P1 li pw B") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true };
-                using (Process process = Process.Start(start))
-                {
-                    output = process.StandardOutput.ReadToEnd();
-                    process.WaitForExit();
-                    Assert.True(process.ExitCode == 0, output);
-                }
+                output = Run("review-mark P1 li pw B");
             }
 
             Assert.Contains("sitting of P1: candidate rv_cand_li", output);
