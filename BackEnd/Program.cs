@@ -47,7 +47,7 @@ namespace BackEnd
             new Command { Name = "bmk-check", Usage = "<testing SID> [province code] [store db|config]", Description = "check the testing's registration list (WELSAVIO_BMK) against its reference list (WELSAVIO_BMK_CHECK) and print the missing, extra and differing counts per province (per center with a province)", Run = BmkCheck },
             new Command { Name = "biz-resource", Usage = "<assessment code>", Description = "print the WELSAVIO business metadata entry, instruction and requirement of an assessment code and the size of its instruction image", Run = BizResource },
             new Command { Name = "package-item-view", Usage = "<paper package folder> <item SID>", Description = "render one item of a paper package (Items/<item SID>/ItemTemplate.xsl over Item.xml) through the XSLT item view and print the HTML", Run = PackageItemView },
-            new Command { Name = "resources", Usage = "", Description = "register the resource families of resourceConfigSection (App.config) and list them by category", Run = ResourceFamilies },
+            new Command { Name = "resources", Usage = "", Description = "list by category the resource families that the start registers from resourceConfigSection (App.config)", Run = ResourceFamilies },
             new Command { Name = "item-view", Usage = "<item.xml>", Description = "render an item (item XML) to HTML through its XSL template and print the HTML", Run = ItemView },
             new Command { Name = "score", Usage = "<engine: programming|oan|mysql|access|vfp|office|wps> <scoring.xml> <answer folder> [resource folder]", Description = "score an answer folder with a DorsaLin engine and print each scoring point and the total", Run = Score },
             new Command { Name = "codes", Usage = "nation|education|occupation|idtype [code]", Description = "list a reference code list (Chinese and English names), or look one entry up by its code", Run = CodeList },
@@ -78,6 +78,8 @@ namespace BackEnd
             TelleRio.Support.Functions.Security.DES.DefaultIV = System.Configuration.ConfigurationManager.AppSettings["AnswerDESIV"];
             TelleRio.Biz.Profile.ProfileFileHelper.Crypt_DES_DefaultKey = TelleRio.Support.Functions.Security.DES.DefaultKey;
             TelleRio.Biz.Profile.ProfileFileHelper.Crypt_DES_DefaultIV = TelleRio.Support.Functions.Security.DES.DefaultIV;
+            // the resource families that papers' resources and timelines name
+            TelleRio.Biz.Model.Resource.Config.ResourceConfigSection.Init((TelleRio.Biz.Model.Resource.Config.ResourceConfigSection)System.Configuration.ConfigurationManager.GetSection(TelleRio.Biz.Model.Resource.Config.ResourceConfigSection.CONFIG_SECTION_NAME));
             try
             {
                 return command.Run(args.Skip(1).ToArray());

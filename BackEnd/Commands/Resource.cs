@@ -1,13 +1,11 @@
 /*
- * Command of 001 Biz.Model resources: register the resource families from the
- * resourceConfigSection of App.config and list them by category.
+ * Command of 001 Biz.Model resources: list by category the resource families that the start
+ * registers from the resourceConfigSection of App.config.
  */
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Linq;
 using TelleRio.Biz.Model.Resource;
-using TelleRio.Biz.Model.Resource.Config;
 
 namespace BackEnd
 {
@@ -15,7 +13,6 @@ namespace BackEnd
     {
         private static int ResourceFamilies(string[] args)
         {
-            ResourceConfigSection.Init((ResourceConfigSection)ConfigurationManager.GetSection(ResourceConfigSection.CONFIG_SECTION_NAME));
             var categories = new Dictionary<string, IEnumerable<ResourceFamily>>
             {
                 { "familys", ResourceFamily.Familys }, { "downloads", ResourceFamily.Downloads }, { "audioCaptures", ResourceFamily.AudioCaptures },

@@ -10,7 +10,6 @@ using System.IO;
 using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite;
 using TALVEVEX.WELSAVIO.CBM.Model.Marking;
 using TALVEVEX.WELSAVIO.CBT.Review.BLL;
-using TelleRio.Biz.Model.Resource.Config;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
 using TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite;
 using TelleRio.SubSystem.CBT.Review.Contract.Directory;
@@ -73,12 +72,11 @@ namespace BackEnd
             if (ChooseReviewPaper(args) == null)
                 return 1;
             InitReviewBLL();
-            // the host's part of a sitting: the review's CBT folders and candidate folders, the data package name and the resource families
+            // the host's part of a sitting: the review's CBT folders and candidate folders and the data package name
             string dir = Path.GetFullPath(ConfigurationManager.AppSettings["ReviewCBTDir"]);
             TRDirectoryContext.Current.CBTDirectory = RVFSCBTDirectory.CreateDirectoryWithCBT(dir);
             TRCandidateFolder._DefaultTRCFSpaceDirPath = dir;
             TRPackageContext.Current.DataPackageName = ((PackageConfigSection)ConfigurationManager.GetSection(PackageConfigSection.CONFIG_SECTION_NAME)).Package.Packaging.DataPackageDivide.DataPackageName;
-            ResourceConfigSection.Init((ResourceConfigSection)ConfigurationManager.GetSection(ResourceConfigSection.CONFIG_SECTION_NAME));
             Directory.CreateDirectory(ConfigurationManager.AppSettings["ReviewPaperPackageV2Dir"]);
             NCRERVBLL.GetRVTestingBLLService().InitTesting(false);
 

@@ -3,6 +3,11 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Xml;
+using TelleRio.Biz.Contract.Directory.Testing.Package.Extends.FileSystem;
+using TelleRio.Biz.Model.Paper.Timeline;
+using TelleRio.Biz.Model.Resource.Config;
+using TelleRio.Biz.Profile;
+using TelleRio.Infrastructure.DataType;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
 using TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite;
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
@@ -53,6 +58,12 @@ namespace BackEnd.Tests
                 qb.GetCBTQBInteractionDAO().InsertInteractions(new[] { new CBT_QB_INTERACTION("IT" + n, 1, "SI" + n, D) });
                 qb.GetCBTQBChoiceInteractionDAO().InsertChoiceInteractions(new[] { new CBT_QB_CHOICE_INTERACTION { SID = "IT" + n, MAX_CHOICES = 1, COLUMN_COUNT = 1, BODY = "<SimpleChoice SID='A' Fixed='false'>yes</SimpleChoice><SimpleChoice SID='B' Fixed='false'>no</SimpleChoice>", DIV_VAL = D } });
             }
+            // a custom timing line over pages 1 to 3 that plays video V1 after 2 s
+            qb.GetCBTQBTimingLineDAO().InsertTimingLines(new[] { new CBT_QB_TIMING_LINE("TL", "P1", D) });
+            qb.GetCBTQBTLCustomDAO().InsertTLCustoms(new[] { new CBT_QB_TL_CUSTOM("TL", "Listening", 1, 3, D) });
+            qb.GetCBTQBPaperResourceDAO().InsertPaperResources(new[] { new CBT_QB_PAPER_RESOURCE("V1", new byte[] { 7 }, ".mp4", "P1", "clip.mp4", DateTime.Now, 1, D) });
+            qb.GetCBTQBPRPlayDAO().InsertPRPlays(new[] { new CBT_QB_PR_PLAY { SID = "V1", DELAY_SECONDS = 2, TIMING_LINE_SID = "TL", DIV_VAL = D } });
+            qb.GetCBTQBPRPlayVideoDAO().InsertPRPlayVideos(new[] { new CBT_QB_PR_PLAY_VIDEO("V1", 0, D) });
             qb.GetCBTQBItemResourceDAO().InsertItemResources(new[] { new CBT_QB_ITEM_RESOURCE { SID = "R1", ITEM_SID = "I1", SUBITEM_SID = "SI1", NAME = "r", TYPE_VALUE = 0, EXTENSION = ".png", DATA = new byte[] { 1, 2 }, SIZE = 2, CREATE_DATE = DateTime.Now, DIV_VAL = D } });
 
             // the paper package under App.config's lookup folder, where build-package reads it
@@ -71,6 +82,24 @@ namespace BackEnd.Tests
             Assert.Equal(new[] { Path.Combine(package, "Items", "I1", "Item.xml_cryp") }, Directory.GetFiles(Path.Combine(package, "Items", "I1"), "Item.xml*"));
             foreach (string page in new[] { "PG1", "PG2" })
                 new XmlDocument().Load(Path.Combine(package, "Pages", page, "PageTemplate.xsl"));
+        }
+
+        /// <summary>
+        /// The custom timing line covers the paper's two pages (its range ends past them) and plays its
+        /// video, written to the package's resources, with its delay.
+        /// </summary>
+        [Fact]
+        public void GeneratePaperWritesTheCustomTimingLineWithItsPlayResource()
+        {
+            ResourceConfigSection.Init((ResourceConfigSection)ConfigurationManager.OpenExeConfiguration(exe).GetSection(ResourceConfigSection.CONFIG_SECTION_NAME));
+            var package = new FSTestingPaperPackageDirectoryInfo(Path.Combine(dir, "papers", "P1"));
+            Timeline timeline = Assert.Single(ProfileFacade.LoadPaperTimelineFromFile(package.GetPaperTimelineProfilePath()).Timelines);
+            Assert.True(timeline.GetPageCount() == 2 && timeline.ContainsPage("PG1") && timeline.ContainsPage("PG2"));
+            ITimelineResource video = Assert.Single(timeline.EnumTimelineResources());
+            Assert.Equal("V1.mp4", video.GetTimelineResourceName());
+            Assert.Equal("06", video.GetTimelineResourceFamily().Code);
+            Assert.Equal(2, TimeValue.ToTimeSpan(video.GetTimelineResourceDelay()).TotalSeconds);
+            Assert.Equal(new byte[] { 7 }, File.ReadAllBytes(Path.Combine(package.GetResourcesDirPath(), "V1.mp4")));
         }
 
         [Fact]

@@ -4,6 +4,7 @@ using System.Configuration;
 using System.Data.SQLite;
 using System.IO;
 using System.Net;
+using System.Text;
 using System.Threading;
 using TelleRio.Biz.Model.Mark.Answer.Extends;
 using TelleRio.Biz.Model.Mark.Coefficient;
@@ -38,7 +39,7 @@ namespace BackEnd.Tests
 
         /// <summary>
         /// The question-bank package of Paper1: one page over choice items I1 and I2, right when answered
-        /// B and C.
+        /// B and C; the page's private timing line plays WAV resource R1 (a second of silence).
         /// </summary>
         private static void MakePaperPackage(string file)
         {
@@ -71,11 +72,24 @@ namespace BackEnd.Tests
                 standard.MarkRules.Add(rule);
                 Exec(file, "insert into CBT_QB_ITEM_MARKS values(@p0,@p1,@p2,@p3,@p4,@p5)", "M" + i, "I" + i, null, null, ProfileFacade.SaveMarkStandardListToString(new List<MarkStandardBase> { standard }), Div);
             }
+            var wav = new MemoryStream();
+            using (var writer = new BinaryWriter(wav))
+            {
+                writer.Write(Encoding.ASCII.GetBytes("RIFF")); writer.Write(36 + 8000); writer.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+                writer.Write(16); writer.Write((short)1); writer.Write((short)1); writer.Write(8000); writer.Write(8000); writer.Write((short)1); writer.Write((short)8);
+                writer.Write(Encoding.ASCII.GetBytes("data")); writer.Write(8000); writer.Write(new byte[8000]);
+            }
+            Exec(file, "insert into CBT_QB_PAPE_RESS values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7)", "R1", wav.ToArray(), ".wav", "P1", "silence.wav", DateTime.Now, 8044, Div);
+            Exec(file, "insert into CBT_QB_PR_PLAYS values(@p0,@p1,@p2,@p3,@p4)", "R1", 0, "TL1", null, Div);
+            Exec(file, "insert into CBT_QB_PR_PLAY_AUDIS values(@p0,@p1)", "R1", Div);
+            Exec(file, "insert into CBT_QB_TIMG_LINES values(@p0,@p1,@p2)", "TL1", "P1", Div);
+            Exec(file, "insert into CBT_QB_TL_PAGE_PRIVS values(@p0,@p1,@p2)", "TL1", "PG1", Div);
         }
 
         /// <summary>
         /// Issue 20: review-mark starts reviewer li's sitting of Paper1 through 029 on the SQLite stores (the
-        /// package served at ReviewPaperPackageV2Url), answers both items B and prints the paper's score.
+        /// package served at ReviewPaperPackageV2Url), plays the page's timeline, answers both items B and
+        /// prints the paper's score.
         /// </summary>
         [Fact]
         public void ReviewMarkPrintsTheScoreOfTheSitting()
@@ -105,6 +119,7 @@ namespace BackEnd.Tests
                 output = Run("review-mark P1 li pw B");
             }
 
+            Assert.Contains("timeline R1.wav: position 0.0 / 1.0 s", output);
             Assert.Contains("sitting of P1: candidate rv_cand_li", output);
             Assert.Contains("paper rv_mk_Paper1_li\tscore 1", output);
         }

@@ -37,6 +37,7 @@ using TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity;
 using TelleRio.SubSystem.CBT.QB.Exchange.Domain;
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using Paper = TelleRio.SubSystem.CBT.QB.Exchange.Domain.Paper;
@@ -186,10 +187,79 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
             }
             #endregion
 
+            LoadPaperResourcesAndTimingLines(cbtQBDAOFactory, paper, divVal);
+
             // The setting object is deserialized only after all pages and pools are loaded.
             // Callers read Setting from the returned paper.
             paper.Setting = TelleRio.SubSystem.CBT.QB.Exchange.Domain.PaperSetting.Deserialize(paper.SettingXml);
             return paper;
+        }
+
+        /// <summary>
+        /// 加载试卷资源与时间线：卷资源按其图片、播放（音频、视频）记录成为相应的资源，
+        /// 定制或页私有时间线带上其播放资源。时间线与播放记录不按试卷装载，故读出划分的记录，取本卷的。
+        /// </summary>
+        internal static void LoadPaperResourcesAndTimingLines(ICBTQBDAOFactory cbtQBDAOFactory, QB.Exchange.Domain.Paper paper, string divVal) {
+            HashSet<string> images, audios, videos;
+            using(IDataReader reader = cbtQBDAOFactory.GetCBTQBPRImageDAO().ExportPRImageRecordsByDivVal(divVal)) {
+                images = new HashSet<string>(CBT_QB_PR_IMAGE.MakeAllFromDataReader(reader).Select(x => x.SID));
+            }
+            using(IDataReader reader = cbtQBDAOFactory.GetCBTQBPRPlayAudioDAO().ExportPRPlayAudioRecordsByDivVal(divVal)) {
+                audios = new HashSet<string>(CBT_QB_PR_PLAY_AUDIO.MakeAllFromDataReader(reader).Select(x => x.SID));
+            }
+            using(IDataReader reader = cbtQBDAOFactory.GetCBTQBPRPlayVideoDAO().ExportPRPlayVideoRecordsByDivVal(divVal)) {
+                videos = new HashSet<string>(CBT_QB_PR_PLAY_VIDEO.MakeAllFromDataReader(reader).Select(x => x.SID));
+            }
+            Dictionary<string, CBT_QB_PR_PLAY> plays;
+            using(IDataReader reader = cbtQBDAOFactory.GetCBTQBPRPlayDAO().ExportPRPlayRecordsByDivVal(divVal)) {
+                plays = CBT_QB_PR_PLAY.MakeAllFromDataReader(reader).ToDictionary(x => x.SID);
+            }
+            foreach(CBT_QB_PAPER_RESOURCE cbt_qb_resource in cbtQBDAOFactory.GetCBTQBPaperResourceDAO().LoadPaperResourcesByPaperSID(paper.SID, divVal)) {
+                PaperResource resource = images.Contains(cbt_qb_resource.SID) ? new PaperImage() : new PaperResource();
+                CBT_QB_PR_PLAY cbt_qb_play;
+                if(plays.TryGetValue(cbt_qb_resource.SID, out cbt_qb_play)) {
+                    PaperPlayResource playResource = audios.Contains(cbt_qb_play.SID) ? new PaperPlayAudio()
+                        : videos.Contains(cbt_qb_play.SID) ? new PaperPlayVideo() : new PaperPlayResource();
+                    playResource.TimingLineSID = cbt_qb_play.TIMING_LINE_SID;
+                    playResource.DelaySeconds = cbt_qb_play.DELAY_SECONDS;
+                    resource = playResource;
+                }
+                resource.SID = cbt_qb_resource.SID;
+                resource.Name = cbt_qb_resource.NAME;
+                resource.Extension = cbt_qb_resource.EXTENSION;
+                resource.Data = cbt_qb_resource.DATA;
+                resource.CreateDate = cbt_qb_resource.CREATE_DATE;
+                resource.Size = cbt_qb_resource.SIZE;
+                resource.PaperSID = cbt_qb_resource.PAPER_SID;
+                paper.Resources.Add(resource);
+            }
+
+            Dictionary<string, CBT_QB_TL_CUSTOM> customs;
+            Dictionary<string, CBT_QB_TL_PAGE_PRIVATE> pagePrivates;
+            using(IDataReader reader = cbtQBDAOFactory.GetCBTQBTLCustomDAO().ExportTLCustomRecordsByDivVal(divVal)) {
+                customs = CBT_QB_TL_CUSTOM.MakeAllFromDataReader(reader).ToDictionary(x => x.SID);
+            }
+            using(IDataReader reader = cbtQBDAOFactory.GetCBTQBTLPagePrivateDAO().ExportTLPagePrivateRecordsByDivVal(divVal)) {
+                pagePrivates = CBT_QB_TL_PAGE_PRIVATE.MakeAllFromDataReader(reader).ToDictionary(x => x.SID);
+            }
+            using(IDataReader reader = cbtQBDAOFactory.GetCBTQBTimingLineDAO().ExportTimingLineRecordsByDivVal(divVal)) {
+                foreach(CBT_QB_TIMING_LINE cbt_qb_timingLine in CBT_QB_TIMING_LINE.MakeAllFromDataReader(reader).Where(x => x.PAPER_SID == paper.SID)) {
+                    TimingLine timingLine = new TimingLine();
+                    CBT_QB_TL_CUSTOM cbt_qb_custom;
+                    CBT_QB_TL_PAGE_PRIVATE cbt_qb_pagePrivate;
+                    if(customs.TryGetValue(cbt_qb_timingLine.SID, out cbt_qb_custom)) {
+                        timingLine = new CustomTimingLine { Name = cbt_qb_custom.NAME, StartPageSeq = cbt_qb_custom.START_PAGE_SEQ, EndPageSeq = cbt_qb_custom.END_PAGE_SEQ };
+                    } else if(pagePrivates.TryGetValue(cbt_qb_timingLine.SID, out cbt_qb_pagePrivate)) {
+                        timingLine = new PagePrivateTimingLine { PageSID = cbt_qb_pagePrivate.PAGE_SID };
+                    }
+                    timingLine.SID = cbt_qb_timingLine.SID;
+                    timingLine.PaperSID = cbt_qb_timingLine.PAPER_SID;
+                    foreach(PaperPlayResource playResource in paper.Resources.OfType<PaperPlayResource>().Where(x => x.TimingLineSID == timingLine.SID)) {
+                        timingLine.PlayResources.Add(playResource);
+                    }
+                    paper.TimingLines.Add(timingLine);
+                }
+            }
         }
         #endregion
 

@@ -103,6 +103,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
              * 3）试卷元件池
              * 4）试卷元件引用关系
              * 5）试卷页
+             * 6）试卷资源与时间线
              */
             /* 1.1.加载试卷基本数据 */
             var qb_paperDAO = cbtQBDAOFactory.GetCBTQBPaperDAO();
@@ -181,6 +182,9 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
                 qbdm_page.ZoneCount = qb_page.ZONE_COUNT;
                 qbdm_paper.Pages.Add(qbdm_page);
             }
+
+            /* 1.5.加载试卷资源与时间线 */
+            QBDPPaperPackageConvertService.LoadPaperResourcesAndTimingLines(cbtQBDAOFactory, qbdm_paper, divVal);
 
             // The paper setting is deserialized last. Later steps depend on its Structure,
             // SectionPartRelationShips, SectionPartSheets and SN parts.
