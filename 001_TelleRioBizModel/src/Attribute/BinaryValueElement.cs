@@ -97,6 +97,8 @@ namespace TelleRio.Biz.Model.Attribute {
             // The array is cloned so that later edits to either element's bytes do not show up in
             // the other.
             ele.Value = (Value==null)?null:(byte[])(Value.Clone());
+            ele.TempFilePath = TempFilePath;
+            ele.ExtName = ExtName;
             // Sub-elements are cloned recursively, so the copy owns its own children.
             foreach (IAttributeValueElement ele2 in SubValueElements)
             {
@@ -107,12 +109,12 @@ namespace TelleRio.Biz.Model.Attribute {
 
         public override string ToString()
         {
-            // A null Value yields an empty string. Otherwise the text embeds Size, which is a byte
-            // count even though the label reads KB.
+            // A null Value yields an empty string. Otherwise the text embeds Size converted from
+            // bytes to KB.
             if (Value == null)
                 return String.Empty;
             else
-                return "文件大小:"+Size+"KB";
+                return "文件大小:"+(Size/1024.0).ToString("0.##")+"KB";
         }
     }
 }
