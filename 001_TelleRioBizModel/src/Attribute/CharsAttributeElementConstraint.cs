@@ -83,13 +83,17 @@ namespace TelleRio.Biz.Model.Attribute
 			}
 			if (ret)
 			{
-				// A pattern mismatch returns false with an empty verifyMsg.
+				// A pattern mismatch returns false with a verifyMsg naming the pattern.
 				if (this.RegxPattern != null)
 				{
 					// IsMatch finds the pattern anywhere in the value unless the pattern itself is
 					// anchored.
 					Regex reg = new Regex(this.RegxPattern);
 					ret = reg.IsMatch(valueElement.Value);
+					if (!ret)
+					{
+						verifyMsg = string.Format("错误:不符合验证模式{0}。", this.RegxPattern);
+					}
 				}
 			}
 			return ret;
