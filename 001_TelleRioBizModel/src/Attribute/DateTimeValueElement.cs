@@ -55,9 +55,8 @@ namespace TelleRio.Biz.Model.Attribute {
         /// </code></para>
         /// </remarks>
         public override void SetValue(Object value) {
-            // Convert.ToDateTime returns DateTime.MinValue for a null argument, so passing null
-            // stores MinValue rather than clearing Value. Unconvertible input throws.
-            this.Value = Convert.ToDateTime(value);
+            // A null argument clears Value. Unconvertible input throws.
+            this.Value = value == null ? (System.Nullable<DateTime>)null : Convert.ToDateTime(value);
         }
 
         public override object Clone()
