@@ -63,10 +63,9 @@ namespace TelleRio.Biz.Model.Attribute
         /// <param name="value">指定设置的属性值。</param>
         public override void SetValue(object value)
         {
-            // Convert.ToDecimal turns a null argument into 0, so after SetValue(null) the element
-            // holds zero and IsEmpty is false; text that cannot be parsed as a number throws
-            // instead.
-            Value = Convert.ToDecimal(value);
+            // A null argument clears the value, so after SetValue(null) IsEmpty is true; text
+            // that cannot be parsed as a number throws instead.
+            Value = value == null ? (decimal?)null : Convert.ToDecimal(value);
         }
 
         /// <summary>
