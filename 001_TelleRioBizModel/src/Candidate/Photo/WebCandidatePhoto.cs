@@ -37,7 +37,7 @@ namespace TelleRio.Biz.Model.Candidate.Photo
     {
       // Each call downloads the image again; nothing is cached, and network or decode failures
       // propagate as exceptions.
-      WebClient web = new WebClient();
+      using (WebClient web = new WebClient())
       using (Stream stream = web.OpenRead(this.Uri))
       {
         // The stream is disposed before the Image is used by the caller, so the returned image
