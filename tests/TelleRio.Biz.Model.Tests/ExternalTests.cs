@@ -125,7 +125,7 @@ namespace TelleRio.Biz.Model.Tests
 
                 File.WriteAllText(config, "<configuration><appSettings><add key=\"" + key + "\" value=\"old\"/></appSettings></configuration>");
                 handler.ModifyAPPDocPath("/tmp/docs", out previous);
-                Assert.Equal(string.Empty, previous);
+                Assert.Equal("old", previous);
                 Assert.Contains("value=\"/tmp/docs\"", File.ReadAllText(config));
             }
             finally
