@@ -41,6 +41,20 @@ namespace TelleRio.Biz.Model.Tests
         }
 
         [Fact]
+        public void FiltersBuildingDifferentExpressionsAreNotEqual()
+        {
+            var number = new CommonFilter<Row> { Key = "Score", Operator = FilterOperator.Equal, Value = new object[] { 1 } };
+            var text = new CommonFilter<Row> { Key = "Score", Operator = FilterOperator.Equal, Value = new object[] { "1" } };
+            Assert.Equal(number, new CommonFilter<Row> { Key = "Score", Operator = FilterOperator.Equal, Value = new object[] { 1 } });
+            Assert.NotEqual(number, text);
+            Assert.Equal(2, new HashSet<CommonFilter<Row>> { number, text }.Count);
+
+            var date = new CommonAttributesFilter<Item.Item> { Key = "d", Operator = FilterOperator.Equal, Value = new object[] { "x" }, TargetType = AttributesFilterTargetType.AttributeDateVal };
+            var time = new CommonAttributesFilter<Item.Item> { Key = "d", Operator = FilterOperator.Equal, Value = new object[] { "x" }, TargetType = AttributesFilterTargetType.AttributeTimeVal };
+            Assert.NotEqual(date, time);
+        }
+
+        [Fact]
         public void AttributesFilterMatchesItemsByAttributeValue()
         {
             var hard = new Item.Item();

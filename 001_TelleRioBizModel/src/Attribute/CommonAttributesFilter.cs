@@ -16,6 +16,14 @@ namespace TelleRio.Biz.Model.Attribute
         where T : class, IAttributeValsOwner
     {
         public virtual AttributesFilterTargetType TargetType { get; set; }
+        /// <summary>
+        /// Besides the key, operator and values that CommonFilter compares, equal filters need the
+        /// same TargetType, which changes the expression and is part of the hash as well.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            return base.Equals(obj) && this.TargetType == ((CommonAttributesFilter<T>)obj).TargetType;
+        }
         public override int GetHashCode()
         {
             // Key, TargetType, Operator and each Value item are combined with the 17/23

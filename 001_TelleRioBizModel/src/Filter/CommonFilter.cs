@@ -30,15 +30,23 @@ namespace TelleRio.Biz.Model.Filter {
 		}
 
 		/// <summary>
-		/// Equality compares hash codes only, so two different filters whose hashes collide are
-		/// treated as equal.
+		/// Equality compares key, operator and each value element, so values of different types
+		/// are not treated as equal.
 		/// </summary>
 		public override bool Equals(object obj) {
 			if (obj == null || this.GetType() != obj.GetType()) {
 				return false;
 			}
 
-			return this.GetHashCode() == obj.GetHashCode();
+			CommonFilter<T> other = (CommonFilter<T>)obj;
+			if (Key != other.Key || Operator != other.Operator) {
+				return false;
+			}
+			if (Value == null || other.Value == null) {
+				return Value == other.Value;
+			}
+
+			return Value.SequenceEqual(other.Value);
 		}
 
 		/// <summary>
