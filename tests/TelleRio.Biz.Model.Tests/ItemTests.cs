@@ -100,6 +100,36 @@ namespace TelleRio.Biz.Model.Tests
         }
 
         [Fact]
+        public void ItemXmlKeepsFractionalFullMarksUnderACommaDecimalCulture()
+        {
+            var item = MakeChoiceItem();
+            item.FullMarks = 2.5m;
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(2.5m, new ItemSerializer().DeSerialize(new ItemSerializer().Serialize(item)).FullMarks);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void FileOperationsInteractionWithoutAppInfoRoundTrips()
+        {
+            var interaction = new FileOperationsInteraction { SID = "f1", SubItemSID = "s1", Code = "c", PackageResourceSID = "r" };
+            var attr = new ListOfCharAttribute("难度");
+            attr.InitValueFromSingleString("易");
+            interaction.Attributes.Add(attr);
+
+            var back = new FileOperationsInteractionSerializer().DeSerialize(new FileOperationsInteractionSerializer().Serialize(interaction));
+            Assert.Null(back.AppInfo);
+            Assert.Equal("易", back.Attributes["难度"].DisplayText);
+        }
+
+        [Fact]
         public void SubItemRendersToHtmlThroughItsTemplate()
         {
             var sub = MakeChoiceItem().SubItems.Single();

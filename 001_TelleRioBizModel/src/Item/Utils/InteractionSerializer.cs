@@ -59,10 +59,8 @@ namespace TelleRio.Biz.Model.Item.Utils
                 interaction.PackageResourceSID = tmp.Value;
             }
 
-            // Takes the first descendant in document order, which is the AppInfo element only
-            // because Serialize adds it before every other child; writing any child ahead of
-            // AppInfo would break this read.
-            XElement info = root.Descendants().FirstOrDefault();
+            // Reads the AppInfo child element by name; when it is absent, AppInfo stays null.
+            XElement info = root.Element("AppInfo");
             if (info != null)
             {
                 interaction.AppInfo = ExternalInteractionAPPInfo.LoadObjFromXMLWithBASE64(info.Value);
