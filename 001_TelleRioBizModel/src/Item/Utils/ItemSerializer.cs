@@ -4,6 +4,7 @@ namespace TelleRio.Biz.Model.Item.Utils
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
+	using System.Globalization;
 
 	/// <summary>
 	/// Turns an Item to XML and back.
@@ -38,14 +39,14 @@ namespace TelleRio.Biz.Model.Item.Utils
 				}
 				attr = item.Attribute("SubCount");
 				int intValue = 0; decimal decimalValue = 0;
-				// Values that fail to parse are skipped and do not throw; the parse follows the
-				// current culture.
+				// Values that fail to parse are skipped and do not throw; the count follows the
+				// current culture and the full marks the invariant culture.
 				if (attr != null && int.TryParse(attr.Value, out intValue))
 				{
 					newItem.SubCount = intValue;
 				}
 				attr = item.Attribute("FullMarks");
-				if (attr != null && decimal.TryParse(attr.Value, out decimalValue))
+				if (attr != null && decimal.TryParse(attr.Value, NumberStyles.Number, CultureInfo.InvariantCulture, out decimalValue))
 				{
 					newItem.FullMarks = decimalValue;
 				}
