@@ -47,9 +47,8 @@ namespace TelleRio.Biz.Model.Item.Utils
 
             #region 读序列化值
             XElement body = xel.Element("Body");
-            // The body is read only when FamilyCode is present, and Body must then exist or the
-            // next line throws a NullReferenceException.
-            if (subitem.FamilyCode != null)
+            // The body is read only when FamilyCode is present and a Body element exists.
+            if (subitem.FamilyCode != null && body != null)
             {
                 XElement head = body.Element("Head");
                 if (head != null)
@@ -179,7 +178,7 @@ namespace TelleRio.Biz.Model.Item.Utils
 
             #region 序列化值
             // The family code decides which interaction types are written; an unlisted code
-            // produces no Body at all, which DeSerialize then trips over if FamilyCode is set.
+            // produces no Body at all, which DeSerialize then skips.
             if (subItem.FamilyCode == "01")
             {
                 XElement body = new XElement("Body");
