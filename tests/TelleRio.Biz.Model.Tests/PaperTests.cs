@@ -327,7 +327,8 @@ namespace TelleRio.Biz.Model.Tests
             Assert.False(PageFlagEntry.IsFlagging(changed));
 
             var created = flag.ChangeFlagState("p3", new ItemElementPath("i3"), FlagState.FlagStateValue.Flagging);
-            Assert.DoesNotContain(created, flag.PageFlagEntries);
+            Assert.Contains(created, flag.PageFlagEntries);
+            Assert.Same(created, flag.ChangeFlagState("p3", new ItemElementPath("i3"), FlagState.FlagStateValue.UnFlagging));
             var ordered = flag.GetPageFlagEntriesOrderByPages(new IdentifierList(new[] { "p1", "p2" }));
             Assert.Equal(new[] { "p1", "p2" }, ordered.Select(e => e.Page));
             Assert.Empty(flag.GetPageFlagEntriesByPageSID("p9"));

@@ -70,9 +70,9 @@ namespace TelleRio.Biz.Model.Paper.Flag
             }
             else
             {   //不包含的情况要新建一个
-                // A new entry is returned but not added to PageFlagEntries; the caller must store
-                // it, or the flag is lost and the next call creates another one.
+                // A new entry is added to PageFlagEntries and returned.
                 pageFlagEntry = new PageFlagEntry(page, itemElementPath, state, null);
+                this.PageFlagEntries.AddRange(new PageFlagEntry[] { pageFlagEntry });
             }
 
             return pageFlagEntry;
