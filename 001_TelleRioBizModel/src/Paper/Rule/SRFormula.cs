@@ -60,8 +60,7 @@ namespace TelleRio.Biz.Model.Paper.Rule
         }
 
         /// <summary>
-        /// This is never initialised here. Serialize passes it to string.Join, which throws on
-        /// null, so it must be set before serializing.
+        /// This is never initialised here. Serialize writes an empty value when it is null.
         /// </summary>
         private List<int> applySectionSeq;
         /// <summary>
@@ -186,11 +185,10 @@ namespace TelleRio.Biz.Model.Paper.Rule
                 if (attr != null)
                 {
                     sb.Append(string.Format("<ComputeAttr><Id>{0}</Id><Name>{1}</Name></ComputeAttr>",
-                        attr.AttrId, attr.AttrName));
+                        attr.AttrId, EscapeText(attr.AttrName)));
                 }
             }
-            // Values are inserted without escaping. A name containing '<' or '&' yields text that
-            // is not well-formed markup.
+            // Text values have '&', '<' and '>' escaped so the result stays well-formed markup.
             string formatStr = "<Name>{0}</Name><ComputeAttrs>{1}</ComputeAttrs><ApplyRange>{2}</ApplyRange>"
                              + "<ApplySeq>{3}</ApplySeq><IsApplyPaper>{4}</IsApplyPaper><ComputeAttrsSet>{5}</ComputeAttrsSet>";
 
@@ -198,8 +196,17 @@ namespace TelleRio.Biz.Model.Paper.Rule
             // or "False".
             return string.Format(formatStr,
                              (int)FormulaName.Name, sb.ToString(), (int)ApplyRange,
-                             string.Join(",", ApplySectionSeq),
-                             IsApplyPaper, ComputeAttrsSet);
+                             string.Join(",", ApplySectionSeq ?? new List<int>()),
+                             IsApplyPaper, EscapeText(ComputeAttrsSet));
+        }
+
+        private static string EscapeText(string value)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+            return value.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
         }
 
         /// <summary>
