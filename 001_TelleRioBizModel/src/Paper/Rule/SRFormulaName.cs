@@ -88,13 +88,15 @@ namespace TelleRio.Biz.Model.Paper.Rule
 
         #region Static Method
         private static Dictionary<Names, SRFormulaName> formulaNames;
+        private static readonly object mapLock = new object();
 
         /// <summary>
-        /// Builds the shared map lazily on first use. The check and the fill are not synchronized,
-        /// so two threads arriving first could each build a map.
+        /// Builds the shared map lazily on first use. The check and the fill run under a lock,
+        /// so only one thread builds the map.
         /// </summary>
         private static Dictionary<Names, SRFormulaName> GetMap()
         {
+            lock (mapLock)
             if (formulaNames == null)
             {
                 formulaNames = new Dictionary<Names, SRFormulaName>();
