@@ -355,6 +355,37 @@ namespace TelleRio.Biz.Model.Tests
         }
 
         [Fact]
+        public void StatisRule_WithMarkupCharactersInTexts_RoundTrips()
+        {
+            var formula = new SRSumFormula(new SRAttrInfo("7", "a<b&c"), SRFormulaApplyRange.Item) { ComputeAttrsSet = "\"x<y\"" };
+            var range = SRValueRangeFactory.Instance().GetValueRange(SRValueRangeName.Names.Text, "p<q", "r&s");
+            var rule = new StatisRule("n<1 & 'x'", formula, range) { Descr = "d<e>" };
+
+            var loaded = new StatisRule();
+            loaded.Deserialize(rule.Serialize());
+            Assert.Equal(new[] { "n<1 & 'x'", "d<e>" }, new[] { loaded.Name, loaded.Descr });
+            Assert.Equal("a<b&c", loaded.Formula.ComputeAttrsText);
+            Assert.Equal("\"x<y\"", loaded.Formula.ComputeAttrsSet);
+            Assert.Empty(loaded.Formula.ApplySectionSeq);
+            Assert.Equal(new object[] { "p<q", "r&s" }, ((SRTextValueRange)loaded.ValueRange).GetValues());
+        }
+
+        [Fact]
+        public void StatisRule_WithAttrCountFormula_RoundTrips()
+        {
+            var rule = new StatisRule("c", new SRQuestCountWithAttrFormula(new SRAttrInfo("3", "lvl"), SRFormulaApplyRange.SubItem) { ApplySectionSeq = new List<int>() },
+                SRValueRangeFactory.Instance().GetValueRange(SRValueRangeName.Names.Number, 1, 2));
+            string saved = rule.Serialize();
+
+            var loaded = new StatisRule();
+            loaded.Deserialize(saved);
+            Assert.IsType<SRQuestCountWithAttrFormula>(loaded.Formula);
+            Assert.Equal(SRFormulaApplyRange.SubItem, loaded.Formula.ApplyRange);
+            Assert.Equal("lvl", loaded.Formula.ComputeAttrsText);
+            Assert.Equal(saved, loaded.Serialize());
+        }
+
+        [Fact]
         public void SRFormulaFactory_ReadsAttributesAndSpecialFormula()
         {
             var sum = new SRSumFormula(new SRAttrInfo("7", "score"), SRFormulaApplyRange.SubItem) { ApplySectionSeq = new List<int>() };

@@ -116,7 +116,7 @@ namespace TelleRio.Biz.Model.Paper.Rule
         /// <param name="computeAttr">属性名称</param>
         /// <param name="applyRange">应用范围</param>
         public SRQuestCountWithAttrFormula(SRAttrInfo computeAttr, SRFormulaApplyRange applyRange)
-            : base(computeAttr)
+            : base(computeAttr, SRFormulaName.Names.BHTDSXDTMSL)
         {
             this.ApplyRange = applyRange;
         }
