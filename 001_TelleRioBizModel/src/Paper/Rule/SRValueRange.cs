@@ -53,7 +53,7 @@ namespace TelleRio.Biz.Model.Paper.Rule
             {
                 if (value != null)
                 {
-                    sb.Append(String.Format("<Value>{0}</Value>", value));
+                    sb.Append(String.Format("<Value>{0}</Value>", System.Security.SecurityElement.Escape(value.ToString())));
                 }
             }
             return string.Format(xml, (int)this.ValueRangeName.Name, sb.ToString());
