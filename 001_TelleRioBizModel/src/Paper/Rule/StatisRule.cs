@@ -177,7 +177,8 @@ namespace TelleRio.Biz.Model.Paper.Rule
             StringBuilder sb = new StringBuilder(256);
             sb.AppendLine(string.Format(
                 "<StatRule sid='{0}' name='{1}' descr='{2}'>",
-                this.SID, this.Name, this.Descr));
+                this.SID, System.Security.SecurityElement.Escape(this.Name),
+                System.Security.SecurityElement.Escape(this.Descr)));
             // Formula must be non-null here. A null ValueRange is written as an empty element,
             // which Deserialize then skips.
             sb.AppendLine(string.Format("<Formula>{0}</Formula>", Formula.Serialize()));
