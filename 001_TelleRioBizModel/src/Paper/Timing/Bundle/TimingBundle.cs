@@ -290,9 +290,9 @@ namespace TelleRio.Biz.Model.Paper.Timing.Bundle
         /// <returns></returns>
         public TimingBundle ConvertToPageIdentifierRefers(IPageSet pageSet)
         {
-            // The copy keeps the same SID and clones the three durations, which must not be null
-            // here; AccumulativeRefers is not copied and starts empty.
-            TimingBundle result = new TimingBundle(this.SID, this.Name, this.Duration.Clone(), this.MinDurationLimit.Clone(), this.MaxDurationLimit.Clone());
+            // The copy keeps the same SID, clones the duration, which must not be null here, and
+            // clones any limit that is not null; AccumulativeRefers is not copied and starts empty.
+            TimingBundle result = new TimingBundle(this.SID, this.Name, this.Duration.Clone(), this.MinDurationLimit == null ? null : this.MinDurationLimit.Clone(), this.MaxDurationLimit == null ? null : this.MaxDurationLimit.Clone());
             
             foreach (PageReferBase pageRefer in this.EnumPages())
             {
