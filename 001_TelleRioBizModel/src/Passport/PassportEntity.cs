@@ -105,7 +105,7 @@ namespace TelleRio.Biz.Model.Passport
         /// <summary>
         /// 定义时间格式。
         /// </summary>
-        public static readonly string DateTimeFormat = "yyyyMMddHH24mmss";
+        public static readonly string DateTimeFormat = "yyyyMMddHHmmss";
         /// <summary>
         /// 获取代表 EmailCheckTime 的字符串。
         /// </summary>
