@@ -196,6 +196,25 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
+        // Job 12: inside an ambient transaction a DAO holds no transaction of its own, so ending or
+        // disposing it there leaves the ambient work to the scope.
+        [Fact]
+        public void DaoEndedInsideAnAmbientTransactionLeavesItToTheScope()
+        {
+            using (Package package = new Package())
+            {
+                using (TransactionScope scope = TransactionScopeFactory.MakeDefault())
+                {
+                    EntLibSQLiteCBTTRExamDAO dao = (EntLibSQLiteCBTTRExamDAO)package.Factory.GetCBTTRExamDAO();
+                    dao.InsertTRExam(new CBT_TR_EXAM("E1", DateTime.Now, "Exam", "EX1", null, null, 1));
+                    dao.Commit();
+                    dao.Dispose();
+                    scope.Complete();
+                }
+                Assert.Equal(1, package.Factory.GetCBTTRExamDAO().LoadTRExamCountBySID("E1"));
+            }
+        }
+
         // Job 13: a package file is created from the template and its password changed; it then
         // opens only with the password.
         [Fact]

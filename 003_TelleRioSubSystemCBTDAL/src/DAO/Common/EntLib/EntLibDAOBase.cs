@@ -77,9 +77,8 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib
 
         public bool InTransaction
         {
-            // Also true inside an ambient System.Transactions scope with no local transaction, so
-            // Commit and Rollback can then reach trans while it is null.
-            get { return trans == null && Transaction.Current == null ? false : true; }
+            // True only while a local transaction started by Begin is open.
+            get { return trans != null; }
         }
 
         public virtual bool ValidateConnection()
