@@ -162,7 +162,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib
                             value = DBNull.Value;
                         }
                     }
-                    newRow[pi.Name] = value;
+                    newRow[pi.Name] = value ?? DBNull.Value;
                 }
                 dt.Rows.Add(newRow);
             }
@@ -181,7 +181,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib
             PropertyInfo[] propertys = typeof(T).GetProperties();
             foreach (PropertyInfo pi in propertys)
             {
-                dataTable.Columns.Add(new DataColumn(pi.Name, pi.PropertyType));
+                dataTable.Columns.Add(new DataColumn(pi.Name, Nullable.GetUnderlyingType(pi.PropertyType) ?? pi.PropertyType));
             }
 
             return dataTable;
@@ -259,7 +259,9 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib
             /* 
              ExcuteNoneQuery 的情况下 ImportRecords 基于 Connection，
             所以 基于 ExcuteNoneQuery 的业务逻辑需要有相应重试的机制 */
-            SqlBulkCopy sqlBC = new SqlBulkCopy((SqlConnection)this.Connection, SqlBulkCopyOptions.Default, (SqlTransaction)this.Trans);
+            SqlBulkCopy sqlBC = this.Connection == null
+                ? new SqlBulkCopy(this.ConnectionString)
+                : new SqlBulkCopy((SqlConnection)this.Connection, SqlBulkCopyOptions.Default, (SqlTransaction)this.Trans);
             // Without Begin, each 5000-row batch is committed as it is sent. After a failure,
             // earlier batches stay in the table.
             foreach (DataField field in fields)
@@ -270,6 +272,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib
             sqlBC.BulkCopyTimeout = 9999;
             sqlBC.DestinationTableName = tableName;
             sqlBC.WriteToServer(dataReader);
+            sqlBC.Close();
 
             return 1;
         }
@@ -327,7 +330,9 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib
             /* 
             ExcuteNoneQuery 的情况下 ImportRecords 基于 Connection，
             所以 基于 ExcuteNoneQuery 的业务逻辑需要有相应重试的机制 */
-            SqlBulkCopy sqlBC = new SqlBulkCopy((SqlConnection)this.Connection, SqlBulkCopyOptions.Default, (SqlTransaction)this.Trans);
+            SqlBulkCopy sqlBC = this.Connection == null
+                ? new SqlBulkCopy(this.ConnectionString)
+                : new SqlBulkCopy((SqlConnection)this.Connection, SqlBulkCopyOptions.Default, (SqlTransaction)this.Trans);
             foreach (DataField field in fields)
             {
                 sqlBC.ColumnMappings.Add(field.Name, field.Name);
@@ -336,6 +341,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib
             sqlBC.BulkCopyTimeout = 9999;
             sqlBC.DestinationTableName = tableName;
             sqlBC.WriteToServer(this.FillDataTable<T>(tList));
+            sqlBC.Close();
 
             return 1;
         }
