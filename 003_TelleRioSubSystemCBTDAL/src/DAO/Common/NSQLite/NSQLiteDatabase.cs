@@ -64,10 +64,12 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite
         /// </summary>
         public static void ChangePassword(string filePath, string password = null)
         {
-            SQLiteConnection dbConnection = new SQLiteConnection(FormatConnectionString(filePath));
-            dbConnection.Open();
-            dbConnection.ChangePassword(password);
-            dbConnection.Close();
+            using (SQLiteConnection dbConnection = new SQLiteConnection(FormatConnectionString(filePath)))
+            {
+                dbConnection.Open();
+                dbConnection.ChangePassword(password);
+                dbConnection.Close();
+            }
         }
 
         private NSQLiteDatabase()
