@@ -69,6 +69,20 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             Assert.Equal(1, dao.CountByTesting("T2"));
         }
 
+        // Job 15: a value holding braces, such as a braced GUID, is matched as it is.
+        [Fact]
+        public void ExportMatchesAValueHoldingBraces()
+        {
+            HostDSDAO dao = new HostDSDAO(MakeHostDataSet());
+            dao.Import(Hosts(new[] { "H1", "pc1", "{0A1B}", "ip1", "T1" }, new[] { "H2", "pc2", "m2", "ip2", "T1" }));
+            using (IDataReader reader = dao.ExportByMacs("{0A1B}"))
+            {
+                Assert.True(reader.Read());
+                Assert.Equal("H1", reader["SID"]);
+                Assert.False(reader.Read());
+            }
+        }
+
         [Fact]
         public void MissingTableIsReported()
         {

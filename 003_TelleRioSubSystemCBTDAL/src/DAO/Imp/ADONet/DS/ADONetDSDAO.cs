@@ -191,9 +191,9 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.ADONet.DS
                 {
                     fieldExpression.Append(" and ");
                 }
-                // The built string is passed to AppendFormat as a format string, so a brace in a
-                // field name or value throws FormatException.
-                fieldExpression.AppendFormat(string.Format("{0} in ({1})", fieldName_fieldValue.FieldName, SQLHelper.FormatParamsToString(fieldName_fieldValue.FieldValues)));
+                // The built string is appended as text, so a brace in a field name or value is
+                // kept as it is.
+                fieldExpression.AppendFormat("{0} in ({1})", fieldName_fieldValue.FieldName, SQLHelper.FormatParamsToString(fieldName_fieldValue.FieldValues));
             }
 
             var rows = dataTable.Select(fieldExpression.ToString());           
@@ -299,7 +299,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.ADONet.DS
                 {
                     fieldExpression.Append(" and ");
                 }
-                fieldExpression.AppendFormat(string.Format("{0} in ({1})", fieldName_fieldValue.FieldName, SQLHelper.FormatParamsToString(fieldName_fieldValue.FieldValues)));
+                fieldExpression.AppendFormat("{0} in ({1})", fieldName_fieldValue.FieldName, SQLHelper.FormatParamsToString(fieldName_fieldValue.FieldValues));
             }
 
             var rows = dataTable.Select(fieldExpression.ToString());
@@ -367,7 +367,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.ADONet.DS
                 {
                     fieldExpression.Append(" and ");
                 }
-                fieldExpression.AppendFormat(string.Format("{0} in ({1})", fieldName_fieldValue.FieldName, SQLHelper.FormatParamsToString(fieldName_fieldValue.FieldValues)));
+                fieldExpression.AppendFormat("{0} in ({1})", fieldName_fieldValue.FieldName, SQLHelper.FormatParamsToString(fieldName_fieldValue.FieldValues));
             }
 
             var rows = dataTable.Select(fieldExpression.ToString());            
