@@ -203,7 +203,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
             string sql = "select sum(DURATION_SUM) from CBT_TR_AAP_PAGES where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER";
             DbCommand dbCommand = GetSqlStringCommand(Database, sql);
             Database.AddInParameter(dbCommand, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaper);
-            return SQLValue.GetInt(Database.ExecuteScalar(dbCommand));
+            return SQLValue.GetSingle(Database.ExecuteScalar(dbCommand));
         }
 
         /// <summary>
