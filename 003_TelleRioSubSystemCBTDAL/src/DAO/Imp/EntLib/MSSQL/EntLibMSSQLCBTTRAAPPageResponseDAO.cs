@@ -169,7 +169,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
         {
             // The outer select keeps every row whose SUBMIT_TIME appears in the subquery result.
             // MakeFromDataReader builds the returned entity from this reader.
-            string sSql = @"select * from CBT_TR_AAP_PAGE_RESPONSES where SUBMIT_TIME in 
+            string sSql = @"select * from CBT_TR_AAP_PAGE_RESPONSES where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER and PAGE=@PAGE and SUBMIT_TIME in 
                 (select MAX(SUBMIT_TIME) from CBT_TR_AAP_PAGE_RESPONSES where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER and PAGE=@PAGE)";
 
             DbCommand dbCommand = GetSqlStringCommand(Database, sSql);
@@ -205,22 +205,24 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
             string applyAssessmentPaperSID, IEnumerable<string> pages)
         {
             // An empty page list returns an empty list. For a non-empty list, the query below
-            // covers every page of the paper.
+            // covers only the listed pages of the paper.
             if (pages.Count() == 0)
             {
                 return new List<CBT_TR_AAP_PAGE_RESPONSE>();
             }
 
-            // One row is returned for each page of the paper that has responses, namely the row
+            List<string> pageList = pages.ToList();
+            // One row is returned for each listed page of the paper that has responses, namely the row
             // whose SUBMIT_TIME equals that page's latest. If two responses on a page share the
             // latest SUBMIT_TIME, both rows come back.
             string sSql = "select * from CBT_TR_AAP_PAGE_RESPONSES aap_prs," +
                 "(select PAGE,MAX(SUBMIT_TIME) as 'LAST_SUBMIT_TIME' from CBT_TR_AAP_PAGE_RESPONSES " +
-                "where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER group by PAGE) temp " +
+                "where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER and PAGE in (" + FormatParamNames("PAGE_", pageList.Count) + ") group by PAGE) temp " +
                 " where aap_prs.APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER " +
                 "and aap_prs.PAGE=temp.PAGE and aap_prs.SUBMIT_TIME=temp.LAST_SUBMIT_TIME";
             DbCommand dbCommand = GetSqlStringCommand(Database, sSql);
             Database.AddInParameter(dbCommand, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
+            AddInParameters(dbCommand, "PAGE_", pageList);
 
             using (IDataReader dataReader = Database.ExecuteReader(dbCommand))
             {
@@ -236,16 +238,18 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
                 return new List<CBT_TR_AAP_PAGE_RESPONSE>();
             }
 
+            List<string> pageList = pages.ToList();
             // The final response for a page is the one whose SID CBT_TR_AAP_PAGES stores in
             // PAGE_RESPONSE_FINAL. A page whose PAGE_RESPONSE_FINAL is null or matches no response
             // row adds nothing to the result.
             string sSql = "select * from CBT_TR_AAP_PAGE_RESPONSES aap_prs," +
                 "(select PAGE,PAGE_RESPONSE_FINAL from CBT_TR_AAP_PAGES " +
-                "where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER ) temp " +
+                "where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER and PAGE in (" + FormatParamNames("PAGE_", pageList.Count) + ") ) temp " +
                 " where aap_prs.APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER " +
                 "and aap_prs.PAGE=temp.PAGE and aap_prs.sid=temp.PAGE_RESPONSE_FINAL";
             DbCommand dbCommand = GetSqlStringCommand(Database, sSql);
             Database.AddInParameter(dbCommand, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
+            AddInParameters(dbCommand, "PAGE_", pageList);
 
             using (IDataReader dataReader = Database.ExecuteReader(dbCommand))
             {
