@@ -39,15 +39,17 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
             {
                 // A new command is built for each row because the parameters are added again each
                 // time; reusing one command would pile up duplicate parameters.
-                DbCommand dbCommand = GetSqlStringCommand(Database, sql);
-                //构造插入数据的SQL语句
-                foreach (var field in dataFields)
+                using (DbCommand dbCommand = GetSqlStringCommand(Database, sql))
                 {
-                    // Every field in the list must exist as a column in the reader, or the indexer
-                    // throws for that row.
-                    Database.AddInParameter(dbCommand, SQLHelper.FormatParamName(field.Name), field.DbType, dataReader[field.Name]);
+                    //构造插入数据的SQL语句
+                    foreach (var field in dataFields)
+                    {
+                        // Every field in the list must exist as a column in the reader, or the indexer
+                        // throws for that row.
+                        Database.AddInParameter(dbCommand, SQLHelper.FormatParamName(field.Name), field.DbType, dataReader[field.Name]);
+                    }
+                    addingRowCount += Database.ExecuteNonQuery(dbCommand);
                 }
-                addingRowCount += Database.ExecuteNonQuery(dbCommand);
 
                 // Logs progress every 1000 rows, counted by rows written. If an insert affects 0
                 // rows, the counter can miss an exact multiple of 1000.
