@@ -131,7 +131,7 @@ where t.sid in(select sid from CBT_TR_SESSIONS t1 where CREATE_ACCOUNT in(select
                 while (dataReader.Read())
                 {
                     string candidateSID = SQLValue.GetString(dataReader["candidate_sid"]);
-                    result.Add(candidateSID, CBT_TR_APPLY_ASSESSMENT_PROCESS.ReadFromDataReader(dataReader));
+                    result[candidateSID] = CBT_TR_APPLY_ASSESSMENT_PROCESS.ReadFromDataReader(dataReader);
                 }
                 return result;
             }
