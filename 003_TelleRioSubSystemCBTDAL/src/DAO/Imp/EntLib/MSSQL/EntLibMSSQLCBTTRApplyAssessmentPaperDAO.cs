@@ -67,7 +67,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
             // One named parameter per candidate, numbered by position. For example, three
             // candidates give "@CANDIDATE_SID0,@CANDIDATE_SID1,@CANDIDATE_SID2". The loop below
             // binds the values in the same order.
-            string sids = String.Join(",", candidateList.Select((x, index) => "@CANDIDATE_SID" + index));
+            string sids = candidateList.Count == 0 ? "null" : String.Join(",", candidateList.Select((x, index) => "@CANDIDATE_SID" + index));
             // Paper rows are found through CBT_TR_APPLY_ASSESSMENTS.OWNER, then CBT_TR_SESSIONS
             // for this testing, then the session's CREATE_ACCOUNT among the candidates. Every
             // session of the candidate in this testing counts, not only the latest.
@@ -435,7 +435,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
             // Builds one placeholder per SID. For example, two SIDs give
             // "(@CANDIDATE_SID0,@CANDIDATE_SID1)". The loop below must bind names with the same
             // index order.
-            string sids = "(" + String.Join(",", candidateSidList.Select((x, index) => "@CANDIDATE_SID" + index)) + ")";
+            string sids = "(" + (candidateSidList.Count == 0 ? "null" : String.Join(",", candidateSidList.Select((x, index) => "@CANDIDATE_SID" + index))) + ")";
             Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_PREPROCESS>> applyAssessmentPreprocess = new Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_PREPROCESS>>();
             Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_EXTRACT>> applyAssessmentExtract = new Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_EXTRACT>>();
             /*找出当前最近考试的applyassessment*/
