@@ -220,7 +220,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
         /// <returns>实体</returns>
         public List<CBT_TR_CANDIDATE_ASSESSMENT> LoadCandidateAssessmentsByAssessment(string testing, string assessment)
         {
-            string sql = "select * from TESTING_CANDIDATE_ASSESSMENT_RELATIONS where TESTING=@TESTING and ASSESSMENT=@ASSESSMENT";
+            string sql = "select * from CBT_TR_CANDIDATE_ASSESSMENTS where TESTING=@TESTING and ASSESSMENT=@ASSESSMENT";
             DbCommand dc = GetSqlStringCommand(Database, sql);
             Database.AddInParameter(dc, "TESTING", DbType.String, testing);
             Database.AddInParameter(dc, "ASSESSMENT", DbType.String, assessment);
