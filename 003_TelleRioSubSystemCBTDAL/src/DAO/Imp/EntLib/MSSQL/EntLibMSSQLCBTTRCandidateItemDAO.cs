@@ -66,7 +66,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
         {
             // The parameters are added by name, so each placeholder in the SQL needs a matching
             // AddInParameter call.
-            string commandText = "insert into CBT_TR_CANDIDATE_ITEMS(SID,CANDIDATE_PAPER,ITEM,ITEM_SEQ,PAPER,USING_STATE,MODIFY_STAMP) values(@SID,@CANDIDATE_PAPER,@ITEM,@ITEM_SEQ,@PAPER,@USING_STATE,@MODIFY_STAMP)";
+            string commandText = "insert into CBT_TR_CANDIDATE_ITEMS(SID,CANDIDATE_PAPER,ITEM,ITEM_SEQ,USING_STATE,MODIFY_STAMP) values(@SID,@CANDIDATE_PAPER,@ITEM,@ITEM_SEQ,@USING_STATE,@MODIFY_STAMP)";
             DbCommand cmd = this.GetSqlStringCommand(this.Database, commandText);
             this.Database.AddInParameter(cmd, "SID", DbType.String, entity.SID);
             this.Database.AddInParameter(cmd, "CANDIDATE_PAPER", DbType.String, entity.CANDIDATE_PAPER);
