@@ -75,8 +75,9 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
         public IDataReader ExportSessionRecordsByCandidates(string testing, IEnumerable<string> candidates)
         {
             List<string> candidateList = candidates.ToList();
+            string inList = candidateList.Count == 0 ? "NULL" : FormatInListParameterNames("CREATE_ACCOUNT", candidateList.Count);
             string sqlCommand = "select * from CBT_TR_SESSIONS where [TESTING]=@TESTING"
-                + " and [CREATE_ACCOUNT] in (" + FormatInListParameterNames("CREATE_ACCOUNT", candidateList.Count) + ")";
+                + " and [CREATE_ACCOUNT] in (" + inList + ")";
             DbCommand dbCommand = GetSqlStringCommand(Database, sqlCommand);
             Database.AddInParameter(dbCommand, "TESTING", DbType.String, testing);
             AddInListParameters(dbCommand, "CREATE_ACCOUNT", candidateList);
