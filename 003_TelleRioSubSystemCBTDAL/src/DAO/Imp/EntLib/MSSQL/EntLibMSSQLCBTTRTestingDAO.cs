@@ -332,8 +332,8 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
 
             this.Database.AddInParameter(dbCommandWrapper, "SID", DbType.String, entity.SID);
             this.Database.AddInParameter(dbCommandWrapper, "TESTING", DbType.String, entity.TESTING);
-            this.Database.AddInParameter(dbCommandWrapper, "SEQ", DbType.String, entity.SEQ);
-            this.Database.AddInParameter(dbCommandWrapper, "CONTENT", DbType.Int32, entity.CONTENT);
+            this.Database.AddInParameter(dbCommandWrapper, "SEQ", DbType.Int32, entity.SEQ);
+            this.Database.AddInParameter(dbCommandWrapper, "CONTENT", DbType.String, entity.CONTENT);
 
             return this.Database.ExecuteNonQuery(dbCommandWrapper);
         }
