@@ -121,5 +121,69 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
                 Assert.Equal("AAP1", f.GetCBTTRApplyAssessmentFinalDAO().LoadApplyAssessmentProcessByProvinceAndAssessment("T1", "A1", "11")["C1"].CURRENT_APPLY_ASSESSMENT_PAPER);
             }
         }
+
+        // Job 4: a testing's candidate-assessment links are read by assessment.
+        [Fact]
+        public void CandidateAssessmentsAreReadByAssessment()
+        {
+            using (Package package = new Package())
+            {
+                ICBTTRCandidateAssessmentDAO dao = package.Factory.GetCBTTRCandidateAssessmentDAO();
+                dao.InsertCandidateAssessment(new CBT_TR_CANDIDATE_ASSESSMENT { CANDIDATE = "C1", ASSESSMENT = "A1", TESTING = "T1", USING_STATE = 1 });
+                dao.InsertCandidateAssessment(new CBT_TR_CANDIDATE_ASSESSMENT { CANDIDATE = "C2", ASSESSMENT = "A2", TESTING = "T1", USING_STATE = 1 });
+                Assert.Equal(new[] { "C1" }, dao.LoadCandidateAssessmentsByAssessment("T1", "A1").Select(ca => ca.CANDIDATE));
+            }
+        }
+
+        // Job 7: final page responses are read for the asked pages only.
+        [Fact]
+        public void FinalPageResponsesAreReadForTheAskedPagesOnly()
+        {
+            using (Package package = new Package())
+            {
+                ICBTTRAAPPageResponseDAO dao = package.Factory.GetCBTTRAAPPageResponseDAO();
+                dao.InsertPageResponse(new CBT_TR_AAP_PAGE_RESPONSE("R1", "AAP1", "PG1", 1f, DateTime.Now, "submit", null));
+                dao.InsertPageResponse(new CBT_TR_AAP_PAGE_RESPONSE("R2", "AAP1", "PG2", 1f, DateTime.Now, "submit", null));
+                ICBTTRAAPPageDAO pageDAO = package.Factory.GetCBTTRAAPPageDAO();
+                pageDAO.InsertAAPPage(new CBT_TR_AAP_PAGE("AAP1", "PG1", 1, 0f, "R1"));
+                pageDAO.InsertAAPPage(new CBT_TR_AAP_PAGE("AAP1", "PG2", 2, 0f, "R2"));
+
+                Assert.Equal(new[] { "R2" }, dao.LoadFinalPageResponsesByApplyAssessmentPaper("AAP1", new[] { "PG2" }).Select(r => r.SID));
+            }
+        }
+
+        // Job 8: the progress read back carries the end time that the progress update stored.
+        [Fact]
+        public void ProgressCarriesTheStoredEndTime()
+        {
+            using (Package package = new Package())
+            {
+                DateTime ended = new DateTime(2026, 5, 1, 10, 30, 0);
+                package.Factory.GetCBTTRSessionDAO().InsertSession(new CBT_TR_SESSION { SID = "S1", CREATE_TIME = DateTime.Now, CREATE_ACCOUNT = "C1", TESTING = "T1" });
+                ICBTTRApplyAssessmentDAO dao = package.Factory.GetCBTTRApplyAssessmentDAO();
+                dao.InsertApplyAssessment(new CBT_TR_APPLY_ASSESSMENT { SID = "AA1", OWNER = "S1", ASSESSMENT = "A1", TIMING_MAX_DURATION = 90f, USING_STATE = 1, TESTING = "T1" });
+                dao.UpdateApplyAssessmentProgress(new CBT_TR_APPLY_ASSESSMENT_PROGRESS { APPLY_ASSESSMENT = "AA1", PROGRESS_STATE = 2, BEGIN_TIME = ended.AddHours(-1), END_TIME = ended, LAST_SUBMIT_TIME = ended });
+
+                Assert.Equal(ended, dao.LoadApplyAssessmentProcessByApplyAssessmentSID("AA1").END_TIME);
+                Assert.Equal(ended, package.Factory.GetCBTTRApplyAssessmentFinalDAO().LoadApplyAssessmentProcessByOwnerAndAssessment("S1", "A1").END_TIME);
+            }
+        }
+
+        // Job 8: a candidate who took two assessments in one session still has final progress.
+        [Fact]
+        public void FinalProgressIsReadForACandidateWithTwoAssessments()
+        {
+            using (Package package = new Package())
+            {
+                ICBTTRDAOFactory f = package.Factory;
+                f.GetCBTTRSessionDAO().InsertSession(new CBT_TR_SESSION { SID = "S1", CREATE_TIME = DateTime.Now, CREATE_ACCOUNT = "C1", TESTING = "T1" });
+                f.GetCBTTRCandidateDAO().InsertCandidate(new CBT_TR_CANDIDATE { CANDIDATE_SID = "C1", TESTING = "T1", TEST_CODE = "110101", ATTR_VALS_REGION = "1101" });
+                f.GetCBTTRApplyAssessmentDAO().InsertApplyAssessment(new CBT_TR_APPLY_ASSESSMENT { SID = "AA1", OWNER = "S1", ASSESSMENT = "A1", TIMING_MAX_DURATION = 90f, USING_STATE = 1, TESTING = "T1" });
+                f.GetCBTTRApplyAssessmentDAO().InsertApplyAssessment(new CBT_TR_APPLY_ASSESSMENT { SID = "AA2", OWNER = "S1", ASSESSMENT = "A2", TIMING_MAX_DURATION = 90f, USING_STATE = 1, TESTING = "T1" });
+
+                Assert.Equal(new[] { "C1" }, f.GetCBTTRApplyAssessmentFinalDAO().LoadApplyAssessmentProcessByCandidateSidList(new List<string> { "C1" }).Keys);
+                Assert.Equal(new[] { "C1" }, f.GetCBTTRApplyAssessmentFinalDAO().LoadApplyAssessmentProcessByCandidateTestCode("110101").Keys);
+            }
+        }
     }
 }

@@ -162,7 +162,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
         public CBT_TR_AAP_PAGE_RESPONSE LoadPageResponseWithMaxSubmitTimeByApplyAssessmentPaper(string applyApplyAssessmentPaperSID,string pageSID)
         {
-            string sql = "select * from CBT_TR_AAP_PAGE_RESPS where SUBMIT_TIME in (select MAX(SUBMIT_TIME) from CBT_TR_AAP_PAGE_RESPS where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER and PAGE=@PAGE)";
+            string sql = "select * from CBT_TR_AAP_PAGE_RESPS where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER and PAGE=@PAGE and SUBMIT_TIME in (select MAX(SUBMIT_TIME) from CBT_TR_AAP_PAGE_RESPS where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER and PAGE=@PAGE)";
             using (IDataReader reader = ExecuteReaderBySql(sql, command =>
             {
                 Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyApplyAssessmentPaperSID);
@@ -194,13 +194,16 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
             {
                 return new List<CBT_TR_AAP_PAGE_RESPONSE>();
             }
+            List<string> pageList = pages.ToList();
             string sql = "select * from CBT_TR_AAP_PAGE_RESPS,(select PAGE,MAX(SUBMIT_TIME) as 'LAST_SUBMIT_TIME' " +
-                "from CBT_TR_AAP_PAGE_RESPS where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER group by PAGE) temp " +
+                "from CBT_TR_AAP_PAGE_RESPS where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER " +
+                "and PAGE in (" + BuildInParameterNames("PAGE_", pageList.Count) + ") group by PAGE) temp " +
                 "where CBT_TR_AAP_PAGE_RESPS.APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER and CBT_TR_AAP_PAGE_RESPS.PAGE=temp.PAGE " +
                 "and CBT_TR_AAP_PAGE_RESPS.SUBMIT_TIME=temp.LAST_SUBMIT_TIME";
             using (IDataReader reader = ExecuteReaderBySql(sql, command =>
             {
                 Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
+                AddInListParameters(command, "PAGE_", pageList);
             }))
             {
                 return CBT_TR_AAP_PAGE_RESPONSE.MakeAllFromDataReader(reader);
@@ -213,13 +216,16 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
             {
                 return new List<CBT_TR_AAP_PAGE_RESPONSE>();
             }
+            List<string> pageList = pages.ToList();
             string sql = "select * from CBT_TR_AAP_PAGE_RESPS,(select PAGE,PAGE_RESPONSE_FINAL " +
-                "from CBT_TR_AAP_PAGES where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER ) temp " +
+                "from CBT_TR_AAP_PAGES where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER " +
+                "and PAGE in (" + BuildInParameterNames("PAGE_", pageList.Count) + ") ) temp " +
                 "where CBT_TR_AAP_PAGE_RESPS.APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER and CBT_TR_AAP_PAGE_RESPS.PAGE=temp.PAGE " +
                 "and CBT_TR_AAP_PAGE_RESPS.sid=temp.PAGE_RESPONSE_FINAL";
             using (IDataReader reader = ExecuteReaderBySql(sql, command =>
             {
                 Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
+                AddInListParameters(command, "PAGE_", pageList);
             }))
             {
                 return CBT_TR_AAP_PAGE_RESPONSE.MakeAllFromDataReader(reader);
