@@ -108,8 +108,8 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
             // test code and one session at the max create_time.
             string commandText = "select t.create_account as candidate_sid,v.* from " +
                 "VIEW_CBT_TR_APPL_ASSES_FL v " +
-                "inner join CBT_TR_SESSIONS t on v.owner=t.sid " +
-                "where t.sid=(select sid from CBT_TR_SESSIONS t1 where CREATE_ACCOUNT=(select candidate_sid from CBT_TR_CANDS where  test_code=@test_code) " +
+                "inner join CBT_TR_SESSS t on v.owner=t.sid " +
+                "where t.sid=(select sid from CBT_TR_SESSS t1 where CREATE_ACCOUNT=(select candidate_sid from CBT_TR_CANDS where  test_code=@test_code) " +
                 "and create_time=(select max (create_time) from CBT_TR_SESSS where CREATE_ACCOUNT=t1.CREATE_ACCOUNT))";
 
             var retDic = new Dictionary<string, CBT_TR_APPLY_ASSESSMENT_PROCESS>();
