@@ -171,7 +171,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
         ///<summary>根据测验序号加载测验记录</summary>
         public List<CBT_TR_CANDIDATE_ASSESSMENT> LoadCandidateAssessmentsByAssessment(string testing, string assessment)
         {
-            string sql = "select * from TESTING_CANDIDATE_ASSESSMENT_RELATIONS where TESTING=@TESTING and ASSESSMENT=@ASSESSMENT";
+            string sql = "select * from CBT_TR_CAND_ASSES where TESTING=@TESTING and ASSESSMENT=@ASSESSMENT";
 
             using (IDataReader reader = ExecuteReaderBySql(sql, delegate(DbCommand command)
             {
