@@ -62,6 +62,20 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
+        // Job 2: a testing's version rows keep their sequence and text content.
+        [Fact]
+        public void TestingVersionKeepsItsSequenceAndContent()
+        {
+            using (Package package = new Package())
+            {
+                EntLibSQLiteCBTTRTestingDAO dao = (EntLibSQLiteCBTTRTestingDAO)package.Factory.GetCBTTRTestingDAO();
+                Assert.Equal(1, dao.InsertTRTestingVersion(new CBT_TR_TESTING_VERSION("V1", DateTime.Now, "T1", 2, "<testing version='2'/>")));
+                CBT_TR_TESTING_VERSION version = dao.LoadTRTestingVersionsByTesting("T1").Single();
+                Assert.Equal(2, version.SEQ);
+                Assert.Equal("<testing version='2'/>", version.CONTENT);
+            }
+        }
+
         // Job 4: hosts found by MAC and IP within their testing only.
         [Fact]
         public void HostsAreFoundByMacAndIpWithinTheirTesting()

@@ -412,9 +412,9 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
                     Database.AddInParameter(command, "TESTING",
                         DbType.String, entity.TESTING);
                     Database.AddInParameter(command, "SEQ",
-                        DbType.String, entity.SEQ);
+                        DbType.Int32, entity.SEQ);
                     Database.AddInParameter(command, "CONTENT",
-                        DbType.Int32, entity.CONTENT);
+                        DbType.String, entity.CONTENT);
                 },
                 null);
         }
