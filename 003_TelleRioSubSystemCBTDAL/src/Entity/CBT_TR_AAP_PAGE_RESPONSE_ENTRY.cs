@@ -98,6 +98,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Entity
             row["ANSWER_CONTENT"] = entity.ANSWER_CONTENT;
             row["ANSWER_DISPLAY"] = entity.ANSWER_DISPLAY;
             row["ANSWER_PARAMETERS"] = entity.ANSWER_PARAMETERS;
+            row["ANSWER_STATE"] = entity.ANSWER_STATE;
         }
 
         /// <summary>
