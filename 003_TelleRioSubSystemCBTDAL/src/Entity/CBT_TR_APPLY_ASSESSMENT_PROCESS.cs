@@ -44,8 +44,12 @@ namespace TelleRio.SubSystem.CBT.DAL.Entity
             entity.CURRENT_PAPER = SQLValue.GetString(reader["CURRENT_PAPER"]);
             entity.CURRENT_PAGE = SQLValue.GetString(reader["CURRENT_PAGE"]);
             entity.CURRENT_SECTION = SQLValue.GetString(reader["CURRENT_SECTION"]);
-            // END_TIME is never read here, so an object built from a reader keeps the default
-            // DateTime there whatever the row holds.
+            // END_TIME keeps the default DateTime when the row holds NULL there.
+            object endTime = reader["END_TIME"];
+            if (!(endTime is DBNull))
+            {
+                entity.END_TIME = Convert.ToDateTime(endTime);
+            }
             entity.CURRENT_APPLY_ASSESSMENT_PAPER = SQLValue.GetString(reader["CURRENT_APPLY_ASSESSMENT_PAPER"]);
             return entity;
         }

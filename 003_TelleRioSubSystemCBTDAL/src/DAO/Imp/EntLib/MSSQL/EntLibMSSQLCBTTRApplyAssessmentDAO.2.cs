@@ -40,7 +40,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
         public CBT_TR_APPLY_ASSESSMENT_PROCESS LoadApplyAssessmentProcessByApplyAssessmentSID(string applyAssessmentSID)
         {
             string sqlText =
-"select SID,CURRENT_PAPER,CURRENT_PAGE,CURRENT_SECTION,CURRENT_APPLY_ASSESSMENT_PAPER from CBT_TR_APPLY_ASSESSMENTS where SID=@SID";
+"select SID,CURRENT_PAPER,CURRENT_PAGE,END_TIME,CURRENT_SECTION,CURRENT_APPLY_ASSESSMENT_PAPER from CBT_TR_APPLY_ASSESSMENTS where SID=@SID";
 
             DbCommand cmd = GetSqlStringCommand(Database, sqlText);
             Database.AddInParameter(cmd, "SID", DbType.String, applyAssessmentSID);

@@ -301,7 +301,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
         public CBT_TR_APPLY_ASSESSMENT_PROCESS LoadApplyAssessmentProcessByApplyAssessmentSID(string applyAssessmentSID)
         {
-            string sql = "select SID,CURRENT_PAPER,CURRENT_PAGE,CURRENT_SECTION,CURRENT_APPLY_ASSESSMENT_PAPER" +
+            string sql = "select SID,CURRENT_PAPER,CURRENT_PAGE,END_TIME,CURRENT_SECTION,CURRENT_APPLY_ASSESSMENT_PAPER" +
                 " from CBT_TR_APPL_ASSES where SID=@SID";
 
             using (IDataReader dataReader = this.ExecuteReaderBySql(sql, delegate(DbCommand command)
