@@ -49,6 +49,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Entity
             {
                                     ASSESSMENT_SID = SQLValue.GetString(reader["ASSESSMENT_SID"]),
                                     TESTING = SQLValue.GetString(reader["TESTING"]),
+                                    CREATE_TIME = SQLValue.GetDateTime(reader["CREATE_TIME"]),
                                     NAME = SQLValue.GetString(reader["NAME"]),
                                     CODE = SQLValue.GetString(reader["CODE"]),
                                     ATTR_VALS = SQLValue.GetString(reader["ATTR_VALS"]),
