@@ -101,15 +101,17 @@ namespace TelleRio.SubSystem.CBT.DAL.Util
 
         /// <summary>
         /// Opens the database with a null password, so it applies to a file that is currently
-        /// unencrypted. ChangePassword re-encrypts the file with the new key. The connection is not
-        /// closed if Open or ChangePassword throws.
+        /// unencrypted. ChangePassword re-encrypts the file with the new key. The connection is
+        /// disposed even if Open or ChangePassword throws.
         /// </summary>
         public static void ChangeDBPassword(string dbFilePath, string password)
         {
-            SQLiteConnection conn = new SQLiteConnection (NSQLiteDatabase.FormatConnectionString(dbFilePath, null));
-            conn.Open();
-            conn.ChangePassword(password);
-            conn.Close();
+            using (SQLiteConnection conn = new SQLiteConnection (NSQLiteDatabase.FormatConnectionString(dbFilePath, null)))
+            {
+                conn.Open();
+                conn.ChangePassword(password);
+                conn.Close();
+            }
         }
         private SQLHelper() { }
 
