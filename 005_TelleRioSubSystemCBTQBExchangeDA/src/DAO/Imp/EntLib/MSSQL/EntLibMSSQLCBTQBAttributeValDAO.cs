@@ -99,7 +99,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL
         /// <returns></returns>
         public int InsertAttributeVals(IEnumerable<CBT_QB_ATTRIBUTE_VAL> entities)
         {
-            String sql = "insert into CBT_QB_ATTRIBUTE_VALS(SID,RELATESID,STRING_VAL,NUMERAL_VAL,BINARY_VAL,DATETIME_VAL,DIV_VAL)"
+            String sql = "insert into CBT_QB_ATTRIBUTE_VALS(SID,RELATE_SID,STRING_VAL,NUMERAL_VAL,BINARY_VAL,DATETIME_VAL,DIV_VAL)"
                 + " values(@SID,@RELATESID,@STRING_VAL,@NUMERAL_VAL,@BINARY_VAL,@DATETIME_VAL,@DIV_VAL)";
 
             // Holds the sum of affected rows across all entities, so an empty sequence returns 0.
