@@ -80,7 +80,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL
         /// <param name="entities">实体对象集合</param>
         /// <returns>插入记录条数</returns>
         public int InsertPageFamilys(IEnumerable<CBT_QB_PAGE_FAMILY> entities) {
-            string sql = "insert into CBT_QB_PAGE_FAMILYS(CODE,NAME,DESC,TEMPLATE,DIV_VAL) values(@CODE,@NAME,@DESC,@TEMPLATE,@DIV_VAL)";
+            string sql = "insert into CBT_QB_PAGE_FAMILYS(CODE,NAME,[DESC],TEMPLATE,DIV_VAL) values(@CODE,@NAME,@DESC,@TEMPLATE,@DIV_VAL)";
             int totalCount = 0;
             foreach (CBT_QB_PAGE_FAMILY e in entities) {
                 // A fresh command is built per entity so parameters from the previous row never
