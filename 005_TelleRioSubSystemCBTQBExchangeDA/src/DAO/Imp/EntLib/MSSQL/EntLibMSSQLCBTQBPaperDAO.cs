@@ -84,9 +84,10 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL
         /// <param name="divVal">课程版本号</param>
         /// <returns>删除记录条数</returns>
         public int DeletePaperRecordsByDivVal(string divVal) {
-            string sql = "delete from CBT_QB_PAPERS where DIV_VAL=@DIV_VAL";
+            bool isEmptyDivVal = string.IsNullOrEmpty(divVal);
+            string sql = "delete from CBT_QB_PAPERS" + (isEmptyDivVal ? " where DIV_VAL is NULL" : " where DIV_VAL=@DIV_VAL");
             DbCommand cmd = GetSqlStringCommand(Database, sql);
-            Database.AddInParameter(cmd, TABLE_CBT_QB_PAPERS.FIELD_DIV_VAL, DbType.String, divVal);
+            if (!isEmptyDivVal) { Database.AddInParameter(cmd, TABLE_CBT_QB_PAPERS.FIELD_DIV_VAL, DbType.String, divVal); }
             return Database.ExecuteNonQuery(cmd);
         }
 
@@ -99,10 +100,11 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL
         public int DeletePaperBySID(string paperSID, string divVal) {
             // Both SID and DIV_VAL must match. The return value is the number of papers removed,
             // normally 0 or 1 for one SID.
-            string sql = "delete from CBT_QB_PAPERS where SID=@SID and DIV_VAL=@DIV_VAL";
+            bool isEmptyDivVal = string.IsNullOrEmpty(divVal);
+            string sql = "delete from CBT_QB_PAPERS" + (isEmptyDivVal ? " where SID=@SID and DIV_VAL is NULL" : " where SID=@SID and DIV_VAL=@DIV_VAL");
             DbCommand cmd = GetSqlStringCommand(Database, sql);
             Database.AddInParameter(cmd, TABLE_CBT_QB_PAPERS.FIELD_SID, DbType.String, paperSID);
-            Database.AddInParameter(cmd, TABLE_CBT_QB_PAPERS.FIELD_DIV_VAL, DbType.String, divVal);
+            if (!isEmptyDivVal) { Database.AddInParameter(cmd, TABLE_CBT_QB_PAPERS.FIELD_DIV_VAL, DbType.String, divVal); }
             return Database.ExecuteNonQuery(cmd);
         }
         #endregion
