@@ -40,6 +40,26 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Tests
             }
         }
 
+        // The interaction loads join sub-item, interaction and interaction kind within one division;
+        // a null division's rows are joined too.
+        [Fact]
+        public void NullDivisionLoadsInteractionsOfEveryKind()
+        {
+            using (Stores stores = new Stores())
+            {
+                ICBTQBDAOFactory factory = stores.NewSQLite();
+                Stores.Fill(factory, null);
+                string[] items = { "S1" };
+
+                Assert.Single(factory.GetCBTQBInteractionDAO().LoadInteractionsByItemSIDs(items, null)["S1"]["S1"]);
+                Assert.Equal("S1", factory.GetCBTQBChoiceInteractionDAO().LoadChoiceInteractionsByItemSIDs(items, null)["S1"]["S1"]["S1"].SID);
+                Assert.Equal("S1", factory.GetCBTQBTextEntryInteractionDAO().LoadTextEntryInteractionsByItemSIDs(items, null)["S1"]["S1"]["S1"].SID);
+                Assert.Equal("S1", factory.GetCBTQBGapMatchInteractionDAO().LoadGapMatchInteractionsByItemSIDs(items, null)["S1"]["S1"]["S1"].SID);
+                Assert.Equal("S1", factory.GetCBTQBDocEditInteractionDAO().LoadDocEditInteractionsByItemSIDs(items, null)["S1"]["S1"]["S1"].SID);
+                Assert.Equal("S1", factory.GetCBTQBFileOperInteractionDAO().LoadFileOperInteractionsByItemSIDs(items, null)["S1"]["S1"]["S1"].SID);
+            }
+        }
+
         // A null division is its own partition for the loads ("is null"), while export by
         // division matches no row for it.
         [Fact]

@@ -106,7 +106,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite
             // Each SID gets its own placeholder, e.g. three SIDs give
             // "@ITEM_SID0,@ITEM_SID1,@ITEM_SID2". A null division switches to "is null", because
             // "=" never matches NULL.
-            string SQL = @"select si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ,itr_cho.* from CBT_QB_SUBITEMS si,CBT_QB_INTERACTIONS itr,CBT_QB_GPMC_ITRCS itr_cho where si.SID=itr.SUBITEM_SID and itr.SID=itr_cho.SID and si.DIV_VAL=itr.DIV_VAL and itr.DIV_VAL=itr_cho.DIV_VAL and si.ITEM_SID in (" +
+            string SQL = @"select si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ,itr_cho.* from CBT_QB_SUBITEMS si,CBT_QB_INTERACTIONS itr,CBT_QB_GPMC_ITRCS itr_cho where si.SID=itr.SUBITEM_SID and itr.SID=itr_cho.SID and si.DIV_VAL is itr.DIV_VAL and itr.DIV_VAL is itr_cho.DIV_VAL and si.ITEM_SID in (" +
             String.Join(",", sids.Select((sid, index) => "@ITEM_SID" + index)) + ") and si." + (divVal == null ? "DIV_VAL is null" : "DIV_VAL=@DIV_VAL") + " order by si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ";
 
             using (IDataReader reader = base.ExecuteReaderBySql(SQL, command =>
