@@ -74,10 +74,15 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite
 
         public int DeletePaperRecordsByDivVal(string divVal)
         {
-            string commandText = @"delete from CBT_QB_PAPES where DIV_VAL=@DIV_VAL";
+            bool isDivValEmpty = string.IsNullOrEmpty(divVal);
+            string commandText = @"delete from CBT_QB_PAPES";
+            commandText += isDivValEmpty ? @" where DIV_VAL is NULL" : @" where DIV_VAL=@DIV_VAL";
             return ExecuteNonQueryBySql(commandText, delegate(DbCommand command)
             {
-                Database.AddInParameter(command, "DIV_VAL", DbType.String, divVal);
+                if (!isDivValEmpty)
+                {
+                    Database.AddInParameter(command, "DIV_VAL", DbType.String, divVal);
+                }
             }, null);
         }
 
@@ -109,11 +114,16 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite
 
         public int DeletePaperBySID(string paperSID, string divVal)
         {
-            string commandText = @"delete from CBT_QB_PAPES where SID=@SID and DIV_VAL=@DIV_VAL";
+            bool isDivValEmpty = string.IsNullOrEmpty(divVal);
+            string commandText = @"delete from CBT_QB_PAPES where SID=@SID and ";
+            commandText += isDivValEmpty ? @"DIV_VAL is NULL" : @"DIV_VAL=@DIV_VAL";
             return ExecuteNonQueryBySql(commandText, delegate(DbCommand command)
             {
                 Database.AddInParameter(command, "SID", DbType.String, paperSID);
-                Database.AddInParameter(command, "DIV_VAL", DbType.String, divVal);
+                if (!isDivValEmpty)
+                {
+                    Database.AddInParameter(command, "DIV_VAL", DbType.String, divVal);
+                }
             }, null);
         }
 
