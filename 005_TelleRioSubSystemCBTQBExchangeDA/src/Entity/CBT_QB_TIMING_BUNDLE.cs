@@ -60,12 +60,12 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity
             // range.
             result.START_PAGE_SEQ = SQLValue.GetInt(reader["START_PAGE_SEQ"]);
             result.END_PAGE_SEQ = SQLValue.GetInt(reader["END_PAGE_SEQ"]);
-            // GetInt yields a plain int, and wrapping it makes HasValue always true. A NULL column
-            // therefore comes back as whatever GetInt returns for it, not as null. The same
-            // applies to MAX_DURATION and SEQ below.
-            result.MIN_DURATION = new Nullable<int>(SQLValue.GetInt(reader["MIN_DURATION"]));
-            result.MAX_DURATION = new Nullable<int>(SQLValue.GetInt(reader["MAX_DURATION"]));
-            result.SEQ = new Nullable<int>(SQLValue.GetInt(reader["SEQ"]));
+            // GetInt yields a plain int, so a NULL column is checked first and kept as null
+            // rather than whatever GetInt returns for it. The same applies to MAX_DURATION and
+            // SEQ below.
+            result.MIN_DURATION = Convert.IsDBNull(reader["MIN_DURATION"]) ? (Nullable<int>)null : new Nullable<int>(SQLValue.GetInt(reader["MIN_DURATION"]));
+            result.MAX_DURATION = Convert.IsDBNull(reader["MAX_DURATION"]) ? (Nullable<int>)null : new Nullable<int>(SQLValue.GetInt(reader["MAX_DURATION"]));
+            result.SEQ = Convert.IsDBNull(reader["SEQ"]) ? (Nullable<int>)null : new Nullable<int>(SQLValue.GetInt(reader["SEQ"]));
             result.DIV_VAL = SQLValue.GetString(reader["DIV_VAL"]);
 
             return result;
