@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using TelleRio.SubSystem.CBT.QB.Exchange.Domain;
 using Xunit;
 
@@ -31,6 +32,25 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Tests
             Assert.Equal(clone.TimingLines.Single().SID, clone.Resources.OfType<PaperPlayResource>().Single().TimingLineSID);
             Assert.Equal(cloneImage.SID + ".png", cloneImage.Name);
             Assert.Contains("res/" + cloneImage.Name, clone.Leads.Single().Body);
+        }
+
+        // Job 20: an image whose name ends another image's name ("a.png", "xa.png") links each
+        // img to its own cloned image.
+        [Fact]
+        public void TemplateCloneKeepsEachImageLinkOnItsOwnImage()
+        {
+            PT pt = new PT { Setting = new PaperSetting() };
+            PaperImage a = new PaperImage { Extension = ".png", Name = "a.png" };
+            PaperImage xa = new PaperImage { Extension = ".png", Name = "xa.png" };
+            pt.Leads.Add(new Lead { Body = "<p><img src=\"res/a.png\"><img src=\"res/xa.png\"></p>" });
+            pt.Resources.Add(a);
+            pt.Resources.Add(xa);
+
+            PT clone = pt.Clone();
+
+            string[] names = clone.Resources.OfType<PaperImage>().Select(x => "res/" + x.Name).ToArray();
+            string[] links = Regex.Matches(clone.Leads.Single().Body, "src=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+            Assert.Equal(names, links);
         }
 
         // Job 20: the paper setting survives its XML form.

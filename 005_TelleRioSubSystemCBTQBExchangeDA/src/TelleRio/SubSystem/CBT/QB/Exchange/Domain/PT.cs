@@ -142,6 +142,12 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Domain
             this.SettingXml = this._setting == null ? null : this._setting.Serialize();
         }
 
+        private bool IsImageSrcFor(string src, string name)
+        {
+            return src.EndsWith(name) && !this.Resources.OfType<PaperImage>()
+                .Any(r => r.Name != null && r.Name.Length > name.Length && src.EndsWith(r.Name));
+        }
+
         /// <summary>
         /// 复制一个卷子模板对象
         /// </summary>
@@ -215,7 +221,8 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Domain
 
             pt.Resources.Clear();
             // Only PaperImage and PaperPlayResource entries are copied; any other resource type is
-            // dropped.
+            // dropped. A src already given a cloned name is not matched again by a later image.
+            var rewrittenNodes = new HashSet<HtmlNode>();
             foreach (var imgRes in this.Resources.OfType<PaperImage>().ToList())
             {
                 var img = imgRes.Clone() as PaperImage;
@@ -229,14 +236,15 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Domain
                     {
                         bool replaceFlag = false;
                         // Matching is by suffix, e.g. with an old name "a.png" and a new name
-                        // "b.png", src "res/a.png" becomes "res/b.png", and "res/xa.png" also
-                        // matches and becomes "res/xb.png".
-                        foreach (var imgNode in imgNodes.Where(x => x.Attributes["src"].Value.EndsWith(imgRes.Name))
+                        // "b.png", src "res/a.png" becomes "res/b.png", while "res/xa.png" is left
+                        // to an image named "xa.png" when one exists.
+                        foreach (var imgNode in imgNodes.Where(x => !rewrittenNodes.Contains(x) && IsImageSrcFor(x.Attributes["src"].Value, imgRes.Name))
                             .ToList())
                         {
                             var path = imgNode.Attributes["src"].Value;
                             imgNode.Attributes["src"].Value = path.Substring(0, path.Length - imgRes.Name.Length) +
                                                               img.Name;
+                            rewrittenNodes.Add(imgNode);
                             replaceFlag = true;
                         }
 
@@ -338,6 +346,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Domain
 
             paper.Resources.Clear();
             // Image names are replaced by suffix, as in Clone.
+            var rewrittenNodes = new HashSet<HtmlNode>();
             foreach (var imgRes in this.Resources.OfType<PaperImage>().ToList())
             {
                 var img = imgRes.Clone() as PaperImage;
@@ -350,12 +359,13 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Domain
                     if (imgNodes != null && imgNodes.Count > 0)
                     {
                         bool replaceFlag = false;
-                        foreach (var imgNode in imgNodes.Where(x => x.Attributes["src"].Value.EndsWith(imgRes.Name))
+                        foreach (var imgNode in imgNodes.Where(x => !rewrittenNodes.Contains(x) && IsImageSrcFor(x.Attributes["src"].Value, imgRes.Name))
                             .ToList())
                         {
                             var path = imgNode.Attributes["src"].Value;
                             imgNode.Attributes["src"].Value = path.Substring(0, path.Length - imgRes.Name.Length) +
                                                               img.Name;
+                            rewrittenNodes.Add(imgNode);
                             replaceFlag = true;
                         }
 
