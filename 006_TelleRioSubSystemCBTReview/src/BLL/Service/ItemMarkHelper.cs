@@ -248,7 +248,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             MarkStandardBase markstandard = null;
             if (string.IsNullOrWhiteSpace(itemmark.MarkXml))
             {
-                string itemtype = itemmark.Item.FamilyCode;
+                string itemtype = itemmark.Item == null ? null : itemmark.Item.FamilyCode;
                 //生成一个默认的评分标准
                 if (ItemMarkTypeHelper.IsEvaluationMarkStandard(itemmark.Interaction))
                 {
@@ -329,7 +329,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
                     #endregion
 
                     #region GapMatchMarkCoefficientRule 针对操作方式
-                    if (interaction is GapMatchInteraction)
+                    if (interaction is GapMatchInteraction && wedRule is GapMatchMarkCoefficientRule)
                     {
                         GapMatchMarkCoefficientRule gr = (GapMatchMarkCoefficientRule)wedRule;
                         // A gap-match comparison holds a single gap-text SID. It is kept if that
