@@ -241,7 +241,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             // Result
             TRApplyAssessmentClockParams clockParams 
                 = new TRApplyAssessmentClockParams(progressEntity.BEGIN_TIME, timingMaxDurationSeconds,
-                spentTimeSeconds, remainingTimeSeconds);
+                spent.ToStandard(), remainingTimeSeconds);
 
             return clockParams;
         }
