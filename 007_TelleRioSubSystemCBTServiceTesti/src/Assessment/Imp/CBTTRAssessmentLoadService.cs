@@ -169,10 +169,14 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Assessment.Imp
                 try
                 {
                     WriteLog(string.Format("开始加载评测试卷元数据  assessmentSID:{0}  testingSID:{1}  paperSID:{2}", assessmentSID, testingSID, paper.SID));
-                    this.InitPaperData(paper, paperLookupDirPaths);
+                    if (!this.InitPaperData(paper, paperLookupDirPaths))
+                    {
+                        WriteLog(string.Format("评测试卷元数据未找到异常 assessmentSID:{0}  testingSID:{1}  PaperSID:{2}", assessmentSID, testingSID, paper.SID));
+                        continue;
+                    }
                     WriteLog(string.Format("结束加载评测试卷元数据  assessmentSID:{0}  testingSID:{1}  paperSID:{2}",   assessmentSID, testingSID,paper.SID));
 
-                    // The paper is added only after InitPaperData returns without throwing.
+                    // The paper is added only after InitPaperData returns true without throwing.
                     assessment.AddPaper(paper);
                 }
                 catch (CBTPaperDataNotFoundException)
