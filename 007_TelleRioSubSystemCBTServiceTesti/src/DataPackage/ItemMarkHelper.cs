@@ -212,7 +212,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
             MarkStandardBase markStandard = null;
             if (string.IsNullOrWhiteSpace(itemmark.MarkXml))
             {
-                string familyCode = itemmark.Item.FamilyCode;
+                string familyCode = itemmark.Item != null ? itemmark.Item.FamilyCode : null;
 
                 // Whether the new standard is an evaluation standard or a manual one depends only
                 // on the interaction type.
