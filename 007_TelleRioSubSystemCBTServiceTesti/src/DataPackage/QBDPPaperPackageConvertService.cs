@@ -301,8 +301,9 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
 
             // Relationships are merged into groups by overlap. A relationship joins the first
             // existing group that already holds its PartSID or any of its ReferPartSIDs, and only
-            // the missing SIDs are added. Otherwise it starts a new group. For example, A→[B] and
-            // then C→[B] share one group, [A, B, C].
+            // the missing SIDs are added; any other group it overlaps is merged into that one.
+            // Otherwise it starts a new group. For example, A→[B] and then C→[B] share one group,
+            // [A, B, C].
             foreach(PaperSettingSectionPartRelationShip rel in qbdm_paper.Setting.SectionPartRelationShips) {
                 Boolean isAddNewRefListItem = true;
 
@@ -321,6 +322,10 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
                     foreach(string referPartSID in rel.ReferPartSIDs.Except(refListItem.Value)) {
                         //向该列表添加ReferPartSID
                         refListItem.Value.Add(referPartSID);
+                    }
+                    foreach(int otherKey in combinedPartitionSIDsDic.Keys.Where(k => k != refListItem.Key && combinedPartitionSIDsDic[k].Any(x => refListItem.Value.Contains(x))).ToList()) {
+                        refListItem.Value.AddRange(combinedPartitionSIDsDic[otherKey].Except(refListItem.Value).ToList());
+                        combinedPartitionSIDsDic.Remove(otherKey);
                     }
                     break;
                 }
@@ -374,8 +379,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
                 Int32 tmp_seq = 1;
                 // Item struct SIDs come from the first section set only. Every later set is
                 // matched to them by position, so item i of any set binds to the SID of item i in
-                // the first set. A set with more items than the first one would run past the end
-                // of this array.
+                // the first set. An item past the end of the first set uses its own SID.
                 var partitionItemCount = sectionPart.SectionSet.First().Item.Select(x => x.SID).ToArray();
                 foreach(SectionSetPart sectionSetPart in sectionPart.SectionSet) {
                     List<KeyValuePair<string, IItemSet>> bindingItems = new List<KeyValuePair<string, IItemSet>>();
@@ -383,13 +387,14 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
                     foreach(ItemPart itemPart in sectionSetPart.Item) {
                         // Only items bound to a known item set in the pool add a binding entry. An
                         // unbound or unmatched item still gets an ItemStruct.
+                        String itemStructSID = i < partitionItemCount.Length ? partitionItemCount[i] : itemPart.SID;
                         IItemSet bindingItemSet = itemPart.BoundItemSID != null ? qbbz_itemPool.ItemSets.SingleOrDefault(x => x.GetSID() == itemPart.BoundItemSID) : null;
                         if(bindingItemSet != null) {
-                            bindingItems.Add(new KeyValuePair<string, IItemSet>(partitionItemCount[i], bindingItemSet));
+                            bindingItems.Add(new KeyValuePair<string, IItemSet>(itemStructSID, bindingItemSet));
                         }
                         //若分区结构存在子Item与试题项的绑定关系，那么需生成与之对应的Item类型的分区结构(试卷结构中的总体结构中的简单结构元素)
                         if(!(sectionStruct.GetChildStructCount() == sectionSetPart.Item.Count)) {
-                            ItemStruct itemStruct = new ItemStruct(partitionItemCount[i], partitionItemCount[i], sectionStruct);
+                            ItemStruct itemStruct = new ItemStruct(itemStructSID, itemStructSID, sectionStruct);
                             itemStruct.PositionFixed = itemPart.FixPos;
                             if(!sectionStruct.ExistsItemStruct(itemStruct)) {
                                 sectionStruct.AddChildStruct(itemStruct);
@@ -406,8 +411,8 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
                 }
 
                 sectionStruct.ExtractPartitionSeq = new SectionPartitionItemGroupBindingSeq();
-                // SingleOrDefault throws if a section SID sits in two merged groups. An SID that
-                // fits none yields the default pair, which falls through to 0.
+                // Overlapping groups were merged above, so a section SID sits in at most one. An
+                // SID that fits none yields the default pair, which falls through to 0.
                 var temp_pair = combinedPartitionSIDsDic.SingleOrDefault(x => x.Value.Contains(sectionStruct.SID));
                 if(!temp_pair.Equals(default(KeyValuePair<int, List<string>>))) {
                     sectionStruct.ExtractPartitionSeq.Value = temp_pair.Key;
@@ -798,7 +803,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage {
                 #region 压缩试卷包
                 // The zip sits beside the package directory and is named by paper SID. Any old zip
                 // with that name is removed first.
-                String zipFilePath = Path.Combine(dirPath_dest, string.Format("{0}.zip", qbdm_paper.SID));
+                String zipFilePath = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(packageDirPath).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar)), string.Format("{0}.zip", qbdm_paper.SID));
                 if(System.IO.File.Exists(zipFilePath)) {
                     System.IO.File.Delete(zipFilePath);
                 }
