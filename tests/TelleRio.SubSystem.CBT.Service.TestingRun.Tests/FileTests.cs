@@ -111,6 +111,27 @@ namespace TRServiceTests
             Assert.Equal(faultsExpected, faults);
         }
 
+        // A download from a server folder that is missing fails every round: it ends after
+        // TryCountMax retries with one fault instead of retrying forever.
+        [Fact]
+        public void RsyncDownloadThatKeepsFailingEndsWithOneFault()
+        {
+            var manager = new TRFileRsyncManager { TryCountMax = 2 };
+            manager.RsyncOperators.Add(manager.MakeRsyncOperator(Path.Combine(root, "client"), Path.Combine(root, "nothing-here")));
+            int faults = 0;
+            TRFileRsyncFaultEventHandler onFault = (s, e) => faults++;
+            TRFileRsyncManager.FileRsyncFaulted += onFault;
+            try
+            {
+                Assert.True(System.Threading.Tasks.Task.Run(() => manager.Download()).Wait(TimeSpan.FromSeconds(60)));
+            }
+            finally
+            {
+                TRFileRsyncManager.FileRsyncFaulted -= onFault;
+            }
+            Assert.Equal(1, faults);
+        }
+
         [Fact]
         public void RsyncResultIsErrorOnNonZeroExit()
         {

@@ -247,15 +247,15 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.File.Rsync
                     }
                 }
 
-                // The loop only exits after a round with no error, or when a handler cancels at
-                // the Begin fault event.
+                // The loop exits after a round with no error, or once the fault events have been
+                // raised after TryCountMax failed rounds.
                 if (!downloadedIsError)
                 {
                     break;
                 }
 
-                // tryCount keeps growing past TryCountMax. From then on every failed round raises
-                // both fault events again, and only Cancel ends the loop.
+                // Once tryCount passes TryCountMax, the fault events are raised and the loop ends,
+                // whether or not a handler sets Cancel.
                 if (++tryCount > this.TryCountMax)
                 {
                     TRFileRsyncFaultBeginEventArgs e1 = new TRFileRsyncFaultBeginEventArgs(lastError);
@@ -264,6 +264,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.File.Rsync
                         break;
 
                     OnFileRsyncFaulted(this, new TRFileRsyncFaultEventArgs(lastError));
+                    break;
                 }
 
             }
