@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics;
 
@@ -39,10 +40,14 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Paper.Imp
             WriteMessage("结束GetTestingRunPaperSelectCountSet");
             Debug.Assert(paperSelectCountSet != null);
 
-            // With no counts known, null is returned; the base class then adds that null to its
-            // result in release builds.
+            // With no counts known, a paper is picked at random from the remaining papers.
             if (paperSelectCountSet.GetTestingRunPaperCount() == 0)
-                return null;
+            {
+                List<TRPaper> remainingPapers = new List<TRPaper>();
+                foreach (TRPaper remainingPaper in papers)
+                    remainingPapers.Add(remainingPaper);
+                return remainingPapers[_random.Next(remainingPapers.Count)];
+            }
 
             // The minimum count is taken only over papers that have an entry in the count set.
             // With counts 3, 1, 1 for A, B, C the minimum is 1.
