@@ -274,6 +274,9 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Testing.Imp
         {
             //创建包发布临时目录
             this.dirPath_output_temp = Path.Combine(dataPackageOutputDirPath, DIR_NAME_OUTPUT_TEMP);
+            string dataPackageDirPath = null;
+            try
+            {
             WriteMessage("开始CreateTempPackageDir");
             string filePath_assessment_dp = null;
             CreateTempPackageDir(out filePath_assessment_dp);
@@ -300,14 +303,17 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Testing.Imp
             //打包临时目录
             WriteMessage("开始PackagingTempPackageDir");
             // For example, output directory D and assessment SID S give the package directory D\S.
-            string dataPackageDirPath = Path.Combine(dataPackageOutputDirPath, trAssessment_extracted.SID);
+            dataPackageDirPath = Path.Combine(dataPackageOutputDirPath, trAssessment_extracted.SID);
             PackagingTempPackageDir(dataPackageDirPath);
             WriteMessage("结束PackagingTempPackageDir");
-
-            //删除临时目录
-            WriteMessage("开始DeleteTempPackageDir");
-            DeleteTempPackageDir();
-            WriteMessage("结束DeleteTempPackageDir");
+            }
+            finally
+            {
+                //删除临时目录
+                WriteMessage("开始DeleteTempPackageDir");
+                DeleteTempPackageDir();
+                WriteMessage("结束DeleteTempPackageDir");
+            }
 
             return new TRCandidatePackageBuildResult()
             {
