@@ -27,7 +27,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Testing.Imp
        {
            ICBTTRCandidateHostBindingDAO dao = GetCBTTestingRunCandidateHostBindingDAO();
            List<string> candidateBindingHosts = dao.LoadCandidateBindingHosts(testingSID, candidateSID);
-           return candidateBindingHosts.Count == 0 || (candidateBindingHosts.Count > 0 && !candidateBindingHosts.Contains(testingHostSID));
+           return candidateBindingHosts.Count == 0 || (candidateBindingHosts.Count > 0 && candidateBindingHosts.Contains(testingHostSID));
        }
    }
 }
