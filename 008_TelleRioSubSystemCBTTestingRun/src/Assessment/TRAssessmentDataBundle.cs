@@ -69,8 +69,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
         public static TRAssessment ToTRAssessment(TRAssessmentDataBundle dataBundle,
             TRTesting testing)
         {
-            // AttrVals is not passed to the constructor and is not set afterwards, so it is not
-            // restored on the way back.
+            // AttrVals is not passed to the constructor, so it is set afterwards.
             TRAssessment result = new TRAssessment(
                 dataBundle.SID,
                 dataBundle.CreateTime,
@@ -80,6 +79,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
                 dataBundle.EffectiveTimeRange.Begin,
                 dataBundle.EffectiveTimeRange.End,
                 TimeValue.FromStandard(dataBundle.TimingMaxDuration));
+            result.AttrVals = dataBundle.AttrVals;
 
             foreach (TRPaperDataBundle trPaperDataBundle in dataBundle.TRPapers)
             {
