@@ -193,6 +193,13 @@ namespace TelleRio.SubSystem.CBT.TestingRun.CandidateFolder
                 process.StandardInput.WriteLine("Exit");  //向cmd窗口发送输入信息
             
                 string pErr = process.StandardError.ReadToEnd();
+                process.WaitForExit();
+                if (System.IO.Directory.Exists(dirPath))
+                {
+                    throw new IOException(string.IsNullOrWhiteSpace(pErr)
+                        ? "The directory could not be removed: " + dirPath
+                        : pErr.Trim());
+                }
             }
         }
 
