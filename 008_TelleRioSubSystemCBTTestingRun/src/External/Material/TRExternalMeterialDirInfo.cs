@@ -177,8 +177,8 @@ namespace TelleRio.SubSystem.CBT.TestingRun.External.Material
 
         public override DateTime GetModifiedTime()
         {
-            // Reports last access time, not last write time, for the modified time.
-            return _dirInfo.LastAccessTime;
+            // Reports last write time for the modified time.
+            return _dirInfo.LastWriteTime;
         }
 
         public override String GetMD5()
