@@ -241,20 +241,26 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Package
         {
             this.dirPath_output_temp = System.IO.Path.Combine(this.DataPackageOutputDirPath, DIR_NAME_OUTPUT_TEMP);
 
-            WriteMessage("开始CreateTempPackageDir");
-            PathMapping pathMapping = CreateTempPackageDir();
-            WriteMessage("结束CreateTempPackageDir");
+            String dataPackageDirPath;
+            try
+            {
+                WriteMessage("开始CreateTempPackageDir");
+                PathMapping pathMapping = CreateTempPackageDir();
+                WriteMessage("结束CreateTempPackageDir");
 
-            WriteMessage("开始PackagingTempPackageDir");
-            String dataPackageDirPath = System.IO.Path.Combine(this.DataPackageOutputDirPath, assessment.SID);
-            PackagingTempPackageDir(dataPackageDirPath, pathMapping);
-            WriteMessage("结束PackagingTempPackageDir");
-
-            WriteMessage("开始DeleteTempPackageDir");
-            // This also clears the temporary path, so the helper steps cannot be reused until the
-            // next Build sets it again.
-            DeleteTempPackageDir();
-            WriteMessage("结束DeleteTempPackageDir");
+                WriteMessage("开始PackagingTempPackageDir");
+                dataPackageDirPath = System.IO.Path.Combine(this.DataPackageOutputDirPath, assessment.SID);
+                PackagingTempPackageDir(dataPackageDirPath, pathMapping);
+                WriteMessage("结束PackagingTempPackageDir");
+            }
+            finally
+            {
+                WriteMessage("开始DeleteTempPackageDir");
+                // This also clears the temporary path, so the helper steps cannot be reused until the
+                // next Build sets it again.
+                DeleteTempPackageDir();
+                WriteMessage("结束DeleteTempPackageDir");
+            }
 
             TRCandidatePackageBuildResult result = new TRCandidatePackageBuildResult();
             result.DataPackageDirPath = dataPackageDirPath;
