@@ -146,6 +146,16 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Tests
         }
 
         [Fact]
+        public void TimeRangeFilter_PicksByThePositionInTheSection()
+        {
+            TRPaper paper = Papers.Make(3, 1);
+            var extractor = new TRPaperExtractor(paper);
+            var filter = new TRSectionPIGFilterTimeRangeSeqsInclude(new TRSectionPIGFilterTimeRangeSeqsInclude.TimeRangeSeqBlock("", "", 3)) { RemainIncludeSeqs = new List<int> { 2 } };
+
+            Assert.Equal("1.3.1", Papers.ItemSIDs(extractor.Extracting(Papers.Policy(paper, TRSectionPIGPickMode.MinCountThenFirst, filter))).Single());
+        }
+
+        [Fact]
         public void ExtractPaper_KeepsOnlyThePickedGroup()
         {
             TRPaper template = Papers.Make(2, 1);

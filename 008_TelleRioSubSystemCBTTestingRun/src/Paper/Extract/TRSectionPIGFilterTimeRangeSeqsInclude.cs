@@ -237,6 +237,17 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Paper.Extract
                 return this.TimeProvider;
             }
 
+            // Section positions of the kept groups, in the order the groups were kept.
+            private List<int> GetSectionSeqs()
+            {
+                List<int> all = new List<int>();
+                foreach (TimeRangeSeqBlock block in this.TimeRangeSeqBlocks) { all.AddRange(block.IncludeSeqs); }
+                if (null != this.RemainIncludeSeqs) { all.AddRange(this.RemainIncludeSeqs); }
+                all = all.Where(i => i > 0).Distinct().ToList();
+                all.Sort();
+                return all;
+            }
+
             //IPartitionItemGroupCollection 成员
 
             public void ClearPartitionItemGroups()
@@ -307,11 +318,13 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Paper.Extract
                 if (null == includeSeqs) { throw new ArgumentOutOfRangeException("FilterSectionPIGs_time_current"); }
 
                 List<String> r = new List<string>();
+                List<int> sectionSeqs = GetSectionSeqs();
                 int seq = 0;
                 foreach (IPartitionItemGroup pig in this)
                 {
                     seq += 1;
-                    if (includeSeqs.Contains(seq))
+                    int sectionSeq = seq <= sectionSeqs.Count ? sectionSeqs[seq - 1] : 0;
+                    if (includeSeqs.Contains(sectionSeq))
                     {
                         r.Add(pig.GetPartitionItemGroupSID());
                         continue;
