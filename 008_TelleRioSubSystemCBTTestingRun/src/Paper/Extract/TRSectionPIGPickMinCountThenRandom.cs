@@ -79,9 +79,12 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Paper.Extract
                     throw new TRSectionPIGPickNullException();
                 }
                 {
-                    // Random index within the tied set; _rand is static and used only while
-                    // holding the counter lock.
-                    pickName = minCountNameList[_rand.Next(minCountNameList.Count)];
+                    // Random index within the tied set; _rand is static and shared by all
+                    // counters, so it is used only while holding its own lock.
+                    lock (_rand)
+                    {
+                        pickName = minCountNameList[_rand.Next(minCountNameList.Count)];
+                    }
                     pigPickCounter.IncreaseCountByName(pickName);
                 }
             }
