@@ -12,7 +12,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Paper.Extract
     {
         /// <summary>
         /// Shared by all instances; System.Random is not thread-safe, and it is used here only
-        /// under the lock on the counter.
+        /// under a lock on itself.
         /// </summary>
         private static Random _rand = new Random();
 
@@ -40,7 +40,10 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Paper.Extract
                     throw new TRSectionPIGPickNullException();
                 }
 
-                pigSID = pigSIDs[_rand.Next(pigSIDs.Count)];
+                lock (_rand)
+                {
+                    pigSID = pigSIDs[_rand.Next(pigSIDs.Count)];
+                }
                 pigPickCounter.IncreaseCountByName(pigSID);
             }
 
