@@ -251,8 +251,8 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Session
         /// <returns></returns>
         public bool ExistsSessionProcess()
         {
-            // Always true, because the getter creates a process when none exists.
-            return (SessionProcess != null);
+            // Checks the field directly, because the getter creates a process when none exists.
+            return (_sessionProcess != null);
         }
 
         #endregion Public Methods
