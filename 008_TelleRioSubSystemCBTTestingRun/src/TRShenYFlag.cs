@@ -115,8 +115,8 @@ namespace TelleRio.SubSystem.CBT.TestingRun
         /// <param name="value">标识值。</param>
         public TRShenYFlag(FlagValue value)
         {
-            // Text stays null, so ToString returns null for instances built this way or through
-            // Make.
+            // Text stays null, so ToString returns the name of Value for instances built this way
+            // or through Make.
             this.Value = value;
         }
 
@@ -188,7 +188,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun
         /// <returns>值的文字表示。</returns>
         public override string ToString()
         {
-            return this.Text;
+            return this.Text ?? FormatToString(this.Value);
         }
     }
 }
