@@ -173,9 +173,13 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Testing
         /// <returns>Return the TR testing.</returns>
         public TRTesting GetTRTestingBySID(string testingSID)
         {
-            // The SID argument is not used. The method returns whatever testing is currently held,
-            // even if its SID differs, or null if none is held.
-            return this.testing;
+            // The method returns the currently held testing when its SID matches, or null otherwise.
+            if (this.testing != null && this.testing.EqualsSID(testingSID))
+            {
+                return this.testing;
+            }
+
+            return null;
         }
         #endregion
     }
