@@ -40,11 +40,13 @@ namespace TALVEVEX.WELSAVIO.CBT.Testing.CyraVan
 
         public static void DecryptToFileFromFile(string srcFilePath, string destFilePath, string key, string iv)
         {
-            FileStream srcStream = File.Open(srcFilePath, FileMode.Open);
-            FileStream destStream = File.Create(destFilePath);
-            DecryptToStreamFromStream(srcStream, destStream, key, iv);
-            srcStream.Close();
-            destStream.Close();
+            using (FileStream srcStream = File.Open(srcFilePath, FileMode.Open))
+            using (FileStream destStream = File.Create(destFilePath))
+            {
+                DecryptToStreamFromStream(srcStream, destStream, key, iv);
+                srcStream.Close();
+                destStream.Close();
+            }
         }
 
         public static void DecryptToStreamFromStream(Stream srcStream, Stream destStream, string key, string iv)
@@ -85,11 +87,13 @@ namespace TALVEVEX.WELSAVIO.CBT.Testing.CyraVan
 
         public static void EncryptToFileFromFile(string srcFilePath, string destFilePath, string key, string iv)
         {
-            FileStream srcStream = File.Open(srcFilePath, FileMode.Open);
-            FileStream destStream = File.Create(destFilePath);
-            EncryptToStreamFromStream(srcStream, destStream, key, iv);
-            srcStream.Close();
-            destStream.Close();
+            using (FileStream srcStream = File.Open(srcFilePath, FileMode.Open))
+            using (FileStream destStream = File.Create(destFilePath))
+            {
+                EncryptToStreamFromStream(srcStream, destStream, key, iv);
+                srcStream.Close();
+                destStream.Close();
+            }
         }
 
         public static void EncryptToStreamFromStream(Stream srcStream, Stream destStream, string key, string iv)
