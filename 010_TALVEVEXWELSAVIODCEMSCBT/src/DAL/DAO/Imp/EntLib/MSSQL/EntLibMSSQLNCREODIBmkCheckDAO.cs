@@ -319,8 +319,11 @@ namespace TALVEVEX.WELSAVIO.DC.EMS_CBT.DAL.DAO.Imp.EntLib.MSSQL
             DbCommand dbCommand = GetSqlStringCommand(Database, sql);
             Database.AddInParameter(dbCommand, "TESTING", DbType.String, testingSID);
             addWhereParameter(dbCommand, province, center);
-            IDataReader reader = Database.ExecuteReader(dbCommand);
-            List<WELSAVIO_BMK> returnList = WELSAVIO_BMK.MakeAllFromDataReader(reader);
+            List<WELSAVIO_BMK> returnList;
+            using (IDataReader reader = Database.ExecuteReader(dbCommand))
+            {
+                returnList = WELSAVIO_BMK.MakeAllFromDataReader(reader);
+            }
 
             return returnList;
         }
@@ -340,8 +343,11 @@ namespace TALVEVEX.WELSAVIO.DC.EMS_CBT.DAL.DAO.Imp.EntLib.MSSQL
             addWhereParameter(dbCommand, province, center);
 
 
-            IDataReader reader = Database.ExecuteReader(dbCommand);
-            List<WELSAVIO_BMK> returnList = WELSAVIO_BMK.MakeAllFromDataReader(reader);
+            List<WELSAVIO_BMK> returnList;
+            using (IDataReader reader = Database.ExecuteReader(dbCommand))
+            {
+                returnList = WELSAVIO_BMK.MakeAllFromDataReader(reader);
+            }
 
             return returnList;
         }
@@ -387,10 +393,12 @@ namespace TALVEVEX.WELSAVIO.DC.EMS_CBT.DAL.DAO.Imp.EntLib.MSSQL
             DbCommand dbCommand = GetSqlStringCommand(Database, sql);
             Database.AddInParameter(dbCommand, "TESTING", DbType.String, testingSID);
 
-            IDataReader reader = Database.ExecuteReader(dbCommand);
-            while (reader.Read())
+            using (IDataReader reader = Database.ExecuteReader(dbCommand))
             {
-                sqlOrg.Add(reader[0].ToString());
+                while (reader.Read())
+                {
+                    sqlOrg.Add(reader[0].ToString());
+                }
             }
 
             return sqlOrg;
@@ -403,10 +411,12 @@ namespace TALVEVEX.WELSAVIO.DC.EMS_CBT.DAL.DAO.Imp.EntLib.MSSQL
             DbCommand dbCommand = GetSqlStringCommand(Database, sql);
             Database.AddInParameter(dbCommand, "TESTING", DbType.String, testingSID);
 
-            IDataReader reader = Database.ExecuteReader(dbCommand);
-            while (reader.Read())
+            using (IDataReader reader = Database.ExecuteReader(dbCommand))
             {
-                sqlOrg.Add(reader[0].ToString());
+                while (reader.Read())
+                {
+                    sqlOrg.Add(reader[0].ToString());
+                }
             }
 
             return sqlOrg;
@@ -441,7 +451,7 @@ namespace TALVEVEX.WELSAVIO.DC.EMS_CBT.DAL.DAO.Imp.EntLib.MSSQL
         }
 
         /// <summary>
-        /// Deletes WELSAVIO_BMK_CHECK rows whose ZKZH is among this session's check rows that have no
+        /// Deletes this session's WELSAVIO_BMK_CHECK rows whose ZKZH is among its check rows that have no
         /// registration match, under the optional region or site limit, and returns the number of
         /// affected rows.
         /// </summary>
@@ -450,7 +460,7 @@ namespace TALVEVEX.WELSAVIO.DC.EMS_CBT.DAL.DAO.Imp.EntLib.MSSQL
 
             string whereSql = getWhereSql(province, center);
 
-            string sql = "delete from WELSAVIO_BMK_CHECK where ZKZH in (select table1.ZKZH from (select WELSAVIO_BMK_CHECK.ZKZH, WELSAVIO_BMK.ZKZH as tempcolum from WELSAVIO_BMK_CHECK left join WELSAVIO_BMK  on WELSAVIO_BMK_CHECK.ZKZH=WELSAVIO_BMK.ZKZH  AND WELSAVIO_BMK.TESTING = WELSAVIO_BMK_CHECK.TESTING  where WELSAVIO_BMK_CHECK.TESTING=@TESTING) as table1 where " + whereSql + " and table1.tempcolum is null)";
+            string sql = "delete from WELSAVIO_BMK_CHECK where TESTING=@TESTING and ZKZH in (select table1.ZKZH from (select WELSAVIO_BMK_CHECK.ZKZH, WELSAVIO_BMK.ZKZH as tempcolum from WELSAVIO_BMK_CHECK left join WELSAVIO_BMK  on WELSAVIO_BMK_CHECK.ZKZH=WELSAVIO_BMK.ZKZH  AND WELSAVIO_BMK.TESTING = WELSAVIO_BMK_CHECK.TESTING  where WELSAVIO_BMK_CHECK.TESTING=@TESTING) as table1 where " + whereSql + " and table1.tempcolum is null)";
             DbCommand dbCommand = GetSqlStringCommand(Database, sql);
             Database.AddInParameter(dbCommand, "TESTING", DbType.String, testingSID);
             addWhereParameter(dbCommand, province, center);
