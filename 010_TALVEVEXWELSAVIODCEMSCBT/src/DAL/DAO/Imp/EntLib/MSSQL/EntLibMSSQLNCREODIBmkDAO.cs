@@ -146,7 +146,7 @@ namespace TALVEVEX.WELSAVIO.DC.EMS_CBT.DAL.DAO.Imp.EntLib.MSSQL
         public int DeleteBMKMoreAnswer(string testingSID, string province = "", string center = "")
         {
             string where = getWhereSql(province, center);
-            String sqlStr1 = "delete from WELSAVIO_BMK where ZKZH in (select table1.ZKZH from " +
+            String sqlStr1 = "delete from WELSAVIO_BMK where TESTING=@TESTING and ZKZH in (select table1.ZKZH from " +
                              "(select WELSAVIO_BMK.ZKZH, WELSAVIO_BMK_CHECK.ZKZH as tempcolum,csf.session from WELSAVIO_BMK left join WELSAVIO_BMK_CHECK " +
                              " on WELSAVIO_BMK_CHECK.ZKZH=WELSAVIO_BMK.ZKZH " +
                              " AND WELSAVIO_BMK.TESTING = WELSAVIO_BMK_CHECK.TESTING " +
