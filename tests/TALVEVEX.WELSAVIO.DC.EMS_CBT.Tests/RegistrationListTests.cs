@@ -45,6 +45,14 @@ namespace TALVEVEX.WELSAVIO.DC.EMS_CBT.Tests
         /// </summary>
         private static IDataReader Rows(params string[] zkzhAndName)
         {
+            return RowsOf("T1", zkzhAndName);
+        }
+
+        /// <summary>
+        /// The same rows for the given testing.
+        /// </summary>
+        private static IDataReader RowsOf(string testing, params string[] zkzhAndName)
+        {
             DataTable table = new DataTable();
             foreach (var field in TABLE_WELSAVIO_BMK.GetFields())
             {
@@ -59,7 +67,7 @@ namespace TALVEVEX.WELSAVIO.DC.EMS_CBT.Tests
                 row["SJKCH"] = "1";
                 row["SJPC"] = "1";
                 row["ZWH"] = (i / 2 + 1).ToString();
-                row["TESTING"] = "T1";
+                row["TESTING"] = testing;
                 table.Rows.Add(row);
             }
             return table.CreateDataReader();
@@ -117,6 +125,19 @@ namespace TALVEVEX.WELSAVIO.DC.EMS_CBT.Tests
             Assert.Equal(2, check.ExportBmkCheckRecordsCountByKeyword("Li", "T1", "11", ""));
             Assert.Equal(2, check.DeleteBMKLoseAnswer("T1"));
             Assert.Equal(new[] { "110101" }, check.LoadCenterListByBMKCheck("T1"));
+        }
+
+        // Removing the missing rows of one testing leaves another testing's reference rows with
+        // the same numbers.
+        [Fact]
+        public void MissingRowsAreRemovedOnlyFromTheirOwnTesting()
+        {
+            INCREODIBmkCheckDAO check = factory.GetNCREODIBmkCheckDAO();
+            check.ImportBmkCheckRecords(Rows("2401110101002", "Li Si"));
+            check.ImportBmkCheckRecords(RowsOf("T2", "2401110101002", "Li Si"));
+
+            Assert.Equal(1, check.DeleteBMKLoseAnswer("T1"));
+            Assert.Equal("2401110101002", check.LoadBMKLoseAnswer("T2").Single().ZKZH);
         }
     }
 }

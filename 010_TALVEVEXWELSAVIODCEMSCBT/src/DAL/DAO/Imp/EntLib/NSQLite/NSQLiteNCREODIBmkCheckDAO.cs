@@ -533,7 +533,7 @@ namespace TALVEVEX.WELSAVIO.DC.EMS_CBT.DAL.DAO.Imp.EntLib.NSQLite
             // Selects the same lost ZKZH values that LoadBMKLoseAnswer lists for these arguments,
             // deletes check rows with those numbers, and returns the number of deleted rows.
             string wheresql = getWhereSql(province, center);
-            string cmdText = "delete from WELSAVIO_BMK_CHECK where ZKZH in (select table1.ZKZH from (select WELSAVIO_BMK_CHECK.ZKZH, WELSAVIO_BMK.ZKZH as tempcolum from WELSAVIO_BMK_CHECK"
+            string cmdText = "delete from WELSAVIO_BMK_CHECK where TESTING=@TESTING and ZKZH in (select table1.ZKZH from (select WELSAVIO_BMK_CHECK.ZKZH, WELSAVIO_BMK.ZKZH as tempcolum from WELSAVIO_BMK_CHECK"
         + " left join WELSAVIO_BMK  on WELSAVIO_BMK_CHECK.ZKZH=WELSAVIO_BMK.ZKZH  AND WELSAVIO_BMK.TESTING = WELSAVIO_BMK_CHECK.TESTING"
         + "  where WELSAVIO_BMK_CHECK.TESTING=@TESTING) as table1 where " + wheresql
         + " and table1.tempcolum is null)";
