@@ -221,10 +221,12 @@ namespace TALVEVEX.DorsaLin.Programming.CommonParse
                 {
                     beginIndex = strDocument.IndexOf("\"", beginIndex);
                     endIndex = strDocument.IndexOf("\"", beginIndex + 1);
+                    if (endIndex < 0) endIndex = strDocument.Length - 1;
 
                     string theString = strDocument.Substring(beginIndex, endIndex - beginIndex + 1);
                     string keyString = Mark1 + IndexWhile.ToString() + Mark1;
                     DicDoubleMark.Add(keyString, theString);
+                    IndexWhile++;
                     beginIndex = endIndex + 1;
                     While1 = true;
 
@@ -331,7 +333,7 @@ namespace TALVEVEX.DorsaLin.Programming.CommonParse
                                         {"No31", "} "},
                                         {"No32", " }"},
                                         {"No33", "( "},
-                                        {"No34", "  )"},
+                                        {"No34", " )"},
                                         {"No35", ") "},
                                         {"No36", " ."},
                                         {"No37", ". "},
