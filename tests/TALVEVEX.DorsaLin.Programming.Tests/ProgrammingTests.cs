@@ -50,6 +50,14 @@ namespace TALVEVEX.DorsaLin.Programming.Tests
         }
 
         [Fact]
+        public void HtmlCommentClosedOnItsLineIsRemovedOnlyThere()
+        {
+            File.WriteAllText(Path.Combine(dir, "a.htm"), Begin + "\r\n<!-- note --><b>x</b>\r\n<i>y</i>\r\n" + End + "\r\n");
+            string desc;
+            Assert.Equal(1, Score("Web", "a.htm", TextPoint(1, 1, "<StdAnswer><Value>&lt;b&gt;x&lt;/b&gt;&lt;i&gt;y&lt;/i&gt;</Value></StdAnswer>"), out desc));
+        }
+
+        [Fact]
         public void VBFileCompareScoresIdenticalFilesFull()
         {
             File.WriteAllText(Path.Combine(dir, "Std.frm"), "Text1.Text = \"Hello\"\r\n");

@@ -241,7 +241,7 @@ namespace TALVEVEX.DorsaLin.Programming.CommonParse
 					int EndLoc = strMatchContent.IndexOf("*/");
 					sNotes = strMatchContent.Substring(StartLoc, EndLoc - StartLoc + "*/".Length);
 				}
-				else if (strMatchContent.Contains("<!--") && !strMatchContent.Contains("*/"))
+				else if (strMatchContent.Contains("<!--") && !strMatchContent.Contains("-->"))
 				{
 					NoteBeginMark = 1;
 					int StartLoc = strMatchContent.IndexOf("<!--");
