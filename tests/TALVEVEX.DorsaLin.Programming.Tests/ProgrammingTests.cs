@@ -100,6 +100,16 @@ namespace TALVEVEX.DorsaLin.Programming.Tests
                 "<StdAnswer><Value>0</Value></StdAnswer>"), out desc));
         }
 
+        [Fact]
+        public void SourceInAFolderWithASpaceIsCompiled()
+        {
+            Directory.CreateDirectory(Path.Combine(dir, "my src"));
+            File.WriteAllText(Path.Combine(dir, "my src", "m.c"), "int main(){return 0;}");
+            string desc;
+            Assert.Equal(1, Score("C", "my src/m.c", Point("ProgCompile", 1, "CompilerExe='gcc' CompileOptions='-o " + Path.Combine(dir, "m.out") + "'",
+                "<StdAnswer><Value>0</Value></StdAnswer>"), out desc));
+        }
+
         [Theory]
         [InlineData("public class Hello { public static void main(String[] a) { } }", 2)]
         [InlineData("public class Hello { int x = ; }", 0)]

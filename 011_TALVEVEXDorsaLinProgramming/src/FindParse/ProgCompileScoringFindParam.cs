@@ -143,13 +143,13 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
                 compilerFullPath = System.IO.Path.Combine(this.CompilerPath, this.CompilerExe);
             }
             proc.StartInfo.FileName = compilerFullPath;
-            // Options come first, followed by a space and then the path. For example, options "/c"
-            // and path "a.c" give "/c a.c", and with no options the argument is just "a.c".
+            // Options come first, followed by a space and then the quoted path. For example, options
+            // "/c" and path "a.c" give "/c "a.c"", and with no options the argument is just ""a.c"".
             if (!string.IsNullOrEmpty(this.CompileOptions))
             {
                 proc.StartInfo.Arguments = this.CompileOptions + " ";
             }
-            proc.StartInfo.Arguments += fullFilePath;
+            proc.StartInfo.Arguments += "\"" + fullFilePath + "\"";
             System.Diagnostics.Process currentProc = System.Diagnostics.Process.Start(proc.StartInfo);
             // Standard error is read to its end before WaitForExit, so the compiler cannot block
             // on a full error pipe while this code waits for it to exit.
@@ -168,6 +168,8 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
             }
             log.Debug(description);
             log.Debug(compileMessageTxt);
+            currentProc.Dispose();
+            proc.Dispose();
 
             return returnCode;
         }
