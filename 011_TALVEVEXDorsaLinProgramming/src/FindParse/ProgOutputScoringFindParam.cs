@@ -91,9 +91,9 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
             //以下依据比较类型进行解析
             if (!File.Exists(inputFile))
             {
-                // A missing output file is reported as "true" and no comparison is made.
+                // A missing output file is reported as "false" and no comparison is made.
                 log.Debug("要评分的文件'" + inputFile + "'不存在。");
-                ksAnser.KsAnswerTxt = "true";
+                ksAnser.KsAnswerTxt = "false";
                 return ksAnser;
             }
             //比较文本内容
