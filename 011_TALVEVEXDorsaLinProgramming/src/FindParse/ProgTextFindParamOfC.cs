@@ -125,7 +125,7 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
                 }
             }
 
-            strResult = strResult.Replace("'\0'", "0   ");
+            strResult = strResult.Replace("'\\0'", "0   ");
 
             nStart = 0;
             findKey = "NULL";
@@ -283,7 +283,7 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
                     else
                     {
                         tmpResult += ".";
-                        tmpStr = tmpStr.Substring(2);
+                        tmpStr = tmpStr.Substring(1);
                     }
                 }
             }
