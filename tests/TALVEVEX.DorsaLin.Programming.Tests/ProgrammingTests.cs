@@ -49,6 +49,15 @@ namespace TALVEVEX.DorsaLin.Programming.Tests
             Assert.Contains("for(i=1;i<=10;i+=1)", desc);
         }
 
+        [Theory]
+        [InlineData("CPlus2")]
+        public void FormatDotsInProgramTextAreKeptAsWritten(string subject)
+        {
+            File.WriteAllText(Path.Combine(dir, "main.c"), Begin + "\n  printf(\"%.1f...\\n\", x);\n" + End + "\n");
+            string desc;
+            Assert.Equal(2, Score(subject, "main.c", TextPoint(1, 2, "<StdAnswer><Value>printf(\"%.1f...\\n\",x);</Value></StdAnswer>"), out desc));
+        }
+
         [Fact]
         public void HtmlCommentClosedOnItsLineIsRemovedOnlyThere()
         {

@@ -108,7 +108,7 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
 
             // The quoted null character becomes "0" padded with spaces. Each whole-word NULL
             // becomes "0" plus three spaces, which keeps NULL's four-character width for the scan.
-            strTrim = strTrim.Replace("\'\0\'", "0   ");
+            strTrim = strTrim.Replace("\'\\0\'", "0   ");
             nBegin = 0;
             strFind = "NULL";
 
@@ -233,7 +233,7 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
 
                     // An integer part made only of zeros collapses to one "0". Other leading zeros
                     // stay, so "00.5" becomes "0.5" but "007.5" keeps "007".
-                    if (new string('0', matchSeq.Length).Equals(matchSeq))
+                    if (matchSeq.Length > 0 && new string('0', matchSeq.Length).Equals(matchSeq))
                     {
                         matchSeq = "0";
                     }
@@ -274,7 +274,7 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
                 else
                 {
                     lstRet = lstRet + ".";
-                    toStrip = toStrip.Substring(2);
+                    toStrip = toStrip.Substring(1);
                 }
             }
 
