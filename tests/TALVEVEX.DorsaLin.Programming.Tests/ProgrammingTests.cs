@@ -67,6 +67,19 @@ namespace TALVEVEX.DorsaLin.Programming.Tests
         }
 
         [Fact]
+        public void WrongPointIsListedInTheErrorReport()
+        {
+            File.WriteAllText(Path.Combine(dir, "main.c"), Begin + "\nx=1;\n" + End + "\n" + Begin + "\ny=3;\n" + End + "\n");
+            File.WriteAllText(Path.Combine(dir, "scoring.xml"), "<QuestItem QuestCode='1' SubjectType='C'><File FileName='main.c'>"
+                + TextPoint(1, 1, "<StdAnswer><Value>x=1;</Value></StdAnswer>") + TextPoint(2, 1, "<StdAnswer><Value>y=2;</Value></StdAnswer>") + "</File></QuestItem>");
+            Quest quest = new ProgParseQuestScoreXml().ParseXml(Path.Combine(dir, "scoring.xml"), 0);
+            string all, error;
+            Assert.Equal(1, quest.CalcFinalScore(dir, dir, out all, out error));
+            Assert.Contains("y=3;", error);
+            Assert.DoesNotContain("x=1;", error);
+        }
+
+        [Fact]
         public void VBFileCompareScoresIdenticalFilesFull()
         {
             File.WriteAllText(Path.Combine(dir, "Std.frm"), "Text1.Text = \"Hello\"\r\n");

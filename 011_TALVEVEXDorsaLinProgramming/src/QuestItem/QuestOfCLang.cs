@@ -78,7 +78,7 @@ namespace TALVEVEX.DorsaLin.Programming.QuestItem
                 if (string.IsNullOrEmpty(resultFile) || !File.Exists(resultFile))
                 {
                     strBuilder.AppendLine("作答文件'" + resultFile + "'不存在，评分继续！");
-                    log.Error(description);
+                    log.Error("作答文件'" + resultFile + "'不存在，评分继续！");
                     continue;
                 }
                 //最小评分单元，e.g.题型=VB程序，题库设置分数为30分，评分规则中设置一个评分文件存在
@@ -150,7 +150,7 @@ namespace TALVEVEX.DorsaLin.Programming.QuestItem
                 {
                     strBuilder.AppendLine("作答文件'" + resultFile + "'不存在，评分继续！");
                     strError.AppendLine("作答文件'" + resultFile + "'不存在，评分继续！");
-                    log.Error(filePathTemp);
+                    log.Error("作答文件'" + resultFile + "'不存在，评分继续！");
                     continue;
                 }
                 //最小评分单元，e.g.题型=VB程序，题库设置分数为30分，评分规则中设置一个评分文件存在
@@ -159,6 +159,7 @@ namespace TALVEVEX.DorsaLin.Programming.QuestItem
                 //对象顺序需与评分规则中顺序一致。）在计算分值时顺序执行
                 int orderCount = 0;
                 ScoringConst constScore = new ScoringConst();
+                strTemp = "";
                 foreach (IScorePointDefine score in spGroup.ScorePointDefineLst)
                 {
                     orderCount++;
@@ -167,11 +168,9 @@ namespace TALVEVEX.DorsaLin.Programming.QuestItem
                         //累加试题总分
                         finalScore += score.GetScore(resultFile, questResourcePath);
                         // Details always go to the full report. They are copied to the error
-                        // report only when OfficeScoringUtils.IsRight rejects strTemp. strTemp
-                        // changes only in the general catch below and is not reset between points
-                        // or groups, so later points are judged by the last error text recorded.
+                        // report only when OfficeScoringUtils.IsRight rejects this point's details.
                         strBuilder.AppendLine(score.GetScoreDetails());
-                        if (!OfficeScoringUtils.IsRight(strTemp))
+                        if (!OfficeScoringUtils.IsRight(score.GetScoreDetails()))
                         {
                             strError.AppendLine(score.GetScoreDetails());
                         }
@@ -206,7 +205,7 @@ namespace TALVEVEX.DorsaLin.Programming.QuestItem
                     }
                 }
                 // After all points of a group, strTemp is appended once more to both reports,
-                // followed by blank lines. If no point has failed so far it is still the empty
+                // followed by blank lines. If no point of this group has failed it is still the empty
                 // string, so only the blank lines are added.
                 strBuilder.AppendLine(strTemp);
                 strBuilder.AppendLine("\r\n");
