@@ -94,6 +94,7 @@ namespace TALVEVEX.DorsaLin.Programming.Tests
         [InlineData("#{+i~1}!;", "i++;|++i;|i+=1;|i=i+1;|i=1+i;")]
         [InlineData("#{-n~2}!", "n-=2|n=n-2|n=-2+n")]
         [InlineData("x=1;", "x=1;")]
+        [InlineData("x=#{+i}!;", "x=#{+i}!;")]
         public void TemplatedStandardAnswersExpand(string template, string expected)
         {
             File.WriteAllText(Path.Combine(dir, "a.c"), Begin + "\nzzz\n" + End);

@@ -118,7 +118,7 @@ namespace TALVEVEX.DorsaLin.Programming.XmlParseOfProg
                 // example, "#{+i~1}!;" gives variable "i", count "1", an empty prefix and suffix
                 // ";", and expands to "i++;", "++i;", "i+=1;", "i=i+1;" and "i=1+i;". Any other
                 // leading character leaves the list empty, so the caller keeps the raw text.
-                if ("+".Equals(prePara) || "-".Equals(prePara))
+                if (("+".Equals(prePara) || "-".Equals(prePara)) && strTempExpOfData.IndexOf(SplitFlag) > 0)
                 {
                     int nSepPos = strTempExpOfData.IndexOf(SplitFlag);
                     string strCount = strTempExpOfData.Substring(nSepPos + SplitFlag.Length);
@@ -184,7 +184,7 @@ namespace TALVEVEX.DorsaLin.Programming.XmlParseOfProg
                 string preFix = strTemExp.Substring(0, nBegin);
                 string suffix = strTemExp.Substring(nEnd + strEndFlag.Length);
 
-                string prePara = strTempExpOfData.Substring(0, 1);
+                string prePara = strTempExpOfData.Length > 0 ? strTempExpOfData.Substring(0, 1) : "";
                 // Alternatives are split on commas with empty entries dropped, so "{a,,b}" yields
                 // two variants. Every "#" is removed from each alternative.
                 string[] strArr = strTempExpOfData.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
