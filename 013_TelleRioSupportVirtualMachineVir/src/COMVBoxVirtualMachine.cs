@@ -265,6 +265,10 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
             // blocks with no time limit until the launch finishes or fails.
             IProgress progress = GetValidMachine().LaunchVMProcess(GetValidSession(), "gui", String.Empty);
             progress.WaitForCompletion(-1);
+            if (progress.ResultCode != 0)
+            {
+                throw new System.Runtime.InteropServices.COMException("The machine could not be launched.", progress.ResultCode);
+            }
         }
 
         public override void WaitForStarted()
@@ -449,7 +453,10 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
 
             if (this.session != null)
             {
-                this.session.UnlockMachine();
+                if (this.session.State == SessionState.SessionState_Locked)
+                {
+                    this.session.UnlockMachine();
+                }
                 this.session = null;
             }
 

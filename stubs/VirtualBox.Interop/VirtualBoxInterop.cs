@@ -10,6 +10,7 @@ namespace VirtualBox.Interop
     public enum ProcessCreateFlag { ProcessCreateFlag_None = 0, ProcessCreateFlag_WaitForStdOut = 4 }
     public enum ProcessWaitForFlag { ProcessWaitForFlag_None = 0, ProcessWaitForFlag_Start = 1, ProcessWaitForFlag_Terminate = 2, ProcessWaitForFlag_StdOut = 8 }
     public enum ProcessWaitResult { ProcessWaitResult_None = 0, ProcessWaitResult_Start = 1, ProcessWaitResult_Terminate = 2, ProcessWaitResult_StdOut = 6, ProcessWaitResult_Timeout = 5 }
+    public enum SessionState { SessionState_Null = 0, SessionState_Unlocked = 1, SessionState_Locked = 2 }
     public enum LockType { LockType_Null = 0, LockType_Shared = 1, LockType_Write = 2 }
 
     public interface IVirtualBoxClient
@@ -33,6 +34,7 @@ namespace VirtualBox.Interop
 
     public interface IProgress
     {
+        int ResultCode { get; }
         void WaitForCompletion(int timeout);
     }
 
@@ -40,6 +42,7 @@ namespace VirtualBox.Interop
     {
         IConsole Console { get; }
         IMachine Machine { get; }
+        SessionState State { get; }
         void UnlockMachine();
     }
 
@@ -83,6 +86,7 @@ namespace VirtualBox.Interop
     {
         public IConsole Console { get; set; }
         public IMachine Machine { get; set; }
+        public SessionState State { get { return Machine == null ? SessionState.SessionState_Unlocked : SessionState.SessionState_Locked; } }
         public void UnlockMachine() { Console = null; Machine = null; }
     }
 

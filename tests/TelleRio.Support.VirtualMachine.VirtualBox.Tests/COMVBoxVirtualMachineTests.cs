@@ -24,6 +24,8 @@ public class FakeVBox : IVirtualBoxClient, IVirtualBox, IMachine, Session, ICons
     public IProgress LaunchVMProcess(Session session, string type, string environment) { Calls.Add("launch " + type); return this; }
     public void LockMachine(Session session, LockType lockType) { Locked = (SessionClass)session; Locked.Console = this; Locked.Machine = this; }
     public void WaitForCompletion(int timeout) { Calls.Add("wait"); }
+    public int ResultCode { get; set; }
+    SessionState ISession.State => SessionState.SessionState_Locked;
     public IConsole Console => this;
     public IMachine Machine => this;
     public void UnlockMachine() { Calls.Add("unlock"); }
@@ -92,6 +94,15 @@ public class COMVBoxVirtualMachineTests
         vm.Suspend(); vm.Resume(); vm.Restart(); vm.Stop();
         vm.Dispose();
         Assert.Equal(new[] { "launch gui", "wait", "pause", "resume", "reset", "powerdown", "wait", "unlock" }, vbox.Calls);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    public void Start_FailsWhenTheLaunchReportsAnError(bool sev)
+    {
+        var vm = Make(sev);
+        vbox.ResultCode = 1;
+        Assert.Throws<System.Runtime.InteropServices.COMException>(() => vm.Start());
     }
 
     [Theory]
