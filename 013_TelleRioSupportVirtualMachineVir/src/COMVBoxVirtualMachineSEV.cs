@@ -1,6 +1,6 @@
 /*
  * Drives one VirtualBox machine through the COM API. The constructor finds the IMachine by name
- * through the manager. Each operation then opens a shared-lock session, and where needed a guest
+ * through the manager. Each operation except Start then opens a shared-lock session, and where needed a guest
  * session under the default account, does its work, and closes both in finally blocks in reverse
  * order. Guest commands run as guest processes, and ExecuteCommandLineWithOutput collects stdout
  * while the process runs and base64-decodes it. ForceStop instead kills the listed host processes
@@ -149,6 +149,7 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
                 try
                 {
                     var guestProcess = guestSession.ProcessCreate(command, arguments.ToArray(), null, null, 0);
+                    guestProcess.WaitFor(Convert.ToUInt32(ProcessWaitForFlag.ProcessWaitForFlag_Terminate), 0);
                     return guestProcess;
                 }
                 finally
@@ -188,7 +189,7 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
             {
                 var currentMachine = this.GetValidMachine();
 
-                // Every state except PoweredOff counts as starting, so paused, saved or aborted
+                // Every state except PoweredOff, Saved and Aborted counts as starting, so paused
                 // machines also return true, and a COM failure while reading the state returns
                 // false.
                 var state = currentMachine.State;
@@ -196,7 +197,9 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
                 /*
                  *  State_PoweredOff = 1
                  */
-                return state != MachineState.MachineState_PoweredOff;
+                return state != MachineState.MachineState_PoweredOff
+                    && state != MachineState.MachineState_Saved
+                    && state != MachineState.MachineState_Aborted;
             }
             catch (System.Runtime.InteropServices.COMException)
             {
@@ -205,7 +208,7 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
         }
         public override void Start()
         {
-            var session = this.OpenSession();
+            var session = new SessionClass();
             try
             {
                 var currentMachine = this.GetValidMachine();
@@ -331,8 +334,8 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
 
         public override void ExecuteCommandLine(VMCommandLineBase commandLine)
         {
-            // Starts the command through the self-closing overload and returns without waiting for
-            // the process to finish.
+            // Starts the command through the self-closing overload, which waits for the process to
+            // finish before its sessions close.
             var process = CreateGuestProcess(commandLine.GetText(), commandLine.GetArguments());
         }
         public override VMCommandLineOutputBase ExecuteCommandLineWithOutput(VMCommandLineBase commandLine)
@@ -362,6 +365,14 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
                             {
                                 memoryStream.Write(data, 0, data.Length);
                             }
+                        }
+
+                        // Reads what is still buffered after the process has left those states.
+                        var remaining = guestProcess.Read(0, 65535, 0);
+                        while (remaining.Length > 0)
+                        {
+                            memoryStream.Write(remaining, 0, remaining.Length);
+                            remaining = guestProcess.Read(0, 65535, 0);
                         }
 
                         // GetBuffer returns the whole internal array, including its zero-filled
