@@ -73,6 +73,7 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
         protected IntPtr FindWindowByPattern(String regularPattern, Int32 repeatCount = 100, Int32 repeatInterval = 0)
         {
             Regex regex = new Regex(regularPattern);
+            IntPtr matchedHandle = IntPtr.Zero;
 
             // Returns false when the title matches, which makes EnumWindows stop its walk at the
             // first matching window; returning true lets the walk continue.
@@ -84,6 +85,10 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
 
                 String windowText = GetWindowTextByHWnd(hWnd);
                 Boolean isMatch = regex.IsMatch(windowText);
+                if (isMatch)
+                {
+                    matchedHandle = new IntPtr(hWnd);
+                }
 
                 return !isMatch;
             };
@@ -95,7 +100,8 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
             for (;  !(count > repeatCount);  ++count)
             {
                 EnumWindowsProcHandler searchVMWindowFunc = enumerateProbeCallback;
-                IntPtr handle = EnumWindows(searchVMWindowFunc, 0);
+                EnumWindows(searchVMWindowFunc, 0);
+                IntPtr handle = matchedHandle;
                 if (handle != IntPtr.Zero)  //判断找到的句柄是否为空  
                 {
                     return handle;
@@ -141,27 +147,27 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
         {
             //注意：该假定容错性差
             VBoxVMViewContext context = VBoxVMViewContext.GetValidCurrent();
-            foreach (String format in context.VBoxVMViewCaptionFormats)
+            Int32 count = 0;
+            // Every caption format is tried in each round, and up to 101 rounds are each followed
+            // by a 100 ms sleep, so a missing window costs about ten seconds before IntPtr.Zero
+            // comes back; with no caption formats it comes back at once.
+            while (context.VBoxVMViewCaptionFormats.Count > 0 && count <= 100) //<=100次 = 最多等待10秒
             {
-                // Each format gets the machine name at its {0} placeholder, e.g. the format "{0}
-                // [Running]" with the name Win7 gives "Win7 [Running]".
-                String text = String.Format(format, this.VMName);
-                IntPtr handle = FindWindow(null, text);
-                Int32 count = 0;
-                // One try before the loop plus up to 101 inside it, each followed by a 100 ms
-                // sleep, so a missing window costs about ten seconds before IntPtr.Zero comes
-                // back.
-                while (handle == IntPtr.Zero && count <= 100) //<=100次 = 最多等待10秒
+                foreach (String format in context.VBoxVMViewCaptionFormats)
                 {
-                    handle = FindWindow(null, text);
-                    Thread.Sleep(100);
-                    ++count;
+                    // Each format gets the machine name at its {0} placeholder, e.g. the format "{0}
+                    // [Running]" with the name Win7 gives "Win7 [Running]".
+                    String text = String.Format(format, this.VMName);
+                    IntPtr handle = FindWindow(null, text);
+                    if (handle != IntPtr.Zero)
+                    {
+                        return handle;
+                    }
                 }
-
-                return handle;
+                Thread.Sleep(100);
+                ++count;
             }
 
-            // Reached only when the context lists no caption formats.
             return IntPtr.Zero;
         }
     }
