@@ -95,18 +95,20 @@ namespace TelleRio.Biz.DataField
             // The file name is joined to the path that DllAppConfig.DllFilePath returns for the
             // calling assembly.
             string path = Path.Combine(DllAppConfig.DllFilePath(Assembly.GetCallingAssembly()), _file);
-            // The list is replaced before the existence check, so a missing file empties it
-            // instead of keeping old entries.
-            educationLevelList = new List<EducationLevel>();
+            // A new list is built and published whole, so a missing file empties it instead of
+            // keeping old entries.
+            List<EducationLevel> levels = new List<EducationLevel>();
             if (!File.Exists(path))
+            {
+                educationLevelList = levels;
                 return;
+            }
             using (XmlReader xmlReader = new XmlTextReader(path) { XmlResolver = null })
             {
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(xmlReader);
-                // The file must begin directly with the root element; a leading XML declaration or
-                // comment would be taken as the root.
-                XmlNode root = xmlDocument.ChildNodes[0];
+                // The document element is the root; a leading XML declaration or comment is skipped.
+                XmlNode root = xmlDocument.DocumentElement;
                 EducationLevel educationLevel;
                 foreach (XmlNode rootValue in root.ChildNodes)
                 {
@@ -119,8 +121,9 @@ namespace TelleRio.Biz.DataField
                         // becomes the name in that language.
                         educationLevel.Name[child.Attributes["code"].Value.ToString()] = child.InnerText;
                     }
-                    educationLevelList.Add(educationLevel);
+                    levels.Add(educationLevel);
                 }
+                educationLevelList = levels;
             }
         }
     }
