@@ -105,20 +105,23 @@ namespace TelleRio.Biz.DataField
             // The file name is joined to the path that DllAppConfig.DllFilePath returns for the
             // calling assembly.
             string path = Path.Combine(DllAppConfig.DllFilePath(Assembly.GetCallingAssembly()), _file);
-            // The list is replaced before the existence check, so a missing file leaves an empty
-            // list rather than the previous contents.
-            occupations = new List<Occupation>();
+            // A new list is filled and only then replaces the shared one, so a missing file leaves
+            // an empty list rather than the previous contents.
+            List<Occupation> loaded = new List<Occupation>();
             if (!File.Exists(path))
+            {
+                occupations = loaded;
                 return;
+            }
             // With XmlResolver set to null, the reader does not fetch external resources such as
             // external DTDs.
             using (XmlReader xmlReader = new XmlTextReader(path) { XmlResolver = null })
             {
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(xmlReader);
-                // The file must begin directly with the root element, because an XML declaration
-                // or comment before it would be taken as the root here.
-                XmlNode root = xmlDocument.ChildNodes[0];
+                // The document element is the root; an XML declaration or comment before it is
+                // skipped.
+                XmlNode root = xmlDocument.DocumentElement;
                 Occupation occupation;
                 // Each child of the root needs a code attribute, which becomes Occupation.Code;
                 // each of its children names a language in its own code attribute and holds the
@@ -131,9 +134,10 @@ namespace TelleRio.Biz.DataField
                     {
                         occupation.Name[child.Attributes["code"].Value.ToString()] = child.InnerText;
                     }
-                    occupations.Add(occupation);
+                    loaded.Add(occupation);
                 }
             }
+            occupations = loaded;
         }
     }
 }
