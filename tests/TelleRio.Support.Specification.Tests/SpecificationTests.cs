@@ -71,6 +71,7 @@ namespace TelleRio.Support.Specification.Tests
         [InlineData("OPER_FAMI_0005", "a, B", "b,a", true)]
         [InlineData("OPER_FAMI_0005", "a,b", "a,c", false)]
         [InlineData("OPER_FAMI_0005", "a,b", "a,b,b", false)]
+        [InlineData("OPER_FAMI_0005", "a,a", "a,b", false)]
         // 包含(字符串)
         [InlineData("OPER_FAMI_0007", "Hello World", "WORLD", true)]
         [InlineData("OPER_FAMI_0007", "Hello", "bye", false)]

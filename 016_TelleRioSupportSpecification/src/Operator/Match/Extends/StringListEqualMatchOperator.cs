@@ -1,7 +1,7 @@
 /*
  * Tests two string spec values for equality as unordered lists. The list formatter turns each
  * value into a List<string>; the two lists must then have the same count, and every left item must
- * occur in the right list.
+ * match its own item of the right list, so repeated items count.
  */
 using System;
 using System.Collections.Generic;
@@ -73,12 +73,13 @@ namespace TelleRio.Support.Specification.Operator.Match.Extends
             if (list1.Count != list2.Count)
                 return false;
 
-            // Order is ignored: ["a", "b"] against ["b", "a"] passes every Contains check and
-            // returns true, while ["a", "b"] against ["a", "c"] returns false at "b". Contains
+            // Order is ignored: ["a", "b"] against ["b", "a"] matches every item and
+            // returns true, while ["a", "b"] against ["a", "c"] returns false at "b". Remove
             // uses default string equality, so any leniency must come from the formatter.
+            List<string> remaining = new List<string>(list2);
             foreach (string s in list1)
             {
-                if (!list2.Contains(s))
+                if (!remaining.Remove(s))
                 {
                     return false;
                 }
