@@ -47,6 +47,13 @@ namespace TelleRio.Support.Specification.Tests
         }
 
         [Fact]
+        public void UnknownFamilyCodeMakesNoOperator()
+        {
+            Assert.Null(OperatorFamily.MakeOperatorByCode("OPER_FAMI_9999"));
+            Assert.Null(OperatorFactory.LoadFromStringWithVersion("OPER_FAMI_9999"));
+        }
+
+        [Fact]
         public void OperatorWithoutFormatterCannotBeSaved()
         {
             Assert.Throws<NotSupportedException>(() => OperatorFactory.SaveToStringWithVersion(new FloatEqualMatchOperator()));

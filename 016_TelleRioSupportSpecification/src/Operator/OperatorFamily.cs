@@ -267,7 +267,8 @@ namespace TelleRio.Support.Specification.Operator
         {
             // For example, "OPER_FAMI_0002" resolves to the IntegerEqualMatchOperator family and
             // then to a new instance of that type.
-            return MakeOperator(Familys[familyCode]);
+            OperatorFamily family = Familys[familyCode];
+            return family == null ? null : MakeOperator(family);
         }
 
         /// <summary>
