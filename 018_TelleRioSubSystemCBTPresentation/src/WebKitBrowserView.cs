@@ -1,8 +1,8 @@
 /*
  * Hosts one WebKit browser that fills the control, so callers read, replace or load its page
  * through this control. The browser is created once in the constructor. After each document
- * finishes loading, the control registers itself as the page's script object. The finalizer
- * disposes the browser.
+ * finishes loading, the control registers itself as the page's script object. Disposing the
+ * control disposes the browser.
  */
 using System;
 using System.Windows.Forms;
@@ -18,14 +18,6 @@ namespace TelleRio.SubSystem.CBT.Presentation.WebKit
         {
             InitializeComponent();
             Init();
-        }
-        ~WebKitBrowserView()
-        {
-            if( wb != null)
-            {
-                wb.Dispose();
-                wb = null;
-            }
         }
         private void Init()
         {
@@ -77,7 +69,12 @@ namespace TelleRio.SubSystem.CBT.Presentation.WebKit
 
         public void LoadViewFromFile(String filePath)
         {
-            this.wb.Navigate(new Uri(filePath).ToString());
+            Uri uri;
+            if (!Uri.TryCreate(filePath, UriKind.Absolute, out uri))
+            {
+                uri = new Uri(System.IO.Path.GetFullPath(filePath));
+            }
+            this.wb.Navigate(uri.ToString());
         }
 
 
@@ -92,6 +89,11 @@ namespace TelleRio.SubSystem.CBT.Presentation.WebKit
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && wb != null)
+            {
+                wb.Dispose();
+                wb = null;
             }
             base.Dispose(disposing);
         }
