@@ -350,7 +350,7 @@ namespace TelleRio.SubSystem.CBT.DisplayView.Xslt.Page
                 }
                 foreach (string cssContent in linkResourceProvider.GetCssContents())
                 {
-                    html.AppendLine(string.Format("<style type='text/css' src='{0}'></style>", cssContent));
+                    html.AppendLine(string.Format("<style type='text/css'>{0}</style>", cssContent));
                 }
                 foreach (string jsSource in linkResourceProvider.GetJsSources())
                 {
