@@ -91,15 +91,15 @@ namespace TelleRio.SubSystem.CBT.DisplayView.Xslt.Transform
         }
 
         /// <summary>
-        /// Each Uri's AbsolutePath, the path part of the Uri, is used as the file name, so both
+        /// Each Uri's LocalPath, the local file system path of the Uri, is used as the file name, so both
         /// Uris must point to local files; File.OpenText reads them as UTF-8 text.
         /// </summary>
         public virtual string Transform(Uri templateXmlUri, Uri dataXmlUri, XsltArgumentList args)
         {
             // The nested using blocks close the template reader even if opening the data file
             // throws, and they close both readers after the transform returns or throws.
-            using (TextReader templateXmlReader = File.OpenText(templateXmlUri.AbsolutePath))
-            using (TextReader dataXmlReader = File.OpenText(dataXmlUri.AbsolutePath))
+            using (TextReader templateXmlReader = File.OpenText(templateXmlUri.LocalPath))
+            using (TextReader dataXmlReader = File.OpenText(dataXmlUri.LocalPath))
             {
                 return Transform(templateXmlReader, dataXmlReader, args);
             }
