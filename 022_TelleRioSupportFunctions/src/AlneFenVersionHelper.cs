@@ -130,6 +130,7 @@ namespace TelleRio.Support.Functions
             if (regKey == null)
                 return AlneFenVersion.Unknown;
             string strCLSIDSubKey = regKey.GetValue("") as string;
+            regKey.Close();
             if(!string.IsNullOrEmpty(strCLSIDSubKey))
             {
                 strCLSIDSubKey = strCLSIDSubKey.Trim();
@@ -137,6 +138,7 @@ namespace TelleRio.Support.Functions
                 if (regKey != null)
                 {
                     string appFilePath = regKey.GetValue("") as string;
+                    regKey.Close();
                     if (!string.IsNullOrEmpty(appFilePath))
                     {
                         appFilePath = appFilePath.Trim();
@@ -165,6 +167,7 @@ namespace TelleRio.Support.Functions
             if (regKey == null)
                 return;
             string strCLSIDSubKey = regKey.GetValue("") as string;
+            regKey.Close();
             if (!string.IsNullOrEmpty(strCLSIDSubKey))
             {
                 strCLSIDSubKey = strCLSIDSubKey.Trim();
@@ -173,6 +176,7 @@ namespace TelleRio.Support.Functions
                 if (regKey != null)
                 {
                     string appFilePath = regKey.GetValue("") as string;
+                    regKey.Close();
                     if (!string.IsNullOrEmpty(appFilePath))
                     {
                         appFilePath = appFilePath.Trim();
