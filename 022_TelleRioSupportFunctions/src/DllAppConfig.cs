@@ -7,6 +7,7 @@ using System;
 using System.Configuration;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace TelleRio.Support.Functions
 {
@@ -40,11 +41,12 @@ namespace TelleRio.Support.Functions
         }
 
         // 获取当前配置文件的Configuration对象
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Configuration CurrentDllConfiguration(Assembly caller)
         {
             //http://msdn.microsoft.com/zh-cn/library/system.configuration.configurationmanager.openmappedexeconfiguration(v=vs.110).aspx
             ExeConfigurationFileMap configFile = new ExeConfigurationFileMap();
-            configFile.ExeConfigFilename = DllAppConfig.DllConfigFilePath(caller);
+            configFile.ExeConfigFilename = DllAppConfig.DllConfigFilePath(caller ?? Assembly.GetCallingAssembly());
             // ConfigurationUserLevel.None means only the mapped file is read; no per-user config
             // files are merged in.
             return ConfigurationManager.OpenMappedExeConfiguration(configFile, ConfigurationUserLevel.None);
