@@ -10,7 +10,7 @@ namespace TelleRio.Support.Functions
     {
         public static bool IsEmail(string input)
         {
-            string pattern = @"\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*";
+            string pattern = @"^\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$";
             var re = new Regex(pattern);
             return re.IsMatch(input);
         }
