@@ -174,6 +174,7 @@ namespace TelleRio.Support.Functions
                 return MSOfficeVersion.Unknown;
 
             string strVersion = curVer.GetValue("") as string;
+            curVer.Close();
             if (!string.IsNullOrEmpty(strVersion))
             {
                 strVersion = strVersion.Trim();
@@ -209,6 +210,7 @@ namespace TelleRio.Support.Functions
                 return MSOfficeVersion.Unknown;
 
             string strKey = curVer.GetValue("") as string;
+            curVer.Close();
             if (!string.IsNullOrEmpty(strKey))
             {
                 strKey = strKey.Trim();
@@ -216,12 +218,13 @@ namespace TelleRio.Support.Functions
                 if (curVer != null)
                 {
                     string strPath = curVer.GetValue("") as string;
+                    curVer.Close();
                     if (!string.IsNullOrEmpty(strPath))
                     {
                         strPath = strPath.Trim();
 
                         string[] strAppPaths = strPath.Split('/');
-                        System.IO.FileInfo appInfo = new System.IO.FileInfo(strAppPaths[0]);
+                        System.IO.FileInfo appInfo = new System.IO.FileInfo(strAppPaths[0].Replace("\"", ""));
                         if (appInfo != null)
                             appPath = appInfo.FullName;
                         else
@@ -257,6 +260,7 @@ namespace TelleRio.Support.Functions
                 return;
 
             string strKey = curVer.GetValue("") as string;
+            curVer.Close();
             if (!string.IsNullOrEmpty(strKey))
             {
                 strKey = strKey.Trim();
@@ -266,6 +270,7 @@ namespace TelleRio.Support.Functions
                 if (curVer != null)
                 {
                     string strPath = curVer.GetValue("") as string;
+                    curVer.Close();
                     if (!string.IsNullOrEmpty(strPath))
                     {
                         strPath = strPath.Trim();
