@@ -61,7 +61,9 @@ namespace TelleRio.Support.Functions
             lock(obj_count_coll)
             {
                 var list = LookupByMinCount();
-                var result = list[rand.Next(list.Count)];
+                int index;
+                lock (rand) { index = rand.Next(list.Count); }
+                var result = list[index];
                 IncreaseCount(result);
                 return result;
             }
@@ -72,7 +74,9 @@ namespace TelleRio.Support.Functions
             lock (obj_count_coll)
             {
                 var list = obj_count_coll.Keys.ToList();
-                var result = list[rand.Next(list.Count)];
+                int index;
+                lock (rand) { index = rand.Next(list.Count); }
+                var result = list[index];
                 IncreaseCount(result);
                 return result;
             }
@@ -80,7 +84,10 @@ namespace TelleRio.Support.Functions
 
         public IEnumerable<KeyValuePair<T, int>> EnumEntries()
         {
-            return obj_count_coll;
+            lock (obj_count_coll)
+            {
+                return obj_count_coll.ToList();
+            }
         }
 
         public void InitEntries(IEnumerable<KeyValuePair<T, int>> entries)
