@@ -83,7 +83,10 @@ namespace TelleRio.Support.Functions
                     // Each item is written to the child's stdin as its own line.
                     proc.StandardInput.WriteLine(item);
                 }
+                proc.StandardInput.Close();
             }
+            var errorTask = proc.StandardError.ReadToEndAsync();
+            string output = proc.StandardOutput.ReadToEnd();
             proc.WaitForExit();
             int flag = proc.ExitCode;
             ProcessReturns info = null;
@@ -91,11 +94,11 @@ namespace TelleRio.Support.Functions
             // other stream is not returned.
             if (flag == 0)
             {
-                info = new ProcessReturns(flag,StringHelper.ConvertToWinNewLine(proc.StandardOutput.ReadToEnd()));
+                info = new ProcessReturns(flag,StringHelper.ConvertToWinNewLine(output));
             }
             else
             {
-                info = new ProcessReturns(flag,StringHelper.ConvertToWinNewLine(proc.StandardError.ReadToEnd()));
+                info = new ProcessReturns(flag,StringHelper.ConvertToWinNewLine(errorTask.Result));
             }
             proc.Close();
             return info;
@@ -114,8 +117,8 @@ namespace TelleRio.Support.Functions
         }
 
         /// <summary>
-        /// Same setup as Execute, but output is never read and the Process object is dropped once
-        /// input is written.
+        /// Same setup as Execute, but it returns once input is written; redirected output is
+        /// drained in the background and the Process object is closed when the process exits.
         /// </summary>
         public static void ExecuteWithNotWait(string exePath, string paramString = "", string[] inputInfo = null, SetProcessProperty setProcessProperty = null)
         {
@@ -134,7 +137,13 @@ namespace TelleRio.Support.Functions
             {
                 setProcessProperty(proc);
             }
+            proc.EnableRaisingEvents = true;
+            proc.Exited += (s, e) => proc.Close();
             proc.Start();
+            if (proc.StartInfo.RedirectStandardOutput)
+                proc.BeginOutputReadLine();
+            if (proc.StartInfo.RedirectStandardError)
+                proc.BeginErrorReadLine();
             if (inputInfo != null && inputInfo.Length > 0)
             {
                 foreach (var item in inputInfo)
@@ -146,7 +155,7 @@ namespace TelleRio.Support.Functions
 
         public static void ExecuteExplorerWithNotWait(string paramString = "", string[] inputInfo = null, SetProcessProperty setProcessProperty = null)
         {
-            ProcessHelper.ExecuteWithNotWait("explorer.exe", paramString);
+            ProcessHelper.ExecuteWithNotWait("explorer.exe", paramString, inputInfo, setProcessProperty);
         }
 
         public static ProcessReturns StartService(string service)
@@ -305,13 +314,14 @@ namespace TelleRio.Support.Functions
             p.Start();
 
             //向cmd窗口发送输入信息 
-            p.StandardInput.WriteLine("cscript " + filePath + " " + file.DirectoryName);
+            p.StandardInput.WriteLine("cscript \"" + filePath + "\" \"" + file.DirectoryName + "\"");
 
             p.StandardInput.WriteLine("Exit");
 
-            p.WaitForExit();
             string strOutput = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
             Debug.WriteLine("output:" + strOutput);
+            p.Close();
         }
 
         public static void ExecuteBAT(string filePath)
@@ -326,12 +336,13 @@ namespace TelleRio.Support.Functions
             p.StartInfo.CreateNoWindow = true;//设置不显示窗口 
             p.Start();
             //向cmd窗口发送输入信息 
-            p.StandardInput.WriteLine(filePath + " " + file.DirectoryName);
+            p.StandardInput.WriteLine("\"" + filePath + "\" " + file.DirectoryName);
 
             p.StandardInput.WriteLine("Exit");
 
             p.WaitForExit();
             string strOutput = p.StandardOutput.ReadToEnd();
+            p.Close();
         }
         
     }

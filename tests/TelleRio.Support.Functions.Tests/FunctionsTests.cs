@@ -159,6 +159,16 @@ namespace TelleRio.Support.Functions.Tests
         }
 
         [Fact]
+        public void ExecuteReturnsWithLargeOutputOrInputWithoutExit()
+        {
+            ProcessReturns large = null, input = null;
+            Assert.True(System.Threading.Tasks.Task.Run(() => large = ProcessHelper.Execute("/bin/sh", "-c \"seq 1 100000\"")).Wait(30000));
+            Assert.EndsWith("100000\r\n", large.Info);
+            Assert.True(System.Threading.Tasks.Task.Run(() => input = ProcessHelper.Execute("/bin/sh", "", new[] { "echo hi" })).Wait(30000));
+            Assert.Equal("hi\r\n", input.Info);
+        }
+
+        [Fact]
         public void InstalledSoftwareIsNotFoundWithoutRegistryEntries()
         {
             string path = "unset";
