@@ -113,6 +113,7 @@ namespace TelleRio.Support.Functions
             }
 
             gameSutdioPath = keyDemos.GetValue(key) as string;
+            keyDemos.Close();
             if (!string.IsNullOrEmpty(gameSutdioPath))
             {
                 if (isCombine)
@@ -142,6 +143,7 @@ namespace TelleRio.Support.Functions
             }
 
             pathDir = keyDemos.GetValue(keyName) as string;
+            keyDemos.Close();
             if (!string.IsNullOrEmpty(pathDir))
             {
                 pathDir = System.IO.Path.Combine(pathDir, exeName);
