@@ -139,7 +139,16 @@ namespace TelleRio.Support.Functions.Security
             }
 
             FileStream fs = File.Open(srcFilePath, FileMode.Open);
-            FileStream fd = File.Open(destFilePath, FileMode.OpenOrCreate);
+            FileStream fd;
+            try
+            {
+                fd = File.Open(destFilePath, FileMode.OpenOrCreate);
+            }
+            catch
+            {
+                fs.Dispose();
+                throw;
+            }
             EncryptToStreamFromStream(fs, fd, key, iv);
         }
         #endregion
@@ -190,12 +199,12 @@ namespace TelleRio.Support.Functions.Security
         {
             using (DESCryptoServiceProvider DES = new DESCryptoServiceProvider())
             {
-                DES.Key = System.Text.Encoding.ASCII.GetBytes(key);
-                DES.IV = System.Text.Encoding.ASCII.GetBytes(iv);
                 using (srcStream)
                 {
                     using (destStream)
                     {
+                        DES.Key = System.Text.Encoding.ASCII.GetBytes(key);
+                        DES.IV = System.Text.Encoding.ASCII.GetBytes(iv);
                         using (var decryptor = DES.CreateDecryptor())
                         {
                             using (CryptoStream cryptoStream = new CryptoStream(destStream, decryptor, CryptoStreamMode.Write))
