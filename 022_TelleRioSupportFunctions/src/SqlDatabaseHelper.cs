@@ -27,16 +27,20 @@ namespace TelleRio.Support.Functions
             GenrateBatFile(batFilePath, sqlFilePath, extBatScript);
             InsureMSSqlService();
 
-            Process process = new Process();
+            using (Process process = new Process())
+            {
             process.StartInfo.UseShellExecute = false;
             process.StartInfo.RedirectStandardOutput = true;
             process.StartInfo.RedirectStandardError = true;
             process.StartInfo.FileName = "backup_database.bat";
             process.StartInfo.WorkingDirectory = baseDir;
+            process.ErrorDataReceived += (s, e) => { };
             process.Start();
-            process.WaitForExit();
+            process.BeginErrorReadLine();
             string output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
             return output;
+            }
         }
 
         public static bool IsTaskEnabled(string taskName)
@@ -106,6 +110,7 @@ namespace TelleRio.Support.Functions
                 if(sc.Status.Equals(ServiceControllerStatus.Stopped))
                 {
                     sc.Start();
+                    sc.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(30));
                 }
             }
             catch
@@ -148,7 +153,7 @@ namespace TelleRio.Support.Functions
                 {
                     fsw.WriteLine(string.Format("GO "));
                     fsw.WriteLine(string.Format("DECLARE @backupTime VARCHAR(20) "));
-                    fsw.WriteLine(string.Format("DECLARE @sqlCommand NVARCHAR(1000) "));
+                    fsw.WriteLine(string.Format("DECLARE @sqlCommand NVARCHAR(MAX) "));
                     fsw.WriteLine(string.Format("SET @sqlCommand = '' "));
                     foreach (var dn in databaseNames.Distinct())
                     {
