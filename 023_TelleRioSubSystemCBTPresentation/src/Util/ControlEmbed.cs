@@ -241,7 +241,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.VM.Util
 
             if (IsHandleEmpty(wndChild.Handle)) return int.MinValue;
 
-            return GetWindowLong(wndChild.Handle, GWL_STYLE);
+            return (int)GetWindowLong(wndChild.Handle, GWL_STYLE);
         }
 
         /// <summary>
@@ -354,7 +354,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.VM.Util
 
             // The style is read before anything changes. Reading it afterwards would save the bare
             // style, and restoring would not bring the border back.
-            wndChild.State.GWL_STYLE_VALUE = GetWindowLong(wndChild.Handle, GWL_STYLE);
+            wndChild.State.GWL_STYLE_VALUE = (int)GetWindowLong(wndChild.Handle, GWL_STYLE);
             SetWndParentProxy(wndChild, wndContainer);
             SetWndBorderVisibleProxy(wndChild, wndContainer, false);
             // Fitting runs after reparenting so the position (0,0) is relative to the container.
