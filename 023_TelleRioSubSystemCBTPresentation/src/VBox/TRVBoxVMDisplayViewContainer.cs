@@ -95,7 +95,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.VM.VBox
 
                 panel.Dock = DockingStyle.Float;
                 panel.FloatSize = new Size(panelWidth,panelHeight);
-                panel.MakeFloat(new Point(x, y));
+                panel.MakeFloat(this.PointToScreen(new Point(x, y)));
                 panel.Visibility = DockVisibility.Visible;
                 panel.Focus();
             }
