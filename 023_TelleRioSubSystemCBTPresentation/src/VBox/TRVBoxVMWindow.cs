@@ -686,11 +686,23 @@ namespace TelleRio.SubSystem.CBT.Presentation.VM.VBox
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose( bool disposing )
         {
-            // Only the designer components container is released here; the hook and timing view
-            // are not disposed in this method.
+            // The designer components container, the timing view and the keyboard hook are
+            // released here.
             if ( disposing && (  null != components ) )
             {
                 components.Dispose( );
+            }
+
+            if ( disposing )
+            {
+                if ( null != this.viewTiming )
+                {
+                    this.viewTiming.Dispose( );
+                }
+                if ( null != this.winHook )
+                {
+                    this.winHook.UninstallKeyboardHook( );
+                }
             }
 
             base.Dispose( disposing );
