@@ -25,7 +25,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display.Function
         /// <summary>
         /// 项。
         /// </summary>
-        private String item;
+        private String item = DEFAULT_PARAM_VALUE_ITEM;
 
         /// <summary>
         /// 判断指定的功能名与其是否匹配。
@@ -64,7 +64,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display.Function
         /// </summary>
         public String Item 
         {
-            // The parameterless constructor never touches the backing field, so this returns null
+            // The backing field starts as DEFAULT_PARAM_VALUE_ITEM, so this returns that value
             // until Item is assigned.
             get
             {
@@ -84,7 +84,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.Model.Testing.Display.Function
         /// <returns>参数序列。</returns>
         public override object[] GetParams()
         {
-            // Always one element; after the parameterless constructor that element is null.
+            // Always one element; after the parameterless constructor that element is DEFAULT_PARAM_VALUE_ITEM.
             return new object[]
             {
                 Item
