@@ -159,9 +159,10 @@ namespace TelleRio.Support.Device.Models.Audio.Capture
             if (!isRecording)
             {
                 // 録音部品を作る
-                soundRecord = new SoundRecord(MakeCaptureDataOutputObserver());
+                SoundRecord record = new SoundRecord(MakeCaptureDataOutputObserver());
                 // 録音開始
-                soundRecord.RecStart();
+                record.RecStart();
+                soundRecord = record;
 
                 // 位置納得を配布する監視オブジェクトをつくる
                 audioRerordPositionListener = new AudioRerordPositionListener(this);
