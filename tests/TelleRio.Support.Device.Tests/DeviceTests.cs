@@ -92,7 +92,8 @@ public class DeviceTests
     [InlineData(16, 1, new byte[] { 0xFF, 0x7F }, 200)]
     [InlineData(16, 1, new byte[] { 0, 0 }, 0)]
     [InlineData(8, 1, new byte[] { 128 }, 0)]
-    [InlineData(8, 1, new byte[] { 0 }, 100)]
+    [InlineData(8, 1, new byte[] { 0 }, 200)]
+    [InlineData(8, 1, new byte[] { 127 }, 1)]
     [InlineData(16, 2, new byte[] { 0xFF, 0x7F, 0, 0 }, 0)]
     public void LevelSample_ScalesFirstSampleTo200(short bits, short channels, byte[] data, int expected)
     {

@@ -250,20 +250,21 @@ namespace TelleRio.Support.Device.Models.Audio.Capture
             {
                 // ビット数と音源によってとる手段を変える
                 short bytesPerSample = GetBytesPerSample();
-                // 8-bit PCM is centred on 128, hence the subtraction below. Frames of any size
-                // other than 1 or 2 bytes return 0.
+                // 8-bit PCM is centred on 128, hence the subtraction below; its amplitude reaches
+                // 128, so full scale gives 200 here too. Frames of any size other than 1 or 2 bytes
+                // return 0.
                 if (bytesPerSample == 1)
                 {
                     // 1バイト読み出し
                     byte buffer = binaryReader.ReadByte();
 
                     // [0]と[1]の差＝振幅
-                    buffer -= Convert.ToByte(128);
+                    int amplitude = buffer - 128;
                     // 絶対値
-                    buffer = (byte)Math.Abs((short)buffer);
+                    amplitude = Math.Abs(amplitude);
 
                     // 定格化して値返り
-                    return buffer * 200 / 255;
+                    return amplitude * 200 / 128;
                 }
                 else if (bytesPerSample == 2)
                 {
