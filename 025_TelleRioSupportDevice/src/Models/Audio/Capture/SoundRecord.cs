@@ -8,6 +8,7 @@
  * and aborts the thread.
  */
 using System;
+using System.Runtime.CompilerServices;
 using Microsoft.DirectX.DirectSound;
 using System.Threading;
 using Microsoft.DirectX;
@@ -249,6 +250,7 @@ namespace TelleRio.Support.Device.Models.Audio.Capture
             // Reading starts again at the front of the buffer, matching a freshly created capture
             // buffer.
             this.mNextCaptureOffset = 0;
+            this.mSampleCount = 0;
         }
 
         /// <summary>
@@ -299,6 +301,7 @@ namespace TelleRio.Support.Device.Models.Audio.Capture
         /// <summary>
         /// バッファのキャプチャーデータをファイルに記録する
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void RecordCapturedData()
         {
             // 変数一時置き場
