@@ -56,8 +56,9 @@ namespace TelleRio.Support.Device.Models.Audio.Play
         }
 
         /// <summary>
-        /// The listener's timer is stopped before the audio is stopped and dropped. Afterwards
-        /// HasSource is false, and the position and duration queries return 0.
+        /// The listener's timer is stopped, then the audio is dropped before it is stopped and
+        /// disposed, so a position check raised by the stop finds no audio. Afterwards HasSource is
+        /// false, and the position and duration queries return 0.
         /// </summary>
         protected void ClearSource()
         {
@@ -66,8 +67,10 @@ namespace TelleRio.Support.Device.Models.Audio.Play
                 audioPlayerPositionListener.StopListen();
                 audioPlayerPositionListener = null;
 
-                audio.Stop();
+                Microsoft.DirectX.AudioVideoPlayback.Audio stoppedAudio = audio;
                 audio = null;
+                stoppedAudio.Stop();
+                stoppedAudio.Dispose();
             }
         }
 
