@@ -41,5 +41,6 @@ namespace DirectX.Capture
 
         public void Start() { Capturing = true; }
         public void Stop() { Capturing = false; }
+        public void Dispose() { Capturing = false; }
     }
 }

@@ -63,6 +63,7 @@ namespace TelleRio.Support.Device.Models.Video.Capture
             {
                 // 再生中だとリリースすると不都合なことがある
                 Stop();
+                this.videoCapture.Dispose();
                 this.videoCapture = null;
             }
         }
