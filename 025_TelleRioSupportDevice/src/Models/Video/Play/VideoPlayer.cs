@@ -69,6 +69,7 @@ namespace TelleRio.Support.Device.Models.Video.Play
                 videoPlayerPositionListener = null;
 
                 video.Stop();
+                video.Dispose();
                 video = null;
             }
         }
@@ -183,6 +184,7 @@ namespace TelleRio.Support.Device.Models.Video.Play
                 // to exist.
                 this.video = new Microsoft.DirectX.AudioVideoPlayback.Video(this.FileName);
                 this.video.Owner = this.PreviewControl;
+                this.video.Audio.Volume = this.volume;
 
                 OnResourceLoaded();
 
