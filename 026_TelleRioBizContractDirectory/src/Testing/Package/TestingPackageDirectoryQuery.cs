@@ -2,7 +2,7 @@
  * Answers path lookups over a testing package directory. Each Find method fetches the package's
  * directory info, narrows it to one assessment's paper, and asks that paper for an item, page,
  * resource or display views path. A nested dictionary lets callers cache item folder paths under a
- * short key built from the three SIDs. The query keeps no other state, so each call reflects the
+ * key built from the three SIDs. The query keeps no other state, so each call reflects the
  * directory info current at that moment.
  */
 using System;
@@ -68,23 +68,22 @@ namespace TelleRio.Biz.Contract.Directory.Testing.Package
             }
 
             /// <summary>
-            /// Joins the three shortened SIDs with underscores. Assessment "X0012", paper "P0345"
-            /// and item "I6789" give the key "0012_0345_6789". SIDs that share their last four
-            /// characters produce the same key.
+            /// Joins the three full SIDs with underscores. Assessment "X0012", paper "P0345"
+            /// and item "I6789" give the key "X0012_P0345_I6789".
             /// </summary>
             private static string FormatKey(string assessmentSID, string paperSID, string itemSID)
             {
                 return string.Format("{0}_{1}_{2}"
-                    , SummarySID(assessmentSID)
-                    , SummarySID(paperSID)
-                    , SummarySID(itemSID));
+                    , assessmentSID
+                    , paperSID
+                    , itemSID);
             }
 
             public void AddItemDirPath(string assessmentSID, string paperSID, string itemSID, string itemDirPath)
             {
                 var key = FormatKey(assessmentSID, paperSID, itemSID);
                 // Dictionary.Add throws if the key is already present, so adding the same three
-                // SIDs twice, or three SIDs that shorten to the same key, fails.
+                // SIDs twice fails.
                 this.Add(key, itemDirPath);
             }
 
@@ -97,8 +96,8 @@ namespace TelleRio.Biz.Contract.Directory.Testing.Package
             }
 
             /// <summary>
-            /// Does a substring test of the item's last four characters against each whole key and
-            /// collects every matching path. For item "I6789", the key "0012_0345_6789" matches.
+            /// Compares the item SID with the item part at the end of each key and collects every
+            /// matching path. For item "I6789", the key "X0012_P0345_I6789" matches.
             /// The order follows the dictionary's key enumeration.
             /// </summary>
             public List<string> GetItemDirPaths(string itemSID)
@@ -106,7 +105,7 @@ namespace TelleRio.Biz.Contract.Directory.Testing.Package
                 List<string> itemDirPaths = new List<string>();
                 foreach (var key in this.Keys)
                 {
-                    if (key.Contains(SummarySID(itemSID)))
+                    if (key.EndsWith("_" + itemSID, StringComparison.Ordinal))
                     {
                         itemDirPaths.Add(this[key]);
                     }
@@ -116,14 +115,14 @@ namespace TelleRio.Biz.Contract.Directory.Testing.Package
             }
 
             /// <summary>
-            /// Uses the same substring test as GetItemDirPaths but stops at the first matching key.
+            /// Uses the same item test as GetItemDirPaths but stops at the first matching key.
             /// It returns null when no key matches.
             /// </summary>
             public string GetFirstItemDirPath(string itemSID)
             {
                 foreach (var key in this.Keys)
                 {
-                    if (key.Contains(SummarySID(itemSID)))
+                    if (key.EndsWith("_" + itemSID, StringComparison.Ordinal))
                     {
                         return this[key];
                     }
