@@ -1,8 +1,8 @@
 /*
  * Two containers for candidate paper results behind INCREMKCandidatePaperResultCollection: a list
  * that keeps insertion order and allows repeated SIDs, and a dictionary keyed by SID. Callers can
- * count, add and look up by SID without knowing which one they hold, but a missing SID is handled
- * differently by each.
+ * count, add and look up by SID without knowing which one they hold; a missing SID yields null
+ * from each.
  */
 using System.Collections.Generic;
 
@@ -47,9 +47,10 @@ namespace TALVEVEX.WELSAVIO.CBM.Model.Marking
 
         public NCREMKCandidatePaperResult GetMKCandidatePaperResultBySID(string mkCandidatePaperResultSID)
         {
-            // The indexer throws KeyNotFoundException for an unknown SID rather than returning
-            // null, and ArgumentNullException for a null SID.
-            return this[mkCandidatePaperResultSID];
+            // Returns null for an unknown SID; a null SID throws ArgumentNullException.
+            NCREMKCandidatePaperResult result;
+            TryGetValue(mkCandidatePaperResultSID, out result);
+            return result;
         }
 
         public void AddMKCandidatePaperResult(NCREMKCandidatePaperResult mkCandidatePaperResult)
