@@ -198,9 +198,14 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
                     {
                         NCREMKItem markingItem = MakeMKItemFromEntity(entity_markingItem);
                         markingUnit.MKItems.Add(markingItem);
-                        // Both keys are read with the indexer, so the standards map is expected to
-                        // hold an entry for every item the item load returned.
-                        List<WELSAVIO_CBM_MARKING_ITEM_STANDARD> entity_itemStandartList = mkItemStandardDict[markingUnit.SID][entity_markingItem.SID];
+                        // An item without an entry in the standards map is kept with no standards.
+                        List<WELSAVIO_CBM_MARKING_ITEM_STANDARD> entity_itemStandartList = null;
+                        Dictionary<string, List<WELSAVIO_CBM_MARKING_ITEM_STANDARD>> unitStandardDict;
+                        if (!mkItemStandardDict.TryGetValue(markingUnit.SID, out unitStandardDict)
+                            || !unitStandardDict.TryGetValue(entity_markingItem.SID, out entity_itemStandartList))
+                        {
+                            entity_itemStandartList = new List<WELSAVIO_CBM_MARKING_ITEM_STANDARD>();
+                        }
                         foreach (WELSAVIO_CBM_MARKING_ITEM_STANDARD entity_markingItemStandard in entity_itemStandartList)
                         {
                             markingItem.MarkingItemStandards.Add(MakeMarkingItemStandardFromEntity(entity_markingItemStandard));

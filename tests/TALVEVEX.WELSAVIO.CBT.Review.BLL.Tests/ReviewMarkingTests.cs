@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite;
 using TALVEVEX.WELSAVIO.CBM.DAL.Resource;
 using TALVEVEX.WELSAVIO.CBM.Model.Marking;
 using TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
+using TelleRio.SubSystem.CBT.Review.BLL;
+using TelleRio.SubSystem.CBT.Review.Model;
 using TelleRio.SubSystem.CBT.TestingRun.Candidate;
 using Xunit;
 
@@ -48,6 +51,34 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL.Tests
 
             marking.DeleteMKCandidateResultBySID("C1", "A1", "T1", "E1");
             Assert.False(marking.ExistsMKCandidateResultBySID("C1", "A1", "T1", "E1"));
+        }
+
+        /// <summary>
+        /// The review sitting's marking paper reads back its units, keeping an item that has no standards.
+        /// </summary>
+        [Fact]
+        public void MarkingUnitsReadBackWithAnItemWithoutStandards()
+        {
+            NCRECBMEmbeddedResource.CreateSQLiteTables(file);
+            var papers = new NCRERVMKPaperService(new EntLibSQLiteNCRECBMMKDAOFactory(NSQLiteDatabase.FormatConnectionString(file)));
+            var paper = new NCREMKPaper("MP1", "T1", "P1");
+            var unit = new NCREMKUnit("U1", "Unit one", NCREMKMarkMode.MarkModeValue.Automatic, "1", null, null);
+            unit.MKItems.Add(new NCREMKItem("MI1", "I1", "Item one", "S1", "Section", 1, "SP1", "Part", 1, "IS1", "Struct", 1));
+            unit.MKItems[0].MarkingItemStandards.Add(new NCREMKItemStandard("MS1", "STD1", "Standard one", "[1]"));
+            unit.MKItems.Add(new NCREMKItem("MI2", "I2", "Item two", "S1", "Section", 1, "SP1", "Part", 1, "IS2", "Struct", 2));
+            papers.SaveMKPaper(paper);
+            papers.AddMKPaperUnits(paper, new NCREMKUnitList { unit });
+            RVContext saved = RVContext.Current;
+            RVContext.Current = new RVContext { RVPaper = new RVPaper(null, null, null, "D1", "MP1") };
+            try
+            {
+                NCREMKUnit loaded = ((NCREMKUnitList)papers.GetMKUnitsByTRPaperSID("T1", "P1")).Single();
+                Assert.Equal(new[] { 1, 0 }, loaded.MKItems.Select(o => o.MarkingItemStandards.Count));
+            }
+            finally
+            {
+                RVContext.Current = saved;
+            }
         }
 
         /// <summary>
