@@ -4,7 +4,7 @@
  * SIDs through the injected lookup services. It then either asks the result generator for fresh
  * paper results or asks the paper-result service for saved ones. Saving always deletes any
  * existing results for the candidate, assessment and testing before inserting the new ones, and
- * only the simplified save wraps those steps in a TransactionScope. Full results can be reduced to
+ * each save wraps those steps in a TransactionScope. Full results can be reduced to
  * simplified forms, and unit results and their entries are read by paper-result or unit-result
  * SID.
  */
@@ -406,17 +406,22 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
             string trTestingSID = mkTesting.SID;
             string trExamSID = mkExam.SID;
 
-            //先删除
-            if (this.ExistsMKCandidateResultBySID(trCandidateSID, trAssessmentSID, trTestingSID, trExamSID))
+            using (TransactionScope ts = TransactionScopeFactory.MakeDefault())
             {
-                // This method opens no TransactionScope, so the delete and the insert run in
-                // whatever ambient transaction the caller has. Without one, an insert that throws
-                // leaves the candidate with no saved results.
-                this.DeleteMKCandidateResultBySID(trCandidateSID, trAssessmentSID, trTestingSID, trExamSID);
-            }
+                //先删除
+                if (this.ExistsMKCandidateResultBySID(trCandidateSID, trAssessmentSID, trTestingSID, trExamSID))
+                {
+                    // The delete and the insert share one TransactionScope, which joins any
+                    // ambient transaction the caller has, so an insert that throws rolls the
+                    // delete back.
+                    this.DeleteMKCandidateResultBySID(trCandidateSID, trAssessmentSID, trTestingSID, trExamSID);
+                }
 
-            //保存：删除和插入必须是在一个方法里，因为接口只能传入SIDs，而不是完全对象引用
-            this.InsertMKCandidateResult(mkCandidateResult, mkCandidate, mkAssessment, mkTesting, mkExam);
+                //保存：删除和插入必须是在一个方法里，因为接口只能传入SIDs，而不是完全对象引用
+                this.InsertMKCandidateResult(mkCandidateResult, mkCandidate, mkAssessment, mkTesting, mkExam);
+
+                ts.Complete();
+            }
         }
 
         public void SaveMKCandidateResultWithSimple(NCREMKCandidateResultSimple mkCandidateResult, string trCandidateSID, string trAssessmentSID, string trTestingSID, string trExamSID)
@@ -444,29 +449,34 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
 
         /// <summary>
         /// String overload: it deletes before loading any context object, so a load that then fails
-        /// comes after the delete has already run, with no transaction opened here.
+        /// comes after the delete has already run, inside one TransactionScope that rolls it back.
         /// </summary>
         public void SaveMKCandidateResult(NCREMKCandidateResult mkCandidateResult, string trCandidateSID, string trAssessmentSID, string trTestingSID, string trExamSID)
         {
-            //先删除
-            if (this.ExistsMKCandidateResultBySID(trCandidateSID, trAssessmentSID, trTestingSID, trExamSID))
+            using (TransactionScope ts = TransactionScopeFactory.MakeDefault())
             {
-                this.DeleteMKCandidateResultBySID(trCandidateSID, trAssessmentSID, trTestingSID, trExamSID);
+                //先删除
+                if (this.ExistsMKCandidateResultBySID(trCandidateSID, trAssessmentSID, trTestingSID, trExamSID))
+                {
+                    this.DeleteMKCandidateResultBySID(trCandidateSID, trAssessmentSID, trTestingSID, trExamSID);
+                }
+
+                NCREMKExam mkExam = LoadMKExamByTRExamSID(trExamSID);
+                Debug.Assert(mkExam != null);
+
+                NCREMKTesting mkTesting = LoadMKTestingByTRTestingSID(trTestingSID, mkExam);
+                Debug.Assert(mkTesting != null);
+
+                NCREMKAssessment mkAssessment = LoadMKAssessmentByTRAssessmentSID(trAssessmentSID, mkTesting, mkExam);
+                Debug.Assert(mkAssessment != null);
+
+                NCREMKCandidate mkCandidate = LoadMKCandidateByTRCandidateSID(trCandidateSID, mkTesting, mkExam);
+
+                //保存
+                this.InsertMKCandidateResult(mkCandidateResult, mkCandidate, mkAssessment, mkTesting, mkExam);
+
+                ts.Complete();
             }
-
-            NCREMKExam mkExam = LoadMKExamByTRExamSID(trExamSID);
-            Debug.Assert(mkExam != null);
-
-            NCREMKTesting mkTesting = LoadMKTestingByTRTestingSID(trTestingSID, mkExam);
-            Debug.Assert(mkTesting != null);
-
-            NCREMKAssessment mkAssessment = LoadMKAssessmentByTRAssessmentSID(trAssessmentSID, mkTesting, mkExam);
-            Debug.Assert(mkAssessment != null);
-
-            NCREMKCandidate mkCandidate = LoadMKCandidateByTRCandidateSID(trCandidateSID, mkTesting, mkExam);
-
-            //保存
-            this.InsertMKCandidateResult(mkCandidateResult, mkCandidate, mkAssessment, mkTesting, mkExam);
         }
 
         /// <summary>
