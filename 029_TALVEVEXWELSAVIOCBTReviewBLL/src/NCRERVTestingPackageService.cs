@@ -142,15 +142,20 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
                             if (option_coverCandidateFolder)
                             {
                                 //考生资源目录和试卷资源目录覆盖
+                                var itemResourceDirPath = testingPaperPackageDir.GetTestingPaperPackageDirectoryInfo().GetItemResourceDirPath(item.SID, resourceSID);
                                 FileHelper.CopyDir(
-                                    testingPaperPackageDir.GetTestingPaperPackageDirectoryInfo().GetItemResourceDirPath(item.SID, resourceSID), dirPath_candidateFolder, false);
+                                    itemResourceDirPath, dirPath_candidateFolder, false);
+                                var itemResourceDirInfo = new DirectoryInfo(itemResourceDirPath);
                                 //覆盖或者创建
                                 var candidateFolderDirInfo = new DirectoryInfo(dirPath_candidateFolder);
                                 foreach (var openInitResourceScriptName in TRItem.EnumItemResScriptNames())
                                 {
-                                    var openInitResourceFilePath = DirectoryHelper.LookupFilePathByFileName(openInitResourceScriptName, candidateFolderDirInfo, true);
-                                    if (!string.IsNullOrEmpty(openInitResourceFilePath))
+                                    var sourceInitResourceFilePath = DirectoryHelper.LookupFilePathByFileName(openInitResourceScriptName, itemResourceDirInfo, true);
+                                    if (!string.IsNullOrEmpty(sourceInitResourceFilePath))
                                     {
+                                        var openInitResourceFilePath = Path.Combine(dirPath_candidateFolder,
+                                            Path.GetFullPath(sourceInitResourceFilePath).Substring(itemResourceDirInfo.FullName.Length)
+                                                .TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar));
                                         ProcessHelper.ExecuteVBS(openInitResourceFilePath);
                                     }
                                 }
