@@ -58,7 +58,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL
             // The three statements go out as one batch, so the restore runs only if the backup
             // completes first.
             String commandText = "BACKUP DATABASE " + QuoteName(sn)
-                + " to disk=" + QuoteString(bakFilename)
+                + " to disk=" + QuoteString(bakFilename) + " WITH INIT"
                 + " RESTORE FILELISTONLY FROM DISK = " + QuoteString(bakFilename)
                 + " RESTORE DATABASE " + QuoteName(tn)
                 + " from disk=" + QuoteString(bakFilename)
