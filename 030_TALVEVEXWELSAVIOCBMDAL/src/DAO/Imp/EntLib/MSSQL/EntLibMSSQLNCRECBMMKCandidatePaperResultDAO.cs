@@ -252,7 +252,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL
                 if (dataReader.Read())
                 {
                     var val = dataReader["EMFS"];
-                    float emfs = Convert.ToSingle(val);
+                    float emfs = val == DBNull.Value ? 0f : Convert.ToSingle(val);
                     return emfs;
                 }
             }
