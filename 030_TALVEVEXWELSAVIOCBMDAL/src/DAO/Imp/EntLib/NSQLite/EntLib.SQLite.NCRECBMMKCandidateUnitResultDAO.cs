@@ -67,8 +67,8 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
        public int InsertMarkingCandidateUnitResult(WELSAVIO_CBM_MARKING_CANDIDATE_UNIT_RESULT entity)
        {
            string strSql = "insert into WELSAVIO_CBM_MK_CAND_UNIT_RSLS"
-               + "(SID,CANDIDATE_PAPER_RESULT,UNIT,CANDIDATE_UNIT_SEQ,SCORE,PARAMETERS,XF_BUNDLE,ANSWER_STATE,ERROR_CODE) "
-               + "values(@SID,@CANDIDATE_PAPER_RESULT,@UNIT,@CANDIDATE_UNIT_SEQ,@SCORE,@PARAMETERS,@XF_BUNDLE,@ANSWER_STATE,@ERROR_CODE)";
+               + "(SID,CANDIDATE_PAPER_RESULT,UNIT,CANDIDATE_UNIT_SEQ,SCORE,DETAILS,PARAMETERS,XF_BUNDLE,ANSWER_STATE,ERROR_CODE) "
+               + "values(@SID,@CANDIDATE_PAPER_RESULT,@UNIT,@CANDIDATE_UNIT_SEQ,@SCORE,@DETAILS,@PARAMETERS,@XF_BUNDLE,@ANSWER_STATE,@ERROR_CODE)";
            return base.ExecuteNonQueryBySql(strSql, command =>
            {
                Database.AddInParameter(command,"SID",DbType.String,entity.SID);
