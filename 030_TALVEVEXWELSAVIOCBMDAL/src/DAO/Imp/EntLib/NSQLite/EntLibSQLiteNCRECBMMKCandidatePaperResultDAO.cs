@@ -333,7 +333,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
                 {
                     string candSID = SQLValue.GetString(dr["CANDIDATE"]);
                     string paper = SQLValue.GetString(dr["PAPER"]);
-                    hsh.Add(candSID, paper);
+                    hsh[candSID] = paper;
                 }
 
                 return hsh;
