@@ -26,7 +26,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
         /// </summary>
         public int ImportMKProvinceRecords(IDataReader dataReader)
         {
-            return ImportRecordsForEach(dataReader, "WELSAVIO_CBM_MK_PROVS", TABLE_WELSAVIO_CBM_MK_ITEM_STANDARDS.GetFields());
+            return ImportRecordsForEach(dataReader, "WELSAVIO_CBM_MK_PROVS", TABLE_WELSAVIO_CBM_MK_PROVINCES.GetFields());
         }
 
         public IDataReader ExportMKProvinceRecords()
