@@ -146,8 +146,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Stat.Imp.EntLib.MSSQL
         }
 
         /// <summary>
-        /// Only the first row read is used, so at most one unit sid comes back even when several
-        /// units match.
+        /// Every row read is used, so all matching unit sids come back.
         /// </summary>
         private List<string> GetMarkUnitSids(string paperSid, string markSid)
         {
@@ -158,7 +157,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Stat.Imp.EntLib.MSSQL
             this.Database.AddInParameter(dbCommand, "MARK_STANDARD", System.Data.DbType.String, markSid ?? string.Empty);
             using (IDataReader idr = this.Database.ExecuteReader(dbCommand))
             {
-                if (idr.Read())
+                while (idr.Read())
                 {
                     result.Add(SQLValue.GetString(idr["sid"]));
                 }
@@ -262,7 +261,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Stat.Imp.EntLib.MSSQL
                         string itemFamilyCode = item.ItemFamilyCode;
                         string keyvalue = kv_02.Key;
                         // Without the paper filter, units of any paper using this mark standard
-                        // can match, but only the first one found is used.
+                        // can match, and all of them are used.
                         List<string> list = this.GetMarkUnitSids(keyvalue);
                         string strSQLCommand = GetSQL(jhsidlist, list);
                         DbCommand dbCommand = base.GetSqlStringCommand(this.Database, strSQLCommand);
@@ -335,7 +334,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Stat.Imp.EntLib.MSSQL
             this.Database.AddInParameter(dbCommand, "MARK_STANDARD", System.Data.DbType.String, markSid ?? string.Empty);
             using (IDataReader idr = this.Database.ExecuteReader(dbCommand))
             {
-                if (idr.Read())
+                while (idr.Read())
                 {
                     result.Add(SQLValue.GetString(idr["sid"]));
                 }
