@@ -103,9 +103,9 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Stat.Imp.EntLib.MSSQL
                                 foreach (string pointSid in pointSids)
                                 {
                                     int indexTemp = interactionSIDsInOrder.IndexOf(pointSid);
-                                    // Because of <=, ties go to the later point, and a point not
-                                    // found (IndexOf -1) always wins, making the key unmatched.
-                                    if (indexTemp <= pointInteractionMinIndex)
+                                    // Because of <=, ties go to the later point; a point not
+                                    // found (IndexOf -1) is skipped.
+                                    if (indexTemp >= 0 && indexTemp <= pointInteractionMinIndex)
                                     {
                                         pointInteractionMinIndex = indexTemp;
                                         pointInteractionMin = pointSid;
@@ -189,9 +189,13 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Stat.Imp.EntLib.MSSQL
         public List<CBT_MK_STAT_ITEM> BuildingMKStatItemsFromQB_NoPaperInfo(List<string> itemSidList)
         {
             List<CBT_MK_STAT_ITEM> res = new List<CBT_MK_STAT_ITEM>();
+            if (itemSidList.Count == 0)
+            {
+                return res;
+            }
 
             // Each SID is quoted with embedded single quotes doubled and null turned into an empty
-            // string; an empty list yields "in ()", which SQL Server rejects.
+            // string; an empty list returns the empty result above.
             string allIds = string.Join(",", itemSidList.Select(x => "'" + (x ?? string.Empty).Replace("'", "''") + "'"));
             // Rows are sorted by item first so each item's rows arrive together; the reader loop
             // below depends on that grouping.
@@ -327,7 +331,7 @@ where im.itemsid in ({0}) order by im.itemsid,subitemseq,interactionseq", allIds
                     foreach (string pointSid in pointSids)
                     {
                         int indexTemp = interactionSIDsInOrder.IndexOf(pointSid);
-                        if (indexTemp <= pointInteractionMinIndex)
+                        if (indexTemp >= 0 && indexTemp <= pointInteractionMinIndex)
                         {
                             pointInteractionMinIndex = indexTemp;
                             pointInteractionMin = pointSid;
