@@ -163,6 +163,24 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Tests
             Assert.Throws<ArgumentException>(() => cache.CreateCBMMKDatabaseToCache("T1", "P1", factory));
         }
 
+        /// <summary>
+        /// Job 3: regenerating a paper's units from a package folder that is missing fails and
+        /// leaves the units stored before.
+        /// </summary>
+        [Fact]
+        public void UnitsStayWhenThePaperPackageIsMissing()
+        {
+            var paper = new NCREMKPaper("MP1", "T1", "P1", "Paper", "A", "PD");
+            var service = new NCREMKPaperServiceImp(factory);
+            service.SaveMKPaper(paper);
+            service.AddMKPaperUnits(paper, new NCREMKUnitList { new NCREMKUnit("U1", "Choice", NCREMKMarkMode.MarkModeValue.Automatic, "1", "01", "") });
+
+            Assert.Throws<DirectoryNotFoundException>(() => new NCRECBMMKMetadataService().GenerateAndSaveMarkUnitsByTRPaperSID(
+                "P1", Path.Combine(Path.GetTempPath(), "missing_" + Guid.NewGuid().ToString("N")), factory));
+
+            Assert.Equal("Choice", service.GetMKPaperWithUnitsByTRPaperSID("T1", "P1").MKUnits.Cast<NCREMKUnit>().Single().Name);
+        }
+
         [Fact]
         public void UnsupportedResultLookupsThrow()
         {

@@ -25,16 +25,20 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
                 // destination database.
                 throw new System.ArgumentNullException("mkPaper");
             }//End if
-            //删除原先的【除结构生成器匹配数据】的所有记录（包括：PAPER|UNIT|UNIT_XMYQ|UNIT_STANDARD|ITEM|ITEM_STANDARD）
-            mkPaperService.DeleteMKPaperUnitsByMKPaperSID(mkPaper.SID);
+            using (TransactionScope ts = TransactionScopeFactory.MakeReadCommitted())
+            {
+                //删除原先的【除结构生成器匹配数据】的所有记录（包括：PAPER|UNIT|UNIT_XMYQ|UNIT_STANDARD|ITEM|ITEM_STANDARD）
+                mkPaperService.DeleteMKPaperUnitsByMKPaperSID(mkPaper.SID);
 
-            // The paper package is loaded from the file system after the delete, so a bad package
-            // path leaves the paper without units.
-            TRPaper paper = TRPaper.LoadFromFSDirectory(dirPath_paperPackage);
-            mkPaper.TRPaper = paper;
-            NCREMKUnitsGenerateServiceImp mkUnitsGenService = new NCREMKUnitsGenerateServiceImp();
-            INCREMKUnitCollection mkUnits = mkUnitsGenService.GenerateMarkingUnits(mkPaper);
-            mkPaperService.AddMKPaperUnits(mkPaper, mkUnits);
+                // The paper package is loaded from the file system after the delete; the delete is
+                // rolled back if loading or generation fails.
+                TRPaper paper = TRPaper.LoadFromFSDirectory(dirPath_paperPackage);
+                mkPaper.TRPaper = paper;
+                NCREMKUnitsGenerateServiceImp mkUnitsGenService = new NCREMKUnitsGenerateServiceImp();
+                INCREMKUnitCollection mkUnits = mkUnitsGenService.GenerateMarkingUnits(mkPaper);
+                mkPaperService.AddMKPaperUnits(mkPaper, mkUnits);
+                ts.Complete();
+            }
         }
 
         public void TransferMarkMetadataByAll(INCRECBMMKDAOFactory cbmMKDAOFactory_src, INCRECBMMKDAOFactory cbmMKDAOFactory_dest)
@@ -100,47 +104,51 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
 
         public void TransferMarkMetadataByTRPaperSID(INCRECBMMKDAOFactory cbmMKDAOFactory_src, INCRECBMMKDAOFactory cbmMKDAOFactory_dest, string trTestingSID, string trAssessmentSID, string trPaperSID)
         {
-            // No transaction is used here, so a failure midway leaves the destination partly
-            // emptied or partly filled.
-            cbmMKDAOFactory_dest.GetCBMMarkingExamDAO().DeleteMKExamRecords();
-            cbmMKDAOFactory_dest.GetCBMMarkingTestingDAO().DeleteMKTestingRecords();
-            cbmMKDAOFactory_dest.GetCBMMarkingAssessmentDAO().DeleteMKAssessmentRecords();
-            cbmMKDAOFactory_dest.GetCBMMarkingPaperDAO().DeleteMKPaperRecords();
-            cbmMKDAOFactory_dest.GetCBMMarkingUnitDAO().DeleteMKUnitRecords();
-            cbmMKDAOFactory_dest.GetCBMMarkingItemDAO().DeleteMKItemRecords();
-            cbmMKDAOFactory_dest.GetCBMMarkingItemStandardDAO().DeleteMKItemStandardRecords();
+            // All the deletes and imports run in one transaction; without Complete, the
+            // destination keeps its old data.
+            using (TransactionScope ts = TransactionScopeFactory.MakeDefault())
+            {
+                cbmMKDAOFactory_dest.GetCBMMarkingExamDAO().DeleteMKExamRecords();
+                cbmMKDAOFactory_dest.GetCBMMarkingTestingDAO().DeleteMKTestingRecords();
+                cbmMKDAOFactory_dest.GetCBMMarkingAssessmentDAO().DeleteMKAssessmentRecords();
+                cbmMKDAOFactory_dest.GetCBMMarkingPaperDAO().DeleteMKPaperRecords();
+                cbmMKDAOFactory_dest.GetCBMMarkingUnitDAO().DeleteMKUnitRecords();
+                cbmMKDAOFactory_dest.GetCBMMarkingItemDAO().DeleteMKItemRecords();
+                cbmMKDAOFactory_dest.GetCBMMarkingItemStandardDAO().DeleteMKItemStandardRecords();
 
-            int recordsAffected = 0;
-            // Exam records are copied in full; the other tables are limited to the given testing,
-            // assessment or paper.
-            using (IDataReader reader = cbmMKDAOFactory_src.GetCBMMarkingExamDAO().ExportMKExamRecords())
-            {
-                recordsAffected = cbmMKDAOFactory_dest.GetCBMMarkingExamDAO().ImportMKExamRecords(reader);
-            }
-            using (IDataReader reader = cbmMKDAOFactory_src.GetCBMMarkingTestingDAO().ExportMKTestingRecordsByTRTestingSID(trTestingSID))
-            {
-                recordsAffected = cbmMKDAOFactory_dest.GetCBMMarkingTestingDAO().ImportMKTestingRecords(reader);
-            }
-            using (IDataReader reader = cbmMKDAOFactory_src.GetCBMMarkingAssessmentDAO().ExportMKAssessmentRecordsByTRAssessmentSID(trTestingSID, trAssessmentSID))
-            {
-                recordsAffected = cbmMKDAOFactory_dest.GetCBMMarkingAssessmentDAO().ImportMKAssessmentRecords(reader);                
-            }
+                int recordsAffected = 0;
+                // Exam records are copied in full; the other tables are limited to the given testing,
+                // assessment or paper.
+                using (IDataReader reader = cbmMKDAOFactory_src.GetCBMMarkingExamDAO().ExportMKExamRecords())
+                {
+                    recordsAffected = cbmMKDAOFactory_dest.GetCBMMarkingExamDAO().ImportMKExamRecords(reader);
+                }
+                using (IDataReader reader = cbmMKDAOFactory_src.GetCBMMarkingTestingDAO().ExportMKTestingRecordsByTRTestingSID(trTestingSID))
+                {
+                    recordsAffected = cbmMKDAOFactory_dest.GetCBMMarkingTestingDAO().ImportMKTestingRecords(reader);
+                }
+                using (IDataReader reader = cbmMKDAOFactory_src.GetCBMMarkingAssessmentDAO().ExportMKAssessmentRecordsByTRAssessmentSID(trTestingSID, trAssessmentSID))
+                {
+                    recordsAffected = cbmMKDAOFactory_dest.GetCBMMarkingAssessmentDAO().ImportMKAssessmentRecords(reader);
+                }
 
-            using (IDataReader reader = cbmMKDAOFactory_src.GetCBMMarkingPaperDAO().ExportMKPaperRecordsByTRPaperSID(trTestingSID, trPaperSID))
-            {
-                recordsAffected = cbmMKDAOFactory_dest.GetCBMMarkingPaperDAO().ImportMKPaperRecords(reader);                
-            }
-            using (IDataReader reader = cbmMKDAOFactory_src.GetCBMMarkingUnitDAO().ExportMKUnitRecordsByTRPaperSID(trTestingSID, trPaperSID))
-            {
-                recordsAffected = cbmMKDAOFactory_dest.GetCBMMarkingUnitDAO().ImportMKUnitRecords(reader);
-            }
-            using (IDataReader reader = cbmMKDAOFactory_src.GetCBMMarkingItemDAO().ExportMKItemRecordsByTRPaperSID(trTestingSID, trPaperSID))
-            {
-                recordsAffected = cbmMKDAOFactory_dest.GetCBMMarkingItemDAO().ImportMKItemRecords(reader);
-            }
-            using (IDataReader reader = cbmMKDAOFactory_src.GetCBMMarkingItemStandardDAO().ExportMKItemStandardRecordsByTRPaperSID(trTestingSID, trPaperSID))
-            {
-                recordsAffected = cbmMKDAOFactory_dest.GetCBMMarkingItemStandardDAO().ImportMKItemStandardRecords(reader);
+                using (IDataReader reader = cbmMKDAOFactory_src.GetCBMMarkingPaperDAO().ExportMKPaperRecordsByTRPaperSID(trTestingSID, trPaperSID))
+                {
+                    recordsAffected = cbmMKDAOFactory_dest.GetCBMMarkingPaperDAO().ImportMKPaperRecords(reader);
+                }
+                using (IDataReader reader = cbmMKDAOFactory_src.GetCBMMarkingUnitDAO().ExportMKUnitRecordsByTRPaperSID(trTestingSID, trPaperSID))
+                {
+                    recordsAffected = cbmMKDAOFactory_dest.GetCBMMarkingUnitDAO().ImportMKUnitRecords(reader);
+                }
+                using (IDataReader reader = cbmMKDAOFactory_src.GetCBMMarkingItemDAO().ExportMKItemRecordsByTRPaperSID(trTestingSID, trPaperSID))
+                {
+                    recordsAffected = cbmMKDAOFactory_dest.GetCBMMarkingItemDAO().ImportMKItemRecords(reader);
+                }
+                using (IDataReader reader = cbmMKDAOFactory_src.GetCBMMarkingItemStandardDAO().ExportMKItemStandardRecordsByTRPaperSID(trTestingSID, trPaperSID))
+                {
+                    recordsAffected = cbmMKDAOFactory_dest.GetCBMMarkingItemStandardDAO().ImportMKItemStandardRecords(reader);
+                }
+                ts.Complete();
             }
         }
 
