@@ -145,6 +145,7 @@ left join WELSAVIO_BMK bmk on v_cbm_mcprs.CANDIDATE_TEST_CODE=bmk.ZKZH where v_c
 
                         Single singleXF = 0;
                         int XFBUNDLE = 0;
+                        bool hasBundle = false;
 
                         foreach (WELSAVIO_CBM_MARKING_CANDIDATE_UNIT_RESULT unitResult in dictionaryCandidatePaperResultUnitResults[candidatePaperResult])
                         {
@@ -165,6 +166,8 @@ left join WELSAVIO_BMK bmk on v_cbm_mcprs.CANDIDATE_TEST_CODE=bmk.ZKZH where v_c
                                 }
                                 singleXF = unitResult.SCORE;
                                 XFBUNDLE = unitResult.XF_BUNDLE;
+                                if (XFBUNDLE != 0)
+                                    hasBundle = true;
                             }
                             else
                             {
@@ -178,7 +181,7 @@ left join WELSAVIO_BMK bmk on v_cbm_mcprs.CANDIDATE_TEST_CODE=bmk.ZKZH where v_c
                         {
                             sjcjk.XF += WELSAVIOSjcjkScore.FormatXF(singleXF);
                         }
-                        else
+                        else if (!hasBundle)
                         {
                             sjcjk.CJ4 = WELSAVIOSjcjkScore.Zero;
                             sjcjk.XF = WELSAVIOSjcjkScore.EmptyXF;
