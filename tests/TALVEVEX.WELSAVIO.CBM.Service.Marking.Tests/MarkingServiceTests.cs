@@ -181,6 +181,18 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Tests
             Assert.Equal("Choice", service.GetMKPaperWithUnitsByTRPaperSID("T1", "P1").MKUnits.Cast<NCREMKUnit>().Single().Name);
         }
 
+        /// <summary>
+        /// The paper cache of a testing finds its papers by their test-run paper SID.
+        /// </summary>
+        [Fact]
+        public void PaperCacheFindsPapersByTestRunPaperSID()
+        {
+            var cache = new NCREMKPaperServiceImp_Cache("T1", new[] { new NCREMKPaper("MP1", "T1", "P1", "Paper", "A", "PD") });
+
+            Assert.Equal("MP1", cache.GetMKPaperByTRPaperSID("T1", "P1").SID);
+            Assert.Null(cache.GetMKPaperByTRPaperSID("T1", "MP1"));
+        }
+
         [Fact]
         public void UnsupportedResultLookupsThrow()
         {

@@ -44,8 +44,8 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
             throw new NotImplementedException( );
         }
         /// <summary>
-        /// Returns null for an unknown testing SID, and whatever the inner registry gives for an
-        /// unknown paper SID.
+        /// Returns null for an unknown testing SID, and null when no cached paper matches the
+        /// TR paper SID.
         /// </summary>
         public NCREMKPaper GetMKPaperByTRPaperSID( string trTestingSID, string trPaperSID )
         {
@@ -54,7 +54,14 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
             {
                 return null;
             }
-            return papers.GetRegistObj( trPaperSID );
+            foreach ( NCREMKPaper iter in papers.EnumRegistObjs( ) )
+            {
+                if ( iter.EqualsTRPaperSID( trPaperSID ) )
+                {
+                    return iter;
+                }
+            }
+            return null;
         }
 
         public List<NCREMKPaper> GetMKPapersByTRTesting( string trTestingSID )
@@ -79,7 +86,14 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
             {
                 return null;
             }
-            return papers.GetRegistObj( trPaperSID );
+            foreach ( NCREMKPaper iter in papers.EnumRegistObjs( ) )
+            {
+                if ( iter.EqualsTRPaperSID( trPaperSID ) )
+                {
+                    return iter;
+                }
+            }
+            return null;
         }
 
         public INCREMKUnitCollection GetMKUnitsByTRPaperSID( string trTestingSID, string trPaperSID )
