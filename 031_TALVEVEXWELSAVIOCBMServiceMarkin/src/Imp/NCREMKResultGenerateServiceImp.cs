@@ -37,11 +37,12 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
         ITRAssessmentCacheService testingRunAssessmentCacheService = null;
         ITRPaperLookupPathCollection testingRunPaperLookupPathCollection = null;
         /// <summary>
-        /// Null unless supplied by the caller; GenerateMKResults builds one on first use, so
+        /// Null unless supplied by the caller; GenerateMKResults builds one per batch otherwise, so
         /// GenerateMKResult and the loaders below throw NullReferenceException if called before
         /// that with no container supplied.
         /// </summary>
         NCREMKResultGenerateServiceImp_DataContainer dataContainer = null;
+        bool dataContainerBuiltHere = false;
         #endregion
 
         #region 构造函数
@@ -274,12 +275,12 @@ context_mkTR
 
         {
 
-            // The container is built once from the first batch's candidate SIDs and reused
-            // afterwards, so a later call with different candidates finds none of their records
-            // and they come out as unset papers or key lookups that throw.
-            if (this.dataContainer == null)
+            // Unless supplied by the caller, the container is rebuilt from each batch's
+            // candidate SIDs so every call finds its own candidates' records.
+            if (this.dataContainer == null || this.dataContainerBuiltHere)
             {
                 this.dataContainer = new NCREMKResultGenerateServiceImp_DataContainer(cbtTRDAOFactory, mkCandidates.Select(c => c.SID).ToList());
+                this.dataContainerBuiltHere = true;
             }
 
             var ret = new List<NCREMKCandidatePaperResult>();
