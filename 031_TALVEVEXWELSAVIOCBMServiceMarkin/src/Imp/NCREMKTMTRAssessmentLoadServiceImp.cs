@@ -239,9 +239,12 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
                 {
                     WriteLog(string.Format("开始加载评测试卷元数据  assessmentSID:{0}  testingSID:{1}  paperSID:{2}",
                  assessmentSID, testingSID, paper.SID));
-                    // The bool result is ignored, so a paper whose package directory is missing is
-                    // still added, just without package data.
-                    InitPaperData(paper, paperLookupDirPaths);
+                    // A paper whose package directory is missing is skipped, like one whose data
+                    // is missing.
+                    if (!InitPaperData(paper, paperLookupDirPaths))
+                    {
+                        continue;
+                    }
                     WriteLog(string.Format("结束加载评测试卷元数据  assessmentSID:{0}  testingSID:{1}  paperSID:{2}",
                  assessmentSID, testingSID, paper.SID));
                     trAssessment.AddPaper(paper);
