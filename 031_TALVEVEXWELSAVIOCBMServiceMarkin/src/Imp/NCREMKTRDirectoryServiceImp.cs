@@ -16,7 +16,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
 
         /// <summary>
         /// Only paperSID picks the directory; assessmentSID is ignored. The asserted path is
-        /// checked in debug builds only, so a release build passes a null path on to the next call.
+        /// checked in debug builds only, so a release build returns null for an unregistered paperSID.
         /// </summary>
         public ITestingPaperPackageDirectory GetTestingPaperPackageDir( string assessmentSID, string paperSID )
         {
@@ -24,6 +24,8 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
                 = TelleRio.SubSystem.CBT.TestingRun.Paper.DataPackage.PaperDataPackageDirPathRegistry.GetInstance( ).GetPaperDataPackageDirPathByPaperSID( paperSID );
 
             System.Diagnostics.Debug.Assert( dirPath != null );
+            if ( dirPath == null )
+                return null;
 
             return new TelleRio.Biz.Contract.Directory.Testing.Package.Extends.FileSystem.FSTestingPaperPackageDirectory( dirPath.DirPath );
         }
