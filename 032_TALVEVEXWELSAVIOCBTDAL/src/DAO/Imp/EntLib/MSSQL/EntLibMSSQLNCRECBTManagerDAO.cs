@@ -69,7 +69,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.MSSQL
             string sql = "update WELSAVIO_CBT_MANAGERS set USING_STATE=@USING_STATE where SID=@SID";
             DbCommand cmd = GetSqlStringCommand(Database, sql);
             Database.AddInParameter(cmd, "SID", DbType.String, accountSID);
-            Database.AddInParameter(cmd, "USING_STATE", DbType.String, usingState);
+            Database.AddInParameter(cmd, "USING_STATE", DbType.Int32, usingState);
             return Database.ExecuteNonQuery(cmd);
         }
 
