@@ -166,18 +166,32 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.MSSQL
             // assessments or papers absent from the manifest lose their links.
             DbCommand dbCmd = GetSqlStringCommand(Database, strCmd);
             Database.AddInParameter(dbCmd, "TESTING", DbType.String, testingSID);
-            // The delete and the inserts run as separate commands with no shared transaction, so a
-            // failure part-way through leaves the testing with only the links inserted so far.
-            Database.ExecuteNonQuery(dbCmd);
-
-            //尔后插入新记录
-            foreach (var assessmentEntry in aprm.Assessments)
+            // The delete and the inserts share one transaction, so a failure part-way through
+            // rolls back to the links stored before the save.
+            using (var conn = Database.CreateConnection())
             {
-                foreach (var paperEntry in assessmentEntry.Papers)
+                conn.Open();
+                using (var trans = conn.BeginTransaction())
                 {
-                    // The three-argument constructor leaves PAPER_EXTRACT_POLICY unset, so any
-                    // policy stored before the delete is not carried over.
-                    this.InsertTestingAssessmentPaper(new WELSAVIO_CBT_TESTING_ASSESSMENT_PAPER(testingSID, assessmentEntry.AssessmentSID, paperEntry.PaperSID));
+                    Database.ExecuteNonQuery(dbCmd, trans);
+
+                    //尔后插入新记录
+                    foreach (var assessmentEntry in aprm.Assessments)
+                    {
+                        foreach (var paperEntry in assessmentEntry.Papers)
+                        {
+                            // The three-argument constructor leaves PAPER_EXTRACT_POLICY unset, so any
+                            // policy stored before the delete is not carried over.
+                            var entity = new WELSAVIO_CBT_TESTING_ASSESSMENT_PAPER(testingSID, assessmentEntry.AssessmentSID, paperEntry.PaperSID);
+                            DbCommand insCmd = GetSqlStringCommand(Database, @"insert into WELSAVIO_CBT_TESTING_ASSESSMENT_PAPERS(PAPER,TESTING_ASSESSMENT,TESTING,PAPER_EXTRACT_POLICY) values(@PAPER,@TESTING_ASSESSMENT,@TESTING,@PAPER_EXTRACT_POLICY)");
+                            Database.AddInParameter(insCmd, "PAPER", DbType.String, entity.PAPER);
+                            Database.AddInParameter(insCmd, "TESTING_ASSESSMENT", DbType.String, entity.TESTING_ASSESSMENT);
+                            Database.AddInParameter(insCmd, "TESTING", DbType.String, entity.TESTING);
+                            Database.AddInParameter(insCmd, "PAPER_EXTRACT_POLICY", DbType.String, entity.PAPER_EXTRACT_POLICY);
+                            Database.ExecuteNonQuery(insCmd, trans);
+                        }
+                    }
+                    trans.Commit();
                 }
             }
         }
