@@ -213,7 +213,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.MSSQL
                     trimColumn(dr, "Zdyxx");
 
 
-                    if (dr["zwh"] == null || "".Equals(dr["zwh"]))
+                    if (dr["zwh"] == null || dr["zwh"] == DBNull.Value || "".Equals(dr["zwh"]))
                     {
                         dr["zwh"] = 0;
                     }
@@ -422,7 +422,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.MSSQL
 
                     dr["TESTING"] = testingSID;
 
-                    if (dr["zwh"] == null || "".Equals(dr["zwh"]))
+                    if (dr["zwh"] == null || dr["zwh"] == DBNull.Value || "".Equals(dr["zwh"]))
                     {
                         dr["zwh"] = 0;
                     }
