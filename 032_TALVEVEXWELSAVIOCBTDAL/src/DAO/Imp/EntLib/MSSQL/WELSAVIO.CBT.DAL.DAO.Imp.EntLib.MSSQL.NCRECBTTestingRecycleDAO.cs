@@ -226,10 +226,10 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.MSSQL
             foreach (WELSAVIOTestingOpenStatDataBundle openBundle in bundle.TestingOpenStatDatas)
             {
                 // A running session counts as complete only when every arranged candidate is
-                // absent; e.g. KaoSCount 30 with QueKCount 30 becomes Complete, while 30 with 29
-                // stays Running.
+                // absent or finished; e.g. KaoSCount 30 with QueKCount plus YiWCCount 30 becomes
+                // Complete, while 30 with 29 stays Running.
                 if (openBundle.GetState() == WELSAVIOTestingOpenStatState.StateValue.Running &&
-                    openBundle.QueKCount == openBundle.KaoSCount)
+                    openBundle.QueKCount + openBundle.YiWCCount == openBundle.KaoSCount)
                 {
                     openBundle.SetState(WELSAVIOTestingOpenStatState.StateValue.Complete);
                 }
