@@ -38,7 +38,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
                 Database.AddInParameter(command, "SID", DbType.String, entity.SID);
                 Database.AddInParameter(command, "TESTING", DbType.String, entity.TESTING);
                 Database.AddInParameter(command, "NAME", DbType.String, entity.NAME);
-                Database.AddInParameter(command, "CODE", DbType.String, entity.NAME);
+                Database.AddInParameter(command, "CODE", DbType.String, entity.CODE);
                 // Dates go through SQLValue.FromDateTime before binding, so the stored form is
                 // decided there, not by the raw entity value.
                 Database.AddInParameter(command, "EFFECTIVE_BEGIN_TIME", DbType.DateTime, SQLValue.FromDateTime(entity.EFFECTIVE_BEGIN_TIME));
