@@ -108,7 +108,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
             sql = "select welsavio_bmk.sjkch as sjkch,welsavio_bmk.sjpc as sjpc,arranges.test_code as test_code,csf.* "
                 + "from welsavio_bmk, CBT_TR_CANDS arranges, VIEW_CBT_TR_CAND_STATE_FL csf "
-                + "where arranges.TESTING=csf.TESTING and arranges.CANDIDATE_SID=csf.CANDIDATE and welsavio_bmk.testing=@TESTING and welsavio_bmk.zkzh=arranges.test_code;"
+                + "where arranges.TESTING=csf.TESTING and arranges.CANDIDATE_SID=csf.CANDIDATE and arranges.testing=@TESTING and welsavio_bmk.testing=@TESTING and welsavio_bmk.zkzh=arranges.test_code;"
                 ;
                 using (IDataReader dr = ExecuteReaderBySql(sql, delegate(DbCommand command)
                 {
@@ -183,7 +183,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
                     "count(case when session is not null and APPLY_ASSESSMENT is not null and PROGRESS_STATE=2 then 1 else null end) as YiWCCount  ," +
                     "count(case when session is not null and PROGRESS_STATE!=2 then 1 else null end) as WeiWCCount " +
                 "from welsavio_bmk, CBT_TR_CANDS arranges, VIEW_CBT_TR_CAND_STATE_FL csf " +
-                "where arranges.TESTING=csf.TESTING and arranges.CANDIDATE_SID=csf.CANDIDATE and welsavio_bmk.testing=@TESTING and welsavio_bmk.zkzh=arranges.test_code " +
+                "where arranges.TESTING=csf.TESTING and arranges.CANDIDATE_SID=csf.CANDIDATE and arranges.testing=@TESTING and welsavio_bmk.testing=@TESTING and welsavio_bmk.zkzh=arranges.test_code " +
                 "group by (0+substr(zkzh,5,2))"
             ;
             using (IDataReader dr = ExecuteReaderBySql(sql, delegate(DbCommand command)
@@ -233,7 +233,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
                     "count(case when session is not null and APPLY_ASSESSMENT is not null and PROGRESS_STATE=2 then 1 else null end) as YiWCCount  ," +
                     "count(case when session is not null and PROGRESS_STATE!=2 then 1 else null end) as WeiWCCount " +
                 "from welsavio_bmk, CBT_TR_CANDS arranges, VIEW_CBT_TR_CAND_STATE_FL csf " +
-                "where arranges.TESTING=csf.TESTING and arranges.CANDIDATE_SID=csf.CANDIDATE and substr(welsavio_bmk.zkzh,5,2)=@provinceCode and welsavio_bmk.testing=@TESTING and welsavio_bmk.zkzh=arranges.test_code " +
+                "where arranges.TESTING=csf.TESTING and arranges.CANDIDATE_SID=csf.CANDIDATE and substr(welsavio_bmk.zkzh,5,2)=@provinceCode and arranges.testing=@TESTING and welsavio_bmk.testing=@TESTING and welsavio_bmk.zkzh=arranges.test_code " +
                 "group by (0+substr(welsavio_bmk.zkzh,5,6))"
             ;
             using (IDataReader dr = ExecuteReaderBySql(sql, delegate(DbCommand command)
@@ -361,7 +361,14 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
                 foreach (KeyValuePair<String, String> paramObj in paramList)
                 {
-                    Database.AddInParameter(command, paramObj.Key, DbType.String, paramObj.Value);
+                    if (paramObj.Key.Equals("room") || paramObj.Key.Equals("open"))
+                    {
+                        Database.AddInParameter(command, paramObj.Key, DbType.Int32, paramObj.Value);
+                    }
+                    else
+                    {
+                        Database.AddInParameter(command, paramObj.Key, DbType.String, paramObj.Value);
+                    }
                 }
             }));
 
