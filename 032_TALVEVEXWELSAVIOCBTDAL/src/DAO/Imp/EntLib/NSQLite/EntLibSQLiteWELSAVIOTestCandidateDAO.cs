@@ -351,7 +351,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
                     trimColumn(dr, "zwh");
                     // A blank seat number is stored as 0 so that TESTING_SEAT and ZWH always
                     // receive a value.
-                    if (dr["zwh"] == null || "".Equals(dr["zwh"]))
+                    if (dr["zwh"] == null || DBNull.Value.Equals(dr["zwh"]) || "".Equals(dr["zwh"]))
                     {
                         //如果座位号为空，设为0
                         dr["zwh"] = 0;
@@ -598,7 +598,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
                     trimColumn(dr, "Zdyxx");
                     trimColumn(dr, "zwh");
                     dr["TESTING"] = testingSID;
-                    if (dr["zwh"] == null || "".Equals(dr["zwh"]))
+                    if (dr["zwh"] == null || DBNull.Value.Equals(dr["zwh"]) || "".Equals(dr["zwh"]))
                     {
                         //如果座位号为空，设为0
                         dr["zwh"] = 0;
