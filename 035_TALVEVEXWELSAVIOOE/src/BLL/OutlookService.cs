@@ -127,13 +127,14 @@ namespace TALVEVEX.WELSAVIO.OE.BLL
        /// <param name="sidList"></param>
        public bool DeleteboxsEamil(List<string> sidList)
        {
-           // A null list throws here. Individual failures are ignored, so the method returns true
-           // even when some or all deletions fail.
+           // A null list throws here. Every deletion is attempted, and the method returns false
+           // when any of them fails.
+           bool result = true;
            foreach (string sid in sidList)
            {
-               DeleteboxsEamil(sid);
+               if (!DeleteboxsEamil(sid)) result = false;
            }
-           return true;
+           return result;
        }
 
         /// <summary>
@@ -154,13 +155,14 @@ namespace TALVEVEX.WELSAVIO.OE.BLL
         /// <param name="sidList"></param>
         public bool MoveEmail(string fromBoxs, string toBoxs, List<string>sidList)
         {
-            // Per-item results are discarded and true is always returned, so callers cannot tell
-            // which moves failed.
+            // Every move is attempted, and false is returned when any of them fails; callers
+            // cannot tell which moves failed.
+            bool result = true;
             foreach(string sid in sidList)
             {
-                MoveEmail( fromBoxs,  toBoxs,  sid);
+                if (!MoveEmail( fromBoxs,  toBoxs,  sid)) result = false;
             }
-            return true;
+            return result;
         }
         /// <summary>
         /// 根据部件箱和唯一标识查获取邮件
