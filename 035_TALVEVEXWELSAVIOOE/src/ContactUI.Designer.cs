@@ -169,7 +169,7 @@ namespace TALVEVEX.WELSAVIO.OE
             // 
             this.ToolStripMenuItemSeeAttribute.Name = "ToolStripMenuItemSeeAttribute";
             this.ToolStripMenuItemSeeAttribute.ShortcutKeyDisplayString = "Alt+Enter";
-            this.ToolStripMenuItemSeeAttribute.ShortcutKeys = System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.E;
+            this.ToolStripMenuItemSeeAttribute.ShortcutKeys = System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.Enter;
             this.ToolStripMenuItemSeeAttribute.Size = new System.Drawing.Size(208, 22);
             this.ToolStripMenuItemSeeAttribute.Text = "属性(&R)";
             this.ToolStripMenuItemSeeAttribute.Click += new System.EventHandler(this.ToolStripMenuItemSeeAttribute_Click);
