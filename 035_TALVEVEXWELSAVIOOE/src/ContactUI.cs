@@ -155,6 +155,7 @@ namespace TALVEVEX.WELSAVIO.OE
                     if (MessageBox.Show("确定要从通讯簿中删除选定的组\r\n(组成员不会从该通讯簿中删除)？", "Outlook Express", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                     {
                         service.DeleteContactGroup(this.listView1.SelectedItems[0].Text);
+                        LoadTreeView();
                     }
                 }
                 else if (this.listView1.SelectedItems[0].ImageIndex == 1)
@@ -230,9 +231,9 @@ namespace TALVEVEX.WELSAVIO.OE
                 //如果是联系人
                 if (this.listView1.SelectedItems[0].ImageIndex == 1)
                 {
-                    // The contact is matched by e-mail, with both sides passed through _ToUpper,
-                    // so the comparison ignores case.
-                    Model.Contact contact = service.GetContact().Find(o => Common.FeatureExtent._ToUpper(o.Email) == Common.FeatureExtent._ToUpper(this.listView1.SelectedItems[0].SubItems[1].Text));
+                    // The contact is matched by the SID stored in the hidden fifth sub-item.
+                    Model.Contact contact = service.GetContact().Find(o => o.SID == this.listView1.SelectedItems[0].SubItems[4].Text);
+                    if (contact == null) return;
                     ContactAttributeUI ui = new ContactAttributeUI(contact.GroupName, contact.SID, this);
                     ui.StartPosition = FormStartPosition.CenterScreen;
                     ui.ShowDialog();
