@@ -57,6 +57,16 @@ namespace TALVEVEX.WELSAVIO.OESimulator.Tests
         }
 
         [Fact]
+        public void DeleteContactRemovesEveryContactWithTheAddress()
+        {
+            Store.New();
+            System.IO.File.WriteAllText(InitInfo.OEDataPath, Store.Xml.Replace("<Contact SID=\"C1\" Email=\"f@exam\" Name=\"Fang\" />",
+                "<Contact SID=\"C1\" Email=\"f@exam\" Name=\"Fang\" /><Contact SID=\"C2\" Email=\"F@exam\" Name=\"Fang2\" /><Contact SID=\"C3\" Email=\"g@exam\" Name=\"Gu\" />"));
+            Assert.True(service.DeleteContact("f@exam"));
+            Assert.Equal(new[] { "C3" }, service.GetContact().Select(o => o.SID));
+        }
+
+        [Fact]
         public void ContactsAndGroups()
         {
             Store.New();

@@ -157,7 +157,7 @@ namespace TALVEVEX.WELSAVIO.OE.DAL
             // Inserts directly under Contacts, not under a group, so group-based lists read it as
             // a group node.
             XmlNode xnTopContact = Contacts.SelectSingleNode("Contact"); //插入一个节点作为参考
-            Contacts.InsertBefore(xmlElement, xnTopContact);
+            Contacts.InsertBefore(xmldoc.ImportNode(xmlElement, true), xnTopContact);
             CommonHelper.SaveFileBase64Encode(xmldoc.OuterXml, InitInfo.OEDataPath);
             return true;
         }
@@ -172,9 +172,9 @@ namespace TALVEVEX.WELSAVIO.OE.DAL
             XmlNode root = xmldoc.SelectSingleNode(InitInfo.RootName);
             XmlNode box = root.SelectSingleNode(boxName);
             XmlNode xnTopMail = box.SelectSingleNode("Mail"); //插入一个节点作为参考
-            // The element must belong to the document it is inserted into, yet ReadXml creates a
-            // new document each time.
-            box.InsertBefore(xmlElement, xnTopMail);
+            // The element must belong to the document it is inserted into, and ReadXml creates a
+            // new document each time, so a copy is imported into it.
+            box.InsertBefore(xmldoc.ImportNode(xmlElement, true), xnTopMail);
             CommonHelper.SaveFileBase64Encode(xmldoc.OuterXml, InitInfo.OEDataPath);
             return true;
         }
@@ -314,7 +314,7 @@ namespace TALVEVEX.WELSAVIO.OE.DAL
             XmlNode Contacts = root.SelectSingleNode("Contacts");
             XmlNode xnFromGroup = SelectGroup(Contacts, fromGroup);
             XmlNode xnToGroup = SelectGroup(Contacts, toGroup);
-            if (xnFromGroup != null && xnToGroup != null)
+            if (xnFromGroup != null && xnToGroup != null && xnFromGroup != xnToGroup)
             {
                 // Always takes the first child because each insert moves it out of the source, so
                 // the loop ends once the source group is empty.
@@ -352,8 +352,8 @@ namespace TALVEVEX.WELSAVIO.OE.DAL
             XmlElement xeContacts;
             foreach (XmlNode xnl in xnlContacts)
             {
-                // Removing during enumeration can skip the next contact in the same group.
-                foreach (XmlNode xn in xnl)
+                // A copy of the group's children is enumerated, so removals do not end the loop.
+                foreach (XmlNode xn in xnl.ChildNodes.Cast<XmlNode>().ToList())
                 {
                     xeContacts = xn as XmlElement;
                     if (FeatureExtent._ToUpper(xeContacts.GetAttribute("Email")) == FeatureExtent._ToUpper(contactEmail))
