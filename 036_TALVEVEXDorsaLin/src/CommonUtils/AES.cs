@@ -141,7 +141,16 @@ namespace TALVEVEX.DorsaLin.CommonUtils
             //打开读文件流
             FileStream srcStream = File.Open(srcFilePath, FileMode.Open);
             //创建目标文件
-            FileStream destStream = File.Open(destFilePath, FileMode.OpenOrCreate);
+            FileStream destStream;
+            try
+            {
+                destStream = File.Open(destFilePath, FileMode.OpenOrCreate);
+            }
+            catch
+            {
+                srcStream.Dispose();
+                throw;
+            }
             //对文件进行AES加密保存
             EncryptToStreamFromStream(srcStream, destStream, key, iv);
         }
@@ -257,7 +266,16 @@ namespace TALVEVEX.DorsaLin.CommonUtils
             //打开文件读取流
             FileStream srcStream = File.Open(srcFilePath, FileMode.Open);
             //创建一个要返回的文件流
-            FileStream destStream = File.Open(destFilePath, FileMode.OpenOrCreate);
+            FileStream destStream;
+            try
+            {
+                destStream = File.Open(destFilePath, FileMode.OpenOrCreate);
+            }
+            catch
+            {
+                srcStream.Dispose();
+                throw;
+            }
             //对文件流进行解密写入
             DecryptToStreamFromStream(srcStream, destStream, key, iv);
         }
