@@ -76,6 +76,18 @@ namespace TALVEVEX.DorsaLin.Tests
             Assert.Contains("x or y", point.GetScoreDetails());
         }
 
+        [Theory]
+        [InlineData("2", 4)]
+        [InlineData("x", 0)]
+        public void GroupHoldingOneNestedGroupIsEvaluated(string b, double expected)
+        {
+            var answers = new Dictionary<string, string> { { "a", "1" }, { "b", b }, { "c", "x" } };
+            string orGroup = "<MarkRuleGroup FullScore='4' RuleOperType='1'>" + Rule("b", "2") + Rule("c", "3") + "</MarkRuleGroup>";
+            Assert.Equal(expected, Point("<MarkRuleGroup FullScore='4'>" + orGroup + "</MarkRuleGroup>").GetScore(answers, dir));
+            Assert.Equal(expected, Point("<MarkRuleGroup FullScore='4' RuleOperType='0'>" + Rule("a", "1")
+                + "<MarkRuleGroup>" + orGroup + "</MarkRuleGroup></MarkRuleGroup>").GetScore(answers, dir));
+        }
+
         [Fact]
         public void PointWithoutRulesThrows()
         {

@@ -40,10 +40,10 @@ namespace TALVEVEX.DorsaLin.ScoringRule
             if (subScoringRuleLst.Count == 1)
             {
                 IScoringRule subSr = subScoringRuleLst[0];
-                IKsAnswer ksAnswer = subSr.FindParseParam.GetKsAnswer(obj , scoringResourcePath);
-                bool isMatchRule = subSr.IsMatchRule(ksAnswer);
+                string singleRuleMatchMsg;
+                bool isMatchRule = IsMatchRuleGroup(subSr, scoringResourcePath, obj, out singleRuleMatchMsg);
 
-                this.ScoringDetails = subSr.GetScoringDetails() + "\r\n";
+                this.ScoringDetails = singleRuleMatchMsg;
 
                 if (isMatchRule)
                 {
@@ -185,11 +185,7 @@ namespace TALVEVEX.DorsaLin.ScoringRule
                 {
                     IScoringRule thirdLvlSubSr = subScoringRuleLst[0];
                     //从知识点列表中解析获得参数
-                    IKsAnswer ksAnswer = thirdLvlSubSr.FindParseParam.GetKsAnswer(obj, scoringResourcePath);
-
-                    bool isMatchRule = thirdLvlSubSr.IsMatchRule(ksAnswer);
-
-                    scoringMsg = thirdLvlSubSr.GetScoringDetails() + "\r\n";
+                    bool isMatchRule = IsMatchRuleGroup(thirdLvlSubSr, scoringResourcePath, obj, out scoringMsg);
 
                     return isMatchRule;
                 }
