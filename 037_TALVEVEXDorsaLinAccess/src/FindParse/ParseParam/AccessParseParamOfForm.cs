@@ -119,7 +119,7 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                                 }
                                 else
                                 {
-                                    ksAnswer.KsAnswerTxt = "Flase";
+                                    ksAnswer.KsAnswerTxt = "False";
                                 }
                                 ksAnswer.KsAnswerDescription = "";
                             }
