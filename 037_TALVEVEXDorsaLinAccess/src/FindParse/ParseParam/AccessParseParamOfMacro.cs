@@ -90,10 +90,6 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                     }
                 }
 
-                // This overwrites the KsAnswerTxt set by the checks above, so for ReName the
-                // answer text is whether "Autoexec" exists. Only KsAnswerDescription keeps the
-                // rename outcome.
-                ksAnswer.KsAnswerTxt = accessParserUtils.IsExistOfSysObj(AccessSysObjTypeEnu.Macro, "Autoexec").ToString();
             }
             else if (newQuestType == AccessMacroEnum.IsExistMacro)
             {
