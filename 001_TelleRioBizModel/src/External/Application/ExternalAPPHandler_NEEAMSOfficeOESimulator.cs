@@ -104,8 +104,9 @@ namespace TelleRio.Biz.Model.External.Application
       {
         throw new ArgumentOutOfRangeException(@"configuration/appSettings/add[@key='StudentPath']");
       }
-      // The earlier value is overwritten without being read, so the previous path is always
-      // reported as empty.
+      // The earlier value is read before it is overwritten, so the previous path can be
+      // reported back.
+      dirPath_previous = optionNode.Attributes["value"].Value;
       optionNode.Attributes["value"].Value = dirPath;
       xmlDoc.Save(configPath);
     }
