@@ -118,8 +118,6 @@ namespace TelleRio.Biz.Model.External.Application
     /// </summary>
     public void ModifyAPPDocPath(string dirPath, out string dirPath_previous)
     {
-      // The earlier config value is not read back, so the previous path is always reported as
-      // empty.
       dirPath_previous = string.Empty;
       string configPath = GetConfigPath();
       XmlDocument xmlDoc = new XmlDocument();
@@ -129,8 +127,10 @@ namespace TelleRio.Biz.Model.External.Application
       {
         throw new ArgumentOutOfRangeException(@"configuration/appSettings/add[@key='dirPath_kswjj']");
       }
-      // The folder is written into the helper's config file, which the helper must read at its
-      // next start to use it.
+      // The earlier value is read before it is overwritten, so the previous path can be
+      // reported back. The folder is written into the helper's config file, which the helper
+      // must read at its next start to use it.
+      dirPath_previous = optionNode.Attributes["value"].Value;
       optionNode.Attributes["value"].Value = dirPath;
       xmlDoc.Save(configPath);
     }
