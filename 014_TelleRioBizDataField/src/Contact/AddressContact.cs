@@ -21,11 +21,11 @@ namespace TelleRio.Biz.DataField.Contact
 
         /// <summary>
         /// Copies into a new list, so edits to it leave ContactItems alone; ContactItems stays null
-        /// until a derived class sets it.
+        /// until a derived class sets it, and until then the list is empty.
         /// </summary>
         public override List<BaseContactItem> GetContactItems()
         {
-            return ContactItems.ConvertAll<BaseContactItem>(delegate(AddressContactItem item)
+            return (ContactItems ?? new List<AddressContactItem>()).ConvertAll<BaseContactItem>(delegate(AddressContactItem item)
                 {
                     return item;
                 });
