@@ -21,11 +21,11 @@ namespace TelleRio.Biz.DataField.Contact
 
         /// <summary>
         /// Returns a new list, so edits to it leave ContactItems unchanged; ContactItems stays null
-        /// until a derived class sets it.
+        /// until a derived class sets it, and until then the list is empty.
         /// </summary>
         public override List<BaseContactItem> GetContactItems()
         {
-            return ContactItems.ConvertAll<BaseContactItem>(delegate(EMailContactItem item)
+            return (ContactItems ?? new List<EMailContactItem>()).ConvertAll<BaseContactItem>(delegate(EMailContactItem item)
             {
                 return item;
             });
