@@ -22,11 +22,12 @@ namespace TelleRio.Biz.DataField.Contact
 
         /// <summary>
         /// Returns a new list, so edits to it leave ContactItems alone; ContactItems is not set in
-        /// this class and stays null until a derived class assigns it.
+        /// this class and stays null until a derived class assigns it, and until then the list is
+        /// empty.
         /// </summary>
         public override List<BaseContactItem> GetContactItems()
         {
-            return ContactItems.ConvertAll<BaseContactItem>(delegate(FaxContactItem item)
+            return (ContactItems ?? new List<FaxContactItem>()).ConvertAll<BaseContactItem>(delegate(FaxContactItem item)
                 {
                     return item;
                 });
