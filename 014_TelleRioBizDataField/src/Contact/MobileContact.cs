@@ -23,11 +23,11 @@ namespace TelleRio.Biz.DataField.Contact
 
         /// <summary>
         /// Copies into a new list, so edits to it do not reach ContactItems; ContactItems stays
-        /// null until a derived class sets it.
+        /// null until a derived class sets it, and until then the list is empty.
         /// </summary>
         public override List<BaseContactItem> GetContactItems()
         {
-            return ContactItems.ConvertAll<BaseContactItem>(delegate(MobileContactItem item)
+            return (ContactItems ?? new List<MobileContactItem>()).ConvertAll<BaseContactItem>(delegate(MobileContactItem item)
                 {
                     return item;
                 });
