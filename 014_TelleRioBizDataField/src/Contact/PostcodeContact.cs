@@ -56,8 +56,8 @@ namespace TelleRio.Biz.DataField.Contact
         public override List<BaseContactItem> GetContactItems()
         {
             // Nothing in this class assigns ContactItems, so a subclass must set it first; while
-            // it is null, ConvertAll throws NullReferenceException.
-            return ContactItems.ConvertAll<BaseContactItem>(delegate(PostcodeContactItem item)
+            // it is null, the list is empty.
+            return (ContactItems ?? new List<PostcodeContactItem>()).ConvertAll<BaseContactItem>(delegate(PostcodeContactItem item)
             {
                 return item;
             });
