@@ -112,9 +112,9 @@ namespace TelleRio.Biz.DataField
             // file name is joined to it.
             string file = DllAppConfig.DllFilePath(Assembly.GetCallingAssembly());
             file = Path.Combine(file, _file);
-            // The list is replaced before the file check, so a missing file leaves an empty list,
-            // never null.
-            chineseNations = new List<ChineseNation>();
+            // A new list is filled and only then replaces the shared one, so a missing file leaves
+            // an empty list, never null.
+            List<ChineseNation> loaded = new List<ChineseNation>();
             if (File.Exists(file))
             {
                 using (XmlTextReader xReader = new XmlTextReader(file))
@@ -126,9 +126,9 @@ namespace TelleRio.Biz.DataField
                     xDoc.XmlResolver = null;
                     xDoc.Load(xReader);
 
-                    // The document's first child is taken as the root, so the file must begin with
-                    // the root element, not with an XML declaration or a comment.
-                    XmlNode nations = xDoc.ChildNodes[0];
+                    // The document element is the root; an XML declaration or comment before it is
+                    // skipped.
+                    XmlNode nations = xDoc.DocumentElement;
 
                     ChineseNation chineseNation;
                     foreach (XmlNode chineseNode in nations)
@@ -143,11 +143,12 @@ namespace TelleRio.Biz.DataField
                             // earlier name.
                             chineseNation.Name[langNode.Attributes["code"].Value.ToString()]=langNode.InnerText;
                         }
-                        chineseNations.Add(chineseNation);
+                        loaded.Add(chineseNation);
 
                     }
                 }
             }
+            chineseNations = loaded;
         }
 
         #endregion
