@@ -85,10 +85,11 @@ namespace TelleRio.Biz.Model.Paper.Rule
 
         #region Constructor
         /// <summary>
-        /// Leaves FormulaName and ComputeAttrs null, so DisplayText and Serialize throw until both
-        /// are set.
+        /// Sets this formula's name and leaves ComputeAttrs null, so DisplayText and Serialize
+        /// throw until it is set.
         /// </summary>
         public SRQuestCountWithAttrFormula()
+            : base(SRFormulaName.Names.BHTDSXDTMSL)
         {
         }
 
