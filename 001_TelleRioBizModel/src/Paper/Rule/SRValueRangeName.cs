@@ -29,8 +29,11 @@ namespace TelleRio.Biz.Model.Paper.Rule
             set { name = value; }
         }
         private static Dictionary<SRValueRangeName.Names, SRValueRangeName> valueRangeNames;
+        private static readonly object mapLock = new object();
         private static Dictionary<SRValueRangeName.Names, SRValueRangeName> GetMap()
         {
+            // The check and the fill run under a lock, so only one thread builds the map.
+            lock (mapLock)
             if (valueRangeNames == null)
             {
                 valueRangeNames = new Dictionary<SRValueRangeName.Names, SRValueRangeName>();
