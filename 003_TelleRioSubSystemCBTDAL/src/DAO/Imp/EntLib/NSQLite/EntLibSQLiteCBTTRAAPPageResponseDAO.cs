@@ -353,7 +353,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
             {
                 Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyApplyAssessmentPaperSID);
             });
-            return SQLValue.GetInt(obj);
+            return SQLValue.GetSingle(obj);
         }
 
         private static string BuildInParameterNames(string prefix, int count)
