@@ -121,9 +121,9 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
                 while (reader.Read())
                 {
                     // The column is read as candidate_sid because that alias comes before v.* in
-                    // the select list. A duplicate key makes Add throw.
+                    // the select list. A later row for the same candidate replaces an earlier one.
                     var candidateSID = SQLValue.GetString(reader["candidate_sid"]);
-                    retDic.Add(candidateSID, CBT_TR_APPLY_ASSESSMENT_PROCESS.ReadFromDataReader(reader));
+                    retDic[candidateSID] = CBT_TR_APPLY_ASSESSMENT_PROCESS.ReadFromDataReader(reader);
                 }
                 return retDic;
             }
@@ -154,7 +154,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
                 while (reader.Read())
                 {
                     var candidateSID = SQLValue.GetString(reader["candidate_sid"]);
-                    retDic.Add(candidateSID, CBT_TR_APPLY_ASSESSMENT_PROCESS.ReadFromDataReader(reader));
+                    retDic[candidateSID] = CBT_TR_APPLY_ASSESSMENT_PROCESS.ReadFromDataReader(reader);
                 }
 
                 return retDic;
