@@ -102,9 +102,9 @@ where t.sid=(select sid from CBT_TR_SESSIONS t1 where CREATE_ACCOUNT=(select can
                 while (dataReader.Read())
                 {
                     string candidateSID = SQLValue.GetString(dataReader["candidate_sid"]);
-                    // Every row here belongs to the same candidate, so only one row can be stored
-                    // under that SID.
-                    result.Add(candidateSID, CBT_TR_APPLY_ASSESSMENT_PROCESS.ReadFromDataReader(dataReader));
+                    // Every row here belongs to the same candidate, so a later row replaces an
+                    // earlier one under that SID.
+                    result[candidateSID] = CBT_TR_APPLY_ASSESSMENT_PROCESS.ReadFromDataReader(dataReader);
                 }
                 return result;
             }
@@ -113,9 +113,9 @@ where t.sid=(select sid from CBT_TR_SESSIONS t1 where CREATE_ACCOUNT=(select can
             LoadApplyAssessmentProcessByCandidateSidList(List<string> candidateSidList)
         {
           // Each SID is quoted with its single quotes doubled. For example, ["a", "O'N"] becomes
-          // ('a','O''N'). A null entry becomes ''. The list must be non-null and non-empty, since
-          // "()" is not valid in an IN clause.
-          var temp=  "(" + string.Join(",", (from x in candidateSidList select "'" + (x == null ? null : x.Replace("'", "''")) + "'")) + ")";
+          // ('a','O''N'). A null entry becomes ''. An empty list becomes (null), since "()" is not
+          // valid in an IN clause; it matches no row.
+          var temp=  "(" + (candidateSidList.Count == 0 ? "null" : string.Join(",", (from x in candidateSidList select "'" + (x == null ? null : x.Replace("'", "''")) + "'"))) + ")";
           string sql =
               string.Format(@" select t.create_account as candidate_sid,v.* from VIEW_CBT_TR_APPLY_ASSESSMENTS_FINAL v 
 inner join CBT_TR_SESSIONS t 
