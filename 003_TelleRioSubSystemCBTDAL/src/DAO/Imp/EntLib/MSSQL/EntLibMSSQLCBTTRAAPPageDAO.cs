@@ -70,7 +70,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
                 + "(select [SID] from CBT_TR_APPLY_ASSESSMENT_PAPERS where APPLY_ASSESSMENT in "
                     + "(select [SID] from CBT_TR_APPLY_ASSESSMENTS where [OWNER] in "
                         + "(select [SID] from CBT_TR_SESSIONS where [TESTING]=@TESTING and [CREATE_ACCOUNT] in ("
-                           + SQLHelper.FormatParamsToString(candidates) 
+                           + (candidates.Any() ? SQLHelper.FormatParamsToString(candidates) : "null") 
                         + "))))";
             DbCommand dbCommand = GetSqlStringCommand(Database, sql);
             Database.AddInParameter(dbCommand, "TESTING", DbType.String, testing);
