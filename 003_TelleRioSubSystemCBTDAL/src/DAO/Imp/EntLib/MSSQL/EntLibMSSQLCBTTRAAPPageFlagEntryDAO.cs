@@ -83,7 +83,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
                 + "(select [SID] from CBT_TR_APPLY_ASSESSMENT_PAPERS where APPLY_ASSESSMENT in "
                 + "(select [SID] from CBT_TR_APPLY_ASSESSMENTS where [OWNER] in "
                 + "(select [SID] from CBT_TR_SESSIONS where [TESTING]=@TESTING and [CREATE_ACCOUNT] in ("
-                + SQLHelper.FormatParamsToString(candidates)
+                + (candidates.Any() ? SQLHelper.FormatParamsToString(candidates) : "null")
                 + "))))";
             DbCommand queryCmd = GetSqlStringCommand(Database, queryString);
             Database.AddInParameter(queryCmd, "TESTING", DbType.String, testing);
