@@ -32,7 +32,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
             string sql = "truncate table CBT_TR_AAP_PAGE_RESPONSES_TEMP;insert into CBT_TR_AAP_PAGE_RESPONSES_TEMP select * from VIEW_CBT_TR_PAGE_RESPONSES_FINAL";
             System.Data.Common.DbCommand command = this.GetSqlStringCommand(this.Database, sql);
             this.Database.ExecuteNonQuery(command);
-            sql = "select * from CBT_TR_AAP_PAGE_RESPONSES_TEMP where APPLY_ASSESSMENT_PAPER in (select SID from CBT_TR_APPLY_ASSESSMENT_PAPERS where TESTING=@TESTING and  APPLY_ASSESSMENT in (select [SID] from CBT_TR_APPLY_ASSESSMENTS where [OWNER] in (select [SID] from CBT_TR_SESSIONS where [TESTING]=@TESTING and [CREATE_ACCOUNT] in (" + SQLHelper.FormatParamsToString(candidates) + "))))";
+            sql = "select * from CBT_TR_AAP_PAGE_RESPONSES_TEMP where APPLY_ASSESSMENT_PAPER in (select SID from CBT_TR_APPLY_ASSESSMENT_PAPERS where TESTING=@TESTING and  APPLY_ASSESSMENT in (select [SID] from CBT_TR_APPLY_ASSESSMENTS where [OWNER] in (select [SID] from CBT_TR_SESSIONS where [TESTING]=@TESTING and [CREATE_ACCOUNT] in (" + (candidates.Any() ? SQLHelper.FormatParamsToString(candidates) : "null") + "))))";
             command = this.GetSqlStringCommand(this.Database, sql);
             this.Database.AddInParameter(command, "TESTING", System.Data.DbType.String, testing);
             return this.Database.ExecuteReader(command);
@@ -54,7 +54,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
             string sql = "truncate table CBT_TR_AAP_PAGE_RESPONSE_ENTRIES_TEMP;insert into CBT_TR_AAP_PAGE_RESPONSE_ENTRIES_TEMP select * from VIEW_CBT_TR_PAGE_RESPONSE_ENTRIES_FINAL";
             System.Data.Common.DbCommand command = this.GetSqlStringCommand(this.Database, sql);
             this.Database.ExecuteNonQuery(command);
-            sql = "select * from CBT_TR_AAP_PAGE_RESPONSE_ENTRIES_TEMP where PAGE_RESPONSE in (select SID from CBT_TR_AAP_PAGE_RESPONSES where APPLY_ASSESSMENT_PAPER in (select SID from CBT_TR_APPLY_ASSESSMENT_PAPERS where TESTING=@TESTING and APPLY_ASSESSMENT in(select [SID] from CBT_TR_APPLY_ASSESSMENTS where [OWNER] in (select [SID] from CBT_TR_SESSIONS where [TESTING]=@testing and [CREATE_ACCOUNT] in (" + SQLHelper.FormatParamsToString(candidates) + ")))))";
+            sql = "select * from CBT_TR_AAP_PAGE_RESPONSE_ENTRIES_TEMP where PAGE_RESPONSE in (select SID from CBT_TR_AAP_PAGE_RESPONSES where APPLY_ASSESSMENT_PAPER in (select SID from CBT_TR_APPLY_ASSESSMENT_PAPERS where TESTING=@TESTING and APPLY_ASSESSMENT in(select [SID] from CBT_TR_APPLY_ASSESSMENTS where [OWNER] in (select [SID] from CBT_TR_SESSIONS where [TESTING]=@testing and [CREATE_ACCOUNT] in (" + (candidates.Any() ? SQLHelper.FormatParamsToString(candidates) : "null") + ")))))";
             command = this.GetSqlStringCommand(this.Database, sql);
             this.Database.AddInParameter(command, "TESTING", System.Data.DbType.String, testing);
             return this.Database.ExecuteReader(command);
