@@ -70,7 +70,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
         /// <returns>数据表读取器</returns>
         public IDataReader ExportCandidateAssessmentRecordsByCandidates(string testing, IEnumerable<string> candidates)
         {
-            string sql = "select * from CBT_TR_CANDIDATE_ASSESSMENTS where TESTING=@TESTING and CANDIDATE in(" + SQLHelper.FormatParamsToString(candidates) + ")";
+            string sql = "select * from CBT_TR_CANDIDATE_ASSESSMENTS where TESTING=@TESTING and CANDIDATE in(" + (candidates.Any() ? SQLHelper.FormatParamsToString(candidates) : "null") + ")";
             DbCommand dc = GetSqlStringCommand(Database, sql);
             Database.AddInParameter(dc, "TESTING", DbType.String, testing);
             return Database.ExecuteReader(dc);
