@@ -75,7 +75,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
         {
             #region 数据库操作
             const string sql = "select * from CBT_TR_CANDIDATES where TESTING=@TESTING and CANDIDATE_SID in (FORMAT_REPLACE)";
-            DbCommand dbCommand = GetSqlStringCommand(Database, sql.Replace("FORMAT_REPLACE", SQLHelper.FormatParamsToString(candidateSIDs)));
+            DbCommand dbCommand = GetSqlStringCommand(Database, sql.Replace("FORMAT_REPLACE", (candidateSIDs.Any() ? SQLHelper.FormatParamsToString(candidateSIDs) : "null")));
             Database.AddInParameter(dbCommand, "TESTING", DbType.String, testing);
             return Database.ExecuteReader(dbCommand);
             #endregion 数据库操作
