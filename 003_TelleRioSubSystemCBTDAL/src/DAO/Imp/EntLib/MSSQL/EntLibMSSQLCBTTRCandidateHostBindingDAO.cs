@@ -60,7 +60,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
 
         public IDataReader ExportCandidateHostBindingRecordsByCandidates(string testing, IEnumerable<string> candidateSIDs)
         {
-            string commandText = "select * from CBT_TR_CANDIDATE_HOST_BINDINGS where TESTING=@TESTING and CANDIDATE in (" + SQLHelper.FormatParamsToString(candidateSIDs) + ")";
+            string commandText = "select * from CBT_TR_CANDIDATE_HOST_BINDINGS where TESTING=@TESTING and CANDIDATE in (" + (candidateSIDs.Any() ? SQLHelper.FormatParamsToString(candidateSIDs) : "null") + ")";
             System.Data.Common.DbCommand dbCmd = GetSqlStringCommand(Database, commandText);
             Database.AddInParameter(dbCmd, "TESTING", DbType.String, testing);
             return Database.ExecuteReader(dbCmd);
