@@ -71,7 +71,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
         /// <returns>数据读取器</returns>
         public IDataReader ExportCandidatePaperBindingRecordsByCandidates(string testing, IEnumerable<string> candidates)
         {
-            var strQuery = @"select * from CBT_TR_CANDIDATE_PAPER_BINDINGS where TESTING=@TESTING and CANDIDATE in (" + SQLHelper.FormatParamsToString(candidates) + @")";
+            var strQuery = @"select * from CBT_TR_CANDIDATE_PAPER_BINDINGS where TESTING=@TESTING and CANDIDATE in (" + (candidates.Any() ? SQLHelper.FormatParamsToString(candidates) : "null") + @")";
 
             var dbCommandWrapper = GetSqlStringCommand(Database, strQuery);
 
