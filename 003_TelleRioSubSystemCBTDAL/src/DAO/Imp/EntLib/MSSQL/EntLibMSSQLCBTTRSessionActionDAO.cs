@@ -81,7 +81,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
             //查询记录
             String queryString = "select * from CBT_TR_SESSION_ACTIONS where SESSION in "
                 + "(select [SID] from CBT_TR_SESSIONS where [TESTING]=@TESTING and [CREATE_ACCOUNT] in ("
-                + SQLHelper.FormatParamsToString(candidates)
+                + (candidates.Any() ? SQLHelper.FormatParamsToString(candidates) : "null")
                 + "))";
             DbCommand queryCmd = GetSqlStringCommand(Database, queryString);
             Database.AddInParameter(queryCmd, "TESTING", DbType.String, testing);
