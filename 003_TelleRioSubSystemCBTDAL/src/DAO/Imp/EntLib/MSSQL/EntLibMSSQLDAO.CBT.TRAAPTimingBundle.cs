@@ -152,7 +152,7 @@ FormatCandidateParamList(candidateList)
         {
             if (candidates.Count == 0)
             {
-                return SQLHelper.FormatParamsToString(candidates);
+                return "null";
             }
 
             return String.Join(",", candidates.Select((c, i) => "@" + CANDIDATE_PARAM_PREFIX + i).ToArray());
