@@ -200,13 +200,15 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib
             int num = 0;
             while (dataReader.Read())
             {
-                DbCommand cmd = this.GetSqlStringCommand(this.Database, cmdText);
-                foreach (DataField field in fields)
+                using (DbCommand cmd = this.GetSqlStringCommand(this.Database, cmdText))
                 {
-                    this.Database.AddInParameter(cmd, SQLHelper.FormatParamName(field.Name), field.DbType, dataReader[field.Name]);
-                }
+                    foreach (DataField field in fields)
+                    {
+                        this.Database.AddInParameter(cmd, SQLHelper.FormatParamName(field.Name), field.DbType, dataReader[field.Name]);
+                    }
 
-                num += this.Database.ExecuteNonQuery(cmd);
+                    num += this.Database.ExecuteNonQuery(cmd);
+                }
             }
             return num;
         }
