@@ -94,10 +94,9 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite
             List<string> sidList = itemSIDs.ToList();
             String sidParams = string.Join(",", sidList.Select((s, i) => "@ITEM_SID" + i).ToArray());
             // Joins each interaction to its sub-item to get ITEM_SID. Both rows must share the
-            // same DIV_VAL. When both are null, "=" does not match, so interactions in the null
-            // partition are not returned by this join. Results are ordered by item, then sub-item,
-            // then SEQ.
-            String sql = @"select si.ITEM_SID,itr.* from CBT_QB_SUBITEMS si,CBT_QB_INTERACTIONS itr where si.SID=itr.SUBITEM_SID and si.DIV_VAL = itr.DIV_VAL and si.ITEM_SID in (" + sidParams + ") and si." + (divVal == null ? "DIV_VAL is null" : "DIV_VAL=@DIV_VAL") + " order by si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ";
+            // same DIV_VAL, compared with "is" so that two nulls match and the null partition's
+            // interactions are returned too. Results are ordered by item, then sub-item, then SEQ.
+            String sql = @"select si.ITEM_SID,itr.* from CBT_QB_SUBITEMS si,CBT_QB_INTERACTIONS itr where si.SID=itr.SUBITEM_SID and si.DIV_VAL is itr.DIV_VAL and si.ITEM_SID in (" + sidParams + ") and si." + (divVal == null ? "DIV_VAL is null" : "DIV_VAL=@DIV_VAL") + " order by si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ";
             using (IDataReader reader = this.ExecuteReaderBySql(sql, delegate(DbCommand command)
             {
                 for (int i = 0; i < sidList.Count; i++)
