@@ -92,12 +92,12 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite
                 sidParams[i] = "@ITEM_SID" + i;
             }
 
-            // The three tables must share DIV_VAL; a null divVal is matched with "is null", since
-            // "=" would never match it.
+            // The three tables must share DIV_VAL ("is", so that nulls match each other); a null
+            // divVal is matched with "is null", since "=" would never match it.
             string sql = "select si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ,itr_cho.*"
                 + " from CBT_QB_SUBITEMS si,CBT_QB_INTERACTIONS itr,CBT_QB_DCED_ITRCS itr_cho"
                 + " where si.SID=itr.SUBITEM_SID and itr.SID=itr_cho.SID"
-                + " and si.DIV_VAL=itr.DIV_VAL and itr.DIV_VAL=itr_cho.DIV_VAL"
+                + " and si.DIV_VAL is itr.DIV_VAL and itr.DIV_VAL is itr_cho.DIV_VAL"
                 + " and si.ITEM_SID in (" + string.Join(",", sidParams) + ") and si."
                 + (divVal == null ? "DIV_VAL is null" : "DIV_VAL=@DIV_VAL")
                 + " order by si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ";
