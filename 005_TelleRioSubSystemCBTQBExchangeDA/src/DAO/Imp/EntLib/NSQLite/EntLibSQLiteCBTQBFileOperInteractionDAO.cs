@@ -109,9 +109,10 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.NSQLite
             // One named parameter per SID, e.g. three SIDs give @ITEM_SID0,@ITEM_SID1,@ITEM_SID2.
             string[] itemSIDParamNames = itemSIDList.Select((itemSID, index) => "@ITEM_SID" + index).ToArray();
 
-            // The three tables are joined on SID and also on equal DIV_VAL, so rows from different
-            // divisions never mix. A null divVal uses "is null", because "=" never matches NULL.
-            string sql = @"select si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ,itr_cho.* from CBT_QB_SUBITEMS si,CBT_QB_INTERACTIONS itr,CBT_QB_FLOT_ITRCS itr_cho where si.SID=itr.SUBITEM_SID and itr.SID=itr_cho.SID and si.DIV_VAL=itr.DIV_VAL and itr.DIV_VAL=itr_cho.DIV_VAL and si.ITEM_SID in ("
+            // The three tables are joined on SID and also on equal DIV_VAL ("is", so that nulls
+            // match each other), so rows from different divisions never mix. A null divVal uses
+            // "is null", because "=" never matches NULL.
+            string sql = @"select si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ,itr_cho.* from CBT_QB_SUBITEMS si,CBT_QB_INTERACTIONS itr,CBT_QB_FLOT_ITRCS itr_cho where si.SID=itr.SUBITEM_SID and itr.SID=itr_cho.SID and si.DIV_VAL is itr.DIV_VAL and itr.DIV_VAL is itr_cho.DIV_VAL and si.ITEM_SID in ("
                 + string.Join(",", itemSIDParamNames) + ") and si." + (divVal == null ? "DIV_VAL is null" : "DIV_VAL=@DIV_VAL")
                 + " order by si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ";
 
