@@ -37,6 +37,14 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib
             return alias + "DIV_VAL" + (divVal == null ? " is null" : "=@DIV_VAL");
         }
 
+        /// <summary>
+        /// The two aliases' divisions are equal or both null, as "=" never matches null.
+        /// </summary>
+        public static string SameDivVal(string alias1, string alias2)
+        {
+            return "(" + alias1 + "DIV_VAL=" + alias2 + "DIV_VAL or " + alias1 + "DIV_VAL is null and " + alias2 + "DIV_VAL is null)";
+        }
+
         public static void AddDivVal(Database db, DbCommand command, string divVal)
         {
             if (divVal != null)
@@ -107,7 +115,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib
         public static Dictionary<string, Dictionary<string, Dictionary<string, T>>> LoadByItemSIDs<T>(Database db, Func<string, DbCommand> newCommand, string table,
             IEnumerable<string> itemSIDs, string divVal, Func<IDataReader, T> read, Func<T, string> sid)
         {
-            return LoadByItemSIDs<T, Dictionary<string, T>>(db, newCommand, "select si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ,x.* from CBT_QB_SUBITEMS si,CBT_QB_INTERACTIONS itr," + table + " x where si.SID=itr.SUBITEM_SID and itr.SID=x.SID and si.DIV_VAL=itr.DIV_VAL and itr.DIV_VAL=x.DIV_VAL",
+            return LoadByItemSIDs<T, Dictionary<string, T>>(db, newCommand, "select si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ,x.* from CBT_QB_SUBITEMS si,CBT_QB_INTERACTIONS itr," + table + " x where si.SID=itr.SUBITEM_SID and itr.SID=x.SID and " + SameDivVal("si.", "itr.") + " and " + SameDivVal("itr.", "x."),
                 itemSIDs, divVal, read, (d, e) => d.Add(sid(e), e));
         }
     }
