@@ -78,7 +78,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL
         /// </summary>
         public Dictionary<string, Dictionary<string, List<CBT_QB_INTERACTION>>> LoadInteractionsByItemSIDs(IEnumerable<string> itemSIDs, string divVal)
         {
-            return EntLibCBTQBSQL.LoadByItemSIDs<CBT_QB_INTERACTION, List<CBT_QB_INTERACTION>>(Database, sql => GetSqlStringCommand(Database, sql), "select si.ITEM_SID,itr.* from CBT_QB_SUBITEMS si,CBT_QB_INTERACTIONS itr where si.SID=itr.SUBITEM_SID and si.DIV_VAL=itr.DIV_VAL",
+            return EntLibCBTQBSQL.LoadByItemSIDs<CBT_QB_INTERACTION, List<CBT_QB_INTERACTION>>(Database, sql => GetSqlStringCommand(Database, sql), "select si.ITEM_SID,itr.* from CBT_QB_SUBITEMS si,CBT_QB_INTERACTIONS itr where si.SID=itr.SUBITEM_SID and " + EntLibCBTQBSQL.SameDivVal("si.", "itr."),
                 itemSIDs, divVal, CBT_QB_INTERACTION.ReadFromDataReader, (list, e) => list.Add(e));
         }
 
