@@ -109,12 +109,12 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL
             // empty "in ()" list would not be valid SQL.
             if (itemSIDs.Count() == 0) { return dic; }
             // This is a three-way join: subitem to interaction by SUBITEM_SID, interaction to
-            // doc-edit row by SID, with DIV_VAL equal across all three so that one course
-            // version's rows never mix with another's. The ordering groups rows for the same item
-            // and subitem together, in SEQ order.
+            // doc-edit row by SID, with DIV_VAL equal (or null) across all three so that one
+            // course version's rows never mix with another's. The ordering groups rows for the
+            // same item and subitem together, in SEQ order.
             string sql = "select si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ,itr_cho.* " +
                          "from CBT_QB_SUBITEMS si,CBT_QB_INTERACTIONS itr,CBT_QB_DOCEDIT_INTERACTIONS itr_cho " +
-                         "where si.SID=itr.SUBITEM_SID and itr.SID=itr_cho.SID and si.DIV_VAL=itr.DIV_VAL and itr.DIV_VAL=itr_cho.DIV_VAL " +
+                         "where si.SID=itr.SUBITEM_SID and itr.SID=itr_cho.SID and " + EntLibCBTQBSQL.SameDivVal("si.", "itr.") + " and " + EntLibCBTQBSQL.SameDivVal("itr.", "itr_cho.") + " " +
                          "and si.ITEM_SID in (" + SQLHelper.FormatParamsToString(itemSIDs) + ") and si." +
                          SQLHelper.FormatFieldPairWithNull(TABLE_CBT_QB_SUBITEMS.FIELD_DIV_VAL, divVal) +
                          " order by si.ITEM_SID,itr.SUBITEM_SID,itr.SEQ";
