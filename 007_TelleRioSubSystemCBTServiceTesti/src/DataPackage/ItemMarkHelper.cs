@@ -284,7 +284,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
                         }
                         ((StringMarkAnswer)simplerule.Comparison).TextContent = string.Join(",", resultId);
                     }
-                    if (interaction is GapMatchInteraction)
+                    if (interaction is GapMatchInteraction && coeffrule is GapMatchMarkCoefficientRule)
                     {
                         GapMatchMarkCoefficientRule gaprule = (GapMatchMarkCoefficientRule)coeffrule;
                         // A gap-match answer holds one gap-text SID. It is kept if that gap text
