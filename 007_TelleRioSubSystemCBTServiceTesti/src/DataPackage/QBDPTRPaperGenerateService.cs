@@ -241,8 +241,8 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
                 foreach (var sectionPartSIDSetPair in sectionPartSIDSets) {
                     // A set matches when it already holds this part or holds any of the parts it
                     // refers to. Only the first matching set in dictionary order is extended,
-                    // because of the break below. A relationship that touches two existing sets
-                    // therefore grows only one of them, and the two sets are never merged.
+                    // because of the break below; any other set it then overlaps is merged into
+                    // it, so a relationship that touches two existing sets joins them.
                     if (sectionPartSIDSetPair.Value.Contains(rel.PartSID) ||
                         sectionPartSIDSetPair.Value.Any(x => rel.ReferPartSIDs.Contains(x))) {
                         // 独立编组无效
@@ -255,6 +255,10 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
                         foreach (var referPartSID in rel.ReferPartSIDs.Except(sectionPartSIDSetPair.Value)) {
                             sectionPartSIDSetPair.Value.Add(referPartSID);
                         }
+                        foreach (var otherKey in sectionPartSIDSets.Keys.Where(k => k != sectionPartSIDSetPair.Key && sectionPartSIDSets[k].Any(x => sectionPartSIDSetPair.Value.Contains(x))).ToList()) {
+                            sectionPartSIDSetPair.Value.AddRange(sectionPartSIDSets[otherKey].Except(sectionPartSIDSetPair.Value).ToList());
+                            sectionPartSIDSets.Remove(otherKey);
+                        }
                         break;
                     }
                 }
@@ -262,8 +266,8 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
                     sectionPartSIDSet = new List<string>();
                     sectionPartSIDSet.Add(rel.PartSID);
                     sectionPartSIDSet.AddRange(rel.ReferPartSIDs);
-                    // Keys are 1 when empty and otherwise max+1. Sets are never removed, so
-                    // numbering runs 1, 2, 3… without gaps, and no real key is ever 0.
+                    // Keys are 1 when empty and otherwise max+1, so no real key is ever 0; a set
+                    // merged into another leaves a gap in the numbering.
                     sectionPartSIDSets.Add(
                         sectionPartSIDSets.Count == 0 ? 1 : (sectionPartSIDSets.Keys.Max() + 1),
                         sectionPartSIDSet);
@@ -306,9 +310,8 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
                     }
                 }
                 // The item SIDs of the first section set name the item structs. The item at
-                // position i of every section set maps to itemSIDs[i], so every section set must
-                // have no more items than the first, or the index runs past the array. First()
-                // throws if a section has no section sets.
+                // position i of every section set maps to itemSIDs[i]; an item past the end of the
+                // first set uses its own SID. First() throws if a section has no section sets.
                 var itemSIDs = sectionPart.SectionSet.First().Item
                 .Select(x => x.SID)
                 .ToArray();
@@ -322,10 +325,11 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
                         // When BoundItemSID is null or matches no set, that position is left out
                         // of the group's itemList, but index still advances so later positions
                         // keep their mapping. SingleOrDefault throws if two sets share a SID.
+                        var itemStructSID = index < itemSIDs.Length ? itemSIDs[index] : itemPart.SID;
                         var itemSet = itemPart.BoundItemSID == null ? null : (qbbz_itemPool.ItemSets
                             .SingleOrDefault(x => x.GetSID() == itemPart.BoundItemSID));
                         if (itemSet != null) {
-                            itemList.Add(new KeyValuePair<string, IItemSet>(itemSIDs[index], itemSet));
+                            itemList.Add(new KeyValuePair<string, IItemSet>(itemStructSID, itemSet));
                         }
 
                         // Item structs are only added while the section's child count differs from
@@ -333,8 +337,8 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
                         // adds every struct and later sets add none. ExistsItemStruct also keeps a
                         // struct from being added twice.
                         if (qbbz_sectionStruct.GetChildStructCount() != sectionSetPart.Item.Count) {  // 添加结构
-                            var itemStruct = new Biz.Model.Paper.Struct.Item.ItemStruct(itemSIDs[index],
-                                itemSIDs[index],
+                            var itemStruct = new Biz.Model.Paper.Struct.Item.ItemStruct(itemStructSID,
+                                itemStructSID,
                                 qbbz_sectionStruct);
                             itemStruct.PositionFixed = itemPart.FixPos;
                             if (!qbbz_sectionStruct.ExistsItemStruct(itemStruct))
@@ -352,9 +356,8 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
                     seq++;
                 }
                 qbbz_sectionStruct.ExtractPartitionSeq = new SectionPartitionItemGroupBindingSeq();
-                // Finds the relationship set that holds this section's SID. SingleOrDefault throws
-                // if the SID sits in more than one set, which can happen because the first pass
-                // never merges sets.
+                // Finds the relationship set that holds this section's SID. The first pass merges
+                // overlapping sets, so the SID sits in at most one set.
                 var pisst = sectionPartSIDSets
                     .SingleOrDefault(x => x.Value.Contains(qbbz_sectionStruct.SID));
                 // An unmatched search returns the default pair, whose key is 0 and whose list is
