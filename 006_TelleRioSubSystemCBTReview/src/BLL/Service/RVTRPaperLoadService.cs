@@ -270,9 +270,8 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
                 foreach (KeyValuePair<int, List<string>> pair in sectionPartGroupSIDs)
                 {
                     // A relation joins the first group that already contains its own part SID or
-                    // any of its referenced part SIDs. The loop breaks after that first match, so
-                    // a relation that touches two existing groups is merged only into the earlier
-                    // one, and the two groups stay separate.
+                    // any of its referenced part SIDs. The loop breaks after that first match; any
+                    // other group the relation touches is first merged into that earlier one.
                     if (pair.Value.Contains(rel.PartSID) || pair.Value.Any(x => rel.ReferPartSIDs.Contains(x)))
                     {
                         signal = false;
@@ -284,6 +283,12 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
                         foreach (string referPartSID in rel.ReferPartSIDs.Except(pair.Value))
                         {
                             pair.Value.Add(referPartSID);
+                        }
+
+                        foreach (int otherKey in sectionPartGroupSIDs.Keys.Where(k => k != pair.Key && sectionPartGroupSIDs[k].Any(x => pair.Value.Contains(x))).ToList())
+                        {
+                            pair.Value.AddRange(sectionPartGroupSIDs[otherKey].Except(pair.Value).ToList());
+                            sectionPartGroupSIDs.Remove(otherKey);
                         }
 
                         break;
@@ -352,9 +357,8 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
 
                 int itemGroupSeq = 1;
                 // The item SIDs of the first section set serve as slot identifiers for every set
-                // in this section. Items in later sets are matched to slots by position. Each
-                // later set must therefore have no more items than the first, or itemSIDs[itemSeq]
-                // goes out of range.
+                // in this section. Items in later sets are matched to slots by position; an item
+                // past the end of the first set uses its own SID as its slot.
                 string[] itemSIDs = sectionPart.SectionSet.First().Item.Select(x => x.SID).ToArray();
                 foreach (SectionSetPart setPart in sectionPart.SectionSet)
                 {
@@ -363,6 +367,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
                     int itemSeq = 0;
                     foreach (ItemPart itemPart in setPart.Item)
                     {
+                        string itemSlotSID = itemSeq < itemSIDs.Length ? itemSIDs[itemSeq] : itemPart.SID;
                         // SingleOrDefault throws if two item sets share a SID. This relies on
                         // GenerateQBBizPaper giving each item its own set, keyed by the item SID.
                         IItemSet itemSet = itemPart.BoundItemSID != null
@@ -373,7 +378,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
                             // The group maps a slot SID to the item set bound at that position. An
                             // item part with no binding, or whose binding matches no set in the
                             // pool, adds no pair, so that slot has no item in this group.
-                            pairs.Add(new KeyValuePair<string, IItemSet>(itemSIDs[itemSeq], itemSet));
+                            pairs.Add(new KeyValuePair<string, IItemSet>(itemSlotSID, itemSet));
                         }
 
                         // Item structs are created only until the section holds as many children
@@ -382,7 +387,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
                         // item-group pairs.
                         if (struct_section.GetChildStructCount() != setPart.Item.Count)
                         {
-                            ItemStruct struct_item = new ItemStruct(itemSIDs[itemSeq], itemSIDs[itemSeq], struct_section);
+                            ItemStruct struct_item = new ItemStruct(itemSlotSID, itemSlotSID, struct_section);
                             struct_item.PositionFixed = itemPart.FixPos;
 
                             // This guard keeps repeated slot SIDs from adding a second struct for
@@ -406,7 +411,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
                 struct_section.ExtractPartitionSeq = new SectionPartitionItemGroupBindingSeq();
                 // The section gets the key of the part group built at the top of the method, which
                 // ties related sections together. A section that appears in no relationship gets
-                // 0. SingleOrDefault throws if the section SID appears in more than one group.
+                // 0. Overlapping groups were merged above, so the SID is in at most one group.
                 KeyValuePair<int, List<string>> existsPair = sectionPartGroupSIDs.SingleOrDefault(x => x.Value.Contains(struct_section.SID));
                 if (!existsPair.Equals(default(KeyValuePair<int, List<string>>)))
                 {
