@@ -117,7 +117,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun
 
         public override string ToString()
         {
-            return this.Text;
+            return this.Text ?? FormatToString(this.Value);
         }
     }
 }
