@@ -125,11 +125,11 @@ namespace TelleRio.SubSystem.CBT.TestingRun
             return (this.Value == (obj as TRAbendHandlingMode).Value);
         }
         /// <summary>
-        /// Null when built without text, as by Make.
+        /// The name of Value when built without text, as by Make.
         /// </summary>
         public override string ToString()
         {
-            return this.Text;
+            return this.Text ?? FormatToString(this.Value);
         }
         #endregion
     }
