@@ -15,9 +15,11 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Algorithm
         public class ShuffleItem
         {
             private static Random _instanceRandom;
+            private static readonly object _randomLock = new object();
             /// <summary>
             /// One shared generator, so items made in quick succession do not get repeated sort
-            /// numbers from time-based seeds.
+            /// numbers from time-based seeds. System.Random is not thread-safe, so it is created
+            /// and used only under _randomLock.
             /// </summary>
             private static Random GetRandom()
             {
@@ -33,7 +35,12 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Algorithm
             /// </summary>
             public static ShuffleItem MakeWithRanded(int oldIndex, bool fixedFlag)
             {
-                return new ShuffleItem(oldIndex, fixedFlag, GetRandom().Next());
+                int sortNum;
+                lock (_randomLock)
+                {
+                    sortNum = GetRandom().Next();
+                }
+                return new ShuffleItem(oldIndex, fixedFlag, sortNum);
             }
 
             private int _oldIndex;
