@@ -141,7 +141,7 @@ namespace TALVEVEX.WELSAVIO.DC.EMS_CBT.DAL.DAO.Imp.EntLib.NSQLite
         public int DeleteBMKMoreAnswer(string testingSID, string province = "", string center = "")
         {
             string whereStr = getWhereSql(province, center);
-            string sql = "delete from WELSAVIO_BMK where "
+            string sql = "delete from WELSAVIO_BMK where TESTING=@TESTING and "
                 + "ZKZH" +
                 " in (select table1.ZKZH from (select WELSAVIO_BMK.ZKZH, WELSAVIO_BMK_CHECK.ZKZH as tempcolum,csf.session from WELSAVIO_BMK left join WELSAVIO_BMK_CHECK  on WELSAVIO_BMK_CHECK.ZKZH=WELSAVIO_BMK.ZKZH  AND WELSAVIO_BMK.TESTING = WELSAVIO_BMK_CHECK.TESTING  left join CBT_TR_CANDS arranges on  welsavio_bmk.zkzh=arranges.test_code left join VIEW_CBT_TR_CAND_STATE_FL csf  on arranges.CANDIDATE_SID=csf.CANDIDATE  where WELSAVIO_BMK.TESTING=@TESTING) as table1 where " + whereStr + " and table1.tempcolum is null and session is null)";
 
