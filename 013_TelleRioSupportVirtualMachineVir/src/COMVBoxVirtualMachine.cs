@@ -248,10 +248,12 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
         {
             try
             {
-                // Any state other than PoweredOff counts as started, so Paused, Saved or Aborted
-                // also return true. A COM failure while reading the state returns false.
+                // Any state other than PoweredOff, Saved and Aborted counts as started, so Paused
+                // also returns true. A COM failure while reading the state returns false.
                 MachineState state = GetValidMachine().State;
-                return state != MachineState.MachineState_PoweredOff;
+                return state != MachineState.MachineState_PoweredOff
+                    && state != MachineState.MachineState_Saved
+                    && state != MachineState.MachineState_Aborted;
             }
             catch (System.Runtime.InteropServices.COMException)
             {
