@@ -115,9 +115,13 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
         protected void CloseSession(ISession session)
         {
             System.Diagnostics.Debug.Assert(session != null);
-            // Releases the lock taken in OpenSession, so it must run even when the operation in
-            // between throws.
-            session.UnlockMachine();
+            // Releases the lock taken in OpenSession or by a launch, so it must run even when the
+            // operation in between throws; a session that holds no lock (a launch that failed) has
+            // nothing to release.
+            if (session.State == SessionState.SessionState_Locked)
+            {
+                session.UnlockMachine();
+            }
         }
 
         protected IGuestSession OpenGuestSession(ISession session)
@@ -218,6 +222,10 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
                 var progress = currentMachine.LaunchVMProcess(session, "gui", string.Empty);
                 
                 progress.WaitForCompletion(-1);
+                if (progress.ResultCode != 0)
+                {
+                    throw new System.Runtime.InteropServices.COMException("The machine could not be launched.", progress.ResultCode);
+                }
             }
             finally
             {

@@ -98,6 +98,7 @@ public class COMVBoxVirtualMachineTests
 
     [Theory]
     [InlineData(false)]
+    [InlineData(true)]
     public void Start_FailsWhenTheLaunchReportsAnError(bool sev)
     {
         var vm = Make(sev);
