@@ -50,6 +50,7 @@ namespace TALVEVEX.DorsaLin.Programming.Tests
         }
 
         [Theory]
+        [InlineData("C")]
         [InlineData("CPlus2")]
         public void FormatDotsInProgramTextAreKeptAsWritten(string subject)
         {

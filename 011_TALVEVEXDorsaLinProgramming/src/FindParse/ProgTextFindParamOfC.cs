@@ -241,9 +241,9 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
 
                             strHold = strTmp + strHold;
                         }
-                        // An all-zero integer part becomes "0"; an empty one matches too, so "=.5"
-                        // becomes "=0.5".
-                        if (new String('0', strHold.Length).Equals(strHold))
+                        // An all-zero integer part becomes "0"; an empty one is left empty, so the
+                        // dot in "%.2f" gets no "0" before it.
+                        if (strHold.Length > 0 && new String('0', strHold.Length).Equals(strHold))
                         {
                             strHold = "0";
                         }
