@@ -96,6 +96,7 @@ namespace TALVEVEX.DorsaLin.Programming.Tests
         [InlineData("#{-n~2}!", "n-=2|n=n-2|n=-2+n")]
         [InlineData("x=1;", "x=1;")]
         [InlineData("x=#{+i}!;", "x=#{+i}!;")]
+        [InlineData("x=#{}!;;", "x=#{}!;;")]
         public void TemplatedStandardAnswersExpand(string template, string expected)
         {
             File.WriteAllText(Path.Combine(dir, "a.c"), Begin + "\nzzz\n" + End);

@@ -113,7 +113,7 @@ namespace TALVEVEX.DorsaLin.Programming.XmlParseOfProg
                 string suffix = strTemExp.Substring(nEnd + EndFlag.Length);
 
                 //自动处理++ --##
-                string prePara = strTempExpOfData.Substring(0, 1);
+                string prePara = strTempExpOfData.Length > 0 ? strTempExpOfData.Substring(0, 1) : "";
                 // The marker content must be a sign, a variable name, "~" and a count. For
                 // example, "#{+i~1}!;" gives variable "i", count "1", an empty prefix and suffix
                 // ";", and expands to "i++;", "++i;", "i+=1;", "i=i+1;" and "i=1+i;". Any other
