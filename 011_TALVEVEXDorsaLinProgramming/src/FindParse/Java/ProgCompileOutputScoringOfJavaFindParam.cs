@@ -85,11 +85,14 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse.Java
             ps.StartInfo.RedirectStandardError = true;
             ps.StartInfo.UseShellExecute = false;
             // With UseShellExecute off, "java" is found through the PATH, and WaitForExit blocks
-            // until that process ends.
+            // until that process ends. Standard error is read to its end first, so the program
+            // cannot block on a full error pipe.
             ps.StartInfo.FileName = "java";
             ps.StartInfo.Arguments = "\"" + fullPathFile + "\"";
             ps.Start();
+            ps.StandardError.ReadToEnd();
             ps.WaitForExit();
+            ps.Dispose();
         }
     }
 }
