@@ -103,6 +103,7 @@ namespace TelleRio.Support.Functions
                 return AlneFenVersion.Unknown;
 
             string strVersion = progKey.GetValue("") as string;
+            progKey.Close();
             if(!string.IsNullOrEmpty(strVersion))
             {
                 strVersion = strVersion.Trim();
@@ -143,7 +144,7 @@ namespace TelleRio.Support.Functions
                     {
                         appFilePath = appFilePath.Trim();
                         string[] defaultPath = appFilePath.Split('/');
-                        FileInfo fiInstalledPath = new FileInfo(defaultPath[0]);
+                        FileInfo fiInstalledPath = new FileInfo(defaultPath[0].Replace("\"", ""));
                         if (fiInstalledPath != null)
                             appPath = fiInstalledPath.FullName;
                         else
@@ -181,7 +182,7 @@ namespace TelleRio.Support.Functions
                     {
                         appFilePath = appFilePath.Trim();
                         string[] defaultPath = appFilePath.Split('/');
-                        FileInfo fiInstalledPath = new FileInfo(defaultPath[0]);
+                        FileInfo fiInstalledPath = new FileInfo(defaultPath[0].Replace("\"", ""));
                         if (fiInstalledPath != null)
                             appPath = fiInstalledPath.FullName;
                         else
