@@ -340,8 +340,8 @@ namespace TelleRio.Support.Functions
 
             p.StandardInput.WriteLine("Exit");
 
-            p.WaitForExit();
             string strOutput = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
             p.Close();
         }
         
