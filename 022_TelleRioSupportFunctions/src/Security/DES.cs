@@ -240,7 +240,16 @@ namespace TelleRio.Support.Functions.Security
                 File.Delete(destFilePath);
             }
             FileStream fs = File.Open(srcFilePath, FileMode.Open);
-            FileStream fd = File.Open(destFilePath, FileMode.OpenOrCreate);
+            FileStream fd;
+            try
+            {
+                fd = File.Open(destFilePath, FileMode.OpenOrCreate);
+            }
+            catch
+            {
+                fs.Dispose();
+                throw;
+            }
             DecryptToStreamFromStream(fs, fd, key, iv);
         }
         #endregion
