@@ -216,12 +216,12 @@ namespace TALVEVEX.DorsaLin.CommonUtils
         {
             using (Rijndael rijndael = Rijndael.Create())
             {
-                rijndael.Key = Encoding.ASCII.GetBytes(key);
-                rijndael.IV = Encoding.ASCII.GetBytes(iv);
                 using (srcStream)
                 {
                     using (destStream)
                     {
+                        rijndael.Key = Encoding.ASCII.GetBytes(key);
+                        rijndael.IV = Encoding.ASCII.GetBytes(iv);
                         using (ICryptoTransform decryptoTranform = rijndael.CreateDecryptor())
                         {
                             using (CryptoStream csDecrypt = new CryptoStream(destStream, decryptoTranform, CryptoStreamMode.Write))
