@@ -58,8 +58,9 @@ namespace TelleRio.Support.Device.Models.Video.Play
         }
 
         /// <summary>
-        /// Stops the listener's timer before stopping and dropping the video. Afterwards HasSource
-        /// is false, and the position and duration queries return 0.
+        /// Stops the listener's timer, then drops the video before stopping and disposing it, so a
+        /// position check raised by the stop finds no video. Afterwards HasSource is false, and the
+        /// position and duration queries return 0.
         /// </summary>
         protected void ClearSource()
         {
@@ -68,9 +69,10 @@ namespace TelleRio.Support.Device.Models.Video.Play
                 videoPlayerPositionListener.StopListen();
                 videoPlayerPositionListener = null;
 
-                video.Stop();
-                video.Dispose();
+                Microsoft.DirectX.AudioVideoPlayback.Video stoppedVideo = video;
                 video = null;
+                stoppedVideo.Stop();
+                stoppedVideo.Dispose();
             }
         }
 
