@@ -193,9 +193,8 @@ namespace TALVEVEX.WELSAVIO.OE.DAL
             XmlNode root = xmldoc.SelectSingleNode(InitInfo.RootName);
             XmlNodeList xnlMails = root.SelectSingleNode(InitInfo.DeleteboxsName).ChildNodes;
             XmlElement xeMails;
-            // Removing a node while enumerating ChildNodes shifts the live list, so an adjacent
-            // node with the same SID can be skipped.
-            foreach (XmlNode xn in xnlMails)
+            // A copy of the box's children is enumerated, so removals do not end the loop.
+            foreach (XmlNode xn in xnlMails.Cast<XmlNode>().ToList())
             {
                 xeMails = (XmlElement)xn;
                 if (xeMails.GetAttribute("SID") == sid)
@@ -380,7 +379,8 @@ namespace TALVEVEX.WELSAVIO.OE.DAL
             XmlElement xeContacts;
             foreach (XmlNode xnl in xnlContacts)
             {
-                foreach (XmlNode xn in xnl)
+                // A copy of the group's children is enumerated, so removals do not end the loop.
+                foreach (XmlNode xn in xnl.ChildNodes.Cast<XmlNode>().ToList())
                 {
                     xeContacts = xn as XmlElement;
                     if (xeContacts.GetAttribute("SID") == sid)
