@@ -214,7 +214,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
                 if (dr.Read())
                 {
                     object obj_emfs = dr["EMFS"];
-                    return Convert.ToSingle(obj_emfs);
+                    return obj_emfs == DBNull.Value ? 0f : Convert.ToSingle(obj_emfs);
                 }
                 return 0f;
             }
