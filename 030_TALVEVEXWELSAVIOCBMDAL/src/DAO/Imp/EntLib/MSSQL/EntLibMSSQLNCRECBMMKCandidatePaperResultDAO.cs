@@ -333,7 +333,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL
                 {
                     var candidateSid = SQLValue.GetString(dataReader["CANDIDATE"]);
                     var paperSid = SQLValue.GetString(dataReader["PAPER"]);
-                    candidatePaperDict.Add(candidateSid, paperSid);
+                    candidatePaperDict[candidateSid] = paperSid;
                 }
                 return candidatePaperDict;
             }
