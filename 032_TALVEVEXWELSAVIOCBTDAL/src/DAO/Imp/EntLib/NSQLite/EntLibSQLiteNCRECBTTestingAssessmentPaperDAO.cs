@@ -54,7 +54,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
                     Database.AddInParameter(command, "PAPER", DbType.String, entity.PAPER);
                     Database.AddInParameter(command, "TESTING_ASSESSMENT", DbType.String, entity.TESTING_ASSESSMENT);
                     Database.AddInParameter(command, "TESTING", DbType.String, entity.TESTING);
-                });
+                }, Trans);
         }
 
         /// <summary>
@@ -190,24 +190,33 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
         public void SaveAssessmentPaperRelation(AssessmentPaperRelationshipManifest aprm, string testingSID)
         {
             // Replaces every link of the session: all rows for this TESTING go first, then one row
-            // is inserted per paper in the manifest. The delete and inserts run as separate
-            // commands with no transaction here, so a failure midway leaves the session with only
-            // some of its links, or none.
+            // is inserted per paper in the manifest. The delete and inserts share one transaction
+            // (Begin), so a failure midway rolls back to the links stored before the save.
             var sqlStr = @"delete from WELSAVIO_CBT_TT_ASSE_PAPES where TESTING=@TESTING";
-            ExecuteNonQueryBySql(sqlStr,
-                delegate(DbCommand command) { Database.AddInParameter(command, "TESTING", DbType.String, testingSID); });
-
-            // An empty manifest, or assessments with no papers, leaves the session with no links
-            // at all. Duplicate paper entries are inserted as given; nothing here filters them.
-            foreach (var testingAssessment in aprm.Assessments)
+            Begin();
+            try
             {
-                foreach (var eventAssessmentPaper in testingAssessment.Papers)
+                ExecuteNonQueryBySql(sqlStr,
+                    delegate(DbCommand command) { Database.AddInParameter(command, "TESTING", DbType.String, testingSID); }, Trans);
+
+                // An empty manifest, or assessments with no papers, leaves the session with no links
+                // at all. Duplicate paper entries are inserted as given; nothing here filters them.
+                foreach (var testingAssessment in aprm.Assessments)
                 {
-                    // Rows built from the manifest carry only session, assessment and paper, so
-                    // any PAPER_EXTRACT_POLICY stored before the delete is not carried over.
-                    InsertTestingAssessmentPaper(new WELSAVIO_CBT_TESTING_ASSESSMENT_PAPER(testingSID,
-                        testingAssessment.AssessmentSID, eventAssessmentPaper.PaperSID));
+                    foreach (var eventAssessmentPaper in testingAssessment.Papers)
+                    {
+                        // Rows built from the manifest carry only session, assessment and paper, so
+                        // any PAPER_EXTRACT_POLICY stored before the delete is not carried over.
+                        InsertTestingAssessmentPaper(new WELSAVIO_CBT_TESTING_ASSESSMENT_PAPER(testingSID,
+                            testingAssessment.AssessmentSID, eventAssessmentPaper.PaperSID));
+                    }
                 }
+                Commit();
+            }
+            catch
+            {
+                Rollback();
+                throw;
             }
         }
 
