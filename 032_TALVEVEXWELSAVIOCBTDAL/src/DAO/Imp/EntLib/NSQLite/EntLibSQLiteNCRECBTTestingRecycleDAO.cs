@@ -217,12 +217,12 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
             }
             foreach (var testingOpenStatData in TestingStatDataBundle.TestingOpenStatDatas)
             {
-                // This step must run after the counting loop, because it relies on QueKCount being
-                // final. A paused session in which every registered row is absent is reported as
-                // completed. For example, with KaoSCount 30 and QueKCount 30 it becomes completed,
-                // but with QueKCount 29 it stays paused.
+                // This step must run after the counting loop, because it relies on QueKCount and
+                // YiWCCount being final. A paused session in which every registered row is absent or
+                // finished is reported as completed. For example, with KaoSCount 30 and QueKCount
+                // plus YiWCCount 30 it becomes completed, but with 29 it stays paused.
                 if (testingOpenStatData.GetState() == Model.Stat.WELSAVIOTestingOpenStatState.StateValue.已暂停
-                    && testingOpenStatData.QueKCount == testingOpenStatData.KaoSCount)
+                    && testingOpenStatData.QueKCount + testingOpenStatData.YiWCCount == testingOpenStatData.KaoSCount)
                 {
                     (testingOpenStatData as Model.Stat.WELSAVIOTestingOpenStatDataBundle).SetState(Model.Stat.WELSAVIOTestingOpenStatState.StateValue.已完成);
                 }
