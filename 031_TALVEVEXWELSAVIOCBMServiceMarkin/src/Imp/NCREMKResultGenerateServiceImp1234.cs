@@ -288,14 +288,15 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
                                                 , TALVEVEX.WELSAVIO.CBM.Model.Marking.NCREMKAssessment mkAssessment)
         {
             // A one-candidate call always reloads the container, so a single candidate gets fresh
-            // data. A larger batch reuses an injected or earlier container, which must already
-            // hold those candidates.
-            if ((this.dataContainer == null)
+            // data. A larger batch reuses an injected container, which must already hold those
+            // candidates; a container built here for an earlier batch is rebuilt.
+            if ((this.dataContainer == null) || this.dataContainerBuiltHere
                 || (System.Linq.Enumerable.Count(mkCandidates) == 1))
             {
                 // mkCandidates is enumerated several times here and in the loop below, so it must
                 // give the same sequence each time.
                 this.dataContainer = new NCREMKResultGenerateServiceImp_DataContainer(cbtTRDAOFactory, System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(mkCandidates, c => { return c.SID; })));
+                this.dataContainerBuiltHere = true;
             }
             
             System.Collections.Generic.List<TALVEVEX.WELSAVIO.CBM.Model.Marking.NCREMKCandidatePaperResult> result = new System.Collections.Generic.List<TALVEVEX.WELSAVIO.CBM.Model.Marking.NCREMKCandidatePaperResult>();
@@ -324,6 +325,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
         INCREMKCandidatePaperEvalMarkPathService mkCandidatePaperEvalMarkPathService;
         INCREMKFeedbackGenerateService mkFeedbackGenerateService;
         NCREMKResultGenerateServiceImp_DataContainer dataContainer;
+        bool dataContainerBuiltHere;
         #endregion
     }
 
