@@ -95,9 +95,9 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
             // Column and parameter names must stay in step with the @ names added below, since
             // binding is by name.
             sql = "insert into WELSAVIO_CBM_MK_UNITS"
-                + "(SID,MK_PAPER,NAME,SEQ,MARK_MODE,SN,INTF_CODE,INTF_PARAMS)"
+                + "(SID,MK_PAPER,NAME,SEQ,MARK_MODE,SN,INTF_CODE,INTF_PARAMS,ZGT_PARAMS)"
                 + " values("
-                + "@SID,@MK_PAPER,@NAME,@SEQ,@MARK_MODE,@SN,@INTF_CODE,@INTF_PARAMS"
+                + "@SID,@MK_PAPER,@NAME,@SEQ,@MARK_MODE,@SN,@INTF_CODE,@INTF_PARAMS,@ZGT_PARAMS"
                 + ")";
             return this.ExecuteNonQueryBySql(sql, command =>
             {
@@ -110,6 +110,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
                 Database.AddInParameter(command, "SN", DbType.String, entity.SN);
                 Database.AddInParameter(command, "INTF_CODE", DbType.String, entity.INTF_CODE);
                 Database.AddInParameter(command, "INTF_PARAMS", DbType.String, entity.INTF_PARAMS);
+                Database.AddInParameter(command, "ZGT_PARAMS", DbType.String, entity.ZGT_PARAMS);
             }, null);
         }
         //-------------------------------------------------------------------
