@@ -204,10 +204,14 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
                         NCREMKItem mkItem = MakeMKItemFromEntity(entity_mkItem);
                         mkUnit.MKItems.Add(mkItem);
 
-                        // Indexed directly with no key check: every loaded item must have an entry
-                        // under its unit in the standards dictionary, or this throws
-                        // KeyNotFoundException.
-                        List<WELSAVIO_CBM_MARKING_ITEM_STANDARD> entity_mkItemStandards = entity_mkItemStandards_dict_dict[mkUnit.SID][entity_mkItem.SID];
+                        // An item without an entry in the standards dictionary is kept with no standards.
+                        List<WELSAVIO_CBM_MARKING_ITEM_STANDARD> entity_mkItemStandards = null;
+                        Dictionary<string, List<WELSAVIO_CBM_MARKING_ITEM_STANDARD>> unitStandards;
+                        if (!entity_mkItemStandards_dict_dict.TryGetValue(mkUnit.SID, out unitStandards)
+                            || !unitStandards.TryGetValue(entity_mkItem.SID, out entity_mkItemStandards))
+                        {
+                            entity_mkItemStandards = new List<WELSAVIO_CBM_MARKING_ITEM_STANDARD>();
+                        }
                         foreach (WELSAVIO_CBM_MARKING_ITEM_STANDARD entity_mkItemStandard in entity_mkItemStandards)
                         {
                             mkItem.MarkingItemStandards.Add(MakeMarkingItemStandardFromEntity(entity_mkItemStandard));
