@@ -37,7 +37,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL
 
         public IDataReader ExportCandidatePaperResultByCandidates(string testing, IEnumerable<string> candidates)
         {
-            string commandText = "select * from WELSAVIO_CBM_MARKING_CANDIDATE_PAPER_RESULTS where CANDIDATE in (" + SQLHelper.FormatParamsToString(candidates) + ") and TESTING=@TESTING";
+            string commandText = "select * from WELSAVIO_CBM_MARKING_CANDIDATE_PAPER_RESULTS where CANDIDATE in (" + (candidates.Any() ? SQLHelper.FormatParamsToString(candidates) : "null") + ") and TESTING=@TESTING";
             DbCommand dbCommand = base.GetSqlStringCommand(this.Database, commandText);
             this.Database.AddInParameter(dbCommand, "TESTING", DbType.String, testing);
             return this.Database.ExecuteReader(dbCommand);

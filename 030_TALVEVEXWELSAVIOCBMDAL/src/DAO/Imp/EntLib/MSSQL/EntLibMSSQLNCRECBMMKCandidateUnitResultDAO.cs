@@ -48,7 +48,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL
         { 
             string sql = "select * from " + DataTableNames.MARKING_CANDIDATE_UNIT_RESULT
                 + " where CANDIDATE_PAPER_RESULT in (select SID from " + DataTableNames.MARKING_CANDIDATE_PAPER_RESULT
-                + " where CANDIDATE in (" + SQLHelper.FormatParamsToString(candidates) + ") and TESTING=@TESTING)";
+                + " where CANDIDATE in (" + (candidates.Any() ? SQLHelper.FormatParamsToString(candidates) : "null") + ") and TESTING=@TESTING)";
 
             DbCommand cmd = GetSqlStringCommand(this.Database, sql);
             this.Database.AddInParameter(cmd, WELSAVIO_CBM_MARKING_CANDIDATE_UNIT_RESULT.PROP_TESTING, DbType.String, testing);

@@ -72,7 +72,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL
             string cmdText = "select * from WELSAVIO_CBM_MARKING_CANDIDATE_UNIT_RESULT_ENTRIES" +
                           " where CANDIDATE_UNIT_RESULT in (select SID from WELSAVIO_CBM_MARKING_CANDIDATE_UNIT_RESULTS" +
                           " where CANDIDATE_PAPER_RESULT in" +
-                          " (select SID from WELSAVIO_CBM_MARKING_CANDIDATE_PAPER_RESULTS where CANDIDATE in (" + SQLHelper.FormatParamsToString(candidates) + ") and TESTING=@TESTING))";
+                          " (select SID from WELSAVIO_CBM_MARKING_CANDIDATE_PAPER_RESULTS where CANDIDATE in (" + (candidates.Any() ? SQLHelper.FormatParamsToString(candidates) : "null") + ") and TESTING=@TESTING))";
 
             DbCommand dbCommand = GetSqlStringCommand(this.Database,
                 cmdText);
