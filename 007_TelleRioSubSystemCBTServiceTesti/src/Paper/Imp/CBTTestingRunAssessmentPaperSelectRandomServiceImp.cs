@@ -18,8 +18,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Paper.Imp
 
         /// <summary>
         /// A single shared Random is used because new instances made close together can give the
-        /// same sequence. System.Random is not thread-safe, and concurrent calls can corrupt its
-        /// state.
+        /// same sequence. System.Random is not thread-safe, so it is used only under its own lock.
         /// </summary>
         private static Random _random = new Random();
 
@@ -28,7 +27,11 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Paper.Imp
             Debug.Assert(papers.GetTRPaperCount() > 0);
             // Next(n) returns 0 to n-1, so every index is a valid position and each paper has an
             // equal chance.
-            int index = _random.Next(papers.GetTRPaperCount());
+            int index;
+            lock (_random)
+            {
+                index = _random.Next(papers.GetTRPaperCount());
+            }
             return papers.GetTRPaperByIndex(index);
         }
 
