@@ -46,7 +46,10 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Paper.Imp
                 List<TRPaper> remainingPapers = new List<TRPaper>();
                 foreach (TRPaper remainingPaper in papers)
                     remainingPapers.Add(remainingPaper);
-                return remainingPapers[_random.Next(remainingPapers.Count)];
+                lock (_random)
+                {
+                    return remainingPapers[_random.Next(remainingPapers.Count)];
+                }
             }
 
             // The minimum count is taken only over papers that have an entry in the count set.
@@ -73,7 +76,11 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Paper.Imp
             WriteMessage("开始PaperSelecting");
             // The pick is uniform among the papers tied at the lowest count; with B and C both at
             // 1, each has a one in two chance.
-            string orgMinPaperSID = orgMinPaperSIDs[_random.Next(orgMinPaperSIDs.Count)];
+            string orgMinPaperSID;
+            lock (_random)
+            {
+                orgMinPaperSID = orgMinPaperSIDs[_random.Next(orgMinPaperSIDs.Count)];
+            }
             Debug.Assert(orgMinPaperSID != null);
             // GetBySID is given a SID drawn from the count set, so the paper it returns may not be
             // in the remaining list.
