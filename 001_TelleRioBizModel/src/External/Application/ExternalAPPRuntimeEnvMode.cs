@@ -26,8 +26,8 @@ namespace TelleRio.Biz.Model.External.Application
         }
 
         /// <summary>
-        /// Only Value is set, so Text stays null and ToString returns null for instances built
-        /// here.
+        /// Only Value is set, so Text stays null and ToString returns the label of Value for
+        /// instances built here.
         /// </summary>
         public static ExternalAPPRuntimeEnvMode Make(ModeValue modeValue)
         {
@@ -145,7 +145,7 @@ namespace TelleRio.Biz.Model.External.Application
 
         public override string ToString()
         {
-            return this.Text;
+            return this.Text ?? FormatToString(this.Value);
         }
     }
 }
