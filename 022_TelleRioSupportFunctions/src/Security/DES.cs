@@ -139,16 +139,7 @@ namespace TelleRio.Support.Functions.Security
             }
 
             FileStream fs = File.Open(srcFilePath, FileMode.Open);
-            FileStream fd;
-            try
-            {
-                fd = File.Open(destFilePath, FileMode.OpenOrCreate);
-            }
-            catch
-            {
-                fs.Dispose();
-                throw;
-            }
+            FileStream fd = OpenDestination(fs, destFilePath);
             EncryptToStreamFromStream(fs, fd, key, iv);
         }
         #endregion
@@ -240,19 +231,26 @@ namespace TelleRio.Support.Functions.Security
                 File.Delete(destFilePath);
             }
             FileStream fs = File.Open(srcFilePath, FileMode.Open);
-            FileStream fd;
-            try
-            {
-                fd = File.Open(destFilePath, FileMode.OpenOrCreate);
-            }
-            catch
-            {
-                fs.Dispose();
-                throw;
-            }
+            FileStream fd = OpenDestination(fs, destFilePath);
             DecryptToStreamFromStream(fs, fd, key, iv);
         }
         #endregion
+
+        /// <summary>
+        /// Opens the destination file; the source stream, already open, is disposed if that fails.
+        /// </summary>
+        private static FileStream OpenDestination(FileStream srcStream, string destFilePath)
+        {
+            try
+            {
+                return File.Open(destFilePath, FileMode.OpenOrCreate);
+            }
+            catch
+            {
+                srcStream.Dispose();
+                throw;
+            }
+        }
 
         #region 不是静态的成员
 

@@ -141,16 +141,7 @@ namespace TALVEVEX.DorsaLin.CommonUtils
             //打开读文件流
             FileStream srcStream = File.Open(srcFilePath, FileMode.Open);
             //创建目标文件
-            FileStream destStream;
-            try
-            {
-                destStream = File.Open(destFilePath, FileMode.OpenOrCreate);
-            }
-            catch
-            {
-                srcStream.Dispose();
-                throw;
-            }
+            FileStream destStream = OpenDestination(srcStream, destFilePath);
             //对文件进行AES加密保存
             EncryptToStreamFromStream(srcStream, destStream, key, iv);
         }
@@ -266,21 +257,28 @@ namespace TALVEVEX.DorsaLin.CommonUtils
             //打开文件读取流
             FileStream srcStream = File.Open(srcFilePath, FileMode.Open);
             //创建一个要返回的文件流
-            FileStream destStream;
+            FileStream destStream = OpenDestination(srcStream, destFilePath);
+            //对文件流进行解密写入
+            DecryptToStreamFromStream(srcStream, destStream, key, iv);
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Opens the destination file; the source stream, already open, is disposed if that fails.
+        /// </summary>
+        private static FileStream OpenDestination(FileStream srcStream, string destFilePath)
+        {
             try
             {
-                destStream = File.Open(destFilePath, FileMode.OpenOrCreate);
+                return File.Open(destFilePath, FileMode.OpenOrCreate);
             }
             catch
             {
                 srcStream.Dispose();
                 throw;
             }
-            //对文件流进行解密写入
-            DecryptToStreamFromStream(srcStream, destStream, key, iv);
         }
-
-        #endregion
 
         #region 实例化对象调用方法
         /// <summary>
