@@ -189,7 +189,12 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                         // The table name from PropKeyDesc must be directly followed by "(",
                         // compared without regard to case. In "INSERTINTOT1(a,b)" with "T1", "T1("
                         // is at 10, so iStart = 10 + 2 + 1 = 13.
-                        int iStart = sResult.ToUpper().IndexOf(sInsertName.ToUpper() + "(") + sInsertName.Length + 1;
+                        int iPos = sResult.ToUpper().IndexOf(sInsertName.ToUpper() + "(");
+                        if (iPos < 0)
+                        {
+                            throw new InvalidOperationException();
+                        }
+                        int iStart = iPos + sInsertName.Length + 1;
                         // iEnd counts from iStart, so it serves as a length. In the example it is
                         // 3, which gives "a,b" and then ["a","b"].
                         int iEnd = sResult.Substring(iStart).IndexOf(")");
@@ -232,8 +237,8 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                         int iStart = sResult.ToUpper().IndexOf("SELECT") + 6;
                         int iEnd = sResult.ToUpper().IndexOf("FROM");
                         sResult = sResult.Substring(iStart, iEnd - iStart);
-                        // The select list is split on "@@", and empty pieces are dropped.
-                        string[] arrayFrom = sResult.Split(new string[] { "@@" }, StringSplitOptions.RemoveEmptyEntries);
+                        // The expected fields from PropKeyDesc are split on "@@", and empty pieces are dropped.
+                        string[] arrayFrom = sInsertName.Split(new string[] { "@@" }, StringSplitOptions.RemoveEmptyEntries);
                         // The answer starts as "true" and turns "false" at the first piece not
                         // found, compared without regard to case. The description holds the raw
                         // select list.
