@@ -196,9 +196,9 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                 using (OleDbCommand mycomm = new OleDbCommand(strSQL, myconn))
                 {
                     mycomm.Connection.Open();
-                    // The query is run twice, once for the null test and once for the data. A
-                    // DBNull value passes this test and then fails the byte array cast.
-                    if (mycomm.ExecuteScalar() != null)
+                    // The query is run twice, once for the type test and once for the data. A
+                    // DBNull value fails this test and gives "0".
+                    if (mycomm.ExecuteScalar() is byte[])
                     {
                         MemoryStream bitImg = new MemoryStream((byte[])mycomm.ExecuteScalar());
                         // The size is the number of bytes in the first column of the first row.
