@@ -75,7 +75,7 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                                     // the zero-based index of the field just before it. For
                                     // example, if the column is third, k = 3 and Fields[1] is
                                     // read, which is the second field.
-                                    return Convert.ToString(tableDef.Fields[k - 2].SourceField);
+                                    return k < 2 ? "" : Convert.ToString(tableDef.Fields[k - 2].SourceField);
                                 }
                                 else if (accEnum == AccessTableSchemaEnum.FieldFormat)
                                 {
