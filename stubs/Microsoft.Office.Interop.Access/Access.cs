@@ -80,6 +80,7 @@ namespace Microsoft.Office.Interop.Access
     public class Control
     {
         public string Name { get; set; }
+        public byte ControlType { get; set; }
         public Properties Properties { get; } = new Properties();
     }
 

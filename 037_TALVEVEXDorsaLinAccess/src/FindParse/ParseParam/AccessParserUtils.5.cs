@@ -291,9 +291,8 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                         }
                         else if (accEnum == AccessReportEnum.GetCtlType)
                         {
-                            // This returns the .NET type name of the interop object, not an Access
-                            // control-type constant.
-                            return ((Microsoft.Office.Interop.Access.Control)smre).GetType().ToString();
+                            // This returns the Access control-type constant as its decimal text.
+                            return ((Microsoft.Office.Interop.Access.Control)smre).ControlType + "";
                         }
                         else if (accEnum == AccessReportEnum.GetSectionOfCtlReport)
                         {
@@ -367,12 +366,13 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                         }
                         else if (accEnum == AccessReportEnum.GetReportCtlText)
                         {
-                            // A text box gives its Text, while labels and command buttons give
-                            // their Caption. Any other control kind yields an empty string.
+                            // A text box gives its ControlSource, the text it shows in design view,
+                            // while labels and command buttons give their Caption. Any other
+                            // control kind yields an empty string.
                             var controlInfo = (smre as Microsoft.Office.Interop.Access.TextBox);
                             if (controlInfo != null)
                             {
-                                return controlInfo.Text;
+                                return controlInfo.ControlSource;
                             }
                             else
                             {
@@ -689,8 +689,15 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                 {
                     // acSaveNo discards anything the design-view session may have touched, so the
                     // candidate's file is never saved by grading.
-                    app.DoCmd.Close(Microsoft.Office.Interop.Access.AcObjectType.acReport, reportName,
-                        Microsoft.Office.Interop.Access.AcCloseSave.acSaveNo);
+                    try
+                    {
+                        app.DoCmd.Close(Microsoft.Office.Interop.Access.AcObjectType.acReport, reportName,
+                            Microsoft.Office.Interop.Access.AcCloseSave.acSaveNo);
+                    }
+                    catch (Exception closeEx)
+                    {
+                        log.Debug("关闭access发生错误,程序继续，错误信息:" + closeEx.Message);
+                    }
                 }
 
                 // The database is closed on every path, including when the report close above
