@@ -60,13 +60,13 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                             return ((dynamic)acCtrl).Section.ToString();
                         }
 
-                        // Text is type-specific: a text box gives Text, while a label or command
+                        // Text is type-specific: a text box gives ControlSource, while a label or command
                         // button gives Caption; any other control type gives an empty string.
                         if (accEnum == AccessFormEnum.GetCtlText)
                         {
                             if (acCtrl as TextBox != null)
                             {
-                                return (acCtrl as TextBox).Text;
+                                return (acCtrl as TextBox).ControlSource;
                             }
                             else if (acCtrl as Label != null)
                             {
