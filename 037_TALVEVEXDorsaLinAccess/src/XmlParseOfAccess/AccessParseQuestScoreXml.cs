@@ -39,7 +39,7 @@ namespace TALVEVEX.DorsaLin.Access.XmlParseOfAccess
             }
             var quest = new QuestOfAccess();
             // ReSharper disable once UseObjectOrCollectionInitializer
-            XmlDocument doc = SysUtils.DecryptOfWelsavioScoringXmlFile(xmlFile, 0);
+            XmlDocument doc = SysUtils.DecryptOfWelsavioScoringXmlFile(xmlFile, isDecrypt);
             XmlNode rootNode = doc.SelectSingleNode(XmlScoringResource.RootNodeName);
             // Assumes the root node exists; a file without it fails here with a null reference,
             // not a readable message.
