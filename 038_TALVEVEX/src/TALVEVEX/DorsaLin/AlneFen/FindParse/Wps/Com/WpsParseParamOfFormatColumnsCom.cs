@@ -110,9 +110,11 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
             Microsoft.Office.Interop.Word.Range wdFnd = null;
 
             /// 1查找首字段功能
-            if (wps.Paragraphs[Para].Range.Text.IndexOf(Find) > -1)
+            // A Para of zero or less reads the whole document, as in the paragraph search.
+            Range paraRange = Para > 0 ? wps.Paragraphs[Para].Range : wps.Content;
+            if (paraRange.Text.IndexOf(Find) > -1)
             {
-                wdFnd = wps.Paragraphs[Para].Range;
+                wdFnd = paraRange;
                 // TextColumns come from the page setup of that paragraph's range, so they reflect
                 // its section.
                 ooass.KsAnswerTxt = SetFormatColumnsValue(wdFnd.PageSetup.TextColumns, giveEnum);
