@@ -64,12 +64,13 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
                 #region 找单元格内容
                 case SpecialOperType.FindCellText:
                     {
-                        // Looks at every table, not only TableNo, and the last table large enough
-                        // to hold the cell wins. The text keeps Word's end-of-cell marker
-                        // characters.
+                        // Only the table numbered TableNo is read, if it is large enough to hold
+                        // the cell. The text keeps Word's end-of-cell marker characters.
+                        int tableIndex = 0;
                         foreach (Microsoft.Office.Interop.Word.Table table in _document.Tables)
                         {
-                            if (table.Rows.Count >= Row && table.Columns.Count >= Col)
+                            tableIndex++;
+                            if (tableIndex == this.TableNo && table.Rows.Count >= Row && table.Columns.Count >= Col)
                             {
                                 result.KsAnswerTxt = (table.Cell(Row, Col).Range.Text);
                             }
