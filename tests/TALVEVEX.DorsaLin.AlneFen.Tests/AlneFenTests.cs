@@ -38,6 +38,31 @@ namespace TALVEVEX.DorsaLin.AlneFen.Tests
             }
         }
 
+        [Fact]
+        public void MissingAnswerFileWithoutExtensionIsReportedAndScoringGoesOn()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "alnefen-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string xml = Path.Combine(dir, "score.xml");
+                File.WriteAllText(xml, "<QuestItem QuestCode='W1'><File FileName='answer' OfficeType='4' ParseType='1'>"
+                    + "<Point WepName='p' WepType='ParaFind' IsSingleMarkRule='0'><MarkRuleGroup RuleOperType='0' FullScore='2'><MarkRule>"
+                    + "<FindParams PropKey='Bold' Para='1' Find='Hello'/><StdAnswer AnsType='0'><Value>true</Value></StdAnswer>"
+                    + "</MarkRule></MarkRuleGroup></Point></File></QuestItem>");
+                string desc, descError;
+                var quest = new AlneFenParseQuestScoreXml().ParseXml(xml, 0);
+                Assert.Equal(0, quest.CalcFinalScore(dir, dir, out desc));
+                Assert.Contains("不存在，评分继续", desc);
+                Assert.Equal(0, quest.CalcFinalScore(dir, dir, out desc, out descError));
+                Assert.Contains("不存在，评分继续", descError);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         [Theory]
         [InlineData(4, "parafind", typeof(WpsParseScoringOfParaFind))]
         [InlineData(5, "ParaFind", typeof(EtParseScoringOfParaFind))]

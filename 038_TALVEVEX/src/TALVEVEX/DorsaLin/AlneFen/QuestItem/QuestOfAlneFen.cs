@@ -66,7 +66,8 @@ namespace TALVEVEX.DorsaLin.AlneFen.QuestItem
                         bool hasFile = false;
                         System.IO.DirectoryInfo di = new DirectoryInfo(filePath);
                         //修改题目可能是特殊的文件名
-                        int fileExtenPos = sp.FileName.IndexOf(".");
+                        int fileExtenPos = sp.FileName.LastIndexOf(".");
+                        if (fileExtenPos < 0) fileExtenPos = sp.FileName.Length;
                         string fileLongName = "";
                         #region 查找匹配文件名
                         foreach (FileInfo fi in di.GetFiles("*" + sp.FileName.Substring(fileExtenPos)))
@@ -218,7 +219,8 @@ namespace TALVEVEX.DorsaLin.AlneFen.QuestItem
                         bool hasFile = false;
                         System.IO.DirectoryInfo di = new DirectoryInfo(filePath);
                         //修改题目可能是特殊的文件名
-                        int fileExtenPos = sp.FileName.IndexOf(".");
+                        int fileExtenPos = sp.FileName.LastIndexOf(".");
+                        if (fileExtenPos < 0) fileExtenPos = sp.FileName.Length;
                         string fileLongName = "";
                         #region 查找匹配文件名
                         foreach (FileInfo fi in di.GetFiles("*" + sp.FileName.Substring(fileExtenPos)))
@@ -274,9 +276,8 @@ namespace TALVEVEX.DorsaLin.AlneFen.QuestItem
                             score += spd.GetScore(objParse, questResourcePath);
                             sbDescriptionAll.AppendLine(spd.GetScoreDetails());
 
-                            // tmpDesc still holds the "start of file" header at this point, not
-                            // this point's details, so the check is made against that header.
-                            if (!OfficeScoringUtils.IsRight(tmpDesc))
+                            // The check is made against this point's own details.
+                            if (!OfficeScoringUtils.IsRight(spd.GetScoreDetails()))
                             {
                                 sbDescriptionError.AppendLine(spd.GetScoreDetails());
                             }
@@ -285,9 +286,8 @@ namespace TALVEVEX.DorsaLin.AlneFen.QuestItem
                         {
                             this.log.Info("第'" + i + "'组,第" + j + "'个评分点评分时发生IllegalMarkParamException异常。详细信息：'" + exception.Msg + "'");
                             sbDescriptionAll.AppendLine(exception.Msg);
-                            // Append, not AppendLine, so the next error-report entry follows
-                            // straight on the same line.
-                            sbDescriptionError.Append(exception.Msg);
+                            // Each error-report entry ends its own line.
+                            sbDescriptionError.AppendLine(exception.Msg);
                             continue;
                         }
                         catch (Exception exception)
