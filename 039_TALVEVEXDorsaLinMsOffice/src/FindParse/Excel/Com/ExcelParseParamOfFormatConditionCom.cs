@@ -58,6 +58,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com
                 {
                     Worksheet = MsExcelBook.Worksheets[this.SheetNameAlias];
                     SheetName = Worksheet.Name;
+                    findSheetName = Worksheet.Name;
                 }
                 else
                 {
