@@ -142,7 +142,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com
                         res.KsAnswerTxt = retsheetmp.Tab.Color.ToString();
                     }
                 }
-                else//如果是图表页存在
+                else if (null != retcharmp)//如果是图表页存在
                 {
                     if ("-4142".Equals(retcharmp.Tab.ColorIndex.ToString()) ||
                         "xlColorIndexNone".Equals(retcharmp.Tab.ColorIndex.ToString()))
@@ -153,6 +153,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com
                     {
                         res.KsAnswerTxt = retcharmp.Tab.Color.ToString();
                     }
+                }
+                else
+                {
+                    res.ErrInfo = "参数指定的sheet:'" + this.SheetName + "'不是工作表或图表！";
                 }
             }
             else if (propKey == WorkOrChartSheetTabEnu.WookbookNum)
