@@ -122,7 +122,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
                             // into an empty string.
                             tThemeName = Convert.ToInt32(theSolidFill.SchemeColor.Val.Value).ToString();
 
-                            if (theSolidFill.SchemeColor.Descendants<DocumentFormat.OpenXml.Drawing.LuminanceModulation>().FirstOrDefault() != null)
+                            if (theSolidFill.SchemeColor.Descendants<DocumentFormat.OpenXml.Drawing.LuminanceModulation>().FirstOrDefault() != null
+                                && theSolidFill.SchemeColor.Descendants<DocumentFormat.OpenXml.Drawing.LuminanceOffset>().FirstOrDefault() == null)
                             {
                                 var cErrFact = theSolidFill.SchemeColor.Descendants<DocumentFormat.OpenXml.Drawing.LuminanceModulation>().FirstOrDefault()
                                            .Val.Value;
@@ -136,10 +137,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
                             {
                                 var cErrFact = theSolidFill.SchemeColor.Descendants<DocumentFormat.OpenXml.Drawing.LuminanceOffset>().FirstOrDefault()
                                            .Val.Value;
-                                // Same arithmetic on LumOff: 40000 becomes 100 - 40 = 60, giving
-                                // "淡色 60%". Only one of the shade or tint texts is ever set,
-                                // because modulation is checked first.
-                                cErrFact = 100 - cErrFact / 1000;
+                                // LumOff is the added lightness, so 40000 becomes 40, giving
+                                // "淡色 40%". Only one of the shade or tint texts is ever set,
+                                // because a shade needs modulation without an offset.
+                                cErrFact = cErrFact / 1000;
                                 tScheme2 = "淡色 " + cErrFact.ToString() + "%";
                             }
 
@@ -192,7 +193,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
                         case "background1": case "bg1": rsStr = "背景 1"; break;
                         case "background2": case "bg2": rsStr = "背景 2"; break;
                         case "hyperlink": rsStr = "超链接颜色"; break;
-                        case "followedHyperlink": rsStr = "已访问的超链接颜色"; break;
+                        case "followedhyperlink": rsStr = "已访问的超链接颜色"; break;
                         case "dark1": case "dk1": rsStr = "深色主色 1"; break;
                         case "dark2": case "dk2": rsStr = "深色主色 2"; break;
                         case "light1": case "lt1": rsStr = "浅色主色 1"; break;

@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using DocumentFormat.OpenXml.Packaging;
+using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
+using TALVEVEX.DorsaLin.DorsaLinRule.Office;
+using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml;
+using Xunit;
+using A = DocumentFormat.OpenXml.Drawing;
+using C = DocumentFormat.OpenXml.Drawing.Charts;
+using S = DocumentFormat.OpenXml.Spreadsheet;
+
+namespace TALVEVEX.DorsaLin.MsOffice.Tests
+{
+    public class ExcelMendTests
+    {
+        /// <summary>
+        /// An in-memory workbook whose sheets are "Sheet1", "Sheet2"... (ids rId1, rId2...); more adds parts to it.
+        /// </summary>
+        private static SpreadsheetDocument Book(Action<WorkbookPart> more, params S.Worksheet[] sheets)
+        {
+            var doc = SpreadsheetDocument.Create(new MemoryStream(), DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook);
+            WorkbookPart wb = doc.AddWorkbookPart();
+            wb.Workbook = new S.Workbook(new S.Sheets());
+            for (int i = 1; i <= sheets.Length; i++)
+            {
+                wb.Workbook.Sheets.Append(new S.Sheet { Name = "Sheet" + i, SheetId = (uint)i, Id = "rId" + i });
+                wb.AddNewPart<WorksheetPart>("rId" + i).Worksheet = sheets[i - 1];
+            }
+            more?.Invoke(wb);
+            return doc;
+        }
+
+        private static S.Cell Cell(string reference, string text, string formula = null)
+        {
+            return new S.Cell { CellReference = reference, DataType = formula == null ? S.CellValues.String : null, CellFormula = formula == null ? null : new S.CellFormula(formula), CellValue = new S.CellValue(text) };
+        }
+
+        [Theory]
+        [InlineData(A.SchemeColorValues.Accent1, "蓝色 强调文字颜色 1,淡色 40%")]
+        [InlineData(A.SchemeColorValues.FollowedHyperlink, " 已访问的超链接颜色,淡色 40%")]
+        public void ChartSeriesTintOfThemeColourIsNamed(A.SchemeColorValues scheme, string expected)
+        {
+            var sheet = new S.Worksheet(new S.SheetData());
+            using (var doc = Book(wb => wb.AddNewPart<ThemePart>().Theme = new A.Theme { Name = "Office 主题" }, sheet))
+            {
+                ChartPart chart = sheet.WorksheetPart.AddNewPart<DrawingsPart>().AddNewPart<ChartPart>();
+                chart.ChartSpace = new C.ChartSpace(new C.Chart(new C.PlotArea(new C.BarChart(new C.BarChartSeries(new C.ChartShapeProperties(
+                    new A.SolidFill(new A.SchemeColor(new A.LuminanceModulation { Val = 60000 }, new A.LuminanceOffset { Val = 40000 }) { Val = scheme })))))));
+                var param = new ExcelParseParamOfChartsXml { SheetName = "Sheet1", FndChartIndex = 1, OpvbKey = new OfficePropValueBase { PropKey = "SeriesInteriorSolidThemeColor" } };
+                Assert.Equal(expected, ((KsAnswerOfString)param.GetKsAnswer(doc, "")).KsAnswerTxt);
+            }
+        }
+    }
+}
