@@ -50,5 +50,22 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
                 Assert.Equal(expected, ((KsAnswerOfString)param.GetKsAnswer(doc, "")).KsAnswerTxt);
             }
         }
+
+        [Theory]
+        [InlineData("FormatConditionsRank")]
+        [InlineData("FormatConditionsColor")]
+        [InlineData("FormatConditionsInteriorColor")]
+        public void FormatConditionRuleWithoutThePropertyGivesNoAnswer(string key)
+        {
+            var rule = new S.ConditionalFormattingRule(new S.Formula("1")) { Type = S.ConditionalFormatValues.CellIs, Operator = S.ConditionalFormattingOperatorValues.GreaterThan, FormatId = 0U, Priority = 1 };
+            var sheet = new S.Worksheet(new S.SheetData(), new S.ConditionalFormatting(rule) { SequenceOfReferences = new DocumentFormat.OpenXml.ListValue<DocumentFormat.OpenXml.StringValue> { InnerText = "A1:A3" } });
+            using (var doc = Book(wb => wb.AddNewPart<WorkbookStylesPart>().Stylesheet = new S.Stylesheet(new S.DifferentialFormats(new S.DifferentialFormat(new S.Font(new S.Bold())))), sheet))
+            {
+                var param = new ExcelParseParamOfFormatConditionXml { SheetName = "Sheet1", Row = "A1", Range = "A3", OpvbKey = new OfficePropValueBase { PropKey = key } };
+                var answer = (KsAnswerOfString)param.GetKsAnswer(doc, "");
+                Assert.Null(answer.KsAnswerTxt);
+                Assert.Null(answer.ErrInfo);
+            }
+        }
     }
 }

@@ -87,21 +87,34 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
                 {
                     if (formatCdtEnu == FormatConditionEnu.FormatConditionsRank)
                     {
-                        ksRes.KsAnswerTxt = fmtCdt.Rank.Value.ToString();
+                        if (fmtCdt.Rank != null)
+                        {
+                            ksRes.KsAnswerTxt = fmtCdt.Rank.Value.ToString();
+                        }
                     }
                     else if (formatCdtEnu == FormatConditionEnu.FormatConditionsColor)
                     {
-                        ksRes.KsAnswerTxt = differtialFmt.Font.Color.Rgb.Value;
+                        if (differtialFmt.Font != null && differtialFmt.Font.Color != null && differtialFmt.Font.Color.Rgb != null)
+                        {
+                            ksRes.KsAnswerTxt = differtialFmt.Font.Color.Rgb.Value;
+                        }
                     }
                     else if (formatCdtEnu == FormatConditionEnu.FormatConditionsBold)
                     {
                         // A bold element that has no val attribute means bold is on, which is why
                         // a null value is reported as "true".
-                        ksRes.KsAnswerTxt = (differtialFmt.Font.Bold.Val == null) ? "true" : differtialFmt.Font.Bold.Val.Value.ToString();
+                        if (differtialFmt.Font != null && differtialFmt.Font.Bold != null)
+                        {
+                            ksRes.KsAnswerTxt = (differtialFmt.Font.Bold.Val == null) ? "true" : differtialFmt.Font.Bold.Val.Value.ToString();
+                        }
                     }
                     else if (formatCdtEnu == FormatConditionEnu.FormatConditionsInteriorColor)
                     {
-                        ksRes.KsAnswerTxt = differtialFmt.Descendants<BackgroundColor>().FirstOrDefault().Rgb.Value;
+                        BackgroundColor bgColor = differtialFmt.Descendants<BackgroundColor>().FirstOrDefault();
+                        if (bgColor != null && bgColor.Rgb != null)
+                        {
+                            ksRes.KsAnswerTxt = bgColor.Rgb.Value;
+                        }
                     }
                 }
 
