@@ -67,5 +67,20 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
                 Assert.Null(answer.ErrInfo);
             }
         }
+
+        [Theory]
+        [InlineData(true, "FilterDatabaseRange", "B1:B5")]
+        [InlineData(false, "CriteriaRange", "")]
+        public void FilterRangeIsReadForTheAskedSheetOrEmptyWithoutNames(bool names, string key, string expected)
+        {
+            using (var doc = Book(names ? wb => wb.Workbook.Append(new S.DefinedNames(
+                new S.DefinedName("Sheet1!$A$1:$A$3") { Name = "_xlnm._FilterDatabase", LocalSheetId = 0U },
+                new S.DefinedName("Sheet2!$B$1:$B$5") { Name = "_xlnm._FilterDatabase", LocalSheetId = 1U })) : (Action<WorkbookPart>)null,
+                new S.Worksheet(new S.SheetData()), new S.Worksheet(new S.SheetData())))
+            {
+                var param = new ExcelParseParamOfParaFontXml { SheetName = "Sheet2", OpvbKey = new OfficePropValueBase { PropKey = key } };
+                Assert.Equal(expected, ((KsAnswerOfString)param.GetKsAnswer(doc, "")).KsAnswerTxt);
+            }
+        }
     }
 }

@@ -73,19 +73,20 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
 
             // 获取这个SheetName在XML文档中的角色ID
             sp = (WorksheetPart)wbPart.GetPartById(theSheet.Id);
+            int sheetIndex = wbPart.Workbook.Descendants<Sheet>().ToList().IndexOf(theSheet);
 
             //类型解析 
             if (parafontEnum == ExcelParaFontEnu.FilterDatabaseRange)
             {
-                int DefinedNamesChildCount = wbPart.Workbook.DefinedNames.Count();
+                int DefinedNamesChildCount = wbPart.Workbook.DefinedNames == null ? 0 : wbPart.Workbook.DefinedNames.Count();
                 string rangeString = "";
                 for (int idxName = 0; idxName < DefinedNamesChildCount; idxName++)
                 {
                     DefinedName element = (DefinedName)wbPart.Workbook.DefinedNames.ElementAt(idxName);
                     string tagName = element.Name;
-                    // Only the first defined name with this built-in name is used, whatever sheet
-                    // it belongs to.
-                    if (tagName == "_xlnm._FilterDatabase")
+                    // Only the first defined name with this built-in name that belongs to the
+                    // looked-up sheet is used.
+                    if (tagName == "_xlnm._FilterDatabase" && (element.LocalSheetId == null || element.LocalSheetId.Value == sheetIndex))
                     {
                         //去除引用sheet和绝对值符号
                         rangeString = element.Text;
@@ -116,13 +117,13 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
             }
             else if (parafontEnum == ExcelParaFontEnu.CriteriaRange)
             {
-                int DefinedNamesChildCount = wbPart.Workbook.DefinedNames.Count();
+                int DefinedNamesChildCount = wbPart.Workbook.DefinedNames == null ? 0 : wbPart.Workbook.DefinedNames.Count();
                 string rangeString = "";
                 for (int idxName = 0; idxName < DefinedNamesChildCount; idxName++)
                 {
                     DefinedName element = (DefinedName)wbPart.Workbook.DefinedNames.ElementAt(idxName);
                     string tagName = element.Name;
-                    if (tagName == "_xlnm.Criteria")
+                    if (tagName == "_xlnm.Criteria" && (element.LocalSheetId == null || element.LocalSheetId.Value == sheetIndex))
                     {
                         //去除引用sheet和绝对值符号
                         rangeString = element.Text;
