@@ -82,5 +82,21 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
                 Assert.Equal(expected, ((KsAnswerOfString)param.GetKsAnswer(doc, "")).KsAnswerTxt);
             }
         }
+
+        [Theory]
+        [InlineData("SummaryWay", "9")]
+        public void SubtotalIsFoundWhereTheUsedRangePassesColumnZ(string key, string expected)
+        {
+            var sheet = new S.Worksheet(new S.SheetDimension { Reference = "A1:AA4" }, new S.SheetData(
+                new S.Row(Cell("A1", "Group"), Cell("B1", "Sales"), Cell("AA1", "Note")) { RowIndex = 1U },
+                new S.Row(Cell("A2", "X"), Cell("B2", "10")) { RowIndex = 2U },
+                new S.Row(Cell("A3", "X"), Cell("B3", "20")) { RowIndex = 3U },
+                new S.Row(Cell("A4", "X 汇总"), Cell("B4", "30", "SUBTOTAL(9,B2:B3)")) { RowIndex = 4U }));
+            using (var doc = Book(null, sheet))
+            {
+                var param = new ExcelParseParamOfSubtotalXml { SheetName = "Sheet1", OpvbKey = new OfficePropValueBase { PropKey = key } };
+                Assert.Equal(expected, ((KsAnswerOfString)param.GetKsAnswer(doc, "")).KsAnswerTxt);
+            }
+        }
     }
 }

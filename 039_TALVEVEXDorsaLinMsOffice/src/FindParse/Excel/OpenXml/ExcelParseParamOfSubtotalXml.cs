@@ -88,15 +88,14 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
                 iKs.ErrInfo = "未设置过分类汇总";
                 return iKs; 
             }
-            // Only one character is taken for each column letter and the row is read from the
-            // second character on, so this holds for columns A to Z only; "AA1:AB9" would fail to
-            // convert.
+            // Only one character is taken for each column letter, so columns A to Z are scanned at
+            // most; the row is read from the characters after the column letters.
             scow = sA1.Substring(0, 1);
-            ecow = sA1.Substring(p + 1, 1);
+            ecow = char.IsLetter(sA1[p + 2]) ? "Z" : sA1.Substring(p + 1, 1);
 
 
-            int sta = Convert.ToInt32( sA1.Substring(1, p - 1));
-            int end = Convert.ToInt32(sA1.Substring(p + 2));
+            int sta = Convert.ToInt32(sA1.Substring(0, p).TrimStart("ABCDEFGHIJKLMNOPQRSTUVWXYZ".ToCharArray()));
+            int end = Convert.ToInt32(sA1.Substring(p + 1).TrimStart("ABCDEFGHIJKLMNOPQRSTUVWXYZ".ToCharArray()));
              staNum = sta;
               
             // Scans the range row by row, left to right, and stops at the first cell whose formula
