@@ -98,5 +98,15 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
                 Assert.Equal(expected, ((KsAnswerOfString)param.GetKsAnswer(doc, "")).KsAnswerTxt);
             }
         }
+
+        [Fact]
+        public void ThemeOfWorkbookWithoutThemePartIsAnError()
+        {
+            using (var doc = Book(null, new S.Worksheet(new S.SheetData())))
+            {
+                var param = new ExcelParseParamOfWorkbookXml { Find = "Sheet1", OpvbKey = new OfficePropValueBase { PropKey = "Theme" } };
+                Assert.Equal("不存在主题！", ((KsAnswerOfString)param.GetKsAnswer(doc, "")).ErrInfo);
+            }
+        }
     }
 }

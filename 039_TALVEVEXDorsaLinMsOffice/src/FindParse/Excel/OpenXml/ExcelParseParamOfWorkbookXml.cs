@@ -100,7 +100,13 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
 
                 // Trim removes surrounding spaces so that a padded theme name still compares equal
                 // to the expected text.
-                answer.KsAnswerTxt = docXml.WorkbookPart.ThemePart.Theme.Name.Value.ToString().Trim();
+                ThemePart themePart = docXml.WorkbookPart.ThemePart;
+                if (themePart == null || themePart.Theme == null || themePart.Theme.Name == null || themePart.Theme.Name.Value == null)
+                {
+                    answer.ErrInfo = "不存在主题！";
+                    return answer;
+                }
+                answer.KsAnswerTxt = themePart.Theme.Name.Value.ToString().Trim();
             }
             return answer; 
         }
