@@ -215,10 +215,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                     if (curSlide.TimeLine.MainSequence[i].Shape.ZOrderPosition == this.TextFrame)
                     {
                         ksA.KsAnswerTxt = curSlide.TimeLine.MainSequence[i].EffectType.ToString();
-                        // Exit effects are turned away before any branch runs, so AnimRotation,
-                        // AnimTriggerType and AnimSpeed also give ErrInfo for an exit effect.
+                        // Exit effects are turned away only for AnimDirection.
                         // KsAnswerTxt keeps the effect type already set above.
-                        if (curSlide.TimeLine.MainSequence[i].Exit == MSCore.MsoTriState.msoTrue)
+                        if (pptAnimationSettingColorEnum == PptAnimationSettingEnum.AnimDirection && curSlide.TimeLine.MainSequence[i].Exit == MSCore.MsoTriState.msoTrue)
                         {
                             ksA.ErrInfo = "动画效果设置错误,未得到方向属性";
                             return ksA;
