@@ -125,7 +125,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                                     // checked in turn; any value containing Find gives "true".
                                     foreach (var item in s.XValues as Array)
                                     {
-                                        ScoringConst.JoinToString(sb, item.ToString());
+                                        ScoringConst.JoinToString(sb, Convert.ToString(item));
                                         if (item != null && item.ToString().Contains(Find))
                                         {
                                             result.KsAnswerTxt = "true";
