@@ -66,8 +66,16 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
             }
             MSPowerPoint.Slide currSheet = pp.Slides[SlideNum];
             int shapeCount = currSheet.Shapes.Count;
+            foreach (object topItem in currSheet.Shapes)
+            {
+                MSPowerPoint.Shape topShape = (MSPowerPoint.Shape)topItem;
+                if (topShape.Type == MsoShapeType.msoGroup)
+                {
+                    shapeCount += topShape.GroupItems.Count;
+                }
+            }
             log.Debug("考生作答指定的第" + SlideNum + "个幻灯片的图形数量为：'" + shapeCount + "'");
-            // This compares PicFrame against all shapes, not just pictures, so it only rejects
+            // This compares PicFrame against all shapes, including group members, not just pictures, so it only rejects
             // numbers that cannot possibly match; a slide with fewer pictures than PicFrame falls
             // through to the "not found" description below.
             if (PicFrame > shapeCount)
@@ -301,17 +309,22 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                 // bound of 0.5 points needs checking.
                 lstTwoPicMarginLeftDistance.Sort();
                 //判断数组间的元素, abs差已经小于0.5则代表等间距
-                int count = 2;
+                int count = lstPicMarginVal.Count < 2 ? lstPicMarginVal.Count : 2;
                 for (int m = 0; m < lstTwoPicMarginLeftDistance.Count; m++)
                 {
+                    int sameGaps = 1;
                     for (int n = m + 1; n < lstTwoPicMarginLeftDistance.Count; n++)
                     {
-                        // This counts pairs of gaps, not distinct pictures, so three equal gaps
-                        // add 3 rather than 2.
+                        // Each gap within 0.5 points of gap m joins the run of equal gaps that
+                        // starts at m; a run of k equal gaps spans k + 1 pictures.
                         if (lstTwoPicMarginLeftDistance[n] - lstTwoPicMarginLeftDistance[m] < 0.500)
                         {
-                            count++;
+                            sameGaps++;
                         }
+                    }
+                    if (sameGaps + 1 > count)
+                    {
+                        count = sameGaps + 1;
                     }
                 }
                 ksRes.KsAnswerTxt = count.ToString();
