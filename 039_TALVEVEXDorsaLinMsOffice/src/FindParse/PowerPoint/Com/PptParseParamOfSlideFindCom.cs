@@ -62,8 +62,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                 else
                 {
                     ksAs.KsAnswerDescription = " 作答文本：" + strContent;
-                    // The text joined from all shapes carries line breaks, so with TextFrame -1
-                    // any slide with shapes answers "true" even when no shape holds text.
+                    // With TextFrame -1 only shapes that hold text add to the joined text, so a
+                    // slide whose shapes hold no text answers "false".
                     if (!string.IsNullOrEmpty(strContent))
                     {
                         ksAs.KsAnswerTxt = "true";
@@ -290,9 +290,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                             catch { }
                             if (foundText != null)
                             {
-                                // The checks differ: here the sub-address is taken whenever it is
-                                // not null, even when empty, and the address only otherwise.
-                                if (foundText.ActionSettings[altAc].Hyperlink.SubAddress != null)
+                                // The sub-address is taken when it is not empty, and the address
+                                // otherwise.
+                                if (!string.IsNullOrEmpty(foundText.ActionSettings[altAc].Hyperlink.SubAddress))
                                 {
                                     linkSubAddress = foundText.ActionSettings[altAc].Hyperlink.SubAddress;
                                 }
@@ -333,7 +333,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                     if (linkText != null)
                     {
                         string linkSubAddress = string.Empty;
-                        if (linkText.ActionSettings[altAc].Hyperlink.SubAddress != null)
+                        if (!string.IsNullOrEmpty(linkText.ActionSettings[altAc].Hyperlink.SubAddress))
                         {
                             linkSubAddress = linkText.ActionSettings[altAc].Hyperlink.SubAddress;
                         }
@@ -1126,13 +1126,17 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                 return string.Empty;
             }
             Ppt.Slide slide = objPres.Slides[SlideNum];
-            // A TextFrame of -1 means every shape on the slide. Each shape's text is followed by a
-            // line break, so the result is never empty when the slide has shapes.
+            // A TextFrame of -1 means every shape on the slide. Each shape that holds text adds
+            // its text followed by a line break, so the result is empty when no shape holds text.
             if (TextFrame == -1)
             {
                 foreach (Ppt.Shape shape in slide.Shapes)
                 {
-                    strCnt.AppendLine(GetShapeText(slide, shape));
+                    string shapeTxt = GetShapeText(slide, shape);
+                    if (!string.IsNullOrEmpty(shapeTxt))
+                    {
+                        strCnt.AppendLine(shapeTxt);
+                    }
                 }
                 return strCnt.ToString();
             }
@@ -1648,10 +1652,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
             {
                 return false;
             }
-            // Only the search text has its spaces removed, and both sides are lower-cased. For
-            // example, the source "hello world" with the search "o W" becomes a search for "ow"
-            // and is not found.
-            return src.ToLower().Contains(containedTxt.Replace(" ", "").ToLower());
+            // Both sides have their spaces removed and are lower-cased. For example, the source
+            // "hello world" with the search "o W" becomes a search for "ow" in "helloworld" and
+            // is found.
+            return src.Replace(" ", "").ToLower().Contains(containedTxt.Replace(" ", "").ToLower());
 
         }
 
