@@ -137,6 +137,11 @@ namespace Microsoft.Office.Interop.PowerPoint
         ppSlideShowRehearseNewTimings = 3,
     }
 
+    public enum PpSoundEffectType
+    {
+        ppSoundNone = 0,
+    }
+
     public interface Presentation : _Presentation
     {
     }

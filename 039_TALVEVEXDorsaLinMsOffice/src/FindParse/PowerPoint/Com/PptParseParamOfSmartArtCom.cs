@@ -298,7 +298,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                             {
                                 // A missing sound is reported as a description so the answer text
                                 // stays empty.
-                                if (effect.EffectInformation.SoundEffect != null)
+                                if (effect.EffectInformation.SoundEffect != null &&
+                                    effect.EffectInformation.SoundEffect.Type != PpSoundEffectType.ppSoundNone)
                                 {
                                     ksAnswerOfString.KsAnswerTxt = effect.EffectInformation.SoundEffect.Name.ToString();
                                 }
