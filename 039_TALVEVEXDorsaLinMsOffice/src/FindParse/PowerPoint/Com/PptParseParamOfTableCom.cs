@@ -122,7 +122,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                             // Visible is an MsoTriState where true is -1, so multiplying by -1
                             // gives "1" for visible and "0" for hidden.
                             ksAnswer.KsAnswerTxt =
-                                (table.Cell(Row, Col).Borders._Index(CellsType).Visible * -1).ToString();
+                                ((int)table.Cell(Row, Col).Borders._Index(CellsType).Visible * -1).ToString();
                             return ksAnswer;
                         }
                     }
@@ -166,16 +166,15 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                                         }
                                         else
                                         {
-                                            // A cell counts toward one tally only, top match
-                                            // checked first, so a cell matching both bevels adds
-                                            // only to countbevelbottom.
+                                            // Each tally counts the cells that match its own
+                                            // reference bevel, independently of the other.
                                             if (beveltop.Equals(cell.Shape.TextFrame2.ThreeD.BevelTopType))
                                             {
-                                                countbevelbottom++;
-                                            }
-                                            else if (bevelbottom.Equals(cell.Shape.TextFrame2.ThreeD.BevelBottomType))
-                                            {
                                                 countbevelTop++;
+                                            }
+                                            if (bevelbottom.Equals(cell.Shape.TextFrame2.ThreeD.BevelBottomType))
+                                            {
+                                                countbevelbottom++;
                                             }
                                         }
 
