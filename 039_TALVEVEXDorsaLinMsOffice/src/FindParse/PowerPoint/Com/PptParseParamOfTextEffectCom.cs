@@ -87,10 +87,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
             #region 按新版需求，直接取作答文本
             if (propEnum == PptTextEffectEnum.IsExists)
             {
-                // ShapeNum -1 scans all auto shapes and text placeholders and stops at the first
+                // ShapeNum -1 or 0 scans all auto shapes and text placeholders and stops at the first
                 // whose text contains TextCharactor. If none matches, KsAnswerTxt is left unset
                 // and no ErrInfo is given.
-                if (ShapeNum == -1)
+                if (ShapeNum <= 0)
                 {
                     foreach (MSPowerPoint.Shape p in wordPage.Shapes)
                     {
@@ -267,6 +267,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                                     }
                                     else if (propEnum == PptTextEffectEnum.ShapeWidth)
                                         sbResult.Append(MsOfficeCommon.MsOfficeConvert.PToCm(p.Width) + ",");
+                                    else if (propEnum == PptTextEffectEnum.ShapeHeight)
+                                        sbResult.Append(MsOfficeCommon.MsOfficeConvert.PToCm(p.Height) + ",");
                                     else if (propEnum == PptTextEffectEnum.ShapeLeft)
                                         sbResult.Append(MsOfficeCommon.MsOfficeConvert.PToCm(p.Left) + ",");
                                     else if (propEnum == PptTextEffectEnum.ShapeTop)
