@@ -49,9 +49,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                 ksAnswer.ErrInfo = "不支持的属性类型！";
                 return ksAnswer;
             }
-            // The file is opened for editing even though this method only reads from it, so a
-            // read-only or locked file makes Open throw.
-            using (PresentationDocument package = PresentationDocument.Open(testeeFilePath, true))
+            // The file is opened read-only, since this method only reads from it.
+            using (PresentationDocument package = PresentationDocument.Open(testeeFilePath, false))
             {
                 PresentationPart presentationPart = package.PresentationPart;
                 #region 检查结果集，并返回

@@ -1,0 +1,96 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using DocumentFormat.OpenXml.Packaging;
+using TALVEVEX.DorsaLin.DorsaLinRule.BaseClass;
+using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
+using TALVEVEX.DorsaLin.DorsaLinRule.Office;
+using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml;
+using Xunit;
+using A = DocumentFormat.OpenXml.Drawing;
+using Dgm = DocumentFormat.OpenXml.Drawing.Diagrams;
+using P = DocumentFormat.OpenXml.Presentation;
+
+namespace TALVEVEX.DorsaLin.MsOffice.Tests
+{
+    /// <summary>
+    /// Issue 28, PowerPoint OpenXml readers: a one-slide presentation with a master and layout, a theme,
+    /// a 3-wide 2-high PNG picture and a SmartArt point "Web" linked to a web address; and a
+    /// presentation without slides.
+    /// </summary>
+    public class PptXmlMendTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "pptmend-" + Guid.NewGuid().ToString("N"));
+        private readonly string media, empty;
+
+        public PptXmlMendTests()
+        {
+            Directory.CreateDirectory(dir);
+            media = Path.Combine(dir, "media.pptx");
+            empty = Path.Combine(dir, "empty.pptx");
+            byte[] png;
+            using (var bmp = new Bitmap(3, 2))
+            using (var ms = new MemoryStream())
+            {
+                bmp.Save(ms, ImageFormat.Png);
+                png = ms.ToArray();
+            }
+            using (var doc = PresentationDocument.Create(media, DocumentFormat.OpenXml.PresentationDocumentType.Presentation))
+            {
+                PresentationPart pp = doc.AddPresentationPart();
+                pp.AddNewPart<ThemePart>().Theme = new A.Theme { Name = "Office" };
+                SlidePart slide = pp.AddNewPart<SlidePart>("rId2");
+                SlideLayoutPart layout = slide.AddNewPart<SlideLayoutPart>();
+                layout.SlideLayout = new P.SlideLayout(new P.CommonSlideData(new P.ShapeTree()));
+                SlideMasterPart master = layout.AddNewPart<SlideMasterPart>();
+                master.SlideMaster = new P.SlideMaster(new P.CommonSlideData(new P.ShapeTree()));
+                master.AddPart(layout);
+                slide.AddImagePart(ImagePartType.Png, "rIdImg").FeedData(new MemoryStream(png));
+                DiagramDataPart data = slide.AddNewPart<DiagramDataPart>();
+                data.AddHyperlinkRelationship(new Uri("http://example.com/"), true, "rIdLink");
+                data.DataModelRoot = new Dgm.DataModelRoot(new Dgm.PointList(new Dgm.Point(new Dgm.TextBody(new A.BodyProperties(),
+                    new A.Paragraph(new A.Run(new A.RunProperties(new A.HyperlinkOnClick { Id = "rIdLink" }), new A.Text("Web"))))) { ModelId = "1" }));
+                slide.Slide = new P.Slide(new P.CommonSlideData(new P.ShapeTree(new P.Picture(new P.NonVisualPictureProperties(new P.NonVisualDrawingProperties { Id = 2U, Name = "Pic" },
+                        new P.NonVisualPictureDrawingProperties(), new P.ApplicationNonVisualDrawingProperties()),
+                        new P.BlipFill(new A.Blip { Embed = "rIdImg" }), new P.ShapeProperties()))));
+                pp.Presentation = new P.Presentation(new P.SlideIdList(new P.SlideId { Id = 256, RelationshipId = "rId2" }));
+            }
+            using (var doc = PresentationDocument.Create(empty, DocumentFormat.OpenXml.PresentationDocumentType.Presentation))
+            {
+                doc.AddPresentationPart().Presentation = new P.Presentation();
+            }
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        private static KsAnswerOfString Answer(string key, string file)
+        {
+            AbstractFindParseParam param = null;
+            switch (key)
+            {
+                case "AnimEffectFilter": param = new PptParseParamOfAnimationSettingXml { SlideNum = 1 }; break;
+            }
+            param.OpvbKey = new OfficePropValueBase { PropKey = key };
+            return (KsAnswerOfString)param.GetKsAnswer(file, Path.GetDirectoryName(file));
+        }
+
+        /// <summary>
+        /// Readers only read, so a candidate file that another program holds open is still read.
+        /// </summary>
+        [Theory]
+        [InlineData("AnimEffectFilter", "")]
+        public void FileHeldOpenByAnotherProgramIsRead(string key, string expected)
+        {
+            using (new FileStream(media, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                var answer = Answer(key, media);
+                Assert.Equal(expected, answer.KsAnswerTxt);
+                Assert.Null(answer.ErrInfo);
+            }
+        }
+    }
+}
