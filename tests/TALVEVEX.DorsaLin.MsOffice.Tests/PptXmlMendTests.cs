@@ -73,6 +73,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
             switch (key)
             {
                 case "AnimEffectFilter": param = new PptParseParamOfAnimationSettingXml { SlideNum = 1 }; break;
+                case "ThemeNotRepeatNums": case "HasBackgroundPr": param = new PptParseParamOfBodyXml { SlideNum = 1, Find = "" }; break;
             }
             param.OpvbKey = new OfficePropValueBase { PropKey = key };
             return (KsAnswerOfString)param.GetKsAnswer(file, Path.GetDirectoryName(file));
@@ -91,6 +92,24 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
                 Assert.Equal(expected, answer.KsAnswerTxt);
                 Assert.Null(answer.ErrInfo);
             }
+        }
+
+        [Fact]
+        public void ThemeOverrideIsNotCountedAsATheme()
+        {
+            using (var zip = Ionic.Zip.ZipFile.Read(media))
+            {
+                zip.AddEntry("ppt/theme/themeOverride1.xml", "<a:themeOverride xmlns:a=\"http://schemas.openxmlformats.org/drawingml/2006/main\"/>");
+                zip.Save();
+            }
+            Assert.Equal("1", Answer("ThemeNotRepeatNums", media).KsAnswerTxt);
+        }
+
+        [Theory]
+        [InlineData("HasBackgroundPr", "幻灯片总数为:0,题目要求在第1个幻灯片中查找")]
+        public void PresentationWithoutSlidesGivesAnError(string key, string error)
+        {
+            Assert.Equal(error, Answer(key, empty).ErrInfo);
         }
     }
 }

@@ -117,7 +117,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                             // Find (case-insensitive) is left out, and repeated names are counted
                             // once.
                             zipMaybePath = GetThemeNotRepeatNums(xmlDoc);
-                            if (!zipMaybePath.Equals(this.Find, StringComparison.OrdinalIgnoreCase))
+                            if (zipMaybePath != null && !zipMaybePath.Equals(this.Find, StringComparison.OrdinalIgnoreCase))
                             {
                                 if (!themeList.Contains(zipMaybePath))
                                     themeList.Add(zipMaybePath);
@@ -144,8 +144,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                     {
                         // Slides are taken in SlideIdList order; SlideNum is 1-based, so slide N
                         // is entry N-1.
-                        var lstSlideId = pPart.Presentation.SlideIdList.ChildElements;
-                        int lstSlideIdCount = lstSlideId.Count();
+                        var lstSlideId = pPart.Presentation.SlideIdList != null ? pPart.Presentation.SlideIdList.ChildElements : null;
+                        int lstSlideIdCount = lstSlideId != null ? lstSlideId.Count() : 0;
                         if (this.SlideNum > lstSlideIdCount)
                         {
                             ((KsAnswerOfString)ks).ErrInfo = "幻灯片总数为:" + lstSlideIdCount.ToString() + ",题目要求在第" + this.SlideNum.ToString() + "个幻灯片中查找";
@@ -197,6 +197,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
             XmlNode themeNode=xmlDoc.SelectSingleNode(patStr, nsMgr);
 
             XmlElement themeElem = themeNode as XmlElement;
+            if (themeElem == null)
+                return null;
 
             return themeElem.GetAttribute(propName);
 
