@@ -74,6 +74,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
             {
                 case "AnimEffectFilter": param = new PptParseParamOfAnimationSettingXml { SlideNum = 1 }; break;
                 case "ThemeNotRepeatNums": case "HasBackgroundPr": param = new PptParseParamOfBodyXml { SlideNum = 1, Find = "" }; break;
+                case "PicSize": case "MasterPicStyle": param = new PptParseParamOfShapePicExistXml { SlideNum = 1, PicFrame = 1 }; break;
             }
             param.OpvbKey = new OfficePropValueBase { PropKey = key };
             return (KsAnswerOfString)param.GetKsAnswer(file, Path.GetDirectoryName(file));
@@ -84,6 +85,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         /// </summary>
         [Theory]
         [InlineData("AnimEffectFilter", "")]
+        [InlineData("PicSize", "2*3")]
         public void FileHeldOpenByAnotherProgramIsRead(string key, string expected)
         {
             using (new FileStream(media, FileMode.Open, FileAccess.Read, FileShare.Read))
@@ -107,6 +109,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
 
         [Theory]
         [InlineData("HasBackgroundPr", "幻灯片总数为:0,题目要求在第1个幻灯片中查找")]
+        [InlineData("MasterPicStyle", "从考生作答中未得到要求的图片信息!")]
         public void PresentationWithoutSlidesGivesAnError(string key, string error)
         {
             Assert.Equal(error, Answer(key, empty).ErrInfo);

@@ -62,9 +62,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                 return ksAnswerTemp;
             }
 
-            // Opened in read-write mode even though nothing is written; the using block releases
+            // Opened in read-only mode since nothing is written; the using block releases
             // the file on every return path.
-            using (PresentationDocument pptDoc = PresentationDocument.Open(OuFileName, true))
+            using (PresentationDocument pptDoc = PresentationDocument.Open(OuFileName, false))
             {
                 PresentationPart pptPart = pptDoc.PresentationPart;
                 if (pptPart != null && pptPart.Presentation != null ) 
@@ -96,15 +96,22 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                     IndexOfPic++;
                                     if (IndexOfPic == this.PicFrame)
                                     {
+                                        if (pic.BlipFill == null || pic.BlipFill.Blip == null || pic.BlipFill.Blip.Embed == null)
+                                        {
+                                            break;
+                                        }
                                         string rId1 = pic.BlipFill.Blip.Embed.Value;
                                         ImagePart imagePart = (ImagePart)slidePart.GetPartById(rId1);
-                                        Image myImage = Image.FromStream(imagePart.GetStream());
-                                        // Reports height first, then width, in pixels of the
-                                        // embedded image, e.g. a 600-high, 800-wide image gives
-                                        // "600*800".
-                                        ksAnswerTemp.KsAnswerTxt = myImage.Size.Height.ToString() + "*" + myImage.Size.Width.ToString();
-                                        ksAnswerTemp.KsAnswerDescription = "图片高度和宽度为:'"+ ksAnswerTemp.KsAnswerTxt+"'";
-                                        return ksAnswerTemp;
+                                        using (System.IO.Stream imgStream = imagePart.GetStream(System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                                        using (Image myImage = Image.FromStream(imgStream))
+                                        {
+                                            // Reports height first, then width, in pixels of the
+                                            // embedded image, e.g. a 600-high, 800-wide image gives
+                                            // "600*800".
+                                            ksAnswerTemp.KsAnswerTxt = myImage.Size.Height.ToString() + "*" + myImage.Size.Width.ToString();
+                                            ksAnswerTemp.KsAnswerDescription = "图片高度和宽度为:'"+ ksAnswerTemp.KsAnswerTxt+"'";
+                                            return ksAnswerTemp;
+                                        }
                                     }
                                 }
                             }
@@ -118,6 +125,11 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                         Presentation ppt = pptPart.Presentation;
                         // The master is found through the first slide's layout, so this branch
                         // uses slide 1 whatever SlideNum holds.
+                        if (ppt.SlideIdList == null || ppt.SlideIdList.ChildElements.Count == 0)
+                        {
+                            ksAnswerTemp.ErrInfo = "从考生作答中未得到要求的图片信息!";
+                            return ksAnswerTemp;
+                        }
                         OpenXmlElementList slideIds = ppt.SlideIdList.ChildElements;
                         string rId = (slideIds[0] as SlideId).RelationshipId;
                         SlidePart slidePart = (SlidePart)pptPart.GetPartById(rId);
