@@ -75,6 +75,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
                 case "AnimEffectFilter": param = new PptParseParamOfAnimationSettingXml { SlideNum = 1 }; break;
                 case "ThemeNotRepeatNums": case "HasBackgroundPr": param = new PptParseParamOfBodyXml { SlideNum = 1, Find = "" }; break;
                 case "PicSize": case "MasterPicStyle": param = new PptParseParamOfShapePicExistXml { SlideNum = 1, PicFrame = 1 }; break;
+                case "SmartArthlinkClick": case "SmartArthlinkClickUri": param = new PptParseParamOfSmartArtXml { SlideNum = 1, Find = "web" }; break;
             }
             param.OpvbKey = new OfficePropValueBase { PropKey = key };
             return (KsAnswerOfString)param.GetKsAnswer(file, Path.GetDirectoryName(file));
@@ -113,6 +114,17 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         public void PresentationWithoutSlidesGivesAnError(string key, string error)
         {
             Assert.Equal(error, Answer(key, empty).ErrInfo);
+        }
+
+        /// <summary>
+        /// A SmartArt point linked to a web address has no action, and its link is no part.
+        /// </summary>
+        [Theory]
+        [InlineData("SmartArthlinkClick", "")]
+        [InlineData("SmartArthlinkClickUri", "http://example.com/")]
+        public void SmartArtWebLinkIsRead(string key, string expected)
+        {
+            Assert.Equal(expected, Answer(key, media).KsAnswerTxt);
         }
     }
 }

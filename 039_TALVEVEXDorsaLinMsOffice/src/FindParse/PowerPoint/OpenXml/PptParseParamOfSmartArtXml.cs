@@ -104,14 +104,16 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                                 {
                                                     // SmartArthlinkClick returns the hyperlink action
                                                     // string.
-                                                    ka.KsAnswerTxt = diagramDataPart.DataModelRoot.PointList.ChildElements[idp].Descendants<Op.Drawing.HyperlinkOnClick>().FirstOrDefault().Action.Value.ToString(); 
+                                                    Op.Drawing.HyperlinkOnClick hlClick = diagramDataPart.DataModelRoot.PointList.ChildElements[idp].Descendants<Op.Drawing.HyperlinkOnClick>().FirstOrDefault();
+                                                    ka.KsAnswerTxt = hlClick.Action != null ? hlClick.Action.Value.ToString() : ""; 
                                                 }
                                                 else if(eType == PptSmartArtEnum.SmartArthlinkClickUri)
                                                 {
                                                     // SmartArthlinkClickUri resolves the hyperlink
-                                                    // relationship to the target part's URI.
+                                                    // relationship to the external or target part's URI.
                                                     string relationshipUri = diagramDataPart.DataModelRoot.PointList.ChildElements[idp].Descendants<Op.Drawing.HyperlinkOnClick>().FirstOrDefault().Id.Value.ToString();
-                                                    ka.KsAnswerTxt = diagramDataPart.GetPartById(relationshipUri).Uri.ToString();
+                                                    HyperlinkRelationship hlRel = diagramDataPart.HyperlinkRelationships.FirstOrDefault(r => r.Id == relationshipUri);
+                                                    ka.KsAnswerTxt = hlRel != null ? hlRel.Uri.ToString() : diagramDataPart.GetPartById(relationshipUri).Uri.ToString();
                                                 }                                                
                                                 return ka;
                                             }
