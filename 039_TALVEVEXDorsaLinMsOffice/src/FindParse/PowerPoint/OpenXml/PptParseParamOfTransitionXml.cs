@@ -102,6 +102,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                             using (var stream = new MemoryStream())
                                             {
                                                 zipFile[path].Extract(stream);
+                                                stream.Position = 0;
                                                 using (var img = Image.FromStream(stream))
                                                 {
                                                     string imgWidth = img.Width.ToString();
