@@ -63,8 +63,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
             int chatCount = source.InlineShapes.Count;
             // This only counts inline shapes, so it rejects early when even that number is too
             // small. Because pictures also count, a document can pass this check and still hold
-            // fewer charts. In that case the loop finds no match and returns an answer with
-            // neither text nor error set.
+            // fewer charts. In that case the loop finds no match and the same error is set
+            // after it.
             if (chatCount < ChartNum)
             {
                 ksAnswer.ErrInfo = "文档中没有第'" + ChartNum.ToString() + "'个图表!";
@@ -215,6 +215,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
             }
 
 
+            if (currIndex < ChartNum)
+            {
+                ksAnswer.ErrInfo = "文档中没有第'" + ChartNum.ToString() + "'个图表!";
+            }
             return ksAnswer;
             #endregion
         }
