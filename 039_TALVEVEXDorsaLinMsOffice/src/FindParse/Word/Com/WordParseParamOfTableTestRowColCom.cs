@@ -60,7 +60,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com {
                     if (it.Type == WdInlineShapeType.wdInlineShapeLinkedOLEObject) {
                         if (it.LinkFormat != null) {
                             //如果包含了关键字
-                            if (LinkedExcelName.Contains(it.LinkFormat.SourceName)) {
+                            if (it.LinkFormat.SourceName.Contains(LinkedExcelName)) {
                                 oText.KsAnswerTxt = "true";
                                 oText.KsAnswerDescription = "找到链接的OLE表格";
                                 return oText;
