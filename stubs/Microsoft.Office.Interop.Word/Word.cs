@@ -337,6 +337,11 @@ namespace Microsoft.Office.Interop.Word
         wdPreferredWidthPoints = 3,
     }
 
+    public enum WdShapePosition
+    {
+        wdShapeCenter = -999995,
+    }
+
     public partial interface _Document
     {
         dynamic Content { get; set; }

@@ -366,6 +366,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                                         default:
                                             break;
                                     }
+                                    // A box centred through its alignment setting reports
+                                    // wdShapeCenter as its Left, not a distance.
+                                    if (shape.Left == (float)WdShapePosition.wdShapeCenter)
+                                    {
+                                        return "true";
+                                    }
                                     // These values come from the document's first PageSetup, not
                                     // the section holding the box.
                                     double pageWidth = doc.PageSetup.PageWidth * 0.03527;
@@ -373,8 +379,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                                     double pageRM = doc.PageSetup.RightMargin * 0.03527;
                                     double shapeWidth = shape.Width * 0.03527;
                                     double shapeLeft = shape.Left * 0.03527;
-                                    double shapeLeftOnPage = Convert.ToDouble(rgFind.Information[WdInformation.wdHorizontalPositionRelativeToPage])
-                                        * 0.03527;
+                                    double shapeLeftOnPage = shape.RelativeHorizontalPosition == WdRelativeHorizontalPosition.wdRelativeHorizontalPositionMargin
+                                        ? shapeLeft + pageLM : shapeLeft;
                                     // This is the gap between the centred left position inside the
                                     // margins and the box's actual left offset from the left
                                     // margin. Zero means the box is exactly centred. For example,
