@@ -219,15 +219,15 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
 
                                 if (xTmp.Instruction != null)
                                 {
-                                    string fieldType = xTmp.Instruction.Value.ToString();
+                                    string fieldType = xTmp.Instruction.Value.ToString().Trim();
 
-                                    // The name is taken as everything after the first ten
-                                    // characters, so it keeps a leading space; "MERGEFIELD Name"
-                                    // yields " Name,".
+                                    // The name is taken as everything after the keyword, so it
+                                    // keeps a leading space; " MERGEFIELD Name "
+                                    // yields " Name,", as in the instrText branch below.
                                     if (fieldType.Contains("MERGEFIELD"))
                                     {
                                         bPar = true;
-                                        strList = strList + fieldType.Substring("MERGEFIELD".Length, fieldType.Length - "MERGEFIELD".Length) + ",";
+                                        strList = strList + fieldType.Substring(fieldType.IndexOf("MERGEFIELD") + "MERGEFIELD".Length) + ",";
                                         // Only the first merge simple field of the paragraph is
                                         // kept, and bPar then stops the outer loop after this
                                         // paragraph.
@@ -499,8 +499,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     else
                     {
                         bTag = 0;
-                        // ElementAtOrDefault returns null past either end, so a table first or
-                        // last in the body throws on LocalName.
+                        // ElementAtOrDefault returns null past the end, so a table last in the
+                        // body throws on LocalName.
                         if (doc.Document.Body.ChildElements.ElementAtOrDefault(num3 + 1).LocalName.Equals("p"))
                         {
                             OpenXmlElement BTX = doc.Document.Body.ChildElements.ElementAtOrDefault(num3 + 1);
@@ -518,7 +518,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
 
                         if (bTag == 0)
                         {
-                            if (doc.Document.Body.ChildElements.ElementAtOrDefault(num3 - 1).LocalName == "p")
+                            if (num3 > 0 && doc.Document.Body.ChildElements.ElementAtOrDefault(num3 - 1).LocalName == "p")
                             {
                                 OpenXmlElement BTX = doc.Document.Body.ChildElements.ElementAtOrDefault(num3 - 1);
                                 if (BTX.Descendants<SectionType>().FirstOrDefault() != null)
@@ -550,7 +550,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
 
                             if (bTag == 0)
                             {
-                                if (doc.Document.Body.ChildElements.ElementAtOrDefault(num3 - 2).LocalName == "p")
+                                if (num3 > 1 && doc.Document.Body.ChildElements.ElementAtOrDefault(num3 - 2).LocalName == "p")
                                 {
                                     OpenXmlElement BTX = doc.Document.Body.ChildElements.ElementAtOrDefault(num3 - 2);
                                     if (BTX.Descendants<SectionType>().FirstOrDefault() != null)
@@ -605,8 +605,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                         }
                         else
                         {
-                            // Paragraphs without an explicit style use the style whose id is
-                            // "Paragraph" and which is marked default.
+                            // Paragraphs without an explicit style use the paragraph-type style
+                            // which is marked default.
                             StrTmp = GetDefaultStyleName("Paragraph", doc);
                         }
                         if (StrTmp == StrStyleName)
@@ -879,9 +879,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                                     if (paraPr!=null)
                                     {
                                         // ParagraphMarkRunProperties may be null when paragraph
-                                        // properties exist without mark properties, which throws
-                                        // here.
-                                        if (paraPr.ParagraphMarkRunProperties.Descendants<RunFonts>().FirstOrDefault() != null)
+                                        // properties exist without mark properties; such
+                                        // paragraphs are skipped.
+                                        if (paraPr.ParagraphMarkRunProperties != null && paraPr.ParagraphMarkRunProperties.Descendants<RunFonts>().FirstOrDefault() != null)
                                         {
                                             TargetAsian = paraPr.ParagraphMarkRunProperties.Descendants<RunFonts>().FirstOrDefault().EastAsia.Value;
                                             bTag = 1;
@@ -889,22 +889,21 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                                     }
 
                                 }
-                                // The outer loop variable is reused here, so after this inner scan
-                                // i equals ParaCount and the outer loop ends; only the first
-                                // paragraph reached is judged.
+                                // The outer loop variable is reused here and restored after this
+                                // inner scan, so the outer loop goes on with the next
+                                // paragraph.
                                 int ii = i;
                                 for (i = MinNum; i < ParaCount; i++)
                                 {
                                     if (i == ii)
                                     {
-                                        // Skips the target paragraph; if it is the last one, i
-                                        // passes the end and the lookup below returns null.
-                                        i++;
+                                        // Skips the target paragraph.
+                                        continue;
                                     }
                                     paraPr = xBody.Descendants<Paragraph>().ElementAtOrDefault(i).ParagraphProperties;
                                     if (paraPr != null)
                                     {
-                                        if (paraPr.ParagraphMarkRunProperties.Descendants<RunFonts>().FirstOrDefault() != null)
+                                        if (paraPr.ParagraphMarkRunProperties != null && paraPr.ParagraphMarkRunProperties.Descendants<RunFonts>().FirstOrDefault() != null)
                                         {
                                             if(paraPr.ParagraphMarkRunProperties.Descendants<RunFonts>().FirstOrDefault().EastAsia!=null)
                                             {
@@ -917,6 +916,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                                         }
                                     }
                                 }
+                                i = ii;
                                 if (bTag==1)
                                 {
                                     KsAnswer.KsAnswerTxt = "true";
@@ -942,7 +942,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
         /// <returns></returns>
         private string GetDefaultStyleName(string StyleType, MainDocumentPart dpart)
         {
-            // Returns the mapped name of the style with id StyleType if it carries the default
+            // Returns the mapped name of the style of type StyleType if it carries the default
             // attribute; otherwise an empty string.
             string StrStyleName = "";
             string BackStrTmp = "";
@@ -960,7 +960,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 oStyle = oStyles.Elements<Style>().ElementAtOrDefault(t);
 
                 // The last matching default style wins since the loop does not break.
-                if (oStyle.StyleId.ToString().Equals(StyleType))
+                if (oStyle.Type != null && oStyle.Type.InnerText.Equals(StyleType, StringComparison.OrdinalIgnoreCase))
                 {
                     //得到默认段落样式的 名称
                     if (oStyle.Default != null)

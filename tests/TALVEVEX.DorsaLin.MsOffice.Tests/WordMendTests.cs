@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using DocumentFormat.OpenXml.Packaging;
+using TALVEVEX.DorsaLin.DorsaLinRule.BaseClass;
+using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
+using TALVEVEX.DorsaLin.DorsaLinRule.Office;
+using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml;
+using Xunit;
+
+namespace TALVEVEX.DorsaLin.MsOffice.Tests
+{
+    /// <summary>
+    /// Issue 28: Word checks read with OpenXml on a document as Word writes it.
+    /// </summary>
+    public class WordMendTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "wordmend-" + Guid.NewGuid().ToString("N"));
+
+        public WordMendTests()
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        private const string Ns = " xmlns:w='http://schemas.openxmlformats.org/wordprocessingml/2006/main'"
+            + " xmlns:mc='http://schemas.openxmlformats.org/markup-compatibility/2006'"
+            + " xmlns:wp='http://schemas.openxmlformats.org/drawingml/2006/wordprocessingDrawing'"
+            + " xmlns:a='http://schemas.openxmlformats.org/drawingml/2006/main'"
+            + " xmlns:wps='http://schemas.microsoft.com/office/word/2010/wordprocessingShape'";
+
+        /// <summary>
+        /// A table first in the body (no width; of its borders only the inside horizontal one at
+        /// table level, and the cell's right one), a paragraph
+        /// with properties but no mark run properties, a title paragraph in 黑体, a merge field
+        /// and a text box without a text warp; the Normal style is the default one.
+        /// </summary>
+        private static void Docx(string path)
+        {
+            using (var doc = WordprocessingDocument.Create(path, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+            {
+                MainDocumentPart main = doc.AddMainDocumentPart();
+                Write(main, "<w:document" + Ns + "><w:body>"
+                    + "<w:tbl><w:tblPr><w:tblStyle w:val='TableGrid'/><w:tblBorders><w:insideH w:val='single'/></w:tblBorders></w:tblPr>"
+                    + "<w:tblGrid><w:gridCol w:w='2000'/></w:tblGrid><w:tr><w:tc><w:tcPr><w:tcBorders><w:right w:val='single'/></w:tcBorders></w:tcPr>"
+                    + "<w:p><w:r><w:t>Row 12</w:t></w:r></w:p></w:tc></w:tr></w:tbl>"
+                    + "<w:p><w:pPr><w:jc w:val='center'/></w:pPr><w:r><w:t>Intro</w:t></w:r></w:p>"
+                    + "<w:p><w:pPr><w:rPr><w:rFonts w:eastAsia='黑体'/></w:rPr></w:pPr><w:r><w:t>Title</w:t></w:r></w:p>"
+                    + "<w:p><w:fldSimple w:instr=' MERGEFIELD Name '><w:r><w:t>«Name»</w:t></w:r></w:fldSimple></w:p>"
+                    + "<w:p><w:r><mc:AlternateContent><mc:Choice Requires='wps'><w:drawing><wp:inline><a:graphic><a:graphicData>"
+                    + "<wps:wsp><wps:txbx><w:txbxContent><w:p><w:r><w:t>Box</w:t></w:r></w:p></w:txbxContent></wps:txbx><wps:bodyPr/></wps:wsp>"
+                    + "</a:graphicData></a:graphic></wp:inline></w:drawing></mc:Choice></mc:AlternateContent></w:r></w:p>"
+                    + "<w:sectPr/></w:body></w:document>");
+                Write(main.AddNewPart<StyleDefinitionsPart>(), "<w:styles" + Ns + "><w:style w:type='paragraph' w:default='1' w:styleId='a'>"
+                    + "<w:name w:val='Normal'/></w:style></w:styles>");
+            }
+        }
+
+        private static void Write(OpenXmlPart part, string xml)
+        {
+            using (var writer = new StreamWriter(part.GetStream(FileMode.Create)))
+            {
+                writer.Write(xml);
+            }
+        }
+
+        private KsAnswerOfString Answer(AbstractFindParseParam param, string key)
+        {
+            string file = Path.Combine(dir, "answer.docx");
+            Docx(file);
+            param.OpvbKey = new OfficePropValueBase { PropKey = key };
+            using (var doc = WordprocessingDocument.Open(file, false))
+            {
+                return (KsAnswerOfString)param.GetKsAnswer(doc.MainDocumentPart, dir);
+            }
+        }
+
+        [Theory]
+        [InlineData("InSertMERGEFIELD", "", "Name,")]
+        [InlineData("FindSectionType", "nextPage", "false")]
+        [InlineData("FindStyleName", "Intro", "true")]
+        [InlineData("ParaTitleNotFont", "Title", "true")]
+        public void WordDocumentAndTextBoxChecksAnswerOnAPlainDocument(string key, string find, string expected)
+        {
+            KsAnswerOfString answer = Answer(new WordParseParamOfDocumentXml { Find = find, Find_Result = "Normal" }, key);
+            Assert.Equal(expected, answer.KsAnswerTxt);
+        }
+    }
+}
