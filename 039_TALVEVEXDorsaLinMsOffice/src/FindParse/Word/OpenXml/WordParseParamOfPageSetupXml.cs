@@ -59,7 +59,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                         if (document1.DocumentBackground != null)
                             if (document1.DocumentBackground.Background != null)
                                 if (document1.DocumentBackground.Background.Fill != null)
-                                    if (document1.DocumentBackground.Background.Fill.Type.Value == DocumentFormat.OpenXml.Vml.FillTypeValues.Frame) //背景为图形填充
+                                    if (document1.DocumentBackground.Background.Fill.Type != null && document1.DocumentBackground.Background.Fill.Type.Value == DocumentFormat.OpenXml.Vml.FillTypeValues.Frame) //背景为图形填充
                                     {
                                         // When the title attribute is absent the answer stays
                                         // empty; the fallback text is used only when the attribute
@@ -269,7 +269,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             {
                                 // Any non-blank opacity counts as semi-transparent; the actual
                                 // opacity value is not compared.
-                                if (!string.IsNullOrWhiteSpace(shape1.Descendants<Fill>().FirstOrDefault().Opacity.Value))
+                                if (shape1.Descendants<Fill>().FirstOrDefault().Opacity != null && !string.IsNullOrWhiteSpace(shape1.Descendants<Fill>().FirstOrDefault().Opacity.Value))
                                 {
                                     PagePicPath += "|半透明";
                                 }
@@ -733,7 +733,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                                 // The content control id of the first cell control decides between
                                 // the styles that share this table layout; when no id is found the
                                 // answer stays empty.
-                                if (header.Elements<Table>().FirstOrDefault().Descendants<SdtCell>().FirstOrDefault().Descendants<SdtId>().FirstOrDefault() != null)
+                                if (header.Elements<Table>().FirstOrDefault().Descendants<SdtCell>().FirstOrDefault() != null && header.Elements<Table>().FirstOrDefault().Descendants<SdtCell>().FirstOrDefault().Descendants<SdtId>().FirstOrDefault() != null)
                                 {
                                     String value = header.Elements<Table>().FirstOrDefault().Descendants<SdtCell>().FirstOrDefault().Descendants<SdtId>().FirstOrDefault().Val.Value.ToString();
                                     if ("77625188".Equals(value))
@@ -753,7 +753,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             }
                             else
                             {
-                                if (header.Elements<Table>().FirstOrDefault().Descendants<SdtCell>().FirstOrDefault().Descendants<SdtId>().FirstOrDefault() != null)
+                                if (header.Elements<Table>().FirstOrDefault().Descendants<SdtCell>().FirstOrDefault() != null && header.Elements<Table>().FirstOrDefault().Descendants<SdtCell>().FirstOrDefault().Descendants<SdtId>().FirstOrDefault() != null)
                                 {
                                     String value = header.Elements<Table>().FirstOrDefault().Descendants<SdtCell>().FirstOrDefault().Descendants<SdtId>().FirstOrDefault().Val.Value.ToString();
                                     if ("78223375".Equals(value))
