@@ -88,5 +88,15 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
             KsAnswerOfString answer = Answer(new WordParseParamOfDocumentXml { Find = find, Find_Result = "Normal" }, key);
             Assert.Equal(expected, answer.KsAnswerTxt);
         }
+
+        [Theory]
+        [InlineData("FindTableInnerText", 1, @"row\d+", "true", null)]
+        [InlineData("TableWidth", 1, "", "自动", null)]
+        public void WordTableChecksAnswerOnAPlainTable(string key, int table, string find, string expected, string error)
+        {
+            KsAnswerOfString answer = Answer(new WordParseParamOfTableTestRowColXml { TableNo = table, Find = find, Count = 1 }, key);
+            Assert.Equal(expected, answer.KsAnswerTxt);
+            Assert.Equal(error, answer.ErrInfo);
+        }
     }
 }

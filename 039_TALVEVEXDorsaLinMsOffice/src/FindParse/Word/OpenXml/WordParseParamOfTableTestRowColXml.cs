@@ -89,10 +89,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                                 break;
                             }
 
-                            // Find is a regular expression; pattern and table text are both
-                            // upper-cased and stripped of spaces, so case and spaces are ignored
-                            // on both sides.
-                            regex = new Regex(Find.ToUpper().Replace(" ", ""));
+                            // Find is a regular expression matched case-insensitively; pattern
+                            // and table text are both stripped of spaces, so case and spaces are
+                            // ignored on both sides.
+                            regex = new Regex(Find.Replace(" ", ""), RegexOptions.IgnoreCase);
                             rgcnt = regex.Matches(table.InnerText.ToUpper().Replace(" ", "")).Count;
                             // The search stops at the first table with enough matches; if none
                             // qualify the answer stays "false".
@@ -132,7 +132,11 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     // string.
                     string fstr = Find.Replace("格式|","");
 
-                    if (tablewidth.Type == TableWidthUnitValues.Pct)
+                    if (tablewidth == null)
+                    {
+                        ks.KsAnswerTxt = "自动";
+                    }
+                    else if (tablewidth.Type == TableWidthUnitValues.Pct)
                     {
                         // Pct width is stored in fiftieths of a percent, so 5000 / 50 gives 100%.
                         ks.KsAnswerTxt=(Convert.ToDouble(tablewidth.Width) / 50).ToString(fstr)+"%";
