@@ -92,9 +92,13 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         [Theory]
         [InlineData("FindTableInnerText", 1, @"row\d+", "true", null)]
         [InlineData("TableWidth", 1, "", "自动", null)]
+        [InlineData("OutsideLineStyle", 1, null, "", null)]
+        [InlineData("InsideLineStyle", 1, null, "single", null)]
+        [InlineData("OutsideLine_ThemeColor", 2, null, null, "未找到指定的表格")]
         public void WordTableChecksAnswerOnAPlainTable(string key, int table, string find, string expected, string error)
         {
-            KsAnswerOfString answer = Answer(new WordParseParamOfTableTestRowColXml { TableNo = table, Find = find, Count = 1 }, key);
+            KsAnswerOfString answer = Answer(find != null ? (AbstractFindParseParam)new WordParseParamOfTableTestRowColXml { TableNo = table, Find = find, Count = 1 }
+                : new WordParseParamOfTableTestXml { TableNo = table }, key);
             Assert.Equal(expected, answer.KsAnswerTxt);
             Assert.Equal(error, answer.ErrInfo);
         }

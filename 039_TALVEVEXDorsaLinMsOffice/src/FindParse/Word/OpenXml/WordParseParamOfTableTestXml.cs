@@ -96,7 +96,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 string flv = "";
 
                 //找表格
-                Table mtBodyTb = wdDoc.Document.Body.Descendants<Table>().ElementAt(this.TableNo - 1); //指定位置的节表格
+                Table mtBodyTb = wdDoc.Document.Body.Descendants<Table>().ElementAtOrDefault(this.TableNo - 1); //指定位置的节表格
+                if (mtBodyTb == null)
+                {
+                    oKsAns.ErrInfo = "未找到指定的表格";
+                    return oKsAns;
+                }
                 // Count() here counts the table's direct child elements, not tables. It is zero
                 // only for an empty w:tbl element.
                 if (mtBodyTb.Count() > 0)
@@ -313,10 +318,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 Table mtBodyTb = wdDoc.Document.Body.Descendants<Table>().ElementAt(this.TableNo-1); //指定位置的节表格
                 if (mtBodyTb.Count() > 0)
                 {
-                    // The null test on Descendants is always true. Each side therefore needs the
-                    // table-level border element to exist, or FirstOrDefault() returns null and
-                    // reading .Val throws.
-                    if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<TopBorder>() != null)
+                    // Each side is read only when the table-level border element exists. A
+                    // missing side leaves its text empty.
+                    if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<TopBorder>().FirstOrDefault() != null)
                     {
                         if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<TopBorder>().FirstOrDefault().Val != null)
                         {
@@ -329,7 +333,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             ftv = "未设置外框线的上边。";
                         }
                     }
-                    if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<RightBorder>() != null)
+                    if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<RightBorder>().FirstOrDefault() != null)
                     {
                         if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<RightBorder>().FirstOrDefault().Val != null)
                         {
@@ -340,7 +344,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             fRv = "未设置外框线的右边。";
                         }
                     }
-                    if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<BottomBorder>() != null)
+                    if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<BottomBorder>().FirstOrDefault() != null)
                     {
                         if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<BottomBorder>().FirstOrDefault().Val != null)
                         {
@@ -351,7 +355,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             fbv = "未设置外框线的底边。";
                         }
                     }
-                    if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<LeftBorder>() != null)
+                    if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<LeftBorder>().FirstOrDefault() != null)
                     {
                         if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<LeftBorder>().FirstOrDefault().Val != null)
                         {
@@ -389,7 +393,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 Table mtBodyTb = wdDoc.Document.Body.Descendants<Table>().ElementAt(this.TableNo-1); //指定位置的节表格
                 if (mtBodyTb.Count() > 0)
                 {
-                    if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<TopBorder>() != null)
+                    if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<TopBorder>().FirstOrDefault() != null)
                     {
                         if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<TopBorder>().FirstOrDefault().Size != null)
                         {
@@ -401,7 +405,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             ftv = "未设置外框线的上边。";
                         }
                     }
-                    if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<RightBorder>() != null)
+                    if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<RightBorder>().FirstOrDefault() != null)
                     {
                         if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<RightBorder>().FirstOrDefault().Size != null)
                         {
@@ -412,7 +416,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             fRv = "未设置外框线的右边。";
                         }
                     }
-                    if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<BottomBorder>() != null)
+                    if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<BottomBorder>().FirstOrDefault() != null)
                     {
                         if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<BottomBorder>().FirstOrDefault().Size != null)
                         {
@@ -423,7 +427,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             fbv = "未设置外框线的底边。";
                         }
                     }
-                    if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<LeftBorder>() != null)
+                    if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<LeftBorder>().FirstOrDefault() != null)
                     {
                         if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<LeftBorder>().FirstOrDefault().Size != null)
                         {
@@ -468,9 +472,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                         InsideHorizontalBorder inHTb = mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<InsideHorizontalBorder>().FirstOrDefault();
                         if (inHTb != null)
                         {
-                            // Reading Color.Value throws when the inside-horizontal border has no
+                            // Color.Value is read only when the inside-horizontal border has a
                             // w:color attribute. The result itself is not used further.
-                            string inHTcv = inHTb.Color.Value;
+                            string inHTcv = inHTb.Color != null ? inHTb.Color.Value : null;
 
                             if (inHTb.ThemeColor != null)
                             {
@@ -691,7 +695,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             fzv = "未设置内框线的垂直线。";
                         }
                     }
-                    else if (mtBodyTb.Descendants<TableCellProperties>().FirstOrDefault().Descendants<BottomBorder>().FirstOrDefault() != null)
+                    else if (mtBodyTb.Descendants<TableCellProperties>().FirstOrDefault().Descendants<RightBorder>().FirstOrDefault() != null)
                     {
                         RightBorder leftTb = mtBodyTb.Descendants<TableCellProperties>().FirstOrDefault().Descendants<RightBorder>().FirstOrDefault();//右边线
                         if (leftTb != null)
@@ -766,7 +770,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             fzv = "未设置内框线的垂直线。";
                         }
                     }
-                    else if (mtBodyTb.Descendants<TableCellProperties>().FirstOrDefault().Descendants<BottomBorder>().FirstOrDefault() != null)
+                    else if (mtBodyTb.Descendants<TableCellProperties>().FirstOrDefault().Descendants<RightBorder>().FirstOrDefault() != null)
                     {
                         RightBorder leftTb = mtBodyTb.Descendants<TableCellProperties>().FirstOrDefault().Descendants<RightBorder>().FirstOrDefault();//右边线
                         if (leftTb != null)
