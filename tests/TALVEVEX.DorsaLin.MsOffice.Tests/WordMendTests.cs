@@ -83,9 +83,11 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         [InlineData("FindSectionType", "nextPage", "false")]
         [InlineData("FindStyleName", "Intro", "true")]
         [InlineData("ParaTitleNotFont", "Title", "true")]
+        [InlineData("PresetTextWrap", "Box", "")]
         public void WordDocumentAndTextBoxChecksAnswerOnAPlainDocument(string key, string find, string expected)
         {
-            KsAnswerOfString answer = Answer(new WordParseParamOfDocumentXml { Find = find, Find_Result = "Normal" }, key);
+            KsAnswerOfString answer = Answer(key == "PresetTextWrap" ? (AbstractFindParseParam)new WordParseParamOfTextFrameFindXml { Find = find }
+                : new WordParseParamOfDocumentXml { Find = find, Find_Result = "Normal" }, key);
             Assert.Equal(expected, answer.KsAnswerTxt);
         }
 

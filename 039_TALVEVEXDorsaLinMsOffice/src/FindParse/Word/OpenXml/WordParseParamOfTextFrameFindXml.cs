@@ -53,8 +53,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 if (alt != null)
                 {
                     // The preset geometry name of the first PresetTextWrap in that block becomes
-                    // the answer; with no such element this line throws NullReferenceException.
-                    result = ((PresetTextWrap)alt.Descendants<PresetTextWrap>().FirstOrDefault()).Preset.InnerText;
+                    // the answer; with no such element the answer stays an empty string.
+                    var presetTextWrap = alt.Descendants<PresetTextWrap>().FirstOrDefault();
+                    if (presetTextWrap != null)
+                    {
+                        result = presetTextWrap.Preset.InnerText;
+                    }
                 }
                 // The answer is an empty string when no text box contains Find.
                 ksAnswer.KsAnswerTxt = result;
