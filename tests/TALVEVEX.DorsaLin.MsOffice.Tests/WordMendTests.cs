@@ -5,6 +5,7 @@ using TALVEVEX.DorsaLin.DorsaLinRule.BaseClass;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using TALVEVEX.DorsaLin.DorsaLinRule.Office;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml;
+using TALVEVEX.DorsaLin.MsOffice.QuestXmlParse;
 using Xunit;
 
 namespace TALVEVEX.DorsaLin.MsOffice.Tests
@@ -103,6 +104,25 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
                 : new WordParseParamOfTableTestXml { TableNo = table }, key);
             Assert.Equal(expected, answer.KsAnswerTxt);
             Assert.Equal(error, answer.ErrInfo);
+        }
+
+        /// <summary>
+        /// The answer file is looked up by its last extension when the exact name is missing; a
+        /// missing name without a dot is reported, not thrown.
+        /// </summary>
+        [Theory]
+        [InlineData("exam.answer 1.docx", 2, "开始评分文件：'exam.answer1.docx'")]
+        [InlineData("answer", 0, "不存在，评分继续")]
+        public void AnswerFileIsFoundByItsLastExtension(string fileName, double expected, string report)
+        {
+            OfficeFiles.Docx(Path.Combine(dir, "exam.answer1.docx"));
+            string xml = Path.Combine(dir, "score.xml");
+            File.WriteAllText(xml, "<QuestItem QuestCode='T1'><File FileName='" + fileName + "' OfficeType='1' ParseType='2'>"
+                + "<Point WepName='ParaFind' WepType='ParaFind'><MarkRuleGroup RuleOperType='0' FullScore='2'><MarkRule>"
+                + "<FindParams PropKey='Points' Para='1' Find='Hello'/><StdAnswer AnsType='0'><Value>14</Value></StdAnswer></MarkRule></MarkRuleGroup></Point></File></QuestItem>");
+            string desc;
+            Assert.Equal(expected, new OfficeParseQuestScoreXml().ParseXml(xml, 0).CalcFinalScore(dir, dir, out desc));
+            Assert.Contains(report, desc);
         }
     }
 }

@@ -92,12 +92,11 @@ namespace TALVEVEX.DorsaLin.MsOffice.QuestItem
 
                         bool findit = false;
                         DirectoryInfo root = new DirectoryInfo(filePath);
-                        // The extension is taken from the first dot, not the last. For "a.b.docx"
-                        // the search pattern becomes "*.b.docx". A name with no dot makes IndexOf
-                        // return -1, and Substring then throws.
-                        int yy = spGroup.FileName.IndexOf(".");
+                        // The extension is taken from the last dot. For "a.b.docx" the search
+                        // pattern becomes "*.docx". A name with no dot searches every file.
+                        int yy = spGroup.FileName.LastIndexOf(".");
                         string findfile = "";
-                        string ext = spGroup.FileName.Substring(yy);
+                        string ext = yy >= 0 ? spGroup.FileName.Substring(yy) : "";
                         FileInfo[] files = root.GetFiles("*" + ext);
                         foreach (FileInfo item in files)
                         {
@@ -265,9 +264,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.QuestItem
 
                         bool findit = false;
                         DirectoryInfo root = new DirectoryInfo(filePath);
-                        int yy = spGroup.FileName.IndexOf(".");
+                        int yy = spGroup.FileName.LastIndexOf(".");
                         string findfile = "";
-                        string ext = spGroup.FileName.Substring(yy);
+                        string ext = yy >= 0 ? spGroup.FileName.Substring(yy) : "";
                         FileInfo[] files = root.GetFiles("*" + ext);
                         foreach (FileInfo item in files)
                         {
@@ -339,9 +338,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.QuestItem
                         {
                             log.Info("第'" + spGroupIndex + "'组,第" + spIndex.ToString() + "'个评分点评分时发生IllegalMarkParamException异常。详细信息：'" + illaEx.Msg + "'");
                             allDetail.AppendLine(illaEx.Msg);
-                            // Unlike the other lines, this one uses Append without a line break.
-                            // The next error entry therefore continues on the same line.
-                            errorDetail.Append(illaEx.Msg);
+                            // Like the other lines, this one ends with a line break.
+                            errorDetail.AppendLine(illaEx.Msg);
                         }
                         catch (System.Exception e)
                         {
@@ -506,16 +504,18 @@ namespace TALVEVEX.DorsaLin.MsOffice.QuestItem
                     }
                 }
 
-                // The Open XML fields are closed but not set to null. A later call may close the
-                // same package again.
+                // The Open XML fields are closed and set to null, so a later call does not close
+                // the same package again.
                 if (wordDocument != null)
                 {
                     wordDocument.Close();
+                    wordDocument = null;
                 }
 
                 if (excelDocument != null)
                 {
                     excelDocument.Close();
+                    excelDocument = null;
                 }
             }
             catch (System.Exception e)
@@ -594,12 +594,13 @@ namespace TALVEVEX.DorsaLin.MsOffice.QuestItem
                 // keys. It happens at most once, and a second failure propagates.
                 if (IsExistsExceptionMsg(e.Message))
                 {
+                    CloseApp();
                     if ("1".Equals(ScoringConst.GetMsOfficeKillPro()))
                     {
                         SysUtils.KillProcess("WINWORD");
                     }
-                    // If killing is turned off, the retry simply creates a new instance without
-                    // clearing the failed one.
+                    // If killing is turned off, the failed instance is only quit before the retry
+                    // creates a new one.
                     return InitWordDocmentCom(fileFullName); // 给 Word文件初始化操作对象
                 }
                 else
