@@ -284,7 +284,10 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                                 result.ErrInfo = "未设置普通索引";
                             }
                         }
-                        result.KsAnswerTxt = "true";
+                        if (string.IsNullOrEmpty(result.ErrInfo))
+                        {
+                            result.KsAnswerTxt = "true";
+                        }
                         return result;
                     }
                     else if (_attr == VpfPropKey.VfpDataTblViewEnum.ChkTableIndex_Name)
@@ -292,10 +295,10 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                         //方法：检测表的索引名是否是xxx   Define1:索引为XXX
                         if (!string.IsNullOrEmpty(this.Define1))
                         {
-                            // KEY() returns the key expression of the current order. That
-                            // expression is compared, ignoring case, with Define1, the same value
-                            // used as the tag name in SET ORDER.
-                            if (!(Convert.ToString(_FoxApplication.Eval("KEY()")).Equals(Define1, StringComparison.OrdinalIgnoreCase)))
+                            // TAG() returns the tag name of the current order. That name is
+                            // compared, ignoring case, with Define1, the same value used as the
+                            // tag name in SET ORDER.
+                            if (!(Convert.ToString(_FoxApplication.Eval("TAG()")).Trim().Equals(Define1, StringComparison.OrdinalIgnoreCase)))
                             {
                                 result.ErrInfo = "设置的关键字(" + this.Define1 + ")错误";
                                 return result;
@@ -563,6 +566,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                 try
                 {
                     _FoxApplication.DoCmd("USE " + _DBFilePath);
+                    _FoxApplication.DoCmd("SET DELETE ON");
                     _FoxApplication.DoCmd("SET ORDER TO 2");
                     string _tbNames = this.TblViewName;
                     // TblViewName may list several tables separated by commas. Empty entries such
