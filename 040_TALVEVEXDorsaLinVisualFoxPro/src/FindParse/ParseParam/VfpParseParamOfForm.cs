@@ -243,6 +243,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                         if (!(string.IsNullOrEmpty(answerFormName) || answerFormName.Equals(valueOfDefine1)))
                         {
                             rtnKsAnswer.ErrInfo = "[" + schemaFormName + "," + item + "]要求的" + Define1 + "不相等。值分别为：[" + answerFormName + "," + valueOfDefine1 + "]";
+                            return rtnKsAnswer;
                         }
 
                         redescription = redescription + item + "[" + Define1 + "]=" + valueOfDefine1 + " ; ";
@@ -312,7 +313,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                                 else if (vfpPropKeyType == VfpFormEnum.ChkBzForm_BtnType)
                                 {
                                     oppApp.DoCmd("GO BOTTOM");
-                                    while (!(bool)oppApp.Eval("EOF()"))
+                                    while (!(bool)oppApp.Eval("BOF()"))
                                     {
                                         if (Define1.Equals(Convert.ToString(oppApp.Eval("Class")).Trim(), StringComparison.OrdinalIgnoreCase))
                                         {
@@ -322,6 +323,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
 
                                         oppApp.DoCmd("SKIP -1");
                                     }
+                                    rtnKsAnswer.KsAnswerTxt = "false";
                                 }
                                 else if (vfpPropKeyType == VfpFormEnum.ChkBzForm_Sort)
                                 {
@@ -372,6 +374,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                                     if ((bool)oppApp.Eval("EOF()"))
                                     {
                                         rtnKsAnswer.ErrInfo = "表单的标题没有找到";
+                                        return rtnKsAnswer;
                                     }
 
                                     propFindResult = Convert.ToString(oppApp.Eval("Properties"));
