@@ -159,10 +159,10 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                 try
                 {
                     foxDb.DoCmd("USE \"" + filePath + "\"");
-                    // Match is on the trimmed, upper-cased prompt, so MenuName must be given in
-                    // upper case to ever match. ObjType 3 with ObjCode 67 selects a menu item row
+                    // Match is on the trimmed, upper-cased prompt against the upper-cased MenuName,
+                    // so case is ignored. ObjType 3 with ObjCode 67 selects a menu item row
                     // whose Command column holds its command text.
-                    foxDb.DoCmd("LOCATE FOR ObjType=3 AND Objcode=67 AND UPPER(ALLTRIM(Prompt))=" + ToVfpLiteral(this.MenuName));
+                    foxDb.DoCmd("LOCATE FOR ObjType=3 AND Objcode=67 AND UPPER(ALLTRIM(Prompt))=UPPER(" + ToVfpLiteral(this.MenuName) + ")");
 
                     if (!foxDb.Eval("EOF()"))
                     {
