@@ -88,7 +88,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
             {
                 // The report file is opened as a table so that its records can be searched by
                 // Objtype.
-                fa.DoCmd("USE " + reportFullPath);
+                fa.DoCmd("USE \"" + reportFullPath + "\"");
 
                 #region 检查 报表布局列数 VfpReportEnum.ChkBzReportColNum
                 if (vfpPropType == VfpReportEnum.ChkBzReportColNum)
@@ -303,7 +303,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                         index = tmpReg.IndexOf(".");
                         if (index != -1)
                         {
-                            tmpReg = tmpReg.Substring(0, index - 1) + ",";
+                            tmpReg = tmpReg.Substring(0, index) + ",";
                         }
 
                         if (Define1.IndexOf(tmpReg) != -1)//标准字段
