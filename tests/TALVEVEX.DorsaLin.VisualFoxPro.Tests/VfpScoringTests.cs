@@ -100,10 +100,12 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.Tests
             Assert.Contains("考生作答语句：REPLACE ALL x WITH", desc);
             Assert.Equal("REPLACE ALL x WITH 1", VfpParseParamUtils.vfpCheckModifyProgram(Program, "2", ""));
             Assert.Throws<IllegalMarkParamException>(() => VfpParseParamUtils.vfpCheckModifyProgram(Program, "5", ""));
+            Assert.Equal("true", VfpParseParamUtils.vfpCheckModifyProgram("x=1&&c", "1", "", new List<string> { "x=1" }, ref desc));
         }
 
         [Theory]
         [InlineData("REPLACE x WITH 1", "REPL x WITH 1")]
+        [InlineData("? REPLICATE(x, 3)", "? REPL(x, 3)")]
         [InlineData("a .AND. !b", "a  and   not b")]
         [InlineData("x # 'y'", "x <> \"y\"")]
         public void KeywordsAreAbbreviatedAndOperatorsNormalised(string source, string expected)

@@ -100,10 +100,10 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam {
                     || line.Length > 5 && line.Substring(0, 5) == "note ") {
                     continue;
                 }
-                // Trailing comment removal cuts at k - 1, which also drops the character just
-                // before "&&"; e.g. "x=1 &&c" becomes "x=1".
+                // Trailing comment removal cuts at "&&" and trims trailing spaces; e.g. "x=1 &&c"
+                // becomes "x=1".
                 if ((k = line.IndexOf("&&")) > 0) {
-                    line = line.Substring(0, k - 1);
+                    line = line.Substring(0, k).TrimEnd();
                 }
 
                 // A hundred kept lines is the most accepted; the 101st throws.
@@ -152,7 +152,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam {
                     continue;
                 }
                 if ((k = KsLine.IndexOf("&&")) > 0) {
-                    KsLine = KsLine.Substring(0, k - 1);
+                    KsLine = KsLine.Substring(0, k).TrimEnd();
                 }
                 // Unlike the other overload this returns "false" instead of throwing once a
                 // hundred lines are kept.
@@ -455,7 +455,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam {
             KeyWordString += ",noappend,nodelete,nomodify,nosave";
             KeyWordString += ",order,otherwise,outer";
             KeyWordString += ",parameters,percent,picture,plain,print,preference,preview,primary,private,procedure,prompt,public";
-            KeyWordString += ",random,range,readkey,recall,reccount,recno,records,recsize,relation,release,replace,repicate,remove,report,return,right,round,rtrim";
+            KeyWordString += ",random,range,readkey,recall,reccount,recno,records,recsize,relation,release,replace,replicate,remove,report,return,right,round,rtrim";
             KeyWordString += ",screen,scatter,select,space,store,structure,substr,sysmenu";
             KeyWordString += ",table,thisform,total";
             KeyWordString += ",ucase,upper,update,unique,union";
