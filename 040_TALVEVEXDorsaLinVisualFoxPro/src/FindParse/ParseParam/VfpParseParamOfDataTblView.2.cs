@@ -68,7 +68,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                     // The CANCEL error handler is installed before any table is opened, so a
                     // failing USE stops that command.
                     _FoxApplication.DoCmd("ON ERROR CANCEL");
-                    _FoxApplication.DoCmd("USE " + _filepath);
+                    _FoxApplication.DoCmd("USE \"" + _filepath + "\"");
 
                     // ADATABASES fills gaDatabase with the databases open after USE. Zero means
                     // the table belongs to no database, which is treated as a free table and fails
@@ -119,7 +119,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                 {
                     // USE on the database file opens its catalog as a table, so each record is one
                     // object with ObjectType and ObjectName fields.
-                    _FoxApplication.DoCmd("USE " + _DBFilePath);
+                    _FoxApplication.DoCmd("USE \"" + _DBFilePath + "\"");
                     // SET DELETE ON hides records marked deleted, so a view the candidate removed
                     // is not found. The finally block switches it back off.
                     _FoxApplication.DoCmd("SET DELETE ON");
@@ -189,7 +189,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                 try
                 {
                     _FoxApplication.DoCmd("ON ERROR CANCEL");
-                    _FoxApplication.DoCmd("USE " + Path.Combine(obj.ToString(), this.TblViewName));
+                    _FoxApplication.DoCmd("USE \"" + Path.Combine(obj.ToString(), this.TblViewName) + "\"");
                     // The work area is selected by alias, which defaults to the table name opened
                     // just before.
                     _FoxApplication.DoCmd("SELECT " + this.TblViewName);
@@ -341,7 +341,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                 FoxServer.FoxApplication _FoxApplication = new FoxServer.FoxApplication();
                 try
                 {
-                    _FoxApplication.DoCmd("OPEN DATABASE " + _DBFilePath);
+                    _FoxApplication.DoCmd("OPEN DATABASE \"" + _DBFilePath + "\"");
                     // Define1 is appended directly after DBGETPROP, so it must carry the whole
                     // parenthesised argument list, for example ("sales","DATABASE","Comment").
                     string _rlt = _FoxApplication.Eval("DBGETPROP" + this.Define1);
@@ -382,7 +382,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                     // reference table open side by side, with std1 holding the candidate's fields
                     // and std2 the reference's.
                     _FoxApplication.DoCmd("SELECT 0");
-                    _FoxApplication.DoCmd("USE " + System.IO.Path.Combine(obj.ToString(), this.TblViewName));
+                    _FoxApplication.DoCmd("USE \"" + System.IO.Path.Combine(obj.ToString(), this.TblViewName) + "\"");
                     //这是考生设置的数据库视图
                     int _numFields = _FoxApplication.Eval("FCOUNT('" + this.TblViewName + "')");
                     int _RECCOUNT = _FoxApplication.Eval("RECCOUNT('" + this.TblViewName + "')");
@@ -393,7 +393,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                     _FoxApplication.DoCmd("SELECT 0");
                     // The reference table Define1 is read from the scoring resource folder, not
                     // from the candidate folder.
-                    _FoxApplication.DoCmd("USE " + System.IO.Path.Combine(scoringResourcePath, this.Define1));
+                    _FoxApplication.DoCmd("USE \"" + System.IO.Path.Combine(scoringResourcePath, this.Define1) + "\"");
 
                     int _numFields_o = _FoxApplication.Eval("FCOUNT('" + this.Define1 + "')");
                     int _RECCOUNT_o = _FoxApplication.Eval("RECCOUNT('" + this.Define1 + "')");
@@ -509,7 +509,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                 {
                     _FoxApplication.DoCmd("ON ERROR CANCEL");
                     _FoxApplication.DoCmd("SELECT 0");
-                    _FoxApplication.DoCmd("USE " + System.IO.Path.Combine(obj.ToString(), this.TblViewName));
+                    _FoxApplication.DoCmd("USE \"" + System.IO.Path.Combine(obj.ToString(), this.TblViewName) + "\"");
                     //这是考生设置的数据库视图
                     int _numFields = _FoxApplication.Eval("FCOUNT('" + this.TblViewName + "')");
                     int _RECCOUNT = _FoxApplication.Eval("RECCOUNT('" + this.TblViewName + "')");
@@ -565,7 +565,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
 
                 try
                 {
-                    _FoxApplication.DoCmd("USE " + _DBFilePath);
+                    _FoxApplication.DoCmd("USE \"" + _DBFilePath + "\"");
                     _FoxApplication.DoCmd("SET DELETE ON");
                     _FoxApplication.DoCmd("SET ORDER TO 2");
                     string _tbNames = this.TblViewName;
@@ -631,7 +631,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
 
                 try
                 {
-                    _FoxApplication.DoCmd("USE " + _DBFilePath);
+                    _FoxApplication.DoCmd("USE \"" + _DBFilePath + "\"");
                     _FoxApplication.DoCmd("SET DELETE ON");
                     // Both sides are lowercased and trimmed, so view names match without regard to
                     // case or padding.
