@@ -85,6 +85,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
 
         [Theory]
         [InlineData("SummaryWay", "9")]
+        [InlineData("SummaryItem", "Sales")]
         public void SubtotalIsFoundWhereTheUsedRangePassesColumnZ(string key, string expected)
         {
             var sheet = new S.Worksheet(new S.SheetDimension { Reference = "A1:AA4" }, new S.SheetData(

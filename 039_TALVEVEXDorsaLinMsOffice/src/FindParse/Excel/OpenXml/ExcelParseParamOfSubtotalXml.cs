@@ -202,7 +202,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
             if (excelSubtotalEnu == ExcelSubtotalEnu.SummaryItem)
             {
                 scow = sA1.Substring(0, 1);
-                ecow = sA1.Substring(p + 1, 1);
+                ecow = char.IsLetter(sA1[p + 2]) ? "Z" : sA1.Substring(p + 1, 1);
                 for (int j = Math.Abs((int)Convert.ToChar(scow)); j <= Math.Abs((int)Convert.ToChar(ecow)); j++)
                 {
                     Formula3 = Convert.ToString((char)j) + ecowClo.ToString();
@@ -241,7 +241,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
             else if (excelSubtotalEnu == ExcelSubtotalEnu.CategoryField)
             {
                 scow = sA1.Substring(0, 1);
-                ecow = sA1.Substring(p + 1, 1);
+                ecow = char.IsLetter(sA1[p + 2]) ? "Z" : sA1.Substring(p + 1, 1);
                 for (int j = Math.Abs((int)Convert.ToChar(scow)); j <= Math.Abs((int)Convert.ToChar(ecow)); j++)
                 {
                     Formula3 = Convert.ToString((char)j) + ecowClo.ToString();
