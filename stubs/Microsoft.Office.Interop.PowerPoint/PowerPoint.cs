@@ -193,6 +193,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     public interface SoundEffect
     {
         dynamic Name { get; set; }
+        dynamic Type { get; set; }
     }
 
     public partial interface Table

@@ -289,8 +289,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                 {
                     MSPowerPoint.SoundEffect value = effect.EffectInformation.SoundEffect;
                     // An effect with no sound leaves KsAnswerTxt unset instead of giving an empty
-                    // name.
-                    if (value != null)
+                    // name; the sound object is always present, so its type tells.
+                    if (value != null && value.Type != MSPowerPoint.PpSoundEffectType.ppSoundNone)
                     {
                         ksA.KsAnswerTxt = value.Name;
                     }
