@@ -76,6 +76,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
                 case "ThemeNotRepeatNums": case "HasBackgroundPr": param = new PptParseParamOfBodyXml { SlideNum = 1, Find = "" }; break;
                 case "PicSize": case "MasterPicStyle": param = new PptParseParamOfShapePicExistXml { SlideNum = 1, PicFrame = 1 }; break;
                 case "SmartArthlinkClick": case "SmartArthlinkClickUri": param = new PptParseParamOfSmartArtXml { SlideNum = 1, Find = "web" }; break;
+                case "Spacing": case "SmartArtHyperlinkAddress": param = new PptParseParamOfSlideFindXml { SlideNum = 1, TextFrame = 1, Find = "Web" }; break;
             }
             param.OpvbKey = new OfficePropValueBase { PropKey = key };
             return (KsAnswerOfString)param.GetKsAnswer(file, Path.GetDirectoryName(file));
@@ -87,6 +88,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         [Theory]
         [InlineData("AnimEffectFilter", "")]
         [InlineData("PicSize", "2*3")]
+        [InlineData("Spacing", null)]
         public void FileHeldOpenByAnotherProgramIsRead(string key, string expected)
         {
             using (new FileStream(media, FileMode.Open, FileAccess.Read, FileShare.Read))

@@ -49,9 +49,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                 return ansKsResult_Fail;
             }
             KsAnswerOfString ansKsResult = new KsAnswerOfString();
-            // The package is opened editable, so the candidate file must be writable and not
-            // locked by another process, even though this method only reads from it.
-            using (PresentationDocument presDoc = PresentationDocument.Open(pptFile, true))
+            // The package is opened read-only, since this method only reads from it.
+            using (PresentationDocument presDoc = PresentationDocument.Open(pptFile, false))
             {
                 if (presDoc.PresentationPart != null && presDoc.PresentationPart.Presentation != null)
                 {
