@@ -124,6 +124,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         [Theory]
         [InlineData("SmartArthlinkClick", "")]
         [InlineData("SmartArthlinkClickUri", "http://example.com/")]
+        [InlineData("SmartArtHyperlinkAddress", "")]
         public void SmartArtWebLinkIsRead(string key, string expected)
         {
             Assert.Equal(expected, Answer(key, media).KsAnswerTxt);

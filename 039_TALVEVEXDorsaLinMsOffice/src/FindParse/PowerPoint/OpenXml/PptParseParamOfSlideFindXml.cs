@@ -271,7 +271,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                             // that carries a click hyperlink decides the answer,
                                             // which is the raw action string. When no such point
                                             // exists, the answer text stays unset.
-                                            ansKsResult.KsAnswerTxt = ele_Point.Action.Value;
+                                            ansKsResult.KsAnswerTxt = ele_Point.Action != null ? ele_Point.Action.Value : "";
                                             return ansKsResult;
                                         }
                                     }
