@@ -77,6 +77,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
                 case "PicSize": case "MasterPicStyle": param = new PptParseParamOfShapePicExistXml { SlideNum = 1, PicFrame = 1 }; break;
                 case "SmartArthlinkClick": case "SmartArthlinkClickUri": param = new PptParseParamOfSmartArtXml { SlideNum = 1, Find = "web" }; break;
                 case "Spacing": case "SmartArtHyperlinkAddress": param = new PptParseParamOfSlideFindXml { SlideNum = 1, TextFrame = 1, Find = "Web" }; break;
+                case "OutLineSolidColor": param = new PptParseParamOfSlideMasterEffectXml { Define1 = "", Define2 = "", Define3 = "" }; break;
             }
             param.OpvbKey = new OfficePropValueBase { PropKey = key };
             return (KsAnswerOfString)param.GetKsAnswer(file, Path.GetDirectoryName(file));
@@ -89,6 +90,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         [InlineData("AnimEffectFilter", "")]
         [InlineData("PicSize", "2*3")]
         [InlineData("Spacing", null)]
+        [InlineData("OutLineSolidColor", null)]
         public void FileHeldOpenByAnotherProgramIsRead(string key, string expected)
         {
             using (new FileStream(media, FileMode.Open, FileAccess.Read, FileShare.Read))

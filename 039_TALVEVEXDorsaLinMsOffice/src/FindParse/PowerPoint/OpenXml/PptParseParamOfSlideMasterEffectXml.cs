@@ -49,7 +49,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
             }
 
             DorsaLinRule.KsAnswer.KsAnswerOfString ksAnswerStr = new DorsaLinRule.KsAnswer.KsAnswerOfString();
-            using (PresentationDocument presDoc = PresentationDocument.Open(tSourcePath, true))
+            using (PresentationDocument presDoc = PresentationDocument.Open(tSourcePath, false))
             {
                 DocumentFormat.OpenXml.Packaging.PresentationPart presPart = presDoc.PresentationPart;
 
