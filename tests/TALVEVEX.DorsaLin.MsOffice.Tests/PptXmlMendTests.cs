@@ -115,6 +115,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         [Theory]
         [InlineData("HasBackgroundPr", "幻灯片总数为:0,题目要求在第1个幻灯片中查找")]
         [InlineData("MasterPicStyle", "从考生作答中未得到要求的图片信息!")]
+        [InlineData("OutLineSolidColor", "考生作答中没有幻灯片，未找到母版！")]
         public void PresentationWithoutSlidesGivesAnError(string key, string error)
         {
             Assert.Equal(error, Answer(key, empty).ErrInfo);

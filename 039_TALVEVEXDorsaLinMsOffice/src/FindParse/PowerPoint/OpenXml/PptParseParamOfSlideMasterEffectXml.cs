@@ -63,10 +63,14 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
 
                 //迭代PowerPoint内容
                 DocumentFormat.OpenXml.Presentation.Presentation pre = presPart.Presentation;
+                if (pre.SlideIdList == null || pre.SlideIdList.ChildElements.Count == 0)
+                {
+                    ksAnser.ErrInfo = "考生作答中没有幻灯片，未找到母版！";
+                    return ksAnser;
+                }
                 DocumentFormat.OpenXml.OpenXmlElementList sids = pre.SlideIdList.ChildElements;
                 // Only the first slide is used to find a master, so a deck with several masters is
-                // judged by the master behind slide 1's layout. This throws if the deck has no
-                // slides.
+                // judged by the master behind slide 1's layout.
                 string id = (sids[0] as DocumentFormat.OpenXml.Presentation.SlideId).RelationshipId;
                 DocumentFormat.OpenXml.Packaging.SlidePart slidePart = (DocumentFormat.OpenXml.Packaging.SlidePart)presPart.GetPartById(id);
                 DocumentFormat.OpenXml.Packaging.SlideMasterPart sMasterPart = slidePart.SlideLayoutPart.SlideMasterPart;
