@@ -680,10 +680,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com {
                                     oText.KsAnswerTxt = "false";
                                     oText.KsAnswerDescription = string.Format("表{0} Cell({1},{2})域是否包含{3}", TableNo, Row, Col, Find);
 
-                                    // Find is used as a regex after upper-casing and dropping
-                                    // spaces, on both sides. Regex metacharacters in Find
+                                    // Find is used as a regex matched case-insensitively after
+                                    // dropping spaces, on both sides. Regex metacharacters in Find
                                     // therefore act as pattern syntax.
-                                    Regex oReg = new Regex(Find.ToUpper().Replace(" ", "")); //关键字
+                                    Regex oReg = new Regex(Find.Replace(" ", ""), RegexOptions.IgnoreCase); //关键字
                                     int liCount = oReg.Matches(item.Code.Text.ToUpper().Replace(" ", "")).Count;
                                     // The check passes when one field alone holds at least Count
                                     // matches. Matches are not added up across fields.
@@ -1017,7 +1017,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com {
                     {
                         // Only brackets and parentheses are escaped. Other regex characters in
                         // Find, such as ".", "*" and "+", stay active as pattern syntax.
-                        Regex oReg = new Regex(Find.ToUpper().Replace("[", "\\[").Replace("]", "\\]").Replace("(", "\\(").Replace(")", "\\)")); //关键字
+                        Regex oReg = new Regex(Find.Replace("[", "\\[").Replace("]", "\\]").Replace("(", "\\(").Replace(")", "\\)"), RegexOptions.IgnoreCase); //关键字
                         //遍历所有的单元格的 Characters 即使是换行符也会在 characters 中出现!!!!
 
                         int liCount = oReg.Matches(table.Range.Text.ToUpper()).Count;
@@ -1057,7 +1057,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com {
                         // Spaces are removed from both the pattern and the text, so "A B" matches
                         // "AB". The rest of Find stays live as regex syntax, as the description
                         // text suggests.
-                        oReg = new Regex(Find.ToUpper().Replace(" ", "")); //关键字
+                        oReg = new Regex(Find.Replace(" ", ""), RegexOptions.IgnoreCase); //关键字
                         //遍历所有的单元格的 Characters 即使是换行符也会在 characters 中出现!!!!
                         liCount = oReg.Matches(table.Range.Text.ToUpper().Replace(" ", "")).Count;
 
