@@ -315,7 +315,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 string fbv = "";
                 string flv = "";
 
-                Table mtBodyTb = wdDoc.Document.Body.Descendants<Table>().ElementAt(this.TableNo-1); //指定位置的节表格
+                Table mtBodyTb = wdDoc.Document.Body.Descendants<Table>().ElementAtOrDefault(this.TableNo-1); //指定位置的节表格
+                if (mtBodyTb == null)
+                {
+                    oKsAns.ErrInfo = "未找到指定的表格";
+                    return oKsAns;
+                }
                 if (mtBodyTb.Count() > 0)
                 {
                     // Each side is read only when the table-level border element exists. A
@@ -390,7 +395,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 string fbv = "";
                 string flv = "";
 
-                Table mtBodyTb = wdDoc.Document.Body.Descendants<Table>().ElementAt(this.TableNo-1); //指定位置的节表格
+                Table mtBodyTb = wdDoc.Document.Body.Descendants<Table>().ElementAtOrDefault(this.TableNo-1); //指定位置的节表格
+                if (mtBodyTb == null)
+                {
+                    oKsAns.ErrInfo = "未找到指定的表格";
+                    return oKsAns;
+                }
                 if (mtBodyTb.Count() > 0)
                 {
                     if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<TopBorder>().FirstOrDefault() != null)
@@ -462,7 +472,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 string fhv = ""; //水平线所有颜色
                 string fzv = ""; //垂直线所有颜色
 
-                Table mtBodyTb = wdDoc.Document.Body.Descendants<Table>().ElementAt(this.TableNo - 1); //指定位置的节表格
+                Table mtBodyTb = wdDoc.Document.Body.Descendants<Table>().ElementAtOrDefault(this.TableNo - 1); //指定位置的节表格
+                if (mtBodyTb == null)
+                {
+                    oKsAns.ErrInfo = "未找到指定的表格";
+                    return oKsAns;
+                }
                 if (mtBodyTb.Count() > 0)
                 {
                     // Inside horizontal lines come from the table-level insideH border. If there
@@ -655,7 +670,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 string fhv = "";
                 string fzv = "";
 
-                Table mtBodyTb = wdDoc.Document.Body.Descendants<Table>().ElementAt(this.TableNo-1); //指定位置的节表格
+                Table mtBodyTb = wdDoc.Document.Body.Descendants<Table>().ElementAtOrDefault(this.TableNo-1); //指定位置的节表格
+                if (mtBodyTb == null)
+                {
+                    oKsAns.ErrInfo = "未找到指定的表格";
+                    return oKsAns;
+                }
                 if (mtBodyTb.Count() > 0)
                 {
                     if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<InsideHorizontalBorder>().FirstOrDefault() != null)
@@ -729,7 +749,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 string fhv = "";
                 string fzv = "";
 
-                Table mtBodyTb = wdDoc.Document.Body.Descendants<Table>().ElementAt(this.TableNo-1); //指定位置的节表格
+                Table mtBodyTb = wdDoc.Document.Body.Descendants<Table>().ElementAtOrDefault(this.TableNo-1); //指定位置的节表格
+                if (mtBodyTb == null)
+                {
+                    oKsAns.ErrInfo = "未找到指定的表格";
+                    return oKsAns;
+                }
                 if (mtBodyTb.Count() > 0)
                 {
                     if (mtBodyTb.Descendants<TableProperties>().FirstOrDefault().Descendants<InsideHorizontalBorder>().FirstOrDefault() != null)
