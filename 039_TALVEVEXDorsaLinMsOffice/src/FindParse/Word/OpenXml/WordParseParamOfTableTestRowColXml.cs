@@ -116,8 +116,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
             }//结束FindTableInnerText
             else if (ocp == WordTableTestRowColEnum.TableWidth || ocp == WordTableTestRowColEnum.TableLayout)
             {
-                // Fewer tables than TableNo gives an error answer instead of an index exception.
-                if (pptObj.Document.Body.Descendants<Table>().Count() < TableNo)
+                // Fewer tables than TableNo, or a TableNo below 1, gives an error answer instead
+                // of an index exception.
+                if (pptObj.Document.Body.Descendants<Table>().Count() < TableNo || TableNo < 1)
                 {
                     ks.ErrInfo = string.Format("不存在表{0}", TableNo);
                     return ks;
