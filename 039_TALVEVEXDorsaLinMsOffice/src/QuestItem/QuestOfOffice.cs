@@ -626,6 +626,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.QuestItem
             {
                 if (IsExistsExceptionMsg(e.Message))
                 {
+                    CloseApp();
                     if ("1".Equals(ScoringConst.GetMsOfficeKillPro()))
                     {
                         SysUtils.KillProcess("EXCEL");
@@ -655,6 +656,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.QuestItem
             {
                 if (IsExistsExceptionMsg(e.Message))
                 {
+                    CloseApp();
                     if ("1".Equals(ScoringConst.GetMsOfficeKillPro()))
                     {
                         SysUtils.KillProcess("POWERPNT");
