@@ -91,7 +91,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
             // Only one character is taken for each column letter, so columns A to Z are scanned at
             // most; the row is read from the characters after the column letters.
             scow = sA1.Substring(0, 1);
-            ecow = char.IsLetter(sA1[p + 2]) ? "Z" : sA1.Substring(p + 1, 1);
+            string lastCol = char.IsLetter(sA1[p + 2]) ? "Z" : sA1.Substring(p + 1, 1);
+            ecow = lastCol;
 
 
             int sta = Convert.ToInt32(sA1.Substring(0, p).TrimStart("ABCDEFGHIJKLMNOPQRSTUVWXYZ".ToCharArray()));
@@ -202,7 +203,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
             if (excelSubtotalEnu == ExcelSubtotalEnu.SummaryItem)
             {
                 scow = sA1.Substring(0, 1);
-                ecow = char.IsLetter(sA1[p + 2]) ? "Z" : sA1.Substring(p + 1, 1);
+                ecow = lastCol;
                 for (int j = Math.Abs((int)Convert.ToChar(scow)); j <= Math.Abs((int)Convert.ToChar(ecow)); j++)
                 {
                     Formula3 = Convert.ToString((char)j) + ecowClo.ToString();
@@ -241,7 +242,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
             else if (excelSubtotalEnu == ExcelSubtotalEnu.CategoryField)
             {
                 scow = sA1.Substring(0, 1);
-                ecow = char.IsLetter(sA1[p + 2]) ? "Z" : sA1.Substring(p + 1, 1);
+                ecow = lastCol;
                 for (int j = Math.Abs((int)Convert.ToChar(scow)); j <= Math.Abs((int)Convert.ToChar(ecow)); j++)
                 {
                     Formula3 = Convert.ToString((char)j) + ecowClo.ToString();
