@@ -163,7 +163,7 @@ namespace BackEnd.Tests
 
 
         /// <summary>
-        /// Issue 13: the start's mark command.
+        /// The start's mark command.
         /// </summary>
         [Fact]
         public void MarkPrintsTheScoreOfEachCandidate()
@@ -178,7 +178,7 @@ namespace BackEnd.Tests
         }
 
         /// <summary>
-        /// Issue 19: candidate-stats of a marked candidate (its stored answers are read with App.config's
+        /// candidate-stats of a marked candidate (its stored answers are read with App.config's
         /// DES key) prints a line per question with its score.
         /// </summary>
         [Fact]

@@ -23,7 +23,7 @@ using Xunit;
 namespace BackEnd.Tests
 {
     /// <summary>
-    /// Issue 19: generate-paper, page-view, package-item-view and build-package of the start on a
+    /// generate-paper, page-view, package-item-view and build-package of the start on a
     /// question-bank data package made by hand (paper P1: choice item I1 in section S1 on page PG1,
     /// I2 in S2 on PG2, division P1), run in a folder with the relative paths of BackEnd's App.config.
     /// </summary>

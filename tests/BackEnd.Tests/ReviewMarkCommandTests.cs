@@ -87,7 +87,7 @@ namespace BackEnd.Tests
         }
 
         /// <summary>
-        /// Issue 20: review-mark starts reviewer li's sitting of Paper1 through 029 on the SQLite stores (the
+        /// review-mark starts reviewer li's sitting of Paper1 through 029 on the SQLite stores (the
         /// package served at ReviewPaperPackageV2Url), plays the page's timeline, answers both items B and
         /// prints the paper's score.
         /// </summary>
