@@ -52,7 +52,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Adaption
         {
             Debug.Assert(applyAssessment != null);
 
-            CBT_TR_APPLY_ASSESSMENT entity_Session = new CBT_TR_APPLY_ASSESSMENT(
+            return new CBT_TR_APPLY_ASSESSMENT(
                 applyAssessment.SID,
                 applyAssessment.Owner,
                 applyAssessment.AssessmentSID,
@@ -61,8 +61,6 @@ namespace TelleRio.SubSystem.CBT.DAL.Adaption
                 applyAssessment.TimingMaxDuration.ToStandard(),
                 applyAssessment.GetTestingSID()
                 );
-
-            return entity_Session;
         }
     }
 }

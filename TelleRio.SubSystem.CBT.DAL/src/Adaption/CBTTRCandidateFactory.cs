@@ -24,10 +24,9 @@ namespace TelleRio.SubSystem.CBT.DAL.Adaption
         {
             System.Diagnostics.Debug.Assert(candidate.Testing != null);
 
-            CBT_TR_CANDIDATE entity = new CBT_TR_CANDIDATE(candidate.SID, candidate.Testing.SID, candidate.XM, candidate.TestCode, 
+            return new CBT_TR_CANDIDATE(candidate.SID, candidate.Testing.SID, candidate.XM, candidate.TestCode, 
                 candidate.IDCode, candidate.AttrVals, candidate.AttrValsArrange, candidate.AttrValsRegion, 
                 candidate.PhotoDataName, UsingState.ConvertToInteger(candidate.PhotoDataContentUsingState));
-            return entity;
         }
     }
 }

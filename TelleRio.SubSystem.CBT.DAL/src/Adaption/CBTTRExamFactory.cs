@@ -18,14 +18,13 @@ namespace TelleRio.SubSystem.CBT.DAL.Adaption
             }
             else
             {
-                TRExam trExam = new TRExam(entity_Exam.SID,
+                return new TRExam(entity_Exam.SID,
                         entity_Exam.CREATE_TIME,
                         entity_Exam.NAME,
                         entity_Exam.CODE,
                         entity_Exam.ICON_DATA_NAME,
                         entity_Exam.AUTHOR,
                         (UsingState.UsingStateValue)entity_Exam.USING_STATE);
-                return trExam;
             }
         }
 
@@ -58,14 +57,13 @@ namespace TelleRio.SubSystem.CBT.DAL.Adaption
             }
             else
             {
-                CBT_TR_EXAM entity_Exam = new CBT_TR_EXAM(exam.SID,
+                return new CBT_TR_EXAM(exam.SID,
                         exam.CreateTime,
                         exam.Name,
                         exam.Code,
                         exam.IconDataName,
                         exam.Author,
                         exam.GetUsingStateValue());
-                return entity_Exam;
             }
         }
 

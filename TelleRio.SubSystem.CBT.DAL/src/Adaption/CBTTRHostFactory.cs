@@ -28,8 +28,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Adaption
             if (testingHost == null)
                 return null;
             System.Diagnostics.Debug.Assert(testingHost.Testing != null);
-            CBT_TR_HOST entity_TRHost = new CBT_TR_HOST(testingHost.SID, testingHost.HostInfo.Name, testingHost.HostInfo.MAC, testingHost.HostInfo.IP, testingHost.Testing.SID);
-            return entity_TRHost;
+            return new CBT_TR_HOST(testingHost.SID, testingHost.HostInfo.Name, testingHost.HostInfo.MAC, testingHost.HostInfo.IP, testingHost.Testing.SID);
         }
 
     }

@@ -14,8 +14,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Adaption
     {
         private static TRSessionActionBase MakeTestingSessionActionBase(string typeFullName, string sid, DateTime createTime, TRSessionTrace sessionTrace)
         {
-            TRSessionActionBase result = TRSessionActionBase.MakeSessionAction(typeFullName, sid, createTime, sessionTrace);
-            return result;
+            return TRSessionActionBase.MakeSessionAction(typeFullName, sid, createTime, sessionTrace);
         }
 
         public static TRSessionActionBase MakeTestingSessionActionFromEntity(DAL.Entity.CBT_TR_SESSION_ACTION entity_TestingSessionAction, TRSessionTrace sessionTrace)
@@ -49,8 +48,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Adaption
         {
             // The session SID is taken from the action's session rather than stored on the trace,
             // so the action must already belong to a session.
-            DAL.Entity.CBT_TR_SESSION_ACTION result = new DAL.Entity.CBT_TR_SESSION_ACTION(testingSessionAction.SID, testingSessionAction.CreateTime, testingSessionAction.GetFamily().Code, testingSessionAction.GetParamContent(), testingSessionAction.SessionTrace.SID, testingSessionAction.GetSession().GetSID());
-            return result;
+            return new DAL.Entity.CBT_TR_SESSION_ACTION(testingSessionAction.SID, testingSessionAction.CreateTime, testingSessionAction.GetFamily().Code, testingSessionAction.GetParamContent(), testingSessionAction.SessionTrace.SID, testingSessionAction.GetSession().GetSID());
         }
     }
 }

@@ -53,7 +53,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Adaption
                 return null;
             }
 
-            CBT_TR_SESSION entity_Session = new CBT_TR_SESSION(
+            return new CBT_TR_SESSION(
                 testingSession.SID,
                 testingSession.CreateTime,
                 testingSession.CreateAccountSID,
@@ -64,8 +64,6 @@ namespace TelleRio.SubSystem.CBT.DAL.Adaption
                 testingSession.TestingSID,
                 testingSession.TestingVersion
                 );
-
-            return entity_Session;
         }
     }
 }

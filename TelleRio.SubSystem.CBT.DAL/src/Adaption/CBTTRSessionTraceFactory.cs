@@ -10,13 +10,12 @@ namespace TelleRio.SubSystem.CBT.DAL.Adaption
             CBT_TR_SESSION_TRACE entity_TestingSessionTrace,
             TRSession session)
         {
-            TRSessionTrace testingSessionTrace = new TRSessionTrace(
+            return new TRSessionTrace(
                 entity_TestingSessionTrace.SID, 
                 entity_TestingSessionTrace.CREATE_TIME,
                 session,
                 entity_TestingSessionTrace.SESSION_TOKEN,
                 entity_TestingSessionTrace.HOST);
-            return testingSessionTrace;
         }
 
         public static TRSessionTraceList MakeTestingSessionTracesFromEntities(
@@ -35,13 +34,12 @@ namespace TelleRio.SubSystem.CBT.DAL.Adaption
         public static CBT_TR_SESSION_TRACE MakeEntityFromTestingSessionTrace(
             TRSessionTrace testingSessionTrace)
         {
-            CBT_TR_SESSION_TRACE entity = new CBT_TR_SESSION_TRACE(
+            return new CBT_TR_SESSION_TRACE(
                 testingSessionTrace.SID, 
                 testingSessionTrace.CreateTime,
                 testingSessionTrace.Session.SID,
                 testingSessionTrace.SessionToken,
                 testingSessionTrace.HostSID);
-            return entity;
         }
 
     }

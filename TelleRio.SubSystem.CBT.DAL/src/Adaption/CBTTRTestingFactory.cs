@@ -76,7 +76,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Adaption
                 return null;
             }
 
-            var entity = new CBT_TR_TESTING(
+            return new CBT_TR_TESTING(
                 testing.SID
                 , testing.GetExamSID()
                 , testing.CreateTime
@@ -87,8 +87,6 @@ namespace TelleRio.SubSystem.CBT.DAL.Adaption
                 , testing.EffectiveTimeRange.Begin
                 , testing.EffectiveTimeRange.End
                 , testing.VersionSeq);
-                         
-            return entity;
         }   
 	}
 }

@@ -9,24 +9,22 @@ namespace TelleRio.SubSystem.CBT.DAL.Adaption
             CBT_TR_TESTING_VERSION entity_TestingVersion,
             TRTesting testing)
         {
-            TRTestingVersion tv = new TRTestingVersion(
+            return new TRTestingVersion(
                 entity_TestingVersion.SID,
                 entity_TestingVersion.CREATE_TIME,
                 testing,
                 entity_TestingVersion.SEQ);
-            return tv;
         }
 
         public static CBT_TR_TESTING_VERSION MakeEntityFromTestingVersion(
             TRTestingVersion testingVersion)
         {
-            CBT_TR_TESTING_VERSION e = new CBT_TR_TESTING_VERSION(
+            return new CBT_TR_TESTING_VERSION(
                 testingVersion.SID,
                 testingVersion.CreateTime,
                 testingVersion.Testing.SID,
                 testingVersion.Seq,
                 testingVersion.Content);
-            return e;
         }
 
     }

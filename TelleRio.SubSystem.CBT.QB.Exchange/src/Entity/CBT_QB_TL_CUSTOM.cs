@@ -31,7 +31,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity
         /// </summary>
         public static CBT_QB_TL_CUSTOM ReadFromDataReader(IDataReader reader)
         {
-            var cbT_QB_TL_CUSTOM = new CBT_QB_TL_CUSTOM
+            return new CBT_QB_TL_CUSTOM
             {
                 SID = SQLValue.GetString(reader["SID"])
                 , NAME = SQLValue.GetString(reader["NAME"])
@@ -40,7 +40,6 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.Entity
                 , DIV_VAL = SQLValue.GetString(reader["DIV_VAL"])
                 ,
             };
-            return cbT_QB_TL_CUSTOM;
         }
 
         public static CBT_QB_TL_CUSTOM MakeFromDataReader(IDataReader reader)

@@ -42,18 +42,16 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib
 
         private static Database GetDatabase(string connectionString, string dbProviderFactoryString)
         {
-            GenericDatabase database = new GenericDatabase(connectionString,
+            return new GenericDatabase(connectionString,
                 DbProviderFactories.GetFactory(dbProviderFactoryString));
-            return database;
         }
 
         private static Database GetSQLiteDatabase(string connectionString, string dbProviderFactoryString)
         {
             // NSQLiteDatabase gives the SQLite connections their functions (getdate) before any opens.
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(NSQLite.NSQLiteDatabase).TypeHandle);
-            GenericDatabase database = new GenericDatabase(connectionString,
+            return new GenericDatabase(connectionString,
                 System.Data.SQLite.SQLiteFactory.Instance);
-            return database;
         }
 
     }

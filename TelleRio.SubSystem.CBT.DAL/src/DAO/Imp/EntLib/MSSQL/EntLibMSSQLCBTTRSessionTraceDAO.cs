@@ -59,8 +59,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
             string query = "select * from CBT_TR_SESSION_TRACES where SESSION in (select SID from CBT_TR_SESSIONS where TESTING=@TESTING)";
             DbCommand cmd = GetSqlStringCommand(Database, query);
             Database.AddInParameter(cmd, "TESTING", DbType.String, testing);
-            IDataReader reader = Database.ExecuteReader(cmd);
-            return reader;
+            return Database.ExecuteReader(cmd);
         }
 
         /// <summary>
@@ -75,8 +74,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
             DbCommand cmd = GetSqlStringCommand(Database, query);
             Database.AddInParameter(cmd, "TESTING", DbType.String, testing);
             AddCandidateParams(cmd, candidateList);
-            IDataReader reader = Database.ExecuteReader(cmd);
-            return reader;
+            return Database.ExecuteReader(cmd);
         }
 
         /// <summary>

@@ -512,8 +512,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
                     preprocessResults[applyAssessment].Add(preprocess);
                     extractResults[applyAssessment].Add(extract);
                 }
-                KeyValuePair<Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_PREPROCESS>>, Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_EXTRACT>>> result = new KeyValuePair<Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_PREPROCESS>>, Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_EXTRACT>>>(preprocessResults, extractResults);
-                return result;
+                return new KeyValuePair<Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_PREPROCESS>>, Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_EXTRACT>>>(preprocessResults, extractResults);
             }
         }
         /// <summary>
@@ -556,8 +555,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
                     preprocessResults[applyAssessment].Add(preprocess);
                     extractResults[applyAssessment].Add(extract);
                 }
-                KeyValuePair<Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_PREPROCESS>>, Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_EXTRACT>>> result = new KeyValuePair<Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_PREPROCESS>>, Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_EXTRACT>>>(preprocessResults, extractResults);
-                return result;
+                return new KeyValuePair<Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_PREPROCESS>>, Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_EXTRACT>>>(preprocessResults, extractResults);
             }
         }
         /// <summary>
@@ -605,8 +603,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
                     preprocessResults[applyAssessment].Add(preprocess);
                     extractResults[applyAssessment].Add(extract);
                 }
-                KeyValuePair<Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_PREPROCESS>>, Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_EXTRACT>>> result = new KeyValuePair<Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_PREPROCESS>>, Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_EXTRACT>>>(preprocessResults, extractResults);
-                return result;
+                return new KeyValuePair<Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_PREPROCESS>>, Dictionary<string, List<CBT_TR_APPLY_ASSESSMENT_PAPER_EXTRACT>>>(preprocessResults, extractResults);
             }
         }
 

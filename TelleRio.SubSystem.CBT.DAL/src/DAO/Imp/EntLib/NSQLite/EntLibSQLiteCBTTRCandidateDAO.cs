@@ -411,9 +411,8 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
         public string BuildCandidateQueryByRegionProvince(string testing, string regionProvince)
         {
-            string strCmdText = "select CANDIDATE_SID from CBT_TR_CANDS where TESTING='" + EscapeSqlLiteral(testing) + "'"
+            return "select CANDIDATE_SID from CBT_TR_CANDS where TESTING='" + EscapeSqlLiteral(testing) + "'"
                 + " and ATTR_VALS_REGION='" + EscapeSqlLiteral(regionProvince) + "'";
-            return strCmdText;
         }       
 
         public string BuildCandidateQueryByRegionProvinceAndAssessments(string testing, string regionProvince, string assessmentFormatStr)

@@ -35,9 +35,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL
             string sql = "select * from " + TableName.CBT_QB_PR_PLAYS_NAME + " where " + TABLE_CBT_QB_PR_PLAYS.DIV_VAL + "=@DIV_VAL";
             DbCommand command = this.GetSqlStringCommand(m_DAOBase.Database, sql);
             m_DAOBase.Database.AddInParameter(command, TABLE_CBT_QB_PR_PLAYS.DIV_VAL, DbType.String, divVal);
-            IDataReader reader = m_DAOBase.Database.ExecuteReader(command);
-
-            return reader;
+            return m_DAOBase.Database.ExecuteReader(command);
         }
 
         /// <summary>
@@ -49,9 +47,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.DAL.DAO.Imp.EntLib.MSSQL
             string sql = "delete from " + TableName.CBT_QB_PR_PLAYS_NAME + " where " + TABLE_CBT_QB_PR_PLAYS.DIV_VAL + "=@DIV_VAL";
             DbCommand command = this.GetSqlStringCommand(m_DAOBase.Database, sql);
             m_DAOBase.Database.AddInParameter(command, TABLE_CBT_QB_PR_PLAYS.DIV_VAL, DbType.String, divVal);
-            int nAffectedRow = m_DAOBase.Database.ExecuteNonQuery(command);
-
-            return nAffectedRow;
+            return m_DAOBase.Database.ExecuteNonQuery(command);
         }
 
         /// <summary>
