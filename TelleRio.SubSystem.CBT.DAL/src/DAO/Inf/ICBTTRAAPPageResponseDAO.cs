@@ -24,6 +24,6 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Inf
         List<string> LoadFinalPageResponseSIDsByAAP(string applyAssessmentPaperSID);
         List<string> LoadFinalPageResponseSIDsByAAPAndPS(string applyAssessmentPaperSID, IEnumerable<string> pages);
         List<CBT_TR_AAP_PAGE_RESPONSE> LoadFinalPageResponsesByApplyAssessmentPaper(string applyAssessmentPaperSID);
-        float LoadTotalDurationByApplyAssessmentPaper(string applyApplyAssessmentPaperSID);
+        float LoadTotalDurationByApplyAssessmentPaper(string applyAssessmentPaperSID);
     }
 }

@@ -205,13 +205,13 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
         /// <summary>
         /// 按考试卷提取卷页旗帜及其条目对象集合。
         /// </summary>
-        /// <param name="applyApplyAssessmentPaperSID">指定的考试卷SID</param>
+        /// <param name="applyAssessmentPaperSID">指定的考试卷SID</param>
         /// <returns>卷页旗帜及其条目对象集合</returns>
-        public List<CBT_TR_AAP_PAGE_FLAG_ENTRY> LoadPageFlagEntriesByApplyAssessmentPaper(String applyApplyAssessmentPaperSID)
+        public List<CBT_TR_AAP_PAGE_FLAG_ENTRY> LoadPageFlagEntriesByApplyAssessmentPaper(String applyAssessmentPaperSID)
         {
             String queryString_Get = "select * from CBT_TR_AAP_PAGE_FLAG_ENTRIES where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER";
             DbCommand cmd_Get = GetSqlStringCommand(Database, queryString_Get);
-            Database.AddInParameter(cmd_Get, "APPLY_ASSESSMENT_PAPER", DbType.String, applyApplyAssessmentPaperSID);
+            Database.AddInParameter(cmd_Get, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
             using (IDataReader dataReader = Database.ExecuteReader(cmd_Get))
             {
                 //返回对象集合
@@ -222,14 +222,14 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
         /// <summary>
         /// 按考试卷提取考试卷页旗帜及其条目对象集合。
         /// </summary>
-        /// <param name="applyApplyAssessmentPaperSID">指定的考试卷SID</param>
+        /// <param name="applyAssessmentPaperSID">指定的考试卷SID</param>
         /// <param name="pageSID">指定的卷面SID</param>
         /// <returns>卷页旗帜及其条目对象集合</returns>
-        public List<CBT_TR_AAP_PAGE_FLAG_ENTRY> LoadPageFlagEntriesByApplyAssessmentPaperAndPage(String applyApplyAssessmentPaperSID, String pageSID)
+        public List<CBT_TR_AAP_PAGE_FLAG_ENTRY> LoadPageFlagEntriesByApplyAssessmentPaperAndPage(String applyAssessmentPaperSID, String pageSID)
         {
             String queryString_Get = "select * from CBT_TR_AAP_PAGE_FLAG_ENTRIES where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER and PAGE=@PAGE";
             DbCommand cmd_Get = GetSqlStringCommand(Database, queryString_Get);
-            Database.AddInParameter(cmd_Get, "APPLY_ASSESSMENT_PAPER", DbType.String, applyApplyAssessmentPaperSID);
+            Database.AddInParameter(cmd_Get, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
             Database.AddInParameter(cmd_Get, "PAGE", DbType.String, pageSID);
             using (IDataReader dataReader = Database.ExecuteReader(cmd_Get))
             {
@@ -241,10 +241,10 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
         /// <summary>
         /// 按考试卷提取考试卷页旗帜及其条目对象集合。
         /// </summary>
-        /// <param name="applyApplyAssessmentPaperSID">指定的考试卷SID</param>
+        /// <param name="applyAssessmentPaperSID">指定的考试卷SID</param>
         /// <param name="pageSIDs">指定的卷面SID集合</param>
         /// <returns>卷页旗帜及其条目对象集合</returns>
-        public List<CBT_TR_AAP_PAGE_FLAG_ENTRY> LoadPageFlagEntriesByApplyAssessmentPaperAndPages(String applyApplyAssessmentPaperSID, IEnumerable<String> pageSIDs)
+        public List<CBT_TR_AAP_PAGE_FLAG_ENTRY> LoadPageFlagEntriesByApplyAssessmentPaperAndPages(String applyAssessmentPaperSID, IEnumerable<String> pageSIDs)
         {
             //是否需要
             if (pageSIDs.Count() == 0) return new List<CBT_TR_AAP_PAGE_FLAG_ENTRY>();
@@ -252,7 +252,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
             String queryString_Get = "select * from CBT_TR_AAP_PAGE_FLAG_ENTRIES where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER and PAGE in ("
                 + SQLHelper.FormatParamsToString(pageSIDs) + ")";
             DbCommand cmd_Get = GetSqlStringCommand(Database, queryString_Get);
-            Database.AddInParameter(cmd_Get, "APPLY_ASSESSMENT_PAPER", DbType.String, applyApplyAssessmentPaperSID);
+            Database.AddInParameter(cmd_Get, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
             using (IDataReader dataReader = Database.ExecuteReader(cmd_Get))
             {
                 //返回对象集合

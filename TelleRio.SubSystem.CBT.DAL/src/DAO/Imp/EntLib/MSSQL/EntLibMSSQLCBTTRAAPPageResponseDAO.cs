@@ -129,11 +129,11 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
             return Database.ExecuteNonQuery(dbCommand);
         }
 
-        public List<CBT_TR_AAP_PAGE_RESPONSE> LoadPageResponsesByApplyAssessmentPaper(string applyApplyAssessmentPaperSID)
+        public List<CBT_TR_AAP_PAGE_RESPONSE> LoadPageResponsesByApplyAssessmentPaper(string applyAssessmentPaperSID)
         {
             string sSql = "select * from CBT_TR_AAP_PAGE_RESPONSES where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER";
             DbCommand dbCommand = GetSqlStringCommand(Database, sSql);
-            Database.AddInParameter(dbCommand, "APPLY_ASSESSMENT_PAPER", DbType.String, applyApplyAssessmentPaperSID);
+            Database.AddInParameter(dbCommand, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
 
             // The reader is disposed once the entities have been built, so the list returned holds
             // no open connection.
@@ -165,7 +165,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
         }
 
         public CBT_TR_AAP_PAGE_RESPONSE LoadPageResponseWithMaxSubmitTimeByApplyAssessmentPaper(
-            string applyApplyAssessmentPaperSID, string pageSID)
+            string applyAssessmentPaperSID, string pageSID)
         {
             // The outer select keeps every row whose SUBMIT_TIME appears in the subquery result.
             // MakeFromDataReader builds the returned entity from this reader.
@@ -173,7 +173,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
                 (select MAX(SUBMIT_TIME) from CBT_TR_AAP_PAGE_RESPONSES where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER and PAGE=@PAGE)";
 
             DbCommand dbCommand = GetSqlStringCommand(Database, sSql);
-            Database.AddInParameter(dbCommand, "APPLY_ASSESSMENT_PAPER", DbType.String, applyApplyAssessmentPaperSID);
+            Database.AddInParameter(dbCommand, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
             Database.AddInParameter(dbCommand, "PAGE", DbType.String, pageSID);
 
             using (IDataReader dataReader = Database.ExecuteReader(dbCommand))
@@ -183,7 +183,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
         }
 
         public CBT_TR_AAP_PAGE_RESPONSE LoadFinalPageResponseByApplyAssessmentPaper(
-            string applyApplyAssessmentPaperSID, string pageSID)
+            string applyAssessmentPaperSID, string pageSID)
         {
             // The scalar subquery must yield at most one row, so CBT_TR_AAP_PAGES should hold one
             // row per paper and page. If it holds more, SQL Server raises an error when the query
@@ -192,7 +192,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
                 (select PAGE_RESPONSE_FINAL from CBT_TR_AAP_PAGES where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER and PAGE=@PAGE)";
 
             DbCommand dbCommand = GetSqlStringCommand(Database, sSql);
-            Database.AddInParameter(dbCommand, "APPLY_ASSESSMENT_PAPER", DbType.String, applyApplyAssessmentPaperSID);
+            Database.AddInParameter(dbCommand, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
             Database.AddInParameter(dbCommand, "PAGE", DbType.String, pageSID);
 
             using (IDataReader dataReader = Database.ExecuteReader(dbCommand))
@@ -388,11 +388,11 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
         /// SUM returns NULL when the paper has no responses. The scalar is passed to
         /// SQLValue.GetSingle to turn it into a float.
         /// </summary>
-        public float LoadTotalDurationByApplyAssessmentPaper(string applyApplyAssessmentPaperSID)
+        public float LoadTotalDurationByApplyAssessmentPaper(string applyAssessmentPaperSID)
         {
             string sSql = "select SUM(DURATION) from CBT_TR_AAP_PAGE_RESPONSES where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER";
             DbCommand dbCommand = GetSqlStringCommand(Database, sSql);
-            Database.AddInParameter(dbCommand, "APPLY_ASSESSMENT_PAPER", DbType.String, applyApplyAssessmentPaperSID);
+            Database.AddInParameter(dbCommand, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
 
             object o = Database.ExecuteScalar(dbCommand);
             return SQLValue.GetSingle(o);

@@ -183,12 +183,12 @@ candidateQuery);
             return this.Database.ExecuteNonQuery(cmd);
         }
 
-        public List<CBT_TR_AAP_TIMING_BUNDLE> LoadTimingBundlesByApplyAssessmentPaper(String applyApplyAssessmentPaperSID)
+        public List<CBT_TR_AAP_TIMING_BUNDLE> LoadTimingBundlesByApplyAssessmentPaper(String applyAssessmentPaperSID)
         {
             String commandText = "select * from CBT_TR_AAP_TIMING_BUNDLES where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER order by SEQ";
 
             DbCommand cmd = this.GetSqlStringCommand(this.Database, commandText);
-            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_APPLY_ASSESSMENT_PAPER, DbType.String, applyApplyAssessmentPaperSID);
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_APPLY_ASSESSMENT_PAPER, DbType.String, applyAssessmentPaperSID);
 
             using (IDataReader dataReader = this.Database.ExecuteReader(cmd))
             {
@@ -209,12 +209,12 @@ candidateQuery);
             return this.Database.ExecuteNonQuery(cmd);
         }
 
-        public CBT_TR_AAP_TIMING_BUNDLE_PROGRESS LoadTimingBundleProgressByApplyAssessmentPaperAndTimingBundleSID(String applyApplyAssessmentPaperSID, String timingBundleSID)
+        public CBT_TR_AAP_TIMING_BUNDLE_PROGRESS LoadTimingBundleProgressByApplyAssessmentPaperAndTimingBundleSID(String applyAssessmentPaperSID, String timingBundleSID)
         {
             String commandText = "select APPLY_ASSESSMENT_PAPER,SID,BEGIN_TIME,END_TIME from CBT_TR_AAP_TIMING_BUNDLES where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER and SID=@SID";
 
             DbCommand cmd = this.GetSqlStringCommand(this.Database, commandText);
-            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_APPLY_ASSESSMENT_PAPER, DbType.String, applyApplyAssessmentPaperSID);
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_APPLY_ASSESSMENT_PAPER, DbType.String, applyAssessmentPaperSID);
             this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_SID, DbType.String, timingBundleSID);
 
             using (IDataReader dataReader = this.Database.ExecuteReader(cmd))
@@ -223,12 +223,12 @@ candidateQuery);
             }
         }
 
-        public List<CBT_TR_AAP_TIMING_BUNDLE_PROGRESS> LoadTimingBundleProgressByApplyAssessmentPaper(String applyApplyAssessmentPaperSID)
+        public List<CBT_TR_AAP_TIMING_BUNDLE_PROGRESS> LoadTimingBundleProgressByApplyAssessmentPaper(String applyAssessmentPaperSID)
         {
             String commandText = "select APPLY_ASSESSMENT_PAPER,SID,BEGIN_TIME,END_TIME from CBT_TR_AAP_TIMING_BUNDLES where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER";
 
             DbCommand cmd = this.GetSqlStringCommand(this.Database, commandText);
-            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_APPLY_ASSESSMENT_PAPER, DbType.String, applyApplyAssessmentPaperSID);
+            this.Database.AddInParameter(cmd, TABLE_CBT_TR_AAP_TIMING_BUNDLES.FIELD_NAME_APPLY_ASSESSMENT_PAPER, DbType.String, applyAssessmentPaperSID);
 
             using (IDataReader dataReader = this.Database.ExecuteReader(cmd))
             {

@@ -135,26 +135,26 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
             });
         }
 
-        public List<CBT_TR_AAP_PAGE_FLAG_ENTRY> LoadPageFlagEntriesByApplyAssessmentPaper(string applyApplyAssessmentPaperSID)
+        public List<CBT_TR_AAP_PAGE_FLAG_ENTRY> LoadPageFlagEntriesByApplyAssessmentPaper(string applyAssessmentPaperSID)
         {
             string sql = @"select * from CBT_TR_AAP_PAGE_FLAG_ENTRS where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER";
 
             using (IDataReader dataReader = ExecuteReaderBySql(sql, delegate(DbCommand command)
                 {
-                    Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyApplyAssessmentPaperSID);
+                    Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
                 }))
             {
                 return CBT_TR_AAP_PAGE_FLAG_ENTRY.MakeAllFromDataReader(dataReader);
             }
         }
 
-        public List<CBT_TR_AAP_PAGE_FLAG_ENTRY> LoadPageFlagEntriesByApplyAssessmentPaperAndPage(string applyApplyAssessmentPaperSID, string pageSID)
+        public List<CBT_TR_AAP_PAGE_FLAG_ENTRY> LoadPageFlagEntriesByApplyAssessmentPaperAndPage(string applyAssessmentPaperSID, string pageSID)
         {
             string sql = @"select * from CBT_TR_AAP_PAGE_FLAG_ENTRS where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER and PAGE=@PAGE";
 
             using (IDataReader dataReader = ExecuteReaderBySql(sql, delegate(DbCommand command)
                 {
-                    Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyApplyAssessmentPaperSID);
+                    Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
                     Database.AddInParameter(command, "PAGE", DbType.String, pageSID);
                 }))
             {
@@ -162,7 +162,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
             }
         }
 
-        public List<CBT_TR_AAP_PAGE_FLAG_ENTRY> LoadPageFlagEntriesByApplyAssessmentPaperAndPages(string applyApplyAssessmentPaperSID, IEnumerable<string> pageSIDs)
+        public List<CBT_TR_AAP_PAGE_FLAG_ENTRY> LoadPageFlagEntriesByApplyAssessmentPaperAndPages(string applyAssessmentPaperSID, IEnumerable<string> pageSIDs)
         {
             if (pageSIDs.Count() == 0) return new List<CBT_TR_AAP_PAGE_FLAG_ENTRY>();
 
@@ -170,7 +170,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
             using (IDataReader dataReader = ExecuteReaderBySql(sql, delegate(DbCommand command)
                     {
-                        Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyApplyAssessmentPaperSID);
+                        Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
                     }))
             {
                 return CBT_TR_AAP_PAGE_FLAG_ENTRY.MakeAllFromDataReader(dataReader);

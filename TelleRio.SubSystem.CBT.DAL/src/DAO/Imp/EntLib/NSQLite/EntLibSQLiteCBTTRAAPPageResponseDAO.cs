@@ -128,13 +128,13 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
             });
         }
 
-        public List<CBT_TR_AAP_PAGE_RESPONSE> LoadPageResponsesByApplyAssessmentPaper(string applyApplyAssessmentPaperSID)
+        public List<CBT_TR_AAP_PAGE_RESPONSE> LoadPageResponsesByApplyAssessmentPaper(string applyAssessmentPaperSID)
         {
             string sql = "select * " +
                 "from CBT_TR_AAP_PAGE_RESPS where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER";
             using (IDataReader reader = ExecuteReaderBySql(sql, command =>
             {
-                Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyApplyAssessmentPaperSID);
+                Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
             }))
             {
                 return CBT_TR_AAP_PAGE_RESPONSE.MakeAllFromDataReader(reader);
@@ -160,12 +160,12 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
             }
         }
 
-        public CBT_TR_AAP_PAGE_RESPONSE LoadPageResponseWithMaxSubmitTimeByApplyAssessmentPaper(string applyApplyAssessmentPaperSID,string pageSID)
+        public CBT_TR_AAP_PAGE_RESPONSE LoadPageResponseWithMaxSubmitTimeByApplyAssessmentPaper(string applyAssessmentPaperSID,string pageSID)
         {
             string sql = "select * from CBT_TR_AAP_PAGE_RESPS where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER and PAGE=@PAGE and SUBMIT_TIME in (select MAX(SUBMIT_TIME) from CBT_TR_AAP_PAGE_RESPS where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER and PAGE=@PAGE)";
             using (IDataReader reader = ExecuteReaderBySql(sql, command =>
             {
-                Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyApplyAssessmentPaperSID);
+                Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
                 Database.AddInParameter(command, "PAGE", DbType.String, pageSID);
 
             }))
@@ -174,12 +174,12 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
             }
         }
 
-        public CBT_TR_AAP_PAGE_RESPONSE LoadFinalPageResponseByApplyAssessmentPaper(string applyApplyAssessmentPaperSID, string pageSID)
+        public CBT_TR_AAP_PAGE_RESPONSE LoadFinalPageResponseByApplyAssessmentPaper(string applyAssessmentPaperSID, string pageSID)
         {
             string sql = "select * from CBT_TR_AAP_PAGE_RESPS where sid = (select PAGE_RESPONSE_FINAL from CBT_TR_AAP_PAGES where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER and PAGE=@PAGE)";
             using (IDataReader reader = ExecuteReaderBySql(sql, command =>
             {
-                Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyApplyAssessmentPaperSID);
+                Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
                 Database.AddInParameter(command, "PAGE", DbType.String, pageSID);
 
             }))
@@ -346,12 +346,12 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
             }
         }
 
-        public float LoadTotalDurationByApplyAssessmentPaper(string applyApplyAssessmentPaperSID)
+        public float LoadTotalDurationByApplyAssessmentPaper(string applyAssessmentPaperSID)
         {
             string sql = "select SUM(DURATION) from CBT_TR_AAP_PAGE_RESPS where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER";
             object obj=ExecuteScalarBySql(sql, command =>
             {
-                Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyApplyAssessmentPaperSID);
+                Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
             });
             return SQLValue.GetSingle(obj);
         }

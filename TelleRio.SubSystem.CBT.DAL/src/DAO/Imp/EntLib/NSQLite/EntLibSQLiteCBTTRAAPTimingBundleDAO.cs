@@ -129,7 +129,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
             });
         }
 
-        public List<Entity.CBT_TR_AAP_TIMING_BUNDLE> LoadTimingBundlesByApplyAssessmentPaper(string applyApplyAssessmentPaperSID)
+        public List<Entity.CBT_TR_AAP_TIMING_BUNDLE> LoadTimingBundlesByApplyAssessmentPaper(string applyAssessmentPaperSID)
         {
             // Ordered by SEQ so the caller gets segments in their defined order rather than
             // storage order.
@@ -137,7 +137,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
             using(IDataReader dataReader=ExecuteReaderBySql(sql,command=>
             {
-                Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyApplyAssessmentPaperSID);
+                Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
             }))
             {
                 return Entity.CBT_TR_AAP_TIMING_BUNDLE.MakeAllFromDataReader(dataReader);
@@ -160,7 +160,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
             });
         }
 
-        public Entity.CBT_TR_AAP_TIMING_BUNDLE_PROGRESS LoadTimingBundleProgressByApplyAssessmentPaperAndTimingBundleSID(string applyApplyAssessmentPaperSID, string timingBundleSID)
+        public Entity.CBT_TR_AAP_TIMING_BUNDLE_PROGRESS LoadTimingBundleProgressByApplyAssessmentPaperAndTimingBundleSID(string applyAssessmentPaperSID, string timingBundleSID)
         {
             // Reads only the progress columns, so the result maps to the progress entity rather
             // than the full bundle.
@@ -172,7 +172,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
             // finished object and no open reader.
             using (IDataReader dataReader = ExecuteReaderBySql(sql, command =>
             {
-                Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyApplyAssessmentPaperSID);
+                Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
                 Database.AddInParameter(command, "SID", DbType.String, timingBundleSID);
             }))
             {
@@ -180,7 +180,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
             }
         }
 
-        public List<Entity.CBT_TR_AAP_TIMING_BUNDLE_PROGRESS> LoadTimingBundleProgressByApplyAssessmentPaper(string applyApplyAssessmentPaperSID)
+        public List<Entity.CBT_TR_AAP_TIMING_BUNDLE_PROGRESS> LoadTimingBundleProgressByApplyAssessmentPaper(string applyAssessmentPaperSID)
         {
             string sql = "select APPLY_ASSESSMENT_PAPER,SID,BEGIN_TIME,END_TIME" +
                          " from " + Entity.CBT_TR_AAP_TIMING_BUNDLE.TABLE_NAME +
@@ -188,7 +188,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
 
             using (IDataReader dataReader = ExecuteReaderBySql(sql, command =>
             {
-                Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyApplyAssessmentPaperSID);
+                Database.AddInParameter(command, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
             }))
             {
                 // Unlike the bundle load, this has no order by, so the list comes back in whatever
