@@ -68,14 +68,14 @@ namespace TelleRio.SubSystem.CBT.DAL.Entity
         /// </summary>
         public static List<CBT_TR_EXAM> MakeAllFromDataReader(IDataReader reader)
         {
-            List<CBT_TR_EXAM> attemptListTemp = new List<CBT_TR_EXAM>();
+            List<CBT_TR_EXAM> examList = new List<CBT_TR_EXAM>();
 
             while (reader.Read())
             {
-                attemptListTemp.Add(CBT_TR_EXAM.ReadFromDataReader(reader));
+                examList.Add(CBT_TR_EXAM.ReadFromDataReader(reader));
             }
 
-            return attemptListTemp;
+            return examList;
         }
 
         /// <summary>

@@ -115,12 +115,12 @@ where t.sid=(select sid from CBT_TR_SESSIONS t1 where CREATE_ACCOUNT=(select can
           // Each SID is quoted with its single quotes doubled. For example, ["a", "O'N"] becomes
           // ('a','O''N'). A null entry becomes ''. An empty list becomes (null), since "()" is not
           // valid in an IN clause; it matches no row.
-          var temp=  "(" + (candidateSidList.Count == 0 ? "null" : string.Join(",", (from x in candidateSidList select "'" + (x == null ? null : x.Replace("'", "''")) + "'"))) + ")";
+          var candidateSidListString=  "(" + (candidateSidList.Count == 0 ? "null" : string.Join(",", (from x in candidateSidList select "'" + (x == null ? null : x.Replace("'", "''")) + "'"))) + ")";
           string sql =
               string.Format(@" select t.create_account as candidate_sid,v.* from VIEW_CBT_TR_APPLY_ASSESSMENTS_FINAL v 
 inner join CBT_TR_SESSIONS t 
 on v.owner=t.sid 
-where t.sid in(select sid from CBT_TR_SESSIONS t1 where CREATE_ACCOUNT in(select candidate_sid from CBT_TR_CANDIDATES where  candidate_sid in {0}) and create_time=(select max (create_time) from CBT_TR_SESSIONS where CREATE_ACCOUNT=t1.CREATE_ACCOUNT))",temp);
+where t.sid in(select sid from CBT_TR_SESSIONS t1 where CREATE_ACCOUNT in(select candidate_sid from CBT_TR_CANDIDATES where  candidate_sid in {0}) and create_time=(select max (create_time) from CBT_TR_SESSIONS where CREATE_ACCOUNT=t1.CREATE_ACCOUNT))",candidateSidListString);
             // No parameters are added because the SIDs are already written into the SQL text.
             DbCommand sqlCommand = GetSqlStringCommand(Database, sql);
   

@@ -295,12 +295,12 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
                 {
                     // Each row is read with the reader already positioned by Read(), unlike the
                     // MakeAll calls elsewhere, which are handed an unread reader.
-                    CBT_TR_PAPER tempkind = CBT_TR_PAPER.ReadFromDataReaderWithoutDataContent(reader);
+                    CBT_TR_PAPER paper = CBT_TR_PAPER.ReadFromDataReaderWithoutDataContent(reader);
                     // Keyed by PAPER_SID, and Add throws on a repeated key. Rows are filtered to
                     // one TESTING, so a throw here means the table holds two rows with the same
                     // PAPER_SID inside that testing instance. Duplicate identifiers passed in by
                     // the caller only repeat a placeholder value and do not duplicate rows.
-                    result.Add(tempkind.PAPER_SID, tempkind);
+                    result.Add(paper.PAPER_SID, paper);
                 }
             }
             return result;
