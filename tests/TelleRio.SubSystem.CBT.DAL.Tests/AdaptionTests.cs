@@ -12,7 +12,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
 {
     public class AdaptionTests
     {
-        // Job 14: a paper's timing bundles stored through the DAO and turned back into bundles,
+        // A paper's timing bundles stored through the DAO and turned back into bundles,
         // page references (by SID and by sequence) and accumulative references included.
         [Fact]
         public void TimingBundlesRoundTripThroughTheStore()

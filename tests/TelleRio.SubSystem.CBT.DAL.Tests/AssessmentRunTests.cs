@@ -12,7 +12,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
 {
     public class AssessmentRunTests
     {
-        // Job 3: an assessment, its paper link (using count raised) and the paper blob with and
+        // An assessment, its paper link (using count raised) and the paper blob with and
         // without its data.
         [Fact]
         public void AssessmentPaperLinkAndPaperBlobAreKept()
@@ -40,7 +40,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
-        // Job 4: a candidate with a photo, read through the candidate reader and found by test code.
+        // A candidate with a photo, read through the candidate reader and found by test code.
         [Fact]
         public void CandidateIsKeptAndReadThroughTheCandidateReader()
         {
@@ -63,7 +63,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
-        // Jobs 6-8: a candidate's run through an assessment: apply assessment, paper, timing
+        // A candidate's run through an assessment: apply assessment, paper, timing
         // bundles, pages and flags, page responses with DES-encrypted answers, and the final
         // progress read back.
         [Fact]
@@ -122,7 +122,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
-        // Job 4: a testing's candidate-assessment links are read by assessment.
+        // A testing's candidate-assessment links are read by assessment.
         [Fact]
         public void CandidateAssessmentsAreReadByAssessment()
         {
@@ -135,7 +135,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
-        // Job 7: final page responses are read for the asked pages only.
+        // Final page responses are read for the asked pages only.
         [Fact]
         public void FinalPageResponsesAreReadForTheAskedPagesOnly()
         {
@@ -152,7 +152,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
-        // Job 8: the progress read back carries the end time that the progress update stored.
+        // The progress read back carries the end time that the progress update stored.
         [Fact]
         public void ProgressCarriesTheStoredEndTime()
         {
@@ -169,7 +169,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
-        // Job 8: a candidate who took two assessments in one session still has final progress.
+        // A candidate who took two assessments in one session still has final progress.
         [Fact]
         public void FinalProgressIsReadForACandidateWithTwoAssessments()
         {

@@ -20,7 +20,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
                 EFFECTIVE_BEGIN_TIME = new DateTime(2026, 1, 1), EFFECTIVE_END_TIME = new DateTime(2026, 12, 31), VERSION_SEQ = 1 };
         }
 
-        // Job 2: exam master data inserted, loaded, updated and deleted.
+        // Exam master data inserted, loaded, updated and deleted.
         [Fact]
         public void ExamIsInsertedLoadedUpdatedAndDeleted()
         {
@@ -37,7 +37,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
-        // Job 2: testings, settings and key/values.
+        // Testings, settings and key/values.
         [Fact]
         public void TestingSettingAndKeyValueAreKept()
         {
@@ -62,7 +62,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
-        // Job 2: a testing's version rows keep their sequence and text content.
+        // A testing's version rows keep their sequence and text content.
         [Fact]
         public void TestingVersionKeepsItsSequenceAndContent()
         {
@@ -76,7 +76,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
-        // Job 4: hosts found by MAC and IP within their testing only.
+        // Hosts found by MAC and IP within their testing only.
         [Fact]
         public void HostsAreFoundByMacAndIpWithinTheirTesting()
         {
@@ -92,7 +92,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
-        // Job 5: a session's state, token and login are recorded.
+        // A session's state, token and login are recorded.
         [Fact]
         public void SessionStateTokenAndLoginAreRecorded()
         {
@@ -113,7 +113,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
-        // Job 9: a testing's records move from one package to another through Export/Import.
+        // A testing's records move from one package to another through Export/Import.
         [Fact]
         public void TestingIsExportedAndImported()
         {
@@ -139,7 +139,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
-        // Job 9: entity lists are imported as a batch through the object-list reader.
+        // Entity lists are imported as a batch through the object-list reader.
         [Fact]
         public void EntityListIsImportedAsBatch()
         {
@@ -162,7 +162,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             Assert.Equal(expected, SQLHelper.FormatParamsToString(values));
         }
 
-        // Job 10: caller SQL with typed parameters, as reader, scalar, DataSet and count.
+        // Caller SQL with typed parameters, as reader, scalar, DataSet and count.
         [Fact]
         public void CallerSqlRunsWithParameters()
         {
@@ -184,7 +184,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
-        // Job 12: DAO statements inside an ambient transaction share one connection and roll back
+        // DAO statements inside an ambient transaction share one connection and roll back
         // together; an explicit Begin/Rollback on a DAO ends its own transaction.
         [Fact]
         public void AmbientTransactionRollsBackEveryStatement()
@@ -210,7 +210,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
-        // Job 12: inside an ambient transaction a DAO holds no transaction of its own, so ending or
+        // Inside an ambient transaction a DAO holds no transaction of its own, so ending or
         // disposing it there leaves the ambient work to the scope.
         [Fact]
         public void DaoEndedInsideAnAmbientTransactionLeavesItToTheScope()
@@ -229,7 +229,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
-        // Job 13: a package file is created from the template and its password changed; it then
+        // A package file is created from the template and its password changed; it then
         // opens only with the password.
         [Fact]
         public void PackagePasswordIsChanged()
@@ -245,7 +245,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
-        // Job 1: the SQL Server family is made from a connection string; with no server a DAO's
+        // The SQL Server family is made from a connection string; with no server a DAO's
         // connection check fails without throwing.
         [Fact]
         public void SqlServerFamilyReportsAnUnreachableServer()

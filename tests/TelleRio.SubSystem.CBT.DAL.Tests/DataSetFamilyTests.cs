@@ -44,7 +44,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             return table.CreateDataReader();
         }
 
-        // Job 15: rows imported into the DataSet store, exported and deleted by string fields.
+        // Rows imported into the DataSet store, exported and deleted by string fields.
         [Fact]
         public void DataSetStoreImportsExportsAndDeletesByStringField()
         {
@@ -69,7 +69,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             Assert.Equal(1, dao.CountByTesting("T2"));
         }
 
-        // Job 15: a value holding braces, such as a braced GUID, is matched as it is.
+        // A value holding braces, such as a braced GUID, is matched as it is.
         [Fact]
         public void ExportMatchesAValueHoldingBraces()
         {
@@ -90,7 +90,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             Assert.Throws<KeyNotFoundException>(() => dao.CountByTesting("T1"));
         }
 
-        // Job 21: dBase connection strings for the Jet and ODBC drivers.
+        // dBase connection strings for the Jet and ODBC drivers.
         [Fact]
         public void DbaseConnectionStringsNameTheFileOrItsFolder()
         {

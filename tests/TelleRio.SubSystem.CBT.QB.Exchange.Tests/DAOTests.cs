@@ -9,7 +9,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Tests
 {
     public class DAOTests
     {
-        // Job 19: the loads group rows by their keys, in the SQLite and the DataSet family alike.
+        // The loads group rows by their keys, in the SQLite and the DataSet family alike.
         [Theory]
         [InlineData(false)]
         [InlineData(true)]

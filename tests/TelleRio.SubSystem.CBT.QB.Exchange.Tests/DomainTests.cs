@@ -7,7 +7,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Tests
 {
     public class DomainTests
     {
-        // Job 20: a paper template cloned with new SIDs; page-private timing lines, play resources
+        // A paper template cloned with new SIDs; page-private timing lines, play resources
         // and the lead's image link follow the cloned page, timing line and image.
         [Fact]
         public void TemplateCloneRemapsSIDsAndImageLinks()
@@ -34,7 +34,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Tests
             Assert.Contains("res/" + cloneImage.Name, clone.Leads.Single().Body);
         }
 
-        // Job 20: an image whose name ends another image's name ("a.png", "xa.png") links each
+        // An image whose name ends another image's name ("a.png", "xa.png") links each
         // img to its own cloned image.
         [Fact]
         public void TemplateCloneKeepsEachImageLinkOnItsOwnImage()
@@ -53,7 +53,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Tests
             Assert.Equal(names, links);
         }
 
-        // Job 20: the paper setting survives its XML form.
+        // The paper setting survives its XML form.
         [Fact]
         public void PaperSettingRoundTripsThroughXml()
         {

@@ -14,7 +14,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Tests
     {
         private readonly CBTQBDataPackageExchangeService service = new CBTQBDataPackageExchangeService();
 
-        // Jobs 16-18: one paper's division copied between two SQLite packages in a transaction,
+        // One paper's division copied between two SQLite packages in a transaction,
         // every one of the 31 tables, then deleted again.
         [Fact]
         public void PaperCopiedBetweenSQLiteStoresAndDeleted()
@@ -34,7 +34,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Tests
             }
         }
 
-        // Jobs 15 and 17: a package file imported into a DataSet store, and from there into a new
+        // A package file imported into a DataSet store, and from there into a new
         // package.
         [Fact]
         public void PackageFileCopiedThroughDataSetStore()
@@ -53,7 +53,7 @@ namespace TelleRio.SubSystem.CBT.QB.Exchange.Tests
             }
         }
 
-        // Job 17 by item SIDs: only the chosen item and what hangs below it are copied.
+        // Copying by item SIDs: only the chosen item and what hangs below it are copied.
         [Fact]
         public void CopyByItemSIDsTakesOnlyThoseItems()
         {
