@@ -95,8 +95,7 @@ namespace TelleRio.Biz.DataField
 
         public static Province MakeWithCode(string code)
         {
-            Province province = new Province(code);
-            return province;
+            return new Province(code);
         }
 
         public bool EqualsCode(string provinceCode)

@@ -25,8 +25,7 @@ namespace TelleRio.Support.Functions
             // assembly Lib loaded from C:\app, the result is C:\app\Lib.dll.config.
             var uri = new Uri(Path.GetDirectoryName(new Uri(callerAssembly.CodeBase).LocalPath));
             // The base name comes from the assembly's simple name, not from its file name.
-            var configPath = Path.Combine(uri.LocalPath, callerAssembly.GetName().Name + ".dll.config");
-            return configPath;
+            return Path.Combine(uri.LocalPath, callerAssembly.GetName().Name + ".dll.config");
         }
 
         public static string DllFilePath(Assembly caller)

@@ -44,8 +44,7 @@ namespace TelleRio.Support.Functions
             var asm = Assembly.Load(assemblyName);
             // Image.FromStream needs its stream open for the image's lifetime, so the stream is
             // not disposed here.
-            var img = Image.FromStream(LoadEmbeddedResourceToStream(asm, embeddedResourcePath));
-            return img;
+            return Image.FromStream(LoadEmbeddedResourceToStream(asm, embeddedResourcePath));
         }
         public static System.IO.Stream GetStreamEmbeddedResource(String assemblyName, String embeddedResourcePath)
         {

@@ -162,14 +162,12 @@ namespace TelleRio.Support.Functions
         {
             // For service Spooler the arguments become /c net start "Spooler"; on failure the
             // result holds the nonzero exit code and net's stderr text.
-            var res = Execute("cmd.exe", "/c net start \"" + StripQuotedArgument(service) + "\"");
-            return res;
+            return Execute("cmd.exe", "/c net start \"" + StripQuotedArgument(service) + "\"");
         }
 
         public static ProcessReturns StopService(string service)
         {
-            var res = Execute("cmd.exe", "/c net stop \"" + StripQuotedArgument(service) + "\"");
-            return res;
+            return Execute("cmd.exe", "/c net stop \"" + StripQuotedArgument(service) + "\"");
         }
 
         public static ProcessReturns RestartService(string service)
@@ -185,16 +183,14 @@ namespace TelleRio.Support.Functions
 
         public static ProcessReturns RemoveService(string service)
         {
-            var res = Execute("cmd.exe", "/c sc delete \"" + StripQuotedArgument(service) + "\"");
-            return res;
+            return Execute("cmd.exe", "/c sc delete \"" + StripQuotedArgument(service) + "\"");
         }
 
         public static ProcessReturns CheckService(string service)
         {
             // The service state is only in the Info text printed by sc query; Success reflects the
             // exit code alone.
-            var res = Execute("cmd.exe", "/c sc query \"" + StripQuotedArgument(service) + "\"");
-            return res;
+            return Execute("cmd.exe", "/c sc query \"" + StripQuotedArgument(service) + "\"");
         }
 
         public static string KillProcess(string processName)

@@ -170,8 +170,7 @@ namespace TelleRio.Support.Functions
             {
                 SaveStreamFromObj(obj, ms);
 
-                T tmp = LoadObjFromStream<T>(ms);
-                return tmp;
+                return LoadObjFromStream<T>(ms);
             }
         }
 

@@ -27,8 +27,7 @@ namespace TelleRio.Biz.Model.Assessment
 		#region 静态方法
 		public static AssessmentPaperRelationshipManifest LoadFromString(string s)
 		{
-			AssessmentPaperRelationshipManifest manifest = SerializerHelper.LoadObjFromXML<AssessmentPaperRelationshipManifest>(s);
-			return manifest;
+			return SerializerHelper.LoadObjFromXML<AssessmentPaperRelationshipManifest>(s);
 		}
 		public static string SaveToString(AssessmentPaperRelationshipManifest obj)
 		{
@@ -36,8 +35,7 @@ namespace TelleRio.Biz.Model.Assessment
 		}
 		public static AssessmentPaperRelationshipManifest LoadFromFile(string filePath)
 		{
-			AssessmentPaperRelationshipManifest manifest = SerializerHelper.LoadObjFromXMLFile<AssessmentPaperRelationshipManifest>(filePath);
-			return manifest;
+			return SerializerHelper.LoadObjFromXMLFile<AssessmentPaperRelationshipManifest>(filePath);
 		}
 		public static void SaveToFile(string filePath, AssessmentPaperRelationshipManifest obj)
 		{

@@ -13,8 +13,7 @@ namespace TelleRio.Support.Functions.Coding
             {
                 byte[] encbuff = new byte[data.Length];
                 encbuff = System.Text.Encoding.UTF8.GetBytes(data);
-                string encodedData = Convert.ToBase64String(encbuff);
-                return encodedData;
+                return Convert.ToBase64String(encbuff);
             }
             catch (Exception ex)
             {
@@ -33,8 +32,7 @@ namespace TelleRio.Support.Functions.Coding
                 int charCount = utf8Decode.GetCharCount(decbuff, 0, decbuff.Length);
                 char[] decoded_char = new char[charCount];
                 utf8Decode.GetChars(decbuff, 0, decbuff.Length, decoded_char, 0);
-                string result = new String(decoded_char);
-                return result;
+                return new String(decoded_char);
             }
             catch (Exception ex)
             {

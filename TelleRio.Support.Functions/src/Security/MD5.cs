@@ -36,8 +36,7 @@ namespace TelleRio.Support.Functions.Security
         private static byte[] MakeMD5(byte[] original)
         {
             MD5CryptoServiceProvider alg = new MD5CryptoServiceProvider();
-            byte[] result = alg.ComputeHash(original);
-            return result;
+            return alg.ComputeHash(original);
         }
     }
 }

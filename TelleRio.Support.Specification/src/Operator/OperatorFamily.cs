@@ -108,8 +108,7 @@ namespace TelleRio.Support.Specification.Operator
             {
                 // Resolves T by its type full name, so the result is null for an operator type
                 // that is not registered.
-                OperatorFamily f = Familys.GetByTypeFullName(ReflectHelper.GetTypeFullName<T>());
-                return f;
+                return Familys.GetByTypeFullName(ReflectHelper.GetTypeFullName<T>());
             }
 
             /// <summary>

@@ -42,8 +42,7 @@ namespace TelleRio.Biz.Model.Candidate.Photo
       {
         // The stream is disposed before the Image is used by the caller, so the returned image
         // must not need the stream afterwards.
-        Image image = Image.FromStream(stream);
-        return image;
+        return Image.FromStream(stream);
       }
     }
 

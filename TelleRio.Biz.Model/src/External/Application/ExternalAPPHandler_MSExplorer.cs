@@ -29,8 +29,7 @@ namespace TelleRio.Biz.Model.External.Application
       // Fixed Windows folder; on a machine with Windows installed elsewhere the file check fails
       // and start does nothing.
       string winPath = @"C:\Windows\";
-      string appFilePath = Path.Combine(winPath, "explorer.exe");
-      return appFilePath;
+      return Path.Combine(winPath, "explorer.exe");
     }
 
     /// <summary>

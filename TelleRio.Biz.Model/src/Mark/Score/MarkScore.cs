@@ -28,8 +28,7 @@ namespace TelleRio.Biz.Model.Mark.Score
         /// <returns></returns>
         public static MarkScore ConvertToScore(MarkCoefficient coefficient, MarkCoefficient maxCoefficient, MarkScore maxScore)
         {
-            MarkScore markScore = Make(coefficient.Value * maxScore.Value / maxCoefficient.Value);
-            return markScore;
+            return Make(coefficient.Value * maxScore.Value / maxCoefficient.Value);
         }
         public float Value { get; private set; }
         public MarkScore(float value) {

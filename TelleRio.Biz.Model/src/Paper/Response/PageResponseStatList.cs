@@ -35,8 +35,7 @@ namespace TelleRio.Biz.Model.Paper.Response
         /// </summary>
         public PageResponseStatDictionary ToDictionaryGroupByPage()
         {
-            PageResponseStatDictionary collection = new PageResponseStatDictionary(this);
-            return collection;
+            return new PageResponseStatDictionary(this);
         }
 
         #region Implement of IResponseEntryStatCollection 接口实现

@@ -398,8 +398,7 @@ namespace TelleRio.Biz.Model.Paper.Rule
         /// </summary>
         protected float DoGetScore()
         {
-            var score = 1f;
-            return score;
+            return 1f;
         }
         protected float DoGetAttrValue(AttributeList itemAttributes, SRAttrInfo attr)
         {

@@ -32,17 +32,14 @@ namespace TelleRio.Biz.Model.Paper.Rule
                 case SRValueRangeName.Names.Number:
                     float minValue = Convert.ToSingle(values[0]);
                     float maxValue = Convert.ToSingle(values[1]);
-                    SRNumericValueRange srNVR = new SRNumericValueRange(minValue, maxValue);
-                    return srNVR;
+                    return new SRNumericValueRange(minValue, maxValue);
                 case SRValueRangeName.Names.DateTime:
                     DateTime dtMinValue = Convert.ToDateTime(values[0]);
                     DateTime dtMaxValue = Convert.ToDateTime(values[1]);
-                    SRDateTimeValueRange srDVR = new SRDateTimeValueRange(dtMinValue, dtMaxValue);
-                    return srDVR;
+                    return new SRDateTimeValueRange(dtMinValue, dtMaxValue);
                 case SRValueRangeName.Names.Text:
                     IEnumerable<string> texts = values.Select(item => Convert.ToString(item));
-                    SRTextValueRange srTVR = new SRTextValueRange(texts);
-                    return srTVR;
+                    return new SRTextValueRange(texts);
                 default:
                     return null;
             }

@@ -23,8 +23,7 @@ namespace TelleRio.Biz.Profile.Entity.Item
 
         public static PFItemFamily FromItemFamily(ItemFamily itemFamily)
         {
-            PFItemFamily p_itemFamily = new PFItemFamily(itemFamily.Code, itemFamily.Name, itemFamily.ViewCount, itemFamily.TemplateShell);
-            return p_itemFamily;
+            return new PFItemFamily(itemFamily.Code, itemFamily.Name, itemFamily.ViewCount, itemFamily.TemplateShell);
         }
 
         /// <summary>

@@ -11,14 +11,12 @@ namespace TelleRio.Biz.Profile.Entity.Mark
     {
         public static PFMarkCoefficient FromMarkCoefficient(MarkCoefficient markCoefficient)
         {
-            PFMarkCoefficient pMarkCoefficient = new PFMarkCoefficient(markCoefficient.Value);
-            return pMarkCoefficient;
+            return new PFMarkCoefficient(markCoefficient.Value);
         }
 
         public static MarkCoefficient ToMarkCoefficient(PFMarkCoefficient pfMarkCoefficient)
         {
-            MarkCoefficient mc = new MarkCoefficient(pfMarkCoefficient.Value);
-            return mc;
+            return new MarkCoefficient(pfMarkCoefficient.Value);
         }
 
 

@@ -13,14 +13,12 @@ namespace TelleRio.Biz.Profile.Entity.Paper.Page
     {
         public static PFPageLeadBlock FromPageLeadBlock(PageLeadBlock pageLeadBlock)
         {
-            PFPageLeadBlock obj = new PFPageLeadBlock(pageLeadBlock.Content);
-            return obj;
+            return new PFPageLeadBlock(pageLeadBlock.Content);
         }
 
         public static PageLeadBlock ToPageLeadBlock(PFPageLeadBlock pfPageLeadBlock)
         {
-            PageLeadBlock obj = new PageLeadBlock(pfPageLeadBlock.Content);
-            return obj;
+            return new PageLeadBlock(pfPageLeadBlock.Content);
         }
 
 

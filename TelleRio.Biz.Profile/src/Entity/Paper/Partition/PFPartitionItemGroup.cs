@@ -61,8 +61,7 @@ namespace TelleRio.Biz.Profile.Entity.Paper.Partition
                 entries.Add(new KeyValuePair<string, IItemSet>(p_kvp.Key, itemSet));
             }
 
-            PartitionItemGroup pig = new PartitionItemGroup(pfPartitionItemGroup.SID, pfPartitionItemGroup.Name, entries);
-            return pig;
+            return new PartitionItemGroup(pfPartitionItemGroup.SID, pfPartitionItemGroup.Name, entries);
         }
 
         public PFPartitionItemGroup() { }

@@ -31,8 +31,7 @@ namespace TelleRio.Biz.Profile.Entity.Paper.SN
         /// </summary>
         public static PaperSNPattern ToPaperSNPattern(PFPaperSNPattern pfPaperSNPattern)
         {
-            PaperSNPattern paperSNPattern = new PaperSNPattern(PFItemSNPattern.ToItemSNPattern(pfPaperSNPattern.ItemSNPattern), PFSubItemSNPattern.ToSubItemSNPattern(pfPaperSNPattern.SubItemSNPattern), PFInteractionSNPattern.ToInteractionSNPattern(pfPaperSNPattern.InteractionSNPattern));
-            return paperSNPattern;
+            return new PaperSNPattern(PFItemSNPattern.ToItemSNPattern(pfPaperSNPattern.ItemSNPattern), PFSubItemSNPattern.ToSubItemSNPattern(pfPaperSNPattern.SubItemSNPattern), PFInteractionSNPattern.ToInteractionSNPattern(pfPaperSNPattern.InteractionSNPattern));
         }
 
         public PFPaperSNPattern() { }
