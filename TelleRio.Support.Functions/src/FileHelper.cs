@@ -35,9 +35,9 @@ namespace TelleRio.Support.Functions
             // open after the method returns; a missing file throws FileNotFoundException.
             using (var ss = new StreamReader(File.OpenRead(filePath), encoding))
             {
-                var sss = ss.ReadToEnd();
+                var text = ss.ReadToEnd();
                 ss.Close();
-                return sss;
+                return text;
             }
         }
 

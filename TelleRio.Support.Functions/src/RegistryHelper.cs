@@ -104,24 +104,24 @@ namespace TelleRio.Support.Functions
             RegistryKey rootKey = Registry.LocalMachine;
             exePath = null;
 
-            string gameSutdioPath = string.Empty;
-            RegistryKey keyDemos = null;
-            keyDemos = rootKey.OpenSubKey(keyPath);
-            if (keyDemos == null)
+            string softwarePath = string.Empty;
+            RegistryKey softwareKey = null;
+            softwareKey = rootKey.OpenSubKey(keyPath);
+            if (softwareKey == null)
             {
                 return false;
             }
 
-            gameSutdioPath = keyDemos.GetValue(key) as string;
-            keyDemos.Close();
-            if (!string.IsNullOrEmpty(gameSutdioPath))
+            softwarePath = softwareKey.GetValue(key) as string;
+            softwareKey.Close();
+            if (!string.IsNullOrEmpty(softwarePath))
             {
                 if (isCombine)
                 {
-                    gameSutdioPath = System.IO.Path.Combine(gameSutdioPath, softName);
+                    softwarePath = System.IO.Path.Combine(softwarePath, softName);
                 }
 
-                exePath = gameSutdioPath;
+                exePath = softwarePath;
                 return true;
             }
             else
@@ -135,15 +135,15 @@ namespace TelleRio.Support.Functions
             exePath = null;
 
             string pathDir = string.Empty;
-            RegistryKey keyDemos = null;
-            keyDemos = root.OpenSubKey(regPath);
-            if (keyDemos == null)
+            RegistryKey softwareKey = null;
+            softwareKey = root.OpenSubKey(regPath);
+            if (softwareKey == null)
             {
                 return false;
             }
 
-            pathDir = keyDemos.GetValue(keyName) as string;
-            keyDemos.Close();
+            pathDir = softwareKey.GetValue(keyName) as string;
+            softwareKey.Close();
             if (!string.IsNullOrEmpty(pathDir))
             {
                 pathDir = System.IO.Path.Combine(pathDir, exeName);

@@ -61,7 +61,7 @@ namespace TelleRio.Biz.Model.Mark.Answer.Extends
             return TextContent;
         }
 
-        public string TextContent { get { return this.ob; } set { this.ob = value; } }
-	    private string ob;
+        public string TextContent { get { return this.textContent; } set { this.textContent = value; } }
+	    private string textContent;
 	}
 }
