@@ -5,6 +5,7 @@ using TelleRio.Biz.Model.Paper.Extract;
 using TelleRio.Biz.Model.Paper.Item;
 using TelleRio.Biz.Model.Paper.Struct.Item;
 using TelleRio.Biz.Model.Paper.Struct.Section;
+using TelleRio.Infrastructure.DataType;
 
 namespace TelleRio.Biz.Model.Paper.Struct
 {
@@ -122,8 +123,8 @@ namespace TelleRio.Biz.Model.Paper.Struct
                 }
             }
             sectionStruct = null;
-            indexOfSection = -1;
-            pigSeq = -1;
+            indexOfSection = Index.Empty;
+            pigSeq = Index.Empty;
             return false;
         }
     }

@@ -75,7 +75,7 @@ namespace TelleRio.Biz.Model.Paper.Page.Binding
 				}
 				num += current.GetPageSet().GetPageCount();
 			}
-			return -1;
+			return Index.Empty;
 		}
 
 		public PageBase GetPageBySID(string pageSID)
