@@ -138,7 +138,7 @@ namespace TelleRio.Biz.Model.Paper.Item
                     {
                         // Unlike the constructor, duplicate SIDs in the assigned list make
                         // Dictionary.Add throw.
-                        newMap.Add(isb.GetSID(), isb as IItemSet);
+                        newMap.Add(isb.GetSID(), isb);
                     }
                     // The map is swapped only after the whole list is read, so a throw part-way
                     // leaves the old contents in place.
