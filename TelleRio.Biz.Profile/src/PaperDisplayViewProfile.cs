@@ -85,9 +85,7 @@ namespace TelleRio.Biz.Profile
             // The display-view families come from the static ItemDisplayViewFamily and
             // PageDisplayViewFamily registries, so only item and page families are supplied by the
             // caller.
-            var paperDisplayView = PFPaperDisplayView.ToPaperDisplayView(pfPaperDisplayView, itemFamilies, ItemDisplayViewFamily.Familys, pageFamilies, PageDisplayViewFamily.Familys);
-
-            return paperDisplayView;
+            return PFPaperDisplayView.ToPaperDisplayView(pfPaperDisplayView, itemFamilies, ItemDisplayViewFamily.Familys, pageFamilies, PageDisplayViewFamily.Familys);
         }
 
         /// <summary>
@@ -100,9 +98,7 @@ namespace TelleRio.Biz.Profile
             // Saving needs no families because the entity stores references, not resolved objects.
             var pfPaperDisplayView = PFPaperDisplayView.FromPaperDisplayView(paperMark);
 
-            var s = PFPaperDisplayView.Serialize(pfPaperDisplayView);
-
-            return s;
+            return PFPaperDisplayView.Serialize(pfPaperDisplayView);
         }
 
         #endregion

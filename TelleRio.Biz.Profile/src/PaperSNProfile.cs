@@ -72,9 +72,7 @@ namespace TelleRio.Biz.Profile
             // Text is parsed into the entity, then converted to the business model.
             var pfPaperSN = PFPaperSN.Deserialize(s);
 
-            var paperSN = PFPaperSN.ToPaperSN(pfPaperSN);
-
-            return paperSN;
+            return PFPaperSN.ToPaperSN(pfPaperSN);
         }
 
         /// <summary>
@@ -87,9 +85,7 @@ namespace TelleRio.Biz.Profile
             // Converts to the entity before producing XML text.
             var pfPaperSN = PFPaperSN.FromPaperSN(paperSN);
 
-            var s = PFPaperSN.Serialize(pfPaperSN);
-
-            return s;
+            return PFPaperSN.Serialize(pfPaperSN);
         }
 
         #endregion

@@ -73,9 +73,7 @@ namespace TelleRio.Biz.Profile
             // collection.
             var pfPaperTimelineSet = PFPaperTimeline.Deserialize(s);
 
-            var paperTimelineSet = PFPaperTimeline.ToPaperTimeline(pfPaperTimelineSet);
-
-            return paperTimelineSet;
+            return PFPaperTimeline.ToPaperTimeline(pfPaperTimelineSet);
         }
 
         /// <summary>
@@ -88,9 +86,7 @@ namespace TelleRio.Biz.Profile
             // Converts to the entity before producing XML text.
             var pfPaperTimelineSet = PFPaperTimeline.FromPaperTimeline(paperTimeline);
 
-            var s = PFPaperTimeline.Serialize(pfPaperTimelineSet);
-
-            return s;
+            return PFPaperTimeline.Serialize(pfPaperTimelineSet);
         }
 
         #endregion

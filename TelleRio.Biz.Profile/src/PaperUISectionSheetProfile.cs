@@ -80,11 +80,7 @@ namespace TelleRio.Biz.Profile
             // model.
             var pfPaperUISectionSheet = PFPaperUISectionSheet.Deserialize(s);
 
-            // The variable name is shared with the display view profile; the value is a section
-            // sheet.
-            var paperDisplayView = PFPaperUISectionSheet.ToPaperUISectionSheet(pfPaperUISectionSheet);
-
-            return paperDisplayView;
+            return PFPaperUISectionSheet.ToPaperUISectionSheet(pfPaperUISectionSheet);
         }
 
         /// <summary>
@@ -98,9 +94,7 @@ namespace TelleRio.Biz.Profile
             // before any text exists.
             var pfPaperUISectionSheet = PFPaperUISectionSheet.FromPaperUISectionSheet(paperUISectionSheet);
 
-            var s = PFPaperUISectionSheet.Serialize(pfPaperUISectionSheet);
-
-            return s;
+            return PFPaperUISectionSheet.Serialize(pfPaperUISectionSheet);
         }
 
         #endregion

@@ -7,11 +7,10 @@ namespace TelleRio.Support.Functions
     {
         public static string FormatHost(string hostAddress, string hostPort)
         {
-            var host = string.Format("{0}:{1}", 
+            return string.Format("{0}:{1}", 
                                 hostAddress, 
                                 hostPort
                         );
-            return host;
         }
     }
 }

@@ -23,9 +23,8 @@ namespace TelleRio.Biz.Model.External.Application
     {
       // The simulator ships beside this program under AppStart; start and install checks depend on
       // that file being there.
-      string exePath = Path.Combine(ExternalAPPHandlerContext._DirPath_AppStart,
+      return Path.Combine(ExternalAPPHandlerContext._DirPath_AppStart,
                "TALVEVEX.WELSAVIO.IESimulator.exe");
-      return exePath;
     }
 
     protected string GetConfigPath()

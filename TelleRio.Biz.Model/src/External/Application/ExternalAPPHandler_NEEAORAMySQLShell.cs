@@ -23,16 +23,14 @@ namespace TelleRio.Biz.Model.External.Application
     {
       // The shell helper ships next to this program, so install validation always returns true and
       // the path is never checked.
-      string appFilePath = Path.Combine(ExternalAPPHandlerContext._DirPath_AppStart,
+      return Path.Combine(ExternalAPPHandlerContext._DirPath_AppStart,
                            "TALVEVEX.WELSAVIO.MySQLShell.exe");
-      return appFilePath;
     }
 
     protected string GetConfigPath()
     {
-      string appFilePath = Path.Combine(ExternalAPPHandlerContext._DirPath_AppStart,
+      return Path.Combine(ExternalAPPHandlerContext._DirPath_AppStart,
                "TALVEVEX.WELSAVIO.MySQLShell.exe.config");
-      return appFilePath;
     }
 
     /// <summary>

@@ -184,9 +184,8 @@ namespace TelleRio.Biz.Model.Paper.Response
         public static PageResponseEntry MakeWithStatUsage(string item, string subItem, string interaction,
             string answerContent, string answerDisplay, string answerParameters)
         {
-            PageResponseEntry pageResponseEntry = new PageResponseEntry(item, subItem, interaction, 
+            return new PageResponseEntry(item, subItem, interaction, 
                 new PageResponseAnswer(answerContent, answerDisplay, answerParameters));
-            return pageResponseEntry;
         }
 
         /// <summary>

@@ -21,9 +21,7 @@ namespace TelleRio.Biz.Profile.Entity.Item
 		/// </summary>
 		public static PFSimpleItemSpec FromSimpleItemSpec(SimpleItemSpec simpleItemSpec)
 		{
-			PFSimpleItemSpec pfSimpleItemSpec = new PFSimpleItemSpec(simpleItemSpec.Content);
-
-			return pfSimpleItemSpec;
+			return new PFSimpleItemSpec(simpleItemSpec.Content);
 		}
 
 		/// <summary>
@@ -31,9 +29,7 @@ namespace TelleRio.Biz.Profile.Entity.Item
 		/// </summary>
 		public static SimpleItemSpec ToSimpleItemSpec(PFSimpleItemSpec pfSimpleItemSpec)
 		{
-			SimpleItemSpec simpleItemSpec = new SimpleItemSpec(pfSimpleItemSpec.Content);
-
-			return simpleItemSpec;
+			return new SimpleItemSpec(pfSimpleItemSpec.Content);
 		}
 
 		#endregion

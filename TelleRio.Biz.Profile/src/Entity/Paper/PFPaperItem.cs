@@ -52,9 +52,7 @@ namespace TelleRio.Biz.Profile.Entity.Paper
         /// </summary>
         public static TelleRio.Biz.Model.Item.Item MakeToItem(PFPaperItem pfPaperItem, IItemSource itemSource)
         {
-            var item = itemSource.GetItemBySID(pfPaperItem.SID);
-
-            return item;
+            return itemSource.GetItemBySID(pfPaperItem.SID);
         }
     }
 }

@@ -355,12 +355,10 @@ namespace TelleRio.Biz.Profile.Entity.Paper.DisplayView {
         public static PFPaperDisplayView FromPaperDisplayView(Biz.Model.Paper.DisplayView.PaperDisplayView paperDisplayView) {
             Debug.Assert(paperDisplayView != null);
 
-            PFPaperDisplayView pfPaperDisplayView = new PFPaperDisplayView(
+            return new PFPaperDisplayView(
                 PFDisplayViewSettingBase.FromDisplayViewSetting(paperDisplayView.DisplayViewSetting),
                 PFPaperItemDisplayView.FromPaperItemDisplayView(paperDisplayView.ItemDisplayView),
                 PFPaperPageDisplayView.FromPaperPageDisplayView(paperDisplayView.PageDisplayView));
-
-            return pfPaperDisplayView;
         }
 
         /// <summary>
@@ -375,7 +373,7 @@ namespace TelleRio.Biz.Profile.Entity.Paper.DisplayView {
             Model.Paper.DisplayView.PageDisplayViewFamily.PageDisplayViewFamilyCollection pageDisplayViewFamilies) {
             Debug.Assert(pfPaperDisplayView != null);
 
-            Biz.Model.Paper.DisplayView.PaperDisplayView paperDisplayView = new Biz.Model.Paper.DisplayView.PaperDisplayView(
+            return new Biz.Model.Paper.DisplayView.PaperDisplayView(
                 PFDisplayViewSettingBase.ToDisplayViewSetting(pfPaperDisplayView.DisplayViewSetting),
                 PFPaperItemDisplayView.ToPaperItemDisplayView(
                     pfPaperDisplayView.ItemDisplayView,
@@ -385,8 +383,6 @@ namespace TelleRio.Biz.Profile.Entity.Paper.DisplayView {
                     pfPaperDisplayView.PageDisplayView,
                     pageFamilies,
                     pageDisplayViewFamilies));
-
-            return paperDisplayView;
         }
 
         public static PFPaperDisplayView Deserialize(string text) {

@@ -38,9 +38,7 @@ namespace TelleRio.Biz.Profile.Entity.Mark.Feedback
         {
             // The argument must be non-null; a null coefficient inside is passed on to
             // PFMarkCoefficient.FromMarkCoefficient.
-            var pfMarkCoefficientFeedback = new PFMarkCoefficientFeedback(PFMarkCoefficient.FromMarkCoefficient(markCoefficientFeedback.MarkCoefficient));
-
-            return pfMarkCoefficientFeedback;
+            return new PFMarkCoefficientFeedback(PFMarkCoefficient.FromMarkCoefficient(markCoefficientFeedback.MarkCoefficient));
         }
 
         /// <summary>
@@ -52,9 +50,7 @@ namespace TelleRio.Biz.Profile.Entity.Mark.Feedback
         {
             // The argument must be non-null; a missing coefficient element reaches
             // ToMarkCoefficient as null.
-            var markCoefficientFeedback = new MarkCoefficientFeedback(PFMarkCoefficient.ToMarkCoefficient(pfMarkCoefficientFeedback.MarkCoefficient));
-
-            return markCoefficientFeedback;
+            return new MarkCoefficientFeedback(PFMarkCoefficient.ToMarkCoefficient(pfMarkCoefficientFeedback.MarkCoefficient));
         }
     }
 }

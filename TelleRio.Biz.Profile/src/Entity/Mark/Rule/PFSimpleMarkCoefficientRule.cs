@@ -76,13 +76,11 @@ namespace TelleRio.Biz.Profile.Entity.Mark.Rule
 
 
 			// The "as" cast gives null when the loaded operator is not a match operator.
-			SimpleMarkCoefficientRule simpleMarkCoefficientRule =
+			return 
 				new SimpleMarkCoefficientRule(
 					PFMarkCoefficientFeedback.ToMarkCoefficientFeedback(pfSimpleMarkCoefficientRule.Feedback),
 					PFMarkAnswer.ToMarkAnswer(pfSimpleMarkCoefficientRule.Comparison),
 					operatorBase as MatchOperatorBase);
-
-			return simpleMarkCoefficientRule;
 		}
 
 		#endregion

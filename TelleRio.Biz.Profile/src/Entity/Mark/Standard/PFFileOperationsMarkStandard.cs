@@ -48,14 +48,12 @@ namespace TelleRio.Biz.Profile.Entity.Mark.Standard
         /// </summary>
         public static FileOperationsMarkStandard ToFileOperationsMarkStandard(PFFileOperationsMarkStandard pfFileOperationsMarkStandard)
         {
-            FileOperationsMarkStandard fileOperationsMarkStandard = new FileOperationsMarkStandard(
+            return new FileOperationsMarkStandard(
                 pfFileOperationsMarkStandard.SID,
                 pfFileOperationsMarkStandard.FileName,
                 pfFileOperationsMarkStandard.CapturePointSID,
                 PFMarkFeedbackBase.ToMarkFeedback(pfFileOperationsMarkStandard.DefaultFeedback)
                 );
-   
-            return fileOperationsMarkStandard;
         }
         #endregion
         

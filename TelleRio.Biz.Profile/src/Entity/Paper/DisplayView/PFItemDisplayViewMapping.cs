@@ -45,12 +45,10 @@ namespace TelleRio.Biz.Profile.Entity.Paper.DisplayView
             Debug.Assert(itemDisplayViewMapping != null);
 
             // Both ItemFamily and ItemDisplayViewFamily must be set, or reading Code throws.
-            PFItemDisplayViewMapping pfItemDisplayViewMapping = new PFItemDisplayViewMapping(
+            return new PFItemDisplayViewMapping(
                 itemDisplayViewMapping.ItemFamily.Code,
                 itemDisplayViewMapping.ItemDisplayViewFamily.Code
                );
-
-            return pfItemDisplayViewMapping;
         }
 
         /// <summary>
@@ -67,12 +65,10 @@ namespace TelleRio.Biz.Profile.Entity.Paper.DisplayView
 
             // The codes are resolved in the given collections, so those families must be loaded
             // before the mappings; the result for an unknown code depends on GetByCode.
-            ItemDisplayViewMapping itemDisplayViewMapping = new ItemDisplayViewMapping(
+            return new ItemDisplayViewMapping(
                 itemFamilies.GetByCode(pfItemDisplayViewMapping.ItemFamilyCode),
                 itemDisplayViewFamilies.GetByCode(pfItemDisplayViewMapping.ItemDisplayViewFamilyCode)
                );
-
-            return itemDisplayViewMapping;
         }
         #endregion
         

@@ -44,12 +44,10 @@ namespace TelleRio.Biz.Profile.Entity.Paper.DisplayView
             Debug.Assert(pageDisplayViewMapping != null);
 
             // Both PageFamily and PageDisplayViewFamily must be set, or reading Code throws.
-            PFPageDisplayViewMapping pfPageDisplayViewMapping = new PFPageDisplayViewMapping(
+            return new PFPageDisplayViewMapping(
                 pageDisplayViewMapping.PageFamily.Code,
                 pageDisplayViewMapping.PageDisplayViewFamily.Code
                );
-
-            return pfPageDisplayViewMapping;
         }
 
         /// <summary>
@@ -66,12 +64,10 @@ namespace TelleRio.Biz.Profile.Entity.Paper.DisplayView
 
             // Codes are looked up in the supplied collections, so those families must be loaded
             // before the mappings; what an unknown code yields depends on GetByCode.
-            PageDisplayViewMapping pageDisplayViewMapping = new PageDisplayViewMapping(
+            return new PageDisplayViewMapping(
                 pageFamilies.GetByCode(pfPageDisplayViewMapping.PageFamilyCode),
                 pageDisplayViewFamilies.GetByCode(pfPageDisplayViewMapping.PageDisplayViewFamilyCode)
                );
-
-            return pageDisplayViewMapping;
         }
         #endregion
 

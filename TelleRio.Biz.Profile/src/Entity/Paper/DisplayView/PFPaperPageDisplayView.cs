@@ -71,10 +71,8 @@ namespace TelleRio.Biz.Profile.Entity.Paper.DisplayView
         {
             Debug.Assert(htmlDisplayViewLinkResource != null);
 
-            PFHtmlDisplayViewLinkResource pfHDVLR = new PFHtmlDisplayViewLinkResource(
+            return new PFHtmlDisplayViewLinkResource(
                 htmlDisplayViewLinkResource.RelativePath);
-
-            return pfHDVLR;
         }
 
         public static HtmlDisplayViewLinkResource
@@ -82,10 +80,8 @@ namespace TelleRio.Biz.Profile.Entity.Paper.DisplayView
         {
             Debug.Assert(pfHtmlDisplayViewLinkResource != null);
 
-            HtmlDisplayViewLinkResource htmlDisplayViewLinkResource = new HtmlDisplayViewLinkResource(
+            return new HtmlDisplayViewLinkResource(
                 pfHtmlDisplayViewLinkResource.RelativePath);
-
-            return htmlDisplayViewLinkResource;
         }
 
         public PFHtmlDisplayViewLinkResource()

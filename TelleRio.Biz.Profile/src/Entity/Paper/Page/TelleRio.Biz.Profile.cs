@@ -748,18 +748,16 @@ public PFSectionPageRelation SectionPageRelation;
 /// </summary>
 public static PFPaperRelation FromPaperRelation(PaperRelation paperRelation)
 {
-PFPaperRelation pfPaperRelation = new PFPaperRelation(
+return new PFPaperRelation(
 PFSectionPageRelation.FromSectionPageRelation(paperRelation.SectionPageRelation)
 );
-return pfPaperRelation;
 }
 
 public static PaperRelation ToPaperRelation(PFPaperRelation pfPaperRelation)
 {
-PaperRelation paperRelation = new PaperRelation(
+return new PaperRelation(
 PFSectionPageRelation.ToSectionPageRelation(pfPaperRelation.SectionPageRelation)
 );
-return paperRelation;
 }
 
 public static string Serialize(PFPaperRelation obj)

@@ -21,9 +21,8 @@ namespace TelleRio.Biz.Profile.Entity.Paper.Relation
         /// </summary>
         public static PFSectionPageMapping FromSectionPageMapping(SectionPageMapping sectionPageMapping)
         {
-            PFSectionPageMapping p_sectionPageMapping = new PFSectionPageMapping(PFSectionStructReferBase.FromSectionStructRefer(sectionPageMapping.SectionStructRefer),
+            return new PFSectionPageMapping(PFSectionStructReferBase.FromSectionStructRefer(sectionPageMapping.SectionStructRefer),
                 PFPageReferBase.FromPageRefer(sectionPageMapping.PageRefer));
-            return p_sectionPageMapping;
         }
 
         /// <summary>
@@ -31,9 +30,8 @@ namespace TelleRio.Biz.Profile.Entity.Paper.Relation
         /// </summary>
         public static SectionPageMapping ToSectionPageMapping(PFSectionPageMapping pfSectionPageMapping)
         {
-            SectionPageMapping sectionPageMapping = new SectionPageMapping(PFSectionStructReferBase.ToSectionStructRefer(pfSectionPageMapping.SectionStructRefer),
+            return new SectionPageMapping(PFSectionStructReferBase.ToSectionStructRefer(pfSectionPageMapping.SectionStructRefer),
                 PFPageReferBase.ToPageRefer(pfSectionPageMapping.PageRefer));
-            return sectionPageMapping;
         }
 
         /// <summary>

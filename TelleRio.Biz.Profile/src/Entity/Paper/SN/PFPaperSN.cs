@@ -15,16 +15,12 @@ namespace TelleRio.Biz.Profile.Entity.Paper.SN
 
 		public static PFPaperSN FromPaperSN(PaperSN paperSN)
 		{
-			PFPaperSN pfPaperSN = new PFPaperSN(PFPaperSNPattern.FromPaperSNPattern(paperSN.SNPattern));
-
-			return pfPaperSN;
+			return new PFPaperSN(PFPaperSNPattern.FromPaperSNPattern(paperSN.SNPattern));
 		}
 
 		public static PaperSN ToPaperSN(PFPaperSN pfPaperSN)
 		{
-			PaperSN paperSN = new PaperSN(PFPaperSNPattern.ToPaperSNPattern(pfPaperSN.SNPattern));
-
-			return paperSN;
+			return new PaperSN(PFPaperSNPattern.ToPaperSNPattern(pfPaperSN.SNPattern));
 		}
 
 		/// <summary>

@@ -24,18 +24,14 @@ namespace TelleRio.Biz.Profile.Entity.Paper.Setting
         {
             // Assumes paperSetting and its environment variable are present; a null paperSetting
             // throws here.
-            PFPaperSetting pfPaperSetting = new PFPaperSetting(PFPaperEnvironmentVariable.FromPaperEnvironmentVariable(paperSetting.PaperEnvironmentVariable));
-
-            return pfPaperSetting;
+            return new PFPaperSetting(PFPaperEnvironmentVariable.FromPaperEnvironmentVariable(paperSetting.PaperEnvironmentVariable));
         }
 
         public static PaperSetting ToPaperSetting(PFPaperSetting pfPaperSetting)
         {
             // The variable is whatever was deserialized and may be null if the element was written
             // empty or set to null.
-            PaperSetting paperSetting = new PaperSetting(PFPaperEnvironmentVariable.ToPaperEnvironmentVariable(pfPaperSetting.PaperEnvironmentVariable));
-
-            return paperSetting;
+            return new PaperSetting(PFPaperEnvironmentVariable.ToPaperEnvironmentVariable(pfPaperSetting.PaperEnvironmentVariable));
         }
         #endregion
 

@@ -21,13 +21,11 @@ namespace TelleRio.Biz.Profile.Entity.Paper.Struct
 
         public static PFItemStruct FromItemStruct(ItemStruct itemStruct)
         {
-            PFItemStruct pfItemStruct = new PFItemStruct(
+            return new PFItemStruct(
                 itemStruct.SID,
                 itemStruct.Name,
                 PFItemSetSelector.FromItemSetSelector(itemStruct.ItemSetSelector),
                 itemStruct.PositionFixed);
-
-            return pfItemStruct;
         }
 
         public static ItemStruct ToItemStruct(PFItemStruct pfItemStruct, PaperStructurePartitionBase parentStruct, ItemPool itemPool)

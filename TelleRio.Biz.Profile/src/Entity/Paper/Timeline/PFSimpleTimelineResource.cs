@@ -34,7 +34,7 @@ namespace TelleRio.Biz.Profile.Entity.Paper.Timeline
         public static PFSimpleTimelineResource FromSimpleTimelineResource(
             SimpleTimelineResource simpleTimelineResource)
         {
-            PFSimpleTimelineResource pfSimpleTimelineResource = new PFSimpleTimelineResource(
+            return new PFSimpleTimelineResource(
                 simpleTimelineResource.SID,
                 simpleTimelineResource.Name,
                 simpleTimelineResource.Family.Code,
@@ -43,14 +43,12 @@ namespace TelleRio.Biz.Profile.Entity.Paper.Timeline
                 PFTimeValue.FromTimeValue(
                     simpleTimelineResource.Duration),
                 (Int32)simpleTimelineResource.ActionMode);
-
-            return pfSimpleTimelineResource;
         }
 
         public static SimpleTimelineResource ToSimpleTimelineResource(
             PFSimpleTimelineResource pfSimpleTimelineResource)
         {
-            SimpleTimelineResource simpleTimelineResource = new SimpleTimelineResource(
+            return new SimpleTimelineResource(
                 pfSimpleTimelineResource.SID,
                 pfSimpleTimelineResource.Name,
                 ResourceFamily.Familys[pfSimpleTimelineResource.FamilyCode],
@@ -59,8 +57,6 @@ namespace TelleRio.Biz.Profile.Entity.Paper.Timeline
                 PFTimeValue.ToTimeValue(
                     pfSimpleTimelineResource.Duration),
                 (TimelineResourceActionMode)pfSimpleTimelineResource.ActionMode);
-
-            return simpleTimelineResource;
         }
 
         public PFSimpleTimelineResource()
