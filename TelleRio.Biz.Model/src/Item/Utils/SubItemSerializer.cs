@@ -107,10 +107,10 @@ namespace TelleRio.Biz.Model.Item.Utils
             // the SubItem constructor.
             subitem.Attributes.Clear();
             subitem.AttributeVals.Clear();
-            XElement atttribs = xel.Element("Attributes");
-            if (atttribs != null)
+            XElement attribs = xel.Element("Attributes");
+            if (attribs != null)
             {
-                foreach (XElement itematt in atttribs.Descendants("Attribute"))
+                foreach (XElement itematt in attribs.Descendants("Attribute"))
                 {
                     IAttributeDefination attdef = null;
                     // An Attribute whose definition cannot be read is skipped, but a missing

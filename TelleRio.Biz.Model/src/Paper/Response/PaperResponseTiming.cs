@@ -82,13 +82,13 @@ namespace TelleRio.Biz.Model.Paper.Response {
                 totalAccumulativeDuration += durationRemain;
             }
 
-            TimeValue durationAvaliable = timingBundle.Duration + totalAccumulativeDuration;
+            TimeValue durationAvailable = timingBundle.Duration + totalAccumulativeDuration;
             //取指定节点可用值
             if (!TimeValue.IsEmpty(timingBundle.MaxDurationLimit)) {
-                durationAvaliable = TimeValue.Min(durationAvaliable, timingBundle.MaxDurationLimit);
+                durationAvailable = TimeValue.Min(durationAvailable, timingBundle.MaxDurationLimit);
             }
 
-            TimeValue remain = durationAvaliable - durationByTimingBundle;
+            TimeValue remain = durationAvailable - durationByTimingBundle;
             if (remain < TimeValue.Zero) {
                 remain = TimeValue.Zero;
             }
@@ -108,9 +108,9 @@ namespace TelleRio.Biz.Model.Paper.Response {
                 totalAccumulativeDuration += durationRemain;
             }
 
-            TimeValue durationAvaliable = timingBundle.Duration;
+            TimeValue durationAvailable = timingBundle.Duration;
 
-            TimeValue remain = durationAvaliable - durationByTimingBundle;
+            TimeValue remain = durationAvailable - durationByTimingBundle;
             if (remain < TimeValue.Zero) {
                 remain = TimeValue.Zero;
             }
