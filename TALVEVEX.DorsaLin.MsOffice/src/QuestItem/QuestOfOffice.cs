@@ -546,8 +546,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.QuestItem
                 {
                     wordDocument = WordprocessingDocument.Open(fileFullName, false);
                     // Get the main document part.
-                    MainDocumentPart mainPart = wordDocument.MainDocumentPart;
-                    return mainPart;
+                    return wordDocument.MainDocumentPart;
                 }
             }
             // Excel解析开始

@@ -1147,16 +1147,15 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                             {
                                 foreach (A.SolidFill solidFill in ptb.Descendants<A.SolidFill>())
                                 {
-                                    A.SolidFill aaa = solidFill as A.SolidFill;
-                                    if (aaa != null)
+                                    if (solidFill != null)
                                     {
                                         // fillType 0 wants a fill outside any outline (text fill),
                                         // and fillType 1 wants one whose parent is "ln" (outline
                                         // fill). The same test is used at each level of
                                         // inheritance.
-                                        if ((fillType == 0 && aaa.Parent.LocalName != "ln") || (fillType == 1 && aaa.Parent.LocalName == "ln"))
+                                        if ((fillType == 0 && solidFill.Parent.LocalName != "ln") || (fillType == 1 && solidFill.Parent.LocalName == "ln"))
                                         {
-                                            SolidFillProperties = aaa;
+                                            SolidFillProperties = solidFill;
                                             return SolidFillProperties;
                                         }
 
@@ -1199,10 +1198,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                                     {
                                                         foreach (A.SolidFill solidFill in aa.ElementAt(k).Descendants<A.SolidFill>())
                                                         {
-                                                            A.SolidFill bb = solidFill as A.SolidFill;
-                                                            if ((fillType == 0 && bb.Parent.LocalName != "ln") || (fillType == 1 && bb.Parent.LocalName == "ln"))
+                                                            if ((fillType == 0 && solidFill.Parent.LocalName != "ln") || (fillType == 1 && solidFill.Parent.LocalName == "ln"))
                                                             {
-                                                                SolidFillProperties = bb;
+                                                                SolidFillProperties = solidFill;
                                                                 return SolidFillProperties;
                                                             }
                                                         }
@@ -1376,8 +1374,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
             SlidePart aSlidePart = (SlidePart)presPart.GetPartById(id);
 
             SlideMasterPart slideMasterPart = aSlidePart.SlideLayoutPart.SlideMasterPart;
-            SlideMaster slideMaster = slideMasterPart.SlideMaster;
-            return slideMaster;
+            return slideMasterPart.SlideMaster;
         }
 
         private SlideMasterPart GetSlideMasterPart(Presentation pres, PresentationPart presPart, int SlideNum)
@@ -1386,8 +1383,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
             var id = (String)((slideIds[SlideNum - 1] as SlideId).RelationshipId);
             SlidePart aSlidePart = (SlidePart)presPart.GetPartById(id);
 
-            SlideMasterPart slideMasterPart = aSlidePart.SlideLayoutPart.SlideMasterPart;
-            return slideMasterPart;
+            return aSlidePart.SlideLayoutPart.SlideMasterPart;
         }
 
         /// <summary>

@@ -87,12 +87,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                 {
                     string sDefine1 = base.Define1.ToUpper();
                     string sDefine2 = base.Define2.ToUpper();
-                    foreach (DocumentFormat.OpenXml.Packaging.SlideLayoutPart sLayPart in sMasterPart.SlideLayoutParts)
+                    foreach (DocumentFormat.OpenXml.Packaging.SlideLayoutPart sLayoutPart in sMasterPart.SlideLayoutParts)
                     {
-                        DocumentFormat.OpenXml.Packaging.SlideLayoutPart sLayoutPart = sLayPart;
-                        foreach (DocumentFormat.OpenXml.Presentation.Shape sp in sLayoutPart.SlideLayout.Descendants<DocumentFormat.OpenXml.Presentation.Shape>())
+                        foreach (DocumentFormat.OpenXml.Presentation.Shape shape in sLayoutPart.SlideLayout.Descendants<DocumentFormat.OpenXml.Presentation.Shape>())
                         {
-                            DocumentFormat.OpenXml.Presentation.Shape shape = sp;
                             string shtype = "";
                             try
                             {
@@ -106,21 +104,19 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                 // case-insensitively.
                                 if (string.IsNullOrWhiteSpace(sDefine1) || GetIsEquals(shtype, sDefine1))
                                 {
-                                    foreach (DocumentFormat.OpenXml.Presentation.TextBody txtBody in shape.Descendants<DocumentFormat.OpenXml.Presentation.TextBody>())
+                                    foreach (DocumentFormat.OpenXml.Presentation.TextBody text in shape.Descendants<DocumentFormat.OpenXml.Presentation.TextBody>())
                                     {
-                                        DocumentFormat.OpenXml.Presentation.TextBody text = txtBody;
                                         if (text.Descendants<DocumentFormat.OpenXml.Drawing.Paragraph>() != null)
                                         {
                                             foreach (DocumentFormat.OpenXml.Drawing.Paragraph paragraph in text.Descendants<DocumentFormat.OpenXml.Drawing.Paragraph>())
                                             {
-                                                DocumentFormat.OpenXml.Drawing.Paragraph pax = paragraph;
-                                                string txtpax = pax.InnerText.ToUpper();
+                                                string txtpax = paragraph.InnerText.ToUpper();
                                                 // A paragraph without paragraph properties counts as
                                                 // level "-1". The match on the next line is a
                                                 // substring test, so Define2 "1" matches both "1"
                                                 // and "-1", and an empty Define2 matches every
                                                 // level.
-                                                string paxLevel = pax.ParagraphProperties == null ? "-1" : pax.ParagraphProperties.Level.ToString();
+                                                string paxLevel = paragraph.ParagraphProperties == null ? "-1" : paragraph.ParagraphProperties.Level.ToString();
                                                 // Define3 is matched as an uppercase substring of
                                                 // the paragraph text, so an empty Define3 accepts
                                                 // every paragraph.
@@ -176,12 +172,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                 {
                     string sDefine1 = base.Define1.ToUpper();
                     string sDefine2 = base.Define2.ToUpper();
-                    foreach (DocumentFormat.OpenXml.Packaging.SlideLayoutPart sLayPart in sMasterPart.SlideLayoutParts)
+                    foreach (DocumentFormat.OpenXml.Packaging.SlideLayoutPart sLayoutPart in sMasterPart.SlideLayoutParts)
                     {
-                        DocumentFormat.OpenXml.Packaging.SlideLayoutPart sLayoutPart = sLayPart;
-                        foreach (DocumentFormat.OpenXml.Presentation.Shape sp in sLayoutPart.SlideLayout.Descendants<DocumentFormat.OpenXml.Presentation.Shape>())
+                        foreach (DocumentFormat.OpenXml.Presentation.Shape shape in sLayoutPart.SlideLayout.Descendants<DocumentFormat.OpenXml.Presentation.Shape>())
                         {
-                            DocumentFormat.OpenXml.Presentation.Shape shape = sp;
                             string shtype = "";
                             try
                             {
@@ -189,16 +183,14 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                 shtype = shtype.ToString().ToUpper();
                                 if (string.IsNullOrWhiteSpace(sDefine1) || GetIsEquals(shtype, sDefine1))
                                 {
-                                    foreach (DocumentFormat.OpenXml.Presentation.TextBody txtBody in shape.Descendants<DocumentFormat.OpenXml.Presentation.TextBody>())
+                                    foreach (DocumentFormat.OpenXml.Presentation.TextBody text in shape.Descendants<DocumentFormat.OpenXml.Presentation.TextBody>())
                                     {
-                                        DocumentFormat.OpenXml.Presentation.TextBody text = txtBody;
                                         if (text.Descendants<DocumentFormat.OpenXml.Drawing.Paragraph>() != null)
                                         {
                                             foreach (DocumentFormat.OpenXml.Drawing.Paragraph paragraph in text.Descendants<DocumentFormat.OpenXml.Drawing.Paragraph>())
                                             {
-                                                DocumentFormat.OpenXml.Drawing.Paragraph pax = paragraph;
-                                                string txtpax = pax.InnerText.ToUpper();
-                                                string paxLevel = pax.ParagraphProperties == null ? "-1" : pax.ParagraphProperties.Level.ToString();
+                                                string txtpax = paragraph.InnerText.ToUpper();
+                                                string paxLevel = paragraph.ParagraphProperties == null ? "-1" : paragraph.ParagraphProperties.Level.ToString();
                                                 if (paxLevel.Contains(sDefine2) && txtpax.Contains(base.Define3.ToUpper()))
                                                 {
                                                     string fillColor = "false";
@@ -206,9 +198,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                                     // Fills under an outline ("ln") are ignored. Because
                                                     // the loop keeps overwriting solidFill, the last
                                                     // text fill in the body wins, not the first.
-                                                    foreach (DocumentFormat.OpenXml.Drawing.SolidFill sofill1 in text.Descendants<DocumentFormat.OpenXml.Drawing.SolidFill>())
+                                                    foreach (DocumentFormat.OpenXml.Drawing.SolidFill sofill in text.Descendants<DocumentFormat.OpenXml.Drawing.SolidFill>())
                                                     {
-                                                        DocumentFormat.OpenXml.Drawing.SolidFill sofill = sofill1;
                                                         if (sofill != null)
                                                         {
                                                             string im = sofill.Parent.LocalName;
@@ -223,9 +214,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                                     if (solidFill == null)
                                                     {
                                                         DocumentFormat.OpenXml.Drawing.NoFill noFillLink = null;
-                                                        foreach (DocumentFormat.OpenXml.Drawing.NoFill nofill1 in text.Descendants<DocumentFormat.OpenXml.Drawing.NoFill>())
+                                                        foreach (DocumentFormat.OpenXml.Drawing.NoFill nofill in text.Descendants<DocumentFormat.OpenXml.Drawing.NoFill>())
                                                         {
-                                                            DocumentFormat.OpenXml.Drawing.NoFill nofill = nofill1;
                                                             if (nofill != null)
                                                             {
                                                                 string im = nofill.Parent.LocalName;
@@ -262,9 +252,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                 {
                     // User-drawn shapes are counted in master document order. Placeholders and
                     // shapes without the userDrawn flag do not advance the count.
-                    foreach (DocumentFormat.OpenXml.Presentation.Shape sp in childElements)
+                    foreach (DocumentFormat.OpenXml.Presentation.Shape shape in childElements)
                     {
-                        DocumentFormat.OpenXml.Presentation.Shape shape = sp;
                         if (shape.Descendants<DocumentFormat.OpenXml.Presentation.ApplicationNonVisualDrawingProperties>().FirstOrDefault() != null)
                         {
                             if (shape.Descendants<DocumentFormat.OpenXml.Presentation.ApplicationNonVisualDrawingProperties>().FirstOrDefault().UserDrawn != null)
@@ -833,9 +822,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                             // Once a level element matches, the search covers the whole style
                             // element, not only that level. The first fill of the requested kind
                             // in document order is returned.
-                            foreach (DocumentFormat.OpenXml.Drawing.SolidFill sofill1 in txts.ElementAt(i).Descendants<DocumentFormat.OpenXml.Drawing.SolidFill>())
+                            foreach (DocumentFormat.OpenXml.Drawing.SolidFill sofill in txts.ElementAt(i).Descendants<DocumentFormat.OpenXml.Drawing.SolidFill>())
                             {
-                                DocumentFormat.OpenXml.Drawing.SolidFill sofill = sofill1;
                                 if (sofill != null)
                                 {
                                     if ((fillType == 0 && sofill.Parent.LocalName != "ln") || (fillType == 1 && sofill.Parent.LocalName == "ln"))

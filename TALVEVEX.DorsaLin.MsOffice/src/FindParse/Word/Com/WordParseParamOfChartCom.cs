@@ -138,9 +138,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                             // Values are joined with ScoringConst's separator, and the final
                             // trailing separator is then stripped. For example, 10, 20 and 30
                             // become three entries with no separator at the end.
-                            foreach (object obj2 in oSers.Values as Array)
+                            foreach (object nextVal in oSers.Values as Array)
                             {
-                                Object nextVal = obj2;
 
                                 ScoringConst.JoinToString(sb, nextVal);
                             }
@@ -151,9 +150,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                         {
                             MSWord.Series oSers = (MSWord.Series)chart.SeriesCollection(seriesIdx);
                             StringBuilder sb = new StringBuilder();
-                            foreach (object obj2 in oSers.XValues as Array)
+                            foreach (object nextVal in oSers.XValues as Array)
                             {
-                                Object nextVal = obj2;
                                 ScoringConst.JoinToString(sb, nextVal);
                             }
 

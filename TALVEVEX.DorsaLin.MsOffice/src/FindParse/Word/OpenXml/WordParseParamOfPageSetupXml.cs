@@ -804,8 +804,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                                     String settxt = String.Empty;
                                     foreach (DocumentFormat.OpenXml.Wordprocessing.Text tmpText in wordDocument.FooterParts.ElementAt<FooterPart>(i).Footer.Descendants<DocumentFormat.OpenXml.Wordprocessing.Text>())
                                     {
-                                        Text t1 = tmpText;
-                                        settxt += t1.Text;
+                                        settxt += tmpText.Text;
 
                                     }
                                     // Answer layout is style|footer text, with all text runs of
@@ -822,8 +821,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                                 String settxt = String.Empty;
                                 foreach (DocumentFormat.OpenXml.Wordprocessing.Text tmpText in wordDocument.FooterParts.ElementAt<FooterPart>(i).Footer.Descendants<DocumentFormat.OpenXml.Wordprocessing.Text>())
                                 {
-                                    Text t1 = tmpText;
-                                    settxt += t1.Text;
+                                    settxt += tmpText.Text;
 
                                 }
                                 // Same layout as above: the style name, a bar, then every text run
