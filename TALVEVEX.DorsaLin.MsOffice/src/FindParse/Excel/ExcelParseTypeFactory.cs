@@ -2,6 +2,7 @@ using System;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.ExcelParseParam;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml;
+using TALVEVEX.DorsaLin.MsOffice.MsOfficeCommon;
 
 namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel
 {
@@ -13,91 +14,91 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel
     {
         public static AbstractExcelParseParamOfParaFind GetParserOfExcelParaFindByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
                 return new ExcelParseParamOfParaFindCom();
             return new ExcelParseParamOfParaFindXml();
         }
 
         public static AbstractExcelParseParamOfBorder GetParserOfExcelBorderByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
                 return new ExcelParseParamOfBorderCom();
             throw new NotImplementedException();
         }
 
         public static AbstractExcelParseParamOfFormatCondition GetParserOfExcelFormatConditionByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
                 return new ExcelParseParamOfFormatConditionCom();
             return new ExcelParseParamOfFormatConditionXml();
         }
 
         public static AbstractExcelParseParamOfWorkSheetTab GetParserOfExcelWorkSheetTabByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
                 return new ExcelParseParamOfWorkSheetTabCom();
             throw new NotImplementedException();
         }
 
         public static AbstractExcelParseParamOfWorkOrChartSheetTab GetParserOfExcelWorkOrChartSheetTabByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
                 return new ExcelParseParamOfWorkOrChartSheetTabCom();
             throw new NotImplementedException();
         }
 
         public static AbstracExcelParseParamOfCharts GetParserOfExcelChartsTabByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
                 return new ExcelParseParamOfCharts();
             return new ExcelParseParamOfChartsXml();
         }
 
         public static AbstracExcelParamOfParaFont GetParserOfParaFontByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
                 return new ExcelParseParamOfParaFont();
             return new ExcelParseParamOfParaFontXml();
         }
 
         public static AbstracExcelParamOfSubtotal GetParserOfSubtotalByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
                 throw new NotImplementedException();
             return new ExcelParseParamOfSubtotalXml();
         }
 
         public static AbstractExcelParseParamOfWorkbook GetParserOfWorkbookByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
                 throw new NotImplementedException();
             return new ExcelParseParamOfWorkbookXml();
         }
 
         public static AbstracExcelParamOfTable GetParserOfTableByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
                 return new ExcelParseParamOfTableCom();
             throw new NotImplementedException();
         }
 
         public static AbstracExcelParamOfPivotTable GetParserOfPivoTableByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
                 return new ExcelParseParamOfPivotTableCom();
             throw new NotImplementedException();
         }
 
         public static AbstracExcelParamOfParaTitleFind GetParserOfExcelParaTitleFind(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
                 return new ExcelParseParamOfParaTitleFindCom();
             throw new NotImplementedException();
         }
 
         public static AbstracExcelParamOfPageSetup GetParserOfPageSetup(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
                 return new ExcelParseParamOfPageSetupCom();
             throw new NotImplementedException();
         }

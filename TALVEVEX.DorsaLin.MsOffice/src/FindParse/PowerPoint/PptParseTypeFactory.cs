@@ -2,6 +2,7 @@ using System;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.PptParseParam;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml;
+using TALVEVEX.DorsaLin.MsOffice.MsOfficeCommon;
 
 namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint
 {
@@ -19,7 +20,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint
         {
             // Only 1 selects the COM reader; any other value, including 0 or negative, falls
             // through to the Open XML reader.
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new PptParseParamOfSlideFindCom();
             }
@@ -37,7 +38,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint
         public static AbstractPptParseParamOfBody GetParserOfPptBodyByType(int parseType)
         {
             // Same rule as the slide lookup: 1 means COM, everything else means Open XML.
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new PptParseParamOfBodyCom();
             }
@@ -55,7 +56,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint
         public static AbstractPptParseParamOfTransition GetParserOfPptTransitionByType(int parseType)
         {
             // 1 returns the COM transition reader; any other value returns the Open XML one.
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new PptParseParamOfTransitionCom();
             }
@@ -74,7 +75,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint
         {
             // Only the COM reader exists for tables, so any value other than 1 throws instead of
             // falling back.
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new PptParseParamOfTableCom();
             }
@@ -92,7 +93,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint
         public static AbstractPptParseParamOfSmartArt GetParserOfPptSmartArtByType(int parseType)
         {
             // 1 returns the COM SmartArt reader; any other value returns the Open XML one.
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new PptParseParamOfSmartArtCom();
             }
@@ -110,7 +111,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint
         public static AbstractPptParseParamOfCustShow GetParserOfPptCustShowByType(int parseType)
         {
             // Custom shows have only a COM reader; any value other than 1 throws.
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new PptParseParamOfCustShowCom();
             }
@@ -129,7 +130,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint
         public static AbstractPptParseParamOfAnimationSetting GetParserOfPptAnimationSettingByType(int parseType)
         {
             // 1 returns the COM animation reader; any other value returns the Open XML one.
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new PptParseParamOfAnimationSettingCom();
             }
@@ -147,7 +148,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint
         public static AbstractPptParseParamOfSlideMasterEffect GetParserOfPptSlideMasterEffectByType(int parseType)
         {
             // 1 returns the COM master-effect reader; any other value returns the Open XML one.
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new PptParseParamOfSlideMasterEffectCom();
             }
@@ -165,7 +166,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint
         public static AbstractPptParseParamOfShapePicExist GetParserOfPptShapePicExistByType(int parseType)
         {
             // 1 returns the COM picture reader; any other value returns the Open XML one.
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new PptParseParamOfShapePicExistCom();
             }
@@ -183,7 +184,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint
         public static AbstractPptParseParamOfTextEffect GetParserOfPptTextEffectByType(int parseType)
         {
             // Text effects have only a COM reader; any value other than 1 throws.
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new PptParseParamOfTextEffectCom();
             }
@@ -201,7 +202,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint
         public static AbstractPptParseParamOfChart GetParserOfPptChartByType(int parseType)
         {
             // Charts have only a COM reader; any value other than 1 throws.
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new PptParseParamOfChartCom();
             }
@@ -219,7 +220,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint
         public static AbstractPptParseParamOfShape GetParserOfPptShapeByType(int parseType)
         {
             // Shapes have only a COM reader; any value other than 1 throws.
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new PptParseParamOfShapeCom();
             }

@@ -3,6 +3,7 @@ using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.PptParseParam;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParseParam;
+using TALVEVEX.DorsaLin.MsOffice.MsOfficeCommon;
 
 namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word
 {
@@ -18,7 +19,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word
         /// </summary>
         public static AbstractWordParseParamOfParaFind GetParserOfParaFindByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new WordParseParamOfParaFindCom();
             }
@@ -32,7 +33,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word
         #region ParseWordByTextFrameText
         public static AbstractWordParseParamOfTextFrameFind GetParserOfTextFrameFindByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new WordParseParamOfTextFrameFindCom();
             }
@@ -46,7 +47,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word
         #region WordParseParamOfPageSetup
         public static AbstractWordParseParamOfPageSetup GetParserOfPageSetupByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new WordParseParamOfPageSetupCom();
             }
@@ -60,7 +61,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word
         #region WordParseParamOfDocument
         public static AbstractWordParseParamOfDocument GetParserOfDocumentByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new WordParseParamOfDocumentCom();
             }
@@ -78,7 +79,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word
         /// </summary>
         public static AbstractWordParseParamOfFormatParaGraph GetParserOfFormatParaGraphByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new WordParseParamOfFormatParaGraphCom();
             }
@@ -96,7 +97,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word
         /// </summary>
         public static AbstractWordParseParamOfPageFromatSetting GetParserOfFormatSettingByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new WordParseParamOfPageFormatSetting();
             }
@@ -113,7 +114,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word
         /// </summary>
         public static AbstractWordParseParamOfTableSelectRowCol GetParserOfTableSelectRowColByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new WordParseParamOfTableSelectRowColCom();
             }
@@ -130,7 +131,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word
         /// </summary>
         public static AbstractWordParseParamOfTableTestRowCol GetParserOfTableTestRowColByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new WordParseParamOfTableTestRowColCom();
             }
@@ -147,7 +148,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word
         /// </summary>
         public static AbstractWordParseParamOfSmartArt GetParserOfSmartArtByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new WordParseParamOfSmartArtCom();
             }
@@ -164,7 +165,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word
         /// </summary>
         public static AbstractWordParseParamOfFormatPicture GetParserOfFormatPictureByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new WordParseParamOfFormatPictureCom();
             }
@@ -181,7 +182,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word
         /// </summary>
         public static AbstractWordParseParamOfChart GetParserOChartByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new WordParseParamOfChartCom();
             }
@@ -198,7 +199,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word
         /// </summary>
         public static AbstractWordParseParamOfShape GetParserOfShapeByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new WordParseParamOfShapeCom();
             }
@@ -214,7 +215,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word
         /// </summary>
         public static AbstractWordParseParamOfChart GetParserOfChartByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 return new WordParseParamOfChartCom();
             }
@@ -231,7 +232,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word
         /// </summary>
         public static AbstractWordParseParamOfTableTest GetParserOfTableTestByType(int parseType)
         {
-            if (parseType == 1)
+            if (parseType == MsOfficeConst.ParseType_COM)
             {
                 throw new NotImplementedException();
             }
