@@ -94,9 +94,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.QuestItem
                         DirectoryInfo root = new DirectoryInfo(filePath);
                         // The extension is taken from the last dot. For "a.b.docx" the search
                         // pattern becomes "*.docx". A name with no dot searches every file.
-                        int yy = spGroup.FileName.LastIndexOf(".");
+                        int dotIndex = spGroup.FileName.LastIndexOf(".");
                         string findfile = "";
-                        string ext = yy >= 0 ? spGroup.FileName.Substring(yy) : "";
+                        string ext = dotIndex >= 0 ? spGroup.FileName.Substring(dotIndex) : "";
                         FileInfo[] files = root.GetFiles("*" + ext);
                         foreach (FileInfo item in files)
                         {
@@ -264,9 +264,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.QuestItem
 
                         bool findit = false;
                         DirectoryInfo root = new DirectoryInfo(filePath);
-                        int yy = spGroup.FileName.LastIndexOf(".");
+                        int dotIndex = spGroup.FileName.LastIndexOf(".");
                         string findfile = "";
-                        string ext = yy >= 0 ? spGroup.FileName.Substring(yy) : "";
+                        string ext = dotIndex >= 0 ? spGroup.FileName.Substring(dotIndex) : "";
                         FileInfo[] files = root.GetFiles("*" + ext);
                         foreach (FileInfo item in files)
                         {

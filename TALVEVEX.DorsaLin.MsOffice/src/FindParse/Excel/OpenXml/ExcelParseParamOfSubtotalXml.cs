@@ -151,20 +151,20 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
             scow = scow.Substring(0,1);
             ecow =ecow.Substring(0,1);
 
-            bool boo;
-            int nun;
+            bool totalsBelowData;
+            int firstDataRow;
             // If the found formula lies below its whole summed range, totals are shown under the
-            // data and nun is the first data row; otherwise the summed range is scanned upward for
+            // data and firstDataRow is the first data row; otherwise the summed range is scanned upward for
             // another SUBTOTAL formula to locate the total row.
             if (ecowClo > st && ecowClo > ed)
             {
-                boo = true;
-                nun = st;
+                totalsBelowData = true;
+                firstDataRow = st;
             }
             else
             {
-                boo = false;
-                nun = ecowClo;
+                totalsBelowData = false;
+                firstDataRow = ecowClo;
                 flag = 0;
                 for (int i = ed; i >= st; i--)
                 {
@@ -217,9 +217,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
                             if (!string.IsNullOrEmpty(ssName))
                             {
                                 // A column counts as a summed item when its total-row cell holds a
-                                // formula; its name is read from the row above nun, the header row
+                                // formula; its name is read from the row above firstDataRow, the header row
                                 // when totals are below the data.
-                                Formula3 = Convert.ToString((char)j) + (nun - 1).ToString();
+                                Formula3 = Convert.ToString((char)j) + (firstDataRow - 1).ToString();
                                 ssName = GetCellValue(ref cell, Formula3);
                                 subname = string.IsNullOrEmpty(subname) ? ssName : subname + "、" + ssName;
 
@@ -251,12 +251,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
                     {
                         // Opposite of the SummaryItem test: a total-row cell that has a value but
                         // no formula is taken to be the grouping field, named from the row above
-                        // nun.
+                        // firstDataRow.
                         if (cell.Descendants<CellFormula>().FirstOrDefault() == null)
                         {
                             if (!string.IsNullOrEmpty(ssName))
                             {
-                                Formula3 = Convert.ToString((char)j) + (nun - 1).ToString();
+                                Formula3 = Convert.ToString((char)j) + (firstDataRow - 1).ToString();
                                 ssName = GetCellValue(ref cell, Formula3);
                                 subname = string.IsNullOrEmpty(subname) ? ssName : subname + "、" + ssName;
 
@@ -268,7 +268,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
             }
             else if (excelSubtotalEnu == ExcelSubtotalEnu.SubTotalDataShowPosition)
             {
-                if (boo)
+                if (totalsBelowData)
                 {
                     iKs.KsAnswerTxt = "true";
                 }

@@ -59,9 +59,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                 return result;
             }
                         
-            Slide slideSaig = pptInstance.Slides[SlideNum];
+            Slide slide = pptInstance.Slides[SlideNum];
             //Shape数量
-            int shapesCount = slideSaig.Shapes.Count;
+            int shapesCount = slide.Shapes.Count;
 
             log.Debug("考生作答指定的第" + SlideNum.ToString() + "个幻灯片的图形数量为：'" + shapesCount.ToString() + "'");
 
@@ -81,14 +81,14 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
             // Shapes that hold no chart are skipped, so ChartNum counts charts only, not shapes.
             for (int i = 1; i <= shapesCount; i++)
             {
-                if (slideSaig.Shapes[i].HasChart == MsoTriState.msoTrue)
+                if (slide.Shapes[i].HasChart == MsoTriState.msoTrue)
                 {
                         curIndex ++;
                         //判断是否为指定的图
                         if (ChartNum == curIndex)
                         {
 
-                            Chart theChart = slideSaig.Shapes[i].Chart;
+                            Chart theChart = slide.Shapes[i].Chart;
 
                             //判断指定的索引是否存在图表
                             if (propValue == PptChartEnum.HasChart)
@@ -148,9 +148,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                             else if (propValue == PptChartEnum.ChartAnimationEffect)
                             {
                                 //获取Chart动画
-                                if (slideSaig.Shapes[i].AnimationSettings.Animate == MsoTriState.msoTrue)
+                                if (slide.Shapes[i].AnimationSettings.Animate == MsoTriState.msoTrue)
                                 {
-                                    result.KsAnswerTxt = slideSaig.Shapes[i].AnimationSettings.EntryEffect.ToString();
+                                    result.KsAnswerTxt = slide.Shapes[i].AnimationSettings.EntryEffect.ToString();
                                     result.KsAnswerDescription = "动画效果名称";
                                 }
                                 else

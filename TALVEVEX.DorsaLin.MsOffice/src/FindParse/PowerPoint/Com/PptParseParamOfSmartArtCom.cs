@@ -337,12 +337,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                 }
                 else
                 {
-                    foreach (Microsoft.Office.Core.SmartArtNode chilerenNode in node.Nodes)
+                    foreach (Microsoft.Office.Core.SmartArtNode childNode in node.Nodes)
                     {
-                        if (chilerenNode.TextFrame2.HasText == Microsoft.Office.Core.MsoTriState.msoTrue &&
-                            chilerenNode.TextFrame2.TextRange.Text.ToLower().Contains(find.ToLower()))
+                        if (childNode.TextFrame2.HasText == Microsoft.Office.Core.MsoTriState.msoTrue &&
+                            childNode.TextFrame2.TextRange.Text.ToLower().Contains(find.ToLower()))
                         {
-                            return chilerenNode;
+                            return childNode;
                         }
                     }
                 }

@@ -190,29 +190,29 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                     // then its layout, then the master. So the numbers in Define1
                                     // are slide numbers, not master indexes.
                                     var slideMaster = GetMaster(presentation, presDoc.PresentationPart, Convert.ToInt32(sNum));
-                                    var aa = slideMaster.Descendants<TextStyles>().FirstOrDefault();
-                                    for (int k = 0; k < aa.Count(); k++)
+                                    var textStyles = slideMaster.Descendants<TextStyles>().FirstOrDefault();
+                                    for (int k = 0; k < textStyles.Count(); k++)
                                     {
-                                        if (aa.ElementAt(k).LocalName.ToUpper().Contains(prefix))
+                                        if (textStyles.ElementAt(k).LocalName.ToUpper().Contains(prefix))
                                         {
-                                            for (int z = 0; z < aa.ElementAt(k).Count(); z++)
+                                            for (int z = 0; z < textStyles.ElementAt(k).Count(); z++)
                                             {
                                                 // The level number is used as is here, not reduced
                                                 // by one: "Level:2" matches lvl2pPr. The break stops
                                                 // at the first matching level element.
-                                                if (aa.ElementAt(k).ElementAt(z).LocalName.Contains(String.Format("lvl{0}", suffix)))
+                                                if (textStyles.ElementAt(k).ElementAt(z).LocalName.Contains(String.Format("lvl{0}", suffix)))
                                                 {
-                                                    if (aa.ElementAt(k).ElementAt(z).Descendants<A.PictureBullet>().FirstOrDefault() != null)
+                                                    if (textStyles.ElementAt(k).ElementAt(z).Descendants<A.PictureBullet>().FirstOrDefault() != null)
                                                     {
-                                                        fontBullet = aa.ElementAt(k).ElementAt(z).Descendants<A.PictureBullet>().FirstOrDefault().LocalName;
+                                                        fontBullet = textStyles.ElementAt(k).ElementAt(z).Descendants<A.PictureBullet>().FirstOrDefault().LocalName;
                                                     }
-                                                    else if (aa.ElementAt(k).ElementAt(z).Descendants<A.CharacterBullet>().FirstOrDefault() != null)
+                                                    else if (textStyles.ElementAt(k).ElementAt(z).Descendants<A.CharacterBullet>().FirstOrDefault() != null)
                                                     {
-                                                        fontBullet = aa.ElementAt(k).ElementAt(z).Descendants<A.CharacterBullet>().FirstOrDefault().LocalName;
+                                                        fontBullet = textStyles.ElementAt(k).ElementAt(z).Descendants<A.CharacterBullet>().FirstOrDefault().LocalName;
                                                     }
-                                                    else if (aa.ElementAt(k).ElementAt(z).Descendants<A.NoBullet>().FirstOrDefault() != null)
+                                                    else if (textStyles.ElementAt(k).ElementAt(z).Descendants<A.NoBullet>().FirstOrDefault() != null)
                                                     {
-                                                        fontBullet = aa.ElementAt(k).ElementAt(z).Descendants<A.NoBullet>().FirstOrDefault().LocalName;
+                                                        fontBullet = textStyles.ElementAt(k).ElementAt(z).Descendants<A.NoBullet>().FirstOrDefault().LocalName;
                                                     }
                                                     break;
                                                 }
@@ -427,7 +427,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                     string FillThemeColor = "false";
                                     if (textBox.Descendants<A.SolidFill>() != null)
                                     {
-                                        A.SolidFill aaa = null;
+                                        A.SolidFill textFill = null;
                                         // The first solid fill that is not under an outline ("ln")
                                         // is taken as the text fill, so the first run with an
                                         // explicit colour decides.
@@ -437,14 +437,14 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                             {
                                                 if (solidFill.Parent.LocalName != "ln")
                                                 {
-                                                    aaa = solidFill;
+                                                    textFill = solidFill;
                                                     break;
                                                 }
                                             }
                                         }
-                                        if (aaa == null)
+                                        if (textFill == null)
                                         {
-                                            A.NoFill bbb = null;
+                                            A.NoFill noFill = null;
                                             // Only an explicit noFill outside an outline stops
                                             // inheritance. Without one, the inherited text fill
                                             // (fillType 0) is read from the layout or master.
@@ -454,16 +454,16 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                                 {
                                                     if (solidFill.Parent.LocalName != "ln")
                                                     {
-                                                        bbb = solidFill;
+                                                        noFill = solidFill;
                                                     }
                                                 }
                                             }
-                                            if (bbb == null)
+                                            if (noFill == null)
                                             {
-                                                aaa = ReadMasterSolidFillOfSlide(presentation, presDoc.PresentationPart, slidePart, SlideNum, textBox, level, 0);
+                                                textFill = ReadMasterSolidFillOfSlide(presentation, presDoc.PresentationPart, slidePart, SlideNum, textBox, level, 0);
                                             }
                                         }
-                                        FillThemeColor = GetSolidFillText(aaa, presDoc.PresentationPart);
+                                        FillThemeColor = GetSolidFillText(textFill, presDoc.PresentationPart);
 
                                     }
                                     ansKsResult.KsAnswerTxt = FillThemeColor;
@@ -495,15 +495,15 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                     string FillSolidOfMasterColor = "false";
                                     if (textBox.Descendants<A.SolidFill>() != null)
                                     {
-                                        A.SolidFill aaa = null;
-                                        A.SolidFill aaaMaster = null;
+                                        A.SolidFill textFill = null;
+                                        A.SolidFill masterTextFill = null;
                                         foreach (A.SolidFill solidFill in textBox.Descendants<A.SolidFill>())
                                         {
                                             if (solidFill != null)
                                             {
                                                 if (solidFill.Parent.LocalName != "ln")
                                                 {
-                                                    aaa = solidFill;
+                                                    textFill = solidFill;
                                                     break;
                                                 }
                                             }
@@ -511,26 +511,26 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                         // The master fill is read before the slide's inheritance
                                         // is settled, because it serves both as the comparison
                                         // value and as the inherited value.
-                                        aaaMaster = ReadMasterSolidFillOfSlide(presentation, presDoc.PresentationPart, slidePart, SlideNum, textBox, level, 0);
-                                        FillSolidOfSlideColor = GetSolidFillText(aaa, presDoc.PresentationPart);
-                                        FillSolidOfMasterColor = GetSolidFillText(aaaMaster, presDoc.PresentationPart);
-                                        if (aaa == null)
+                                        masterTextFill = ReadMasterSolidFillOfSlide(presentation, presDoc.PresentationPart, slidePart, SlideNum, textBox, level, 0);
+                                        FillSolidOfSlideColor = GetSolidFillText(textFill, presDoc.PresentationPart);
+                                        FillSolidOfMasterColor = GetSolidFillText(masterTextFill, presDoc.PresentationPart);
+                                        if (textFill == null)
                                         {
-                                            A.NoFill bbb = null;
+                                            A.NoFill noFill = null;
                                             foreach (A.NoFill solidFill in textBox.Descendants<A.NoFill>())
                                             {
                                                 if (solidFill != null)
                                                 {
                                                     if (solidFill.Parent.LocalName != "ln")
                                                     {
-                                                        bbb = solidFill;
+                                                        noFill = solidFill;
                                                     }
                                                 }
                                             }
                                             // The slide inherits the master colour only when it
                                             // has neither a solid fill nor a noFill outside an
                                             // outline.
-                                            if (bbb == null)
+                                            if (noFill == null)
                                             {
                                                 FillSolidOfSlideColor = FillSolidOfMasterColor;
                                             }
@@ -1163,24 +1163,24 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                 }
                                 if (SolidFillProperties == null)
                                 {
-                                    A.NoFill bbb = null;
+                                    A.NoFill noFill = null;
                                     foreach (A.NoFill solidFill in ptb.Descendants<A.NoFill>())
                                     {
                                         if (solidFill != null)
                                         {
                                             if ((fillType == 0 && solidFill.Parent.LocalName != "ln") || (fillType == 1 && solidFill.Parent.LocalName == "ln"))
                                             {
-                                                bbb = solidFill;
+                                                noFill = solidFill;
                                             }
                                         }
                                     }
                                     // The master text styles are consulted only when the layout
                                     // paragraph sets neither a matching solid fill nor a matching
                                     // noFill.
-                                    if (bbb == null)
+                                    if (noFill == null)
                                     {
-                                        var aa = slideMaster.Descendants<TextStyles>().FirstOrDefault();
-                                        for (int k = 0; k < aa.Count(); k++)
+                                        var textStyles = slideMaster.Descendants<TextStyles>().FirstOrDefault();
+                                        for (int k = 0; k < textStyles.Count(); k++)
                                         {
                                             // Removing '-' turns the "-1" used for a paragraph
                                             // without properties into "1", so such text is looked
@@ -1190,13 +1190,13 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                             // BODY uses bodyStyle, and every other type uses
                                             // otherStyle of the master.
                                             var prefix = (phType.Contains("TITLE") == true ? "TitleStyle" : phType.Contains("BODY") == true ? "BodyStyle" : "OtherStyle").ToUpper();
-                                            if (aa.ElementAt(k).LocalName.ToUpper().Contains(prefix))
+                                            if (textStyles.ElementAt(k).LocalName.ToUpper().Contains(prefix))
                                             {
-                                                for (int z = 0; z < aa.ElementAt(k).Count(); z++)
+                                                for (int z = 0; z < textStyles.ElementAt(k).Count(); z++)
                                                 {
-                                                    if (aa.ElementAt(k).ElementAt(z).LocalName.Contains(String.Format("lvl{0}", suffix)))
+                                                    if (textStyles.ElementAt(k).ElementAt(z).LocalName.Contains(String.Format("lvl{0}", suffix)))
                                                     {
-                                                        foreach (A.SolidFill solidFill in aa.ElementAt(k).Descendants<A.SolidFill>())
+                                                        foreach (A.SolidFill solidFill in textStyles.ElementAt(k).Descendants<A.SolidFill>())
                                                         {
                                                             if ((fillType == 0 && solidFill.Parent.LocalName != "ln") || (fillType == 1 && solidFill.Parent.LocalName == "ln"))
                                                             {

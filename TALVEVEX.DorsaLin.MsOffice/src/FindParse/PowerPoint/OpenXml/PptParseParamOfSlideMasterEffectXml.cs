@@ -79,9 +79,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
 
                 int numpa2 = childElements.Count();
                 bool userDrawn = false;
-                // cc counts only shapes whose userDrawn flag is true; it is compared with ShapeNum
+                // userDrawnCount counts only shapes whose userDrawn flag is true; it is compared with ShapeNum
                 // below.
-                int cc = 0;//计算有userDrawn属性的shape个数
+                int userDrawnCount = 0;//计算有userDrawn属性的shape个数
 
                 if (ee == PptSlideMasterEffectEnum.OutLineSolidColor)
                 {
@@ -261,11 +261,11 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                 userDrawn = shape.Descendants<DocumentFormat.OpenXml.Presentation.ApplicationNonVisualDrawingProperties>().FirstOrDefault().UserDrawn.Value;
                                 if (userDrawn)
                                 {
-                                    cc++;
+                                    userDrawnCount++;
                                     // ShapeNum is 1-based. With -1, the first user-drawn shape is
                                     // used. The method returns on the first hit, so later shapes
                                     // are never read.
-                                    if (cc == ShapeNum || ShapeNum == -1)
+                                    if (userDrawnCount == ShapeNum || ShapeNum == -1)
                                     {
                                         if (ee == PptSlideMasterEffectEnum.EffectTextCharactor)//PPT通用视图中的样式设置
                                         {
@@ -279,8 +279,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                                 // the division is done on integers before widening
                                                 // to double. For example, 5400000 gives 90, while
                                                 // 450000 gives 7 with the fraction dropped.
-                                                double dotate = shape.Descendants<DocumentFormat.OpenXml.Drawing.Transform2D>().FirstOrDefault().Rotation.Value / 60000;
-                                                ksAnswerStr.KsAnswerTxt = dotate.ToString();
+                                                double rotation = shape.Descendants<DocumentFormat.OpenXml.Drawing.Transform2D>().FirstOrDefault().Rotation.Value / 60000;
+                                                ksAnswerStr.KsAnswerTxt = rotation.ToString();
                                             }
                                         }
                                         // If a rotated shape has no transform, an empty answer is

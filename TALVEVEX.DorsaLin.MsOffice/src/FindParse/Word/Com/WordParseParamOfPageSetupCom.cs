@@ -83,12 +83,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
             {
                 // Same order as the point version, but in centimetres with one decimal; for
                 // example, 72 pt gives about 2.54 cm, which prints as "2.5".
-                string sss = MsOfficeConvert.PToCm(doc.Sections[SectionsNum].PageSetup.TopMargin).ToString("f1") + " "
+                string margins = MsOfficeConvert.PToCm(doc.Sections[SectionsNum].PageSetup.TopMargin).ToString("f1") + " "
                     + MsOfficeConvert.PToCm(doc.Sections[SectionsNum].PageSetup.BottomMargin).ToString("f1") + " "
                     + MsOfficeConvert.PToCm(doc.Sections[SectionsNum].PageSetup.LeftMargin).ToString("f1") + " "
                     + MsOfficeConvert.PToCm(doc.Sections[SectionsNum].PageSetup.RightMargin).ToString("f1");
 
-                ksAns.KsAnswerTxt = sss.ToString();
+                ksAns.KsAnswerTxt = margins.ToString();
                 ksAns.KsAnswerDescription = " (单位:厘米) ";
             }
             else if (wordPsEnu == WordPageSetupEnum.PaperSize)
@@ -139,7 +139,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                 if (result == "9999999")
                 {
                     string outLineStyle = "线型：";
-                    string artWitdh = "";
+                    string artWidth = "";
                     int k = 0;
                     // Position in the enumeration decides the side label: 0 Top, 1 Left, 2 Bottom,
                     // 3 Right. Any border past the fourth gets no label, only its style.
@@ -150,8 +150,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                             case 0:
                                 outLineStyle += "Top:";
                                 // Art style and width are taken only from the first border.
-                                artWitdh += "艺术型:" + ((MSWord.Border)item).ArtStyle + "|";
-                                artWitdh += "宽度:" + ((MSWord.Border)item).ArtWidth + "|";
+                                artWidth += "艺术型:" + ((MSWord.Border)item).ArtStyle + "|";
+                                artWidth += "宽度:" + ((MSWord.Border)item).ArtWidth + "|";
                                 break;
                             case 1:
                                 outLineStyle += "Left:";
@@ -167,7 +167,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                         outLineStyle += Convert.ToInt32(((MSWord.Border)item).LineStyle).ToString() + "|"; //1.0代表Single線
                         k++;
                     }
-                    result = outLineStyle + artWitdh;
+                    result = outLineStyle + artWidth;
                 }
                 ksAns.KsAnswerTxt = result;
 

@@ -930,12 +930,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com {
                             oText.KsAnswerTxt = table.Cell(Row, Col).Borders[(Microsoft.Office.Interop.Word.WdBorderType)(int.Parse(this.CellsType))].ColorIndex + "";
                         } else if (oTestProp == WordTableTestRowColEnum.Cell_Color) {//线颜色需要特殊处理一下
 
-                            WdColor lods = table.Cell(Row, Col).Borders[(Microsoft.Office.Interop.Word.WdBorderType)(int.Parse(this.CellsType))].Color;
-                            int res = (int)lods;
+                            WdColor borderColor = table.Cell(Row, Col).Borders[(Microsoft.Office.Interop.Word.WdBorderType)(int.Parse(this.CellsType))].Color;
+                            int res = (int)borderColor;
                             // Theme colours come back as negative numbers, while wdColorAutomatic
                             // is also negative and is allowed. The raw number is still returned
                             // beside the error.
-                            if (lods != WdColor.wdColorAutomatic && res.ToString().StartsWith("-")) {
+                            if (borderColor != WdColor.wdColorAutomatic && res.ToString().StartsWith("-")) {
                                 oText.ErrInfo = "边框颜色设置了主题颜色，而题目要求标准色或其他颜色";
                             }
                             oText.KsAnswerTxt = res + "";

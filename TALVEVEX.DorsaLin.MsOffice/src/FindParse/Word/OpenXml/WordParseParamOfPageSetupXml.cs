@@ -387,23 +387,23 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                                         // Only direct children of each run are checked; a field
                                         // instruction is recognised by its local name, ignoring
                                         // case.
-                                        string bb = one.Descendants<Paragraph>().FirstOrDefault().Descendants<Run>().ElementAt(i).ChildElements[t].LocalName;
-                                        if (bb.Equals("instrText", StringComparison.OrdinalIgnoreCase))
+                                        string localName = one.Descendants<Paragraph>().FirstOrDefault().Descendants<Run>().ElementAt(i).ChildElements[t].LocalName;
+                                        if (localName.Equals("instrText", StringComparison.OrdinalIgnoreCase))
                                         {
-                                            string cc = one.Descendants<Paragraph>().FirstOrDefault().Descendants<Run>().ElementAt(i).ChildElements[t].InnerText;
+                                            string fieldInstruction = one.Descendants<Paragraph>().FirstOrDefault().Descendants<Run>().ElementAt(i).ChildElements[t].InnerText;
                                             // Each instruction containing MERGEFORMAT is
                                             // collected, several being joined with commas, for
                                             // example " PAGE \* MERGEFORMAT , DATE \* MERGEFORMAT
                                             // ".
-                                            if (cc.IndexOf("MERGEFORMAT") > -1)
+                                            if (fieldInstruction.IndexOf("MERGEFORMAT") > -1)
                                             {
                                                 if (string.IsNullOrEmpty(Txt))
                                                 {
-                                                    Txt = cc;
+                                                    Txt = fieldInstruction;
                                                 }
                                                 else
                                                 {
-                                                    Txt = Txt + "," + cc;
+                                                    Txt = Txt + "," + fieldInstruction;
                                                 }
                                             }
 

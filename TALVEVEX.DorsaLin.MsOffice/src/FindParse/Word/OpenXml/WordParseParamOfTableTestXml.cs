@@ -839,72 +839,72 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
         /// </summary>
         public string word_TestContentChange_xml(string tTestSource, MainDocumentPart mdPart, string tTestContent)
         {
-            string fffff = "";
+            string contentText = "";
             switch (tTestSource)
             {
                 case "ThemeColorName1":
                     switch (tTestContent)
                     {
                         case "none":
-                            fffff = "无";
+                            contentText = "无";
                             break;
                         case "accent1":
-                            fffff = "强调文字颜色 1";
+                            contentText = "强调文字颜色 1";
                             break;
                         case "accent2":
-                            fffff = "强调文字颜色 2";
+                            contentText = "强调文字颜色 2";
                             break;
                         case "accent3":
-                            fffff = "强调文字颜色 3";
+                            contentText = "强调文字颜色 3";
                             break;
                         case "accent4":
-                            fffff = "强调文字颜色 4";
+                            contentText = "强调文字颜色 4";
                             break;
                         case "accent5":
-                            fffff = "强调文字颜色 5";
+                            contentText = "强调文字颜色 5";
                             break;
                         case "accent6":
-                            fffff = "强调文字颜色 6";
+                            contentText = "强调文字颜色 6";
                             break;
                         // Both the long token and the short scheme name map to the same label,
                         // because either form can appear.
                         case "background1":
                         case "bg1":
-                            fffff = "背景 1";
+                            contentText = "背景 1";
                             break;
                         case "background2":
                         case "bg2":
-                            fffff = "背景 2";
+                            contentText = "背景 2";
                             break;
                         case "hyperlink":
-                            fffff = "超链接颜色";
+                            contentText = "超链接颜色";
                             break;
                         case "followedHyperlink":
-                            fffff = "已访问的超链接颜色";
+                            contentText = "已访问的超链接颜色";
                             break;
                         case "dark1":
                         case "dk1":
-                            fffff = "深色主色 1";
+                            contentText = "深色主色 1";
                             break;
                         case "dark2":
                         case "dk2":
-                            fffff = "深色主色 2";
+                            contentText = "深色主色 2";
                             break;
                         case "light1":
                         case "lt1":
-                            fffff = "浅色主色 1";
+                            contentText = "浅色主色 1";
                             break;
                         case "light2":
                         case "lt2":
-                            fffff = "浅色主色 2";
+                            contentText = "浅色主色 2";
                             break;
                         case "text1":
                         case "tx1":
-                            fffff = "文本 1";
+                            contentText = "文本 1";
                             break;
                         case "text2":
                         case "tx2":
-                            fffff = "文本 2";
+                            contentText = "文本 2";
                             break;
                     }
                     break;
@@ -920,34 +920,34 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             switch (tTestContent)
                             {
                                 case "13":
-                                    fffff = "白色";
+                                    contentText = "白色";
                                     break;
                                 case "14":
-                                    fffff = "黑色";
+                                    contentText = "黑色";
                                     break;
                                 case "15":
-                                    fffff = "茶色";
+                                    contentText = "茶色";
                                     break;
                                 case "16":
-                                    fffff = "深蓝";
+                                    contentText = "深蓝";
                                     break;
                                 case "4":
-                                    fffff = "蓝色";
+                                    contentText = "蓝色";
                                     break;
                                 case "5":
-                                    fffff = "红色";
+                                    contentText = "红色";
                                     break;
                                 case "6":
-                                    fffff = "橄榄色";
+                                    contentText = "橄榄色";
                                     break;
                                 case "7":
-                                    fffff = "紫色";
+                                    contentText = "紫色";
                                     break;
                                 case "8":
-                                    fffff = "水绿色";
+                                    contentText = "水绿色";
                                     break;
                                 case "9":
-                                    fffff = "橙色";
+                                    contentText = "橙色";
                                     break;
                             }
                             break;
@@ -957,34 +957,34 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             switch (tTestContent)
                             {
                                 case "13":   // (背景1)
-                                    fffff = "第一列" ;
+                                    contentText = "第一列" ;
                                     break;
                                 case "14": // (文本1)
-                                    fffff = "第二列";
+                                    contentText = "第二列";
                                     break;
                                 case "15":   //(背景2)
-                                    fffff = "第三列";
+                                    contentText = "第三列";
                                     break;
                                 case "16": //(文本2)
-                                    fffff = "第四列";
+                                    contentText = "第四列";
                                     break;
                                 case "4":   //(文字强调色1)
-                                    fffff = "第五列";
+                                    contentText = "第五列";
                                     break;
                                 case "5": //(文字强调色2)
-                                    fffff = "第六列";
+                                    contentText = "第六列";
                                     break;
                                 case "6":   //(文字强调色3)
-                                    fffff = "第七列";
+                                    contentText = "第七列";
                                     break;
                                 case "7": //(文字强调色4)
-                                    fffff = "第八列";
+                                    contentText = "第八列";
                                     break;
                                 case "8":   //(文字强调色5)
-                                    fffff = "第九列";
+                                    contentText = "第九列";
                                     break;
                                 case "9": //(文字强调色6)
-                                    fffff = "第十列";
+                                    contentText = "第十列";
                                     break;
                             }
                             break;
@@ -994,7 +994,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 default:
                     break;
             }
-            return fffff;
+            return contentText;
         }
 
     }

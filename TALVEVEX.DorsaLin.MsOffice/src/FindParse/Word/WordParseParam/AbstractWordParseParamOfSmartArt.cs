@@ -19,41 +19,41 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParseParam
         /// <summary>
         /// 要判断的文字
         /// </summary>
-        private string fb;
+        private string find;
         public string Find
         {
-            get { return fb; }
-            set { fb = value; }
+            get { return find; }
+            set { find = value; }
         }
 
         /// <summary>
-        /// fd:段落号--位置1
+        /// para:段落号--位置1
         /// </summary>
-        private int fd;
+        private int para;
         public int Para
         {
-            get { return fd; }
-            set { fd = value; }
+            get { return para; }
+            set { para = value; }
         }
 
         /// <summary>
         /// 本字段是指第几个SmartArt对象
         /// </summary>
-        private int fe;
+        private int smartArtNum;
         public int SmartArtNum
         {
-            get { return fe; }
-            set { fe = value; }
+            get { return smartArtNum; }
+            set { smartArtNum = value; }
         }
 
-        private int ff;
+        private int smartArtNodeNum;
         /// <summary>
         /// 要判断SmartArt 那个节点内容
         /// </summary>
         public int SmartArtNodeNum
         {
-            get { return ff; }
-            set { ff = value; }
+            get { return smartArtNodeNum; }
+            set { smartArtNodeNum = value; }
         }
     }
 }
