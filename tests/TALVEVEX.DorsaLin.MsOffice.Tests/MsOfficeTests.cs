@@ -149,7 +149,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         }
 
         /// <summary>
-        /// Issue 22: a text box's character spacing in points, and one column where it sets no count.
+        /// A text box's character spacing in points, and one column where it sets no count.
         /// </summary>
         [Theory]
         [InlineData("Spacing", "1.5")]

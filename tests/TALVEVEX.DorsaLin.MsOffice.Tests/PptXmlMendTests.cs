@@ -15,7 +15,7 @@ using P = DocumentFormat.OpenXml.Presentation;
 namespace TALVEVEX.DorsaLin.MsOffice.Tests
 {
     /// <summary>
-    /// Issue 28, PowerPoint OpenXml readers: a one-slide presentation with a master and layout, a theme,
+    /// PowerPoint OpenXml readers: a one-slide presentation with a master and layout, a theme,
     /// a 3-wide 2-high PNG picture and a SmartArt point "Web" linked to a web address; and a
     /// presentation without slides.
     /// </summary>

@@ -11,7 +11,7 @@ using Xunit;
 namespace TALVEVEX.DorsaLin.MsOffice.Tests
 {
     /// <summary>
-    /// Issue 28: Word checks read with OpenXml on a document as Word writes it.
+    /// Word checks read with OpenXml on a document as Word writes it.
     /// </summary>
     public class WordMendTests : IDisposable
     {
