@@ -19,12 +19,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
     /// a 3-wide 2-high PNG picture and a SmartArt point "Web" linked to a web address; and a
     /// presentation without slides.
     /// </summary>
-    public class PptXmlMendTests : IDisposable
+    public class PptOpenXmlTests : IDisposable
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "pptmend-" + Guid.NewGuid().ToString("N"));
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "pptxml-" + Guid.NewGuid().ToString("N"));
         private readonly string media, empty;
 
-        public PptXmlMendTests()
+        public PptOpenXmlTests()
         {
             Directory.CreateDirectory(dir);
             media = Path.Combine(dir, "media.pptx");

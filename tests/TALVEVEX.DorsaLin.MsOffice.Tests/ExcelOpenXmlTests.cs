@@ -11,7 +11,7 @@ using S = DocumentFormat.OpenXml.Spreadsheet;
 
 namespace TALVEVEX.DorsaLin.MsOffice.Tests
 {
-    public class ExcelMendTests
+    public class ExcelOpenXmlTests
     {
         /// <summary>
         /// An in-memory workbook whose sheets are "Sheet1", "Sheet2"... (ids rId1, rId2...); more adds parts to it.

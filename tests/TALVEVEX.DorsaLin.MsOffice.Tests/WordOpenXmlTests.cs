@@ -13,11 +13,11 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
     /// <summary>
     /// Word checks read with OpenXml on a document as Word writes it.
     /// </summary>
-    public class WordMendTests : IDisposable
+    public class WordOpenXmlTests : IDisposable
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "wordmend-" + Guid.NewGuid().ToString("N"));
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "wordxml-" + Guid.NewGuid().ToString("N"));
 
-        public WordMendTests()
+        public WordOpenXmlTests()
         {
             Directory.CreateDirectory(dir);
         }
