@@ -601,7 +601,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             styleId = paragraph.Descendants<ParagraphStyleId>().FirstOrDefault().Val.Value.ToString();
                             // Style names are resolved through the style part and mapped from
                             // built-in English names to the Chinese display names.
-                            StrTmp = GetStyleName1(styleId, doc);
+                            StrTmp = GetStyleNameById(styleId, doc);
                         }
                         else
                         {
@@ -981,7 +981,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
         /// </summary>
         /// <param name="StyleName"></param>
         /// <returns></returns>
-        private string GetStyleName1(string StyleName, MainDocumentPart dpart)
+        private string GetStyleNameById(string StyleName, MainDocumentPart dpart)
         {
 
             string StrStyleName = "";
