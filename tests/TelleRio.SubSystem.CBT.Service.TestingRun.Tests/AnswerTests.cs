@@ -27,7 +27,7 @@ namespace TRServiceTests
         }
 
         /// <summary>
-        /// Issue 22: a response backed up for a page is its final one, so the backup's latest response finds it.
+        /// A response backed up for a page is its final one, so the backup's latest response finds it.
         /// </summary>
         [Fact]
         public void BackedUpPageResponseIsTheLatest()
