@@ -63,8 +63,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
                 foreach (CBT_QB_ASR entity_ASR in entity_ASRs_Dict[entity_attrSet.SID])
                 {
                     qbdmASR = new ASR();
-                    // SEQ is narrowed to int by an explicit cast.
-                    qbdmASR.Seq = (int)entity_ASR.SEQ;
+                    qbdmASR.Seq = entity_ASR.SEQ;
                     qbdmASR.ApplyType = entity_ASR.APPLY_TYPE;
                     qbdmASR.DefSID = entity_ASR.DEF_SID;
                     qbdmASR.SetSID = entity_ASR.SET_SID;

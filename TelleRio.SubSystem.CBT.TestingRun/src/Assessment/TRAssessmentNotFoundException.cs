@@ -41,7 +41,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
         {
             get
             {
-                return (ExceptionFamily)_Family;
+                return _Family;
             }
             private set
             {
@@ -61,7 +61,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
         {
             get
             {
-                return (string)this._AssessmentSID;
+                return this._AssessmentSID;
             }
             protected set
             {

@@ -16,7 +16,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Exam
         {
             get
             {
-                return (TRExam)this._Exam;
+                return this._Exam;
             }
             protected set
             {

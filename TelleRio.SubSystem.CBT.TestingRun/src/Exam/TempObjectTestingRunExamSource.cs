@@ -19,7 +19,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Exam
         {
             get
             {
-                return (string)this._ExamSID;
+                return this._ExamSID;
             }
             protected set
             {

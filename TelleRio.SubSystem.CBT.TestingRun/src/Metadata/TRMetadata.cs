@@ -34,7 +34,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Metadata
         {
             get
             {
-                return (string)this._DESDefaultKey;
+                return this._DESDefaultKey;
             }
             set
             {
@@ -48,7 +48,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Metadata
         {
             get
             {
-                return (string)this._DESDefaultIV;
+                return this._DESDefaultIV;
             }
             set
             {
@@ -62,7 +62,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Metadata
         {
             get
             {
-                return (string)this._QBPaperDataPackageItemFileCrypt_DES_Key;
+                return this._QBPaperDataPackageItemFileCrypt_DES_Key;
             }
             set
             {
@@ -76,7 +76,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Metadata
         {
             get
             {
-                return (string)this._QBPaperDataPackageItemFileCrypt_DES_IV;
+                return this._QBPaperDataPackageItemFileCrypt_DES_IV;
             }
             set
             {
@@ -108,7 +108,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Metadata
         {
             get
             {
-                return (int)this._AutoSubmitResponseInterval;
+                return this._AutoSubmitResponseInterval;
             }
             set
             {
@@ -122,7 +122,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Metadata
         {
             get
             {
-                return (int)this._MoNFlag;
+                return this._MoNFlag;
             }
             set
             {
@@ -136,7 +136,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Metadata
         {
             get
             {
-                return (int)this._ShenYFlag;
+                return this._ShenYFlag;
             }
             set
             {
@@ -168,7 +168,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Metadata
         {
             get
             {
-                return (int)this._PhotoDisplayFlag;
+                return this._PhotoDisplayFlag;
             }
             set
             {
@@ -182,7 +182,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Metadata
         {
             get
             {
-                return (int)this._TRDisplayViewWebBrowserFamilyUsingOption;
+                return this._TRDisplayViewWebBrowserFamilyUsingOption;
             }
             set
             {
@@ -196,7 +196,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Metadata
         {
             get
             {
-                return (string)this._ResourceConfigContent;
+                return this._ResourceConfigContent;
             }
             set
             {
@@ -230,7 +230,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Metadata
         {
             get
             {
-                return (string)this._DisplayViewConfigContent;
+                return this._DisplayViewConfigContent;
             }
             set
             {
@@ -264,7 +264,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Metadata
         {
             get
             {
-                return (string)this._SNSequenceConfigContent;
+                return this._SNSequenceConfigContent;
             }
             set
             {
@@ -278,7 +278,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Metadata
         {
             get
             {
-                return (string)this._ExceptionConfigContent;
+                return this._ExceptionConfigContent;
             }
             set
             {
@@ -292,7 +292,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Metadata
         {
             get
             {
-                return (string)this._TestingSessionConfigContent;
+                return this._TestingSessionConfigContent;
             }
             set
             {
@@ -306,7 +306,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Metadata
         {
             get
             {
-                return (string)this._PackageConfigContent;
+                return this._PackageConfigContent;
             }
             set
             {
@@ -340,7 +340,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Metadata
         {
             get
             {
-                return (CBTProject)this._Project;
+                return this._Project;
             }
             set
             {

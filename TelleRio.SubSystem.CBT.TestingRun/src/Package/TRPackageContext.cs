@@ -14,7 +14,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Package
         {
             get
             {
-                return (TRPackageContext)_Current;
+                return _Current;
             }
             set
             {
@@ -43,7 +43,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Package
         {
             get
             {
-                return (string)this._DataPackageName;
+                return this._DataPackageName;
             }
             set
             {
@@ -55,7 +55,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Package
         {
             get
             {
-                return (string)this._DataPackageDivideListName;
+                return this._DataPackageDivideListName;
             }
             set
             {
@@ -67,7 +67,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Package
         {
             get
             {
-                return (string)this._DataSegmentPrefix;
+                return this._DataSegmentPrefix;
             }
             set
             {
@@ -79,7 +79,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Package
         {
             get
             {
-                return (string)this._DataSegmentSuffix;
+                return this._DataSegmentSuffix;
             }
             set
             {

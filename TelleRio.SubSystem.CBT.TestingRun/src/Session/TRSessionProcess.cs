@@ -40,7 +40,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Session
         {
             get
             {
-                return (TRSession)this._Session;
+                return this._Session;
             }
             set
             {
@@ -51,7 +51,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Session
         {
             get
             {
-                return (string)this._AssessmentSID;
+                return this._AssessmentSID;
             }
             set
             {
@@ -65,7 +65,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Session
         {
             get
             {
-                return (string)this._ApplyAssessmentSID;
+                return this._ApplyAssessmentSID;
             }
             set
             {

@@ -17,7 +17,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Engine.Event
         {
             get
             {
-                return (TREngineEndAssessmentNotifyEventArgs)_Empty;
+                return _Empty;
             }
             private set
             {

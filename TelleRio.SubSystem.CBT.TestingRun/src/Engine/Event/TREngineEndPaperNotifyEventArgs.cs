@@ -17,7 +17,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Engine.Event
         {
             get
             {
-                return (TREngineEndPaperNotifyEventArgs)_Empty;
+                return _Empty;
             }
             private set
             {

@@ -18,7 +18,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Engine.Event
         {
             get
             {
-                return (TREngineEndTestingNotifyEventArgs)_Empty;
+                return _Empty;
             }
             private set
             {

@@ -34,21 +34,21 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Paper.Extract
         {
             Debug.Assert(_DefaultSectionPIGPickProvider != null);
 
-            return (ITRSectionPIGPickProvider)_DefaultSectionPIGPickProvider;
+            return _DefaultSectionPIGPickProvider;
         }
 
         public static TRSectionPIGFilterBase GetValidDefaultSectionPIGFilter()
         {
             Debug.Assert(_DefaultSectionPIGFilter != null);
 
-            return (TRSectionPIGFilterBase)_DefaultSectionPIGFilter;
+            return _DefaultSectionPIGFilter;
         }
 
         public static TRSectionPIGPickMode GetValidDefaultSectionPIGPickMode()
         {
             //不判断，因为是enum，必须要赋初始值，所以一定非空了
             Debug.Assert(true);
-            return (TRSectionPIGPickMode)_DefaultSectionPIGPickMode;
+            return _DefaultSectionPIGPickMode;
         }
 
     }

@@ -102,7 +102,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Paper.Extract
         {
             get
             {
-                return (string)this._PaperSID;
+                return this._PaperSID;
             }
             set
             {
