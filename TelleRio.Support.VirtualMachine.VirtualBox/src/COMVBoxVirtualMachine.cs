@@ -213,14 +213,12 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
         {
             // Starts the command with no environment changes and no flags, and returns without
             // waiting for it to finish.
-            IGuestProcess process = GetValidGuestSession(GetValidSession()).ProcessCreate(command, arguments.ToArray(), null, null, 0/*TimeMS*/);
-            return process;
+            return GetValidGuestSession(GetValidSession()).ProcessCreate(command, arguments.ToArray(), null, null, 0/*TimeMS*/);
         }
 
         protected IGuestProcess CreateGuestProcess(ISession session, IGuestSession guestSession, String command, IEnumerable<String> arguments, ProcessCreateFlag[] aFlags)
         {
-            IGuestProcess process = guestSession.ProcessCreate(command, arguments.ToArray(), null, aFlags, 0/*TimeMS*/);
-            return process;
+            return guestSession.ProcessCreate(command, arguments.ToArray(), null, aFlags, 0/*TimeMS*/);
         }
 
         #endregion

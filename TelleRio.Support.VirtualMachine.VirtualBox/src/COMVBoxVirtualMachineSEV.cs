@@ -131,8 +131,7 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
             // Reaches the guest through the console of an already locked session, so OpenSession
             // must come first. The session is created with the default account's credentials, no
             // domain, and the machine name as the session name.
-            var guestSession = session.Console.Guest.CreateSession(this.DefaultGuestOSAccount.Username, this.DefaultGuestOSAccount.Password, null, this.Info.GetName());
-            return guestSession;
+            return session.Console.Guest.CreateSession(this.DefaultGuestOSAccount.Username, this.DefaultGuestOSAccount.Password, null, this.Info.GetName());
         }
         protected void CloseGuestSession(IGuestSession guestSession)
         {
@@ -172,8 +171,7 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
         /// </summary>
         protected IGuestProcess CreateGuestProcess(IGuestSession guestSession, string command, IEnumerable<string> arguments, ProcessCreateFlag[] aFlags)
         {
-            var guestProcess = guestSession.ProcessCreate(command, arguments.ToArray(), null, aFlags, 0);
-            return guestProcess;
+            return guestSession.ProcessCreate(command, arguments.ToArray(), null, aFlags, 0);
         }
         #endregion
 

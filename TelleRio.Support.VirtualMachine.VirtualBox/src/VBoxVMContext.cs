@@ -52,8 +52,7 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
             // dropped. Entries are not trimmed, so "a.exe| b.exe" keeps the leading space on "
             // b.exe". A null configValueText throws a NullReferenceException.
             string[] items = configValueText.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
-            List<string> vboxVMProcessNameKills = new List<string>(items);
-            return vboxVMProcessNameKills;
+            return new List<string>(items);
         }
 
 

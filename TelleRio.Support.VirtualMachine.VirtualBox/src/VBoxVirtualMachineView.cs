@@ -44,8 +44,7 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
             int len = GetWindowTextLength(hWnd) + 1;//用len返回标题的长度。
             StringBuilder caption = new StringBuilder(len);
             GetWindowText(hWnd, caption, len);
-            String text = caption.ToString();
-            return text;
+            return caption.ToString();
         }
 
         #region members

@@ -308,8 +308,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
         {
             // A new evaluation standard has no rules, and its default feedback is a zero
             // coefficient.
-            EvaluationMarkStandard evaluation = new EvaluationMarkStandard(feedback: new MarkCoefficientFeedback(MarkCoefficient.Zero));
-            return evaluation;
+            return new EvaluationMarkStandard(feedback: new MarkCoefficientFeedback(MarkCoefficient.Zero));
         }
 
         public static ManualMarkStandard CreateManualMarkStandard(ItemMark itemmark)

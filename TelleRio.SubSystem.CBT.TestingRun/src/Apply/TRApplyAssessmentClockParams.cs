@@ -123,8 +123,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Apply
         {
             // A new TimeValue is built on every call, so changing the returned object does not
             // change the stored float.
-            TimeValue time = TimeValue.FromStandard(TimingMaxDurationValue);
-            return time;
+            return TimeValue.FromStandard(TimingMaxDurationValue);
         }
 
         /// <summary>
@@ -143,8 +142,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Apply
         /// <returns></returns>
         public TimeValue GetTimingDuration()
         {
-            TimeValue time = TimeValue.FromStandard(TimingDurationValue);
-            return time;
+            return TimeValue.FromStandard(TimingDurationValue);
         }
 
         /// <summary>
@@ -161,8 +159,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Apply
         /// <returns></returns>
         public TimeValue GetTimingRemain()
         {
-            TimeValue time = TimeValue.FromStandard(TimingRemainValue);
-            return time;
+            return TimeValue.FromStandard(TimingRemainValue);
         }
 
         /// <summary>

@@ -258,8 +258,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Paper
                 throw new DirectoryNotFoundException(dirPath);
             }
             ITestingPaperPackageDirectory paperPackageDirectory = new FSTestingPaperPackageDirectory(dirPath);
-            TRPaper trPaper = LoadFromDirectory(paperPackageDirectory);
-            return trPaper;
+            return LoadFromDirectory(paperPackageDirectory);
         }
 
         /// <summary>
@@ -720,8 +719,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Paper
         /// <returns>题目列表。</returns>
         public List<Item> FindItems(IItemSpec itemSpec)
         {
-            List<Item> items = new List<Item>();
-            return items;
+            return new List<Item>();
         }
 
         /// <summary>

@@ -51,8 +51,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Task
             get
             {
                 // This is local wall-clock time and is not used by the tick logic.
-                DateTime current = DateTime.Now;
-                return current;
+                return DateTime.Now;
             }
         }
 
@@ -132,8 +131,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Task
         /// <returns></returns>
         protected TimeValue CalcTimingRemain()
         {
-            TimeValue span = TimingMaxDuration - TimingDuration;
-            return span;
+            return TimingMaxDuration - TimingDuration;
         }
 
         /// <summary>

@@ -20,8 +20,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Time
         public static TimeValue GetTimeSpanValue(DateTime standardTime, DateTime referTime)
         {
             TimeSpan timeSpan = GetTimeSpan(standardTime, referTime);
-            TimeValue timeValue = TimeValue.FromTimeSpan(timeSpan);
-            return timeValue;
+            return TimeValue.FromTimeSpan(timeSpan);
         }
 
         public static DateTime GetStandardTime(TimeSpan timeSpan, DateTime referTime)

@@ -322,8 +322,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Apply.Imp
             ICBTTRAAPPageDAO applyAssessmentPaperPageDAO = GetAAPPageDAO();
             // The timing result is built from the stored per-page duration sums, not by re-reading
             // the response rows.
-            PaperTimingResult timingResult = new PaperTimingResult(applyAssessmentPaperPageDAO.LoadAAPPageDurationSumsByApplyAssessmentPaper(applyAssessmentPaperSID));
-            return timingResult;
+            return new PaperTimingResult(applyAssessmentPaperPageDAO.LoadAAPPageDurationSumsByApplyAssessmentPaper(applyAssessmentPaperSID));
         }
         /// <summary>
         /// 获取剩余时间

@@ -49,8 +49,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Paper.Imp
 
             Dictionary<string, int> paperUsingCounts = GetCBTTestingRunAssessmentPaperDAO().LoadTRPaperUsingCountsByAssessment(this.testingSID, this.assessmentSID);
 
-            TestingRunPaperSelectCountDictionary paperSelectCounts = new TestingRunPaperSelectCountDictionary(paperUsingCounts);
-            return paperSelectCounts;
+            return new TestingRunPaperSelectCountDictionary(paperUsingCounts);
         }
 
         /// <summary>

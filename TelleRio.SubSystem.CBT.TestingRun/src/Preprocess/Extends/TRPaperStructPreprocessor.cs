@@ -40,8 +40,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Extends
             // current section and item order by index.
             MoveSectionStructs(paper.PaperStruct, paperStructPreprocessingEntry);
 
-            TRPaperStructPreprocessorResult result = new TRPaperStructPreprocessorResult(GetFamily().Code, paperStructPreprocessingEntry);
-            return result;
+            return new TRPaperStructPreprocessorResult(GetFamily().Code, paperStructPreprocessingEntry);
         }
         protected PaperStructPreprocessingEntry GetPaperStructPreprocessingEntry(PaperStruct paperStruct, TRPaperStructPreprocessorResult priorPreprocessorResult)
         {

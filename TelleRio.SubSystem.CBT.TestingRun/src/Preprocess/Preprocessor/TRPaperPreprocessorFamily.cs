@@ -108,8 +108,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Preprocessor
             {
                 // T must be the preprocessor type itself. Only preprocessor type names are keys,
                 // so passing a result type throws KeyNotFoundException.
-                TRPaperPreprocessorFamily result = GetByTypeFullName(ReflectHelper.GetTypeFullName<T>());
-                return result;
+                return GetByTypeFullName(ReflectHelper.GetTypeFullName<T>());
             }
 
             /// <summary>

@@ -43,8 +43,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Result {
 		/// </summary>
 		public static string SaveToXml(TRAssessmentPreprocessResult preprocessResult) {
 			TRAssessmentPreprocessResult serializableResult = ToSerializableResult(preprocessResult);
-			string xmlText = TelleRio.Support.Functions.SerializerHelper.SaveXmlFromObj<TRAssessmentPreprocessResult>(serializableResult);
-			return xmlText;
+			return TelleRio.Support.Functions.SerializerHelper.SaveXmlFromObj<TRAssessmentPreprocessResult>(serializableResult);
 		}
 
 		/// <summary>
@@ -56,8 +55,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Result {
 				return null;
 			}
 			TRAssessmentPreprocessResult serializableResult = TelleRio.Support.Functions.SerializerHelper.LoadObjFromXML<TRAssessmentPreprocessResult>(text);
-			TRAssessmentPreprocessResult normalResult = FromSerializableResult(serializableResult);
-			return normalResult;
+			return FromSerializableResult(serializableResult);
 		}
 
 		/// <summary>
