@@ -201,7 +201,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Preprocessor
             Applys.Clear();
 
             //试卷结构预处理器
-            TRPaperPreprocessorFamily sinpc00 = new TRPaperPreprocessorFamily(
+            TRPaperPreprocessorFamily paperStructFamily = new TRPaperPreprocessorFamily(
                 "01",
                 "试卷结构预处理器",
                 ReflectHelper.GetTypeFullName<TRPaperStructPreprocessor>(),
@@ -211,10 +211,10 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Preprocessor
                 );
             // Codes 01 to 05 are the keys for GetByCode and ContainsByCode and are matched exactly
             // as strings, so a new family needs a code not used here.
-            Familys.Regist(sinpc00);
+            Familys.Regist(paperStructFamily);
 
             //试卷页面重排列预处理器
-            TRPaperPreprocessorFamily sinpc01 = new TRPaperPreprocessorFamily(
+            TRPaperPreprocessorFamily pageReorderFamily = new TRPaperPreprocessorFamily(
                 "02",
                 "试卷页面重排列预处理器",
                 ReflectHelper.GetTypeFullName<TRPaperPageReorderdPreprocessor>(),
@@ -222,10 +222,10 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Preprocessor
                 ReflectHelper.GetTypeFullName<TRPaperPageReorderdPreprocessorResult>(),
                 ReflectHelper.GetTypeAssemblyName<TRPaperPageReorderdPreprocessorResult>()
                 );
-            Familys.Regist(sinpc01);
+            Familys.Regist(pageReorderFamily);
 
             //Xslt试卷页面模板预处理器
-            TRPaperPreprocessorFamily sinpc02 = new TRPaperPreprocessorFamily(
+            TRPaperPreprocessorFamily xsltPageTemplateFamily = new TRPaperPreprocessorFamily(
                 "03",
                 "Xslt试卷页面模板预处理器",
                 ReflectHelper.GetTypeFullName<XsltTRPaperPageTemplatePreprocessor>(),
@@ -233,10 +233,10 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Preprocessor
                 ReflectHelper.GetTypeFullName<XsltTRPaperPageTemplatePreprocessorResult>(),
                 ReflectHelper.GetTypeAssemblyName<XsltTRPaperPageTemplatePreprocessorResult>()
                 );
-            Familys.Regist(sinpc02);
+            Familys.Regist(xsltPageTemplateFamily);
 
             //Xslt试卷题模板预处理器
-            TRPaperPreprocessorFamily sinpc03 = new TRPaperPreprocessorFamily(
+            TRPaperPreprocessorFamily xsltItemTemplateFamily = new TRPaperPreprocessorFamily(
                 "04",
                 "Xslt试卷题模板预处理器",
                 ReflectHelper.GetTypeFullName<XsltTRPaperItemTemplatePreprocessor>(),
@@ -244,10 +244,10 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Preprocessor
                 ReflectHelper.GetTypeFullName<XsltTRPaperItemTemplatePreprocessorResult>(),
                 ReflectHelper.GetTypeAssemblyName<XsltTRPaperItemTemplatePreprocessorResult>()
                 );
-            Familys.Regist(sinpc03);
+            Familys.Regist(xsltItemTemplateFamily);
 
             //试卷编号映射预处理器
-            TRPaperPreprocessorFamily sinpc04 = new TRPaperPreprocessorFamily(
+            TRPaperPreprocessorFamily snMappingFamily = new TRPaperPreprocessorFamily(
                 "05",
                 "试卷编号映射预处理器",
                 ReflectHelper.GetTypeFullName<TRPaperSNMappingPreprocessor>(),
@@ -257,7 +257,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Preprocessor
                 );
             // All families must be in Familys before the Applys block, since GetByType throws for
             // a type not yet registered.
-            Familys.Regist(sinpc04);
+            Familys.Regist(snMappingFamily);
 
             //试卷预处理器应用
             Applys.Regist(Familys.GetByType<TRPaperStructPreprocessor>());
