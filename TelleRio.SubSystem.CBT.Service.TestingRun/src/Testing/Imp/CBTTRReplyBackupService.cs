@@ -39,15 +39,15 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Testing.Imp
         /// </summary>
         public PageResponse LoadLatestPageResponse(string applyAssessmentPaperSID, string pageSID)
         {
-            ICBTTRAAPPageResponseDAO dao1 = GetCBTTRAAPPageResponseDAO();
-            ICBTTRAAPPageResponseEntryDAO dao2 = GetCBTTRAAPPageResponseEntryDAO();
+            ICBTTRAAPPageResponseDAO pageResponseDAO = GetCBTTRAAPPageResponseDAO();
+            ICBTTRAAPPageResponseEntryDAO pageResponseEntryDAO = GetCBTTRAAPPageResponseEntryDAO();
 
-            var pageResponseEntity = dao1.LoadFinalPageResponseByApplyAssessmentPaper(applyAssessmentPaperSID, pageSID);
+            var pageResponseEntity = pageResponseDAO.LoadFinalPageResponseByApplyAssessmentPaper(applyAssessmentPaperSID, pageSID);
             if (pageResponseEntity == null)
             {
                 return null;
             }
-            var pageResponseEntryEntities = dao2.LoadPageResponseEntriesByPageResponseSID(pageResponseEntity.SID);
+            var pageResponseEntryEntities = pageResponseEntryDAO.LoadPageResponseEntriesByPageResponseSID(pageResponseEntity.SID);
             return CBTTRAAPPageResponseFactory.MakeFullPageResponseFromEntity(pageResponseEntity, pageResponseEntryEntities);
         }
 
@@ -58,12 +58,12 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Testing.Imp
         /// </summary>
         public void AddPageResponse(string applyAssessmentPaperSID, PageResponse pageResponse)
         {
-            ICBTTRAAPPageResponseDAO dao1 = GetCBTTRAAPPageResponseDAO();
-            ICBTTRAAPPageResponseEntryDAO dao2 = GetCBTTRAAPPageResponseEntryDAO();
-            dao1.InsertPageResponse(CBTTRAAPPageResponseFactory.MakeEntiryFromPageResponse(pageResponse, applyAssessmentPaperSID));
+            ICBTTRAAPPageResponseDAO pageResponseDAO = GetCBTTRAAPPageResponseDAO();
+            ICBTTRAAPPageResponseEntryDAO pageResponseEntryDAO = GetCBTTRAAPPageResponseEntryDAO();
+            pageResponseDAO.InsertPageResponse(CBTTRAAPPageResponseFactory.MakeEntiryFromPageResponse(pageResponse, applyAssessmentPaperSID));
             foreach (var entry in pageResponse.Entries)
             {
-                dao2.InsertPageResponseEntry(CBTTRAAPPageResponseFactory.MakeEntityFromPageResponseEntry(entry, pageResponse));
+                pageResponseEntryDAO.InsertPageResponseEntry(CBTTRAAPPageResponseFactory.MakeEntityFromPageResponseEntry(entry, pageResponse));
             }
             GetCBTTRAAPPageDAO().UpdateAAPPageResponseFinalByAAPAndPage(applyAssessmentPaperSID, pageResponse.Page, pageResponse.SID);
         }
