@@ -7,11 +7,11 @@ using TelleRio.SubSystem.CBT.Model.Paper;
 using TelleRio.SubSystem.CBT.Model.Attribute.Extends.Ext;
 using TelleRio.SubSystem.CBT.Model.Testing;
 using TelleRio.SubSystem.CBT.Exception;
-using qa = TelleRio.Biz.Model.Assessment;
-using qb = TelleRio.Biz.Model.Paper;
-using qc = TelleRio.SubSystem.CBT.TestingRun.Paper;
-using qd = TelleRio.SubSystem.CBT.TestingRun.Paper.Extract;
-using qe = TelleRio.SubSystem.CBT.TestingRun.Testing;
+using BizAssessment = TelleRio.Biz.Model.Assessment;
+using BizPaper = TelleRio.Biz.Model.Paper;
+using RunPaper = TelleRio.SubSystem.CBT.TestingRun.Paper;
+using RunPaperExtract = TelleRio.SubSystem.CBT.TestingRun.Paper.Extract;
+using RunTesting = TelleRio.SubSystem.CBT.TestingRun.Testing;
 using TelleRio.Infrastructure.DataType;
 using TelleRio.Biz.Model;
 using static TelleRio.Biz.DataField.UsingState;
@@ -50,7 +50,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
             EffectiveTimeRange = new DateTimeRange(effectiveBeginTime, effectiveEndTime);
             TimingMaxDuration = timingMaxDuration;
 
-            Papers = new qc.TRPaperList();
+            Papers = new RunPaper.TRPaperList();
             this.Setting = TRAssessmentSetting.MakeWithEmpty();
         }
 
@@ -74,7 +74,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
         /// <param name="transferAssessment">传递测评科目内容。</param>
         /// <param name="testing">考场</param>
         /// <returns>一个内容实例。</returns>
-        public static TRAssessment FromTransferAssessment(qa.TransferAssessment transferAssessment, qe.TRTesting testing)
+        public static TRAssessment FromTransferAssessment(BizAssessment.TransferAssessment transferAssessment, RunTesting.TRTesting testing)
         {
             // The creation time comes from the local clock and the state is forced to Enabled. The
             // validity range and time limit start empty. Papers held by the transfer object are
@@ -96,11 +96,11 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
         /// </summary>
         /// <param name="assessment">内容实例。</param>
         /// <returns>一个传递测评科目内容。</returns>
-        public static qa.TransferAssessment ToTransferAssessment(TRAssessment assessment)
+        public static BizAssessment.TransferAssessment ToTransferAssessment(TRAssessment assessment)
         {
             // Papers are left out, so paper data must be added by the caller. The attribute string
             // carries the current tip timing setting, merged in by GetAttrVals.
-            qa.TransferAssessment ret = new qa.TransferAssessment(assessment.SID, assessment.Name, assessment.Code,
+            BizAssessment.TransferAssessment ret = new BizAssessment.TransferAssessment(assessment.SID, assessment.Name, assessment.Code,
                 assessment.GetAttrVals());
             return ret;
         }
@@ -110,14 +110,14 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
         /// </summary>
         /// <param name="assessment">内容实例。</param>
         /// <returns>一个传递测评科目内容。</returns>
-        public static qa.TransferAssessment ToTransferAssessmentWithAll(TRAssessment assessment)
+        public static BizAssessment.TransferAssessment ToTransferAssessmentWithAll(TRAssessment assessment)
         {
-            qa.TransferAssessment ret = new qa.TransferAssessment(assessment.SID, assessment.Name, assessment.Code,
+            BizAssessment.TransferAssessment ret = new BizAssessment.TransferAssessment(assessment.SID, assessment.Name, assessment.Code,
                 assessment.GetAttrVals());
             // Papers are converted in list order.
-            foreach (qc.TRPaper paper in assessment.Papers)
+            foreach (RunPaper.TRPaper paper in assessment.Papers)
             {
-                ret.Papers.Add(qc.TRPaper.ConvertToTransferPaper(paper));
+                ret.Papers.Add(RunPaper.TRPaper.ConvertToTransferPaper(paper));
             }
             return ret;
         }
@@ -141,9 +141,9 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
 
             // Each paper is copied and then re-pointed at the new assessment by AddPaper, keeping
             // the template's order.
-            foreach (qc.TRPaper paper in assessment_src.GetTRPapers())
+            foreach (RunPaper.TRPaper paper in assessment_src.GetTRPapers())
             {
-                qc.TRPaper trPaper = qc.TRPaper.CopyFromTemplate(paper);
+                RunPaper.TRPaper trPaper = RunPaper.TRPaper.CopyFromTemplate(paper);
                 ret.AddPaper(trPaper);
             }
             return ret;
@@ -183,7 +183,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
         /// <param name="trAssessment_src">测评作业内容模版。</param>
         /// <param name="trPaperExtractResults">提取结果集合。</param>
         /// <returns>采纳提取结果后的测评作业内容。</returns>
-        public static TRAssessment ApplyAssessmentExtractResult(TRAssessment trAssessment_src, qd.ITRPaperExtractResultCollection trPaperExtractResults)
+        public static TRAssessment ApplyAssessmentExtractResult(TRAssessment trAssessment_src, RunPaperExtract.ITRPaperExtractResultCollection trPaperExtractResults)
         {
             Debug.Assert(trAssessment_src != null);
 
@@ -197,9 +197,9 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
             TRAssessment ret = TRAssessment.CopyFromTemplateWithNonePapers(trAssessment_src);
             // Each paper is matched to its result by paper SID. The output keeps the template's
             // paper order.
-            foreach (qc.TRPaper paper in trAssessment_src.Papers)
+            foreach (RunPaper.TRPaper paper in trAssessment_src.Papers)
             {
-                qc.TRPaper paperExtracted = qc.TRPaper.ApplyPaperExtractResult(paper,
+                RunPaper.TRPaper paperExtracted = RunPaper.TRPaper.ApplyPaperExtractResult(paper,
                     trPaperExtractResults.GetTRPaperExtractResultByPaperSID(paper.SID));
                 ret.AddPaper(paperExtracted);
             }
@@ -215,8 +215,8 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
         /// <param name="trPaperExtractResults">提取结果集合。</param>
         /// <returns>提取后的测评作业内容。</returns>
         public static TRAssessment ExtractAssessment(TRAssessment trAssessment_src,
-            qd.ITRPaperExtractorCollection trPaperExtractorCollection,
-            out qd.ITRPaperExtractResultCollection trPaperExtractResults)
+            RunPaperExtract.ITRPaperExtractorCollection trPaperExtractorCollection,
+            out RunPaperExtract.ITRPaperExtractResultCollection trPaperExtractResults)
         {
             // Both inputs are required. The out value is only assigned when the method returns
             // normally.
@@ -230,13 +230,13 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
             }
 
             TRAssessment assessment_extracted = TRAssessment.CopyFromTemplateWithNonePapers(trAssessment_src);
-            qd.TRPaperExtractResultDictionary extractResults = new qd.TRPaperExtractResultDictionary();
-            foreach (qc.TRPaper paper_src in trAssessment_src.GetTRPapers())
+            RunPaperExtract.TRPaperExtractResultDictionary extractResults = new RunPaperExtract.TRPaperExtractResultDictionary();
+            foreach (RunPaper.TRPaper paper_src in trAssessment_src.GetTRPapers())
             {
                 // The extractor is looked up by the template paper's SID.
-                qd.TRPaperExtractor extractor = trPaperExtractorCollection.GetTRPaperExtractorByTRPaperSID(paper_src.SID);
-                qd.TRPaperExtractResult extractResult;
-                qc.TRPaper paperExtracted = qc.TRPaper.ExtractPaper(paper_src, extractor, out extractResult);
+                RunPaperExtract.TRPaperExtractor extractor = trPaperExtractorCollection.GetTRPaperExtractorByTRPaperSID(paper_src.SID);
+                RunPaperExtract.TRPaperExtractResult extractResult;
+                RunPaper.TRPaper paperExtracted = RunPaper.TRPaper.ExtractPaper(paper_src, extractor, out extractResult);
                 Debug.Assert(extractResult != null);
                 // The result is stored under the extracted paper's SID, not the template paper's.
                 extractResults.SaveTRPaperExtractResult(paperExtracted.SID, extractResult);
@@ -306,7 +306,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
         /// <summary>
         /// 试卷集合。可变。
         /// </summary>
-        public qc.TRPaperList Papers
+        public RunPaper.TRPaperList Papers
         {
             get;
             protected set;
@@ -342,7 +342,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
         /// <summary>
         /// 当前使用考场。可变。
         /// </summary>
-        public qe.TRTesting Testing
+        public RunTesting.TRTesting Testing
         {
             get;
             set;
@@ -381,7 +381,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
         /// 并设置试卷的测评作业内容。
         /// </summary>
         /// <param name="paper">一个试卷。</param>
-        public void AddPaper(qc.TRPaper paper)
+        public void AddPaper(RunPaper.TRPaper paper)
         {
             // Sets the back reference so the paper points to this assessment. Adding the paper to
             // another assessment later re-points it there.
@@ -393,14 +393,14 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
         /// 添加若干个试卷。
         /// </summary>
         /// <param name="papers">若干个试卷。</param>
-        public void AddPapers(IEnumerable<qc.TRPaper> papers)
+        public void AddPapers(IEnumerable<RunPaper.TRPaper> papers)
         {
             // A null sequence throws; an empty one adds nothing.
             if (papers == null)
             {
                 throw new ArgumentNullException("papers");
             }
-            foreach (qc.TRPaper paper in papers)
+            foreach (RunPaper.TRPaper paper in papers)
             {
                 this.AddPaper(paper);
             }
@@ -410,12 +410,12 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
         /// 获取试卷集合。
         /// </summary>
         /// <returns>试卷集合。</returns>
-        public override qb.IPaperCollection GetPapers()
+        public override BizPaper.IPaperCollection GetPapers()
         {
             // A new list is built on each call, so changing the result does not change this
             // assessment's papers.
-            qb.PaperList ret = new qb.PaperList();
-            foreach (qc.TRPaper tp in this.Papers)
+            BizPaper.PaperList ret = new BizPaper.PaperList();
+            foreach (RunPaper.TRPaper tp in this.Papers)
             {
                 ret.Add(tp);
             }
@@ -429,7 +429,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
         public override ICBTPaperCollection GetCBTPapers()
         {
             CBTPaperList ret = new CBTPaperList();
-            foreach (qc.TRPaper tp in this.Papers)
+            foreach (RunPaper.TRPaper tp in this.Papers)
             {
                 ret.Add(tp);
             }
@@ -441,7 +441,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
         /// 获取所有试卷。
         /// </summary>
         /// <returns>所有试卷。</returns>
-        public qc.ITRPaperCollection GetTRPapers()
+        public RunPaper.ITRPaperCollection GetTRPapers()
         {
             // Returns the live list itself, unlike GetPapers, GetCBTPapers and GetEnabledTRPapers.
             return this.Papers;
@@ -452,12 +452,12 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
         /// 获取所有启用状态的试卷。
         /// </summary>
         /// <returns>所有启用状态的试卷。</returns>
-        public qc.ITRPaperCollection GetEnabledTRPapers()
+        public RunPaper.ITRPaperCollection GetEnabledTRPapers()
         {
             // Builds a new list in the original order. Papers in any state other than Enabled are
             // dropped.
-            qc.TRPaperList ret = new qc.TRPaperList();
-            foreach (qc.TRPaper paper in this.Papers)
+            RunPaper.TRPaperList ret = new RunPaper.TRPaperList();
+            foreach (RunPaper.TRPaper paper in this.Papers)
             {
                 if (paper.UsingState == UsingStateValue.Enabled)
                 {
@@ -474,7 +474,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
         public bool ExistsEnabledTRPapers()
         {
             // Stops at the first enabled paper; returns false for an empty list.
-            foreach (qc.TRPaper paper in this.Papers)
+            foreach (RunPaper.TRPaper paper in this.Papers)
             {
                 if (paper.UsingState == UsingStateValue.Enabled)
                 {
