@@ -445,19 +445,19 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.DataPackage
                     foreach (var asr
                         in tmp_attributeSet.ASR.Where(x => x.ApplyType == 0))
                     {
-                        attributeDefSID = (asr as ASR).DefSID;
+                        attributeDefSID = asr.DefSID;
                         itemStruct_attrNames.Add(asr.AttributeDef.Name, attributeDefSID);
                     }
                     foreach (var asr
                         in tmp_attributeSet.ASR.Where(x => x.ApplyType == 1))
                     {
-                        attributeDefSID = (asr as ASR).DefSID;
+                        attributeDefSID = asr.DefSID;
                         itemStruct_infoTags.Add(asr.AttributeDef.Name, attributeDefSID);
                     }
                     foreach (var asr
                         in tmp_attributeSet.ASR.Where(x => x.ApplyType == 2))
                     {
-                        attributeDefSID = (asr as ASR).DefSID;
+                        attributeDefSID = asr.DefSID;
                         itemStruct_validCheckeNames.Add(asr.AttributeDef.Name, attributeDefSID);
                     }
                 }

@@ -114,7 +114,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Paper.Extract
         {
             get
             {
-                return (Dictionary<string, TRSectionPIGPickBase>)this._SectionPIGPicks;
+                return this._SectionPIGPicks;
             }
             protected set
             {
