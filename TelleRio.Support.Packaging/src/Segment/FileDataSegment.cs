@@ -112,12 +112,12 @@ namespace TelleRio.Support.Packaging.Segment
             using (var br = new BinaryReader(File.OpenRead(FilePath), Encoding))
             {
                 var result = DataSegmentHeader.Make(
-                    br.ReadBytes(128)
-                    , br.ReadBytes(16)
-                    , br.ReadBytes(128)
-                    , br.ReadBytes(128)
-                    , br.ReadBytes(128)
-                    , br.ReadBytes(128)
+                    br.ReadBytes(DataSegmentHeader.FIELD_MAXLEN_PACKAGE_NAME)
+                    , br.ReadBytes(DataSegmentHeader.FIELD_MAXLEN_PACKAGE_TYPE)
+                    , br.ReadBytes(DataSegmentHeader.FIELD_MAXLEN_PACKAGE_CHECK)
+                    , br.ReadBytes(DataSegmentHeader.FIELD_MAXLEN_SEGMENT_PREFIX)
+                    , br.ReadBytes(DataSegmentHeader.FIELD_MAXLEN_SEGMENT_CHECK)
+                    , br.ReadBytes(DataSegmentHeader.FIELD_MAXLEN_SEGMENT_TOKEN)
                     , br.ReadInt32()
                     , br.ReadInt32());
 
