@@ -63,9 +63,8 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
         {
             // Only the SID carries meaning. Name and code are null, the state is Disabled, and
             // both times and the duration are empty.
-            TRAssessment ret = new TRAssessment(assessmentSID, DateTimeValue.Empty, null, null, UsingStateValue.Disabled,
+            return new TRAssessment(assessmentSID, DateTimeValue.Empty, null, null, UsingStateValue.Disabled,
                 DateTimeValue.Empty, DateTimeValue.Empty, TimeValue.Empty);
-            return ret;
         }
 
         /// <summary>
@@ -100,9 +99,8 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Assessment
         {
             // Papers are left out, so paper data must be added by the caller. The attribute string
             // carries the current tip timing setting, merged in by GetAttrVals.
-            BizAssessment.TransferAssessment ret = new BizAssessment.TransferAssessment(assessment.SID, assessment.Name, assessment.Code,
+            return new BizAssessment.TransferAssessment(assessment.SID, assessment.Name, assessment.Code,
                 assessment.GetAttrVals());
-            return ret;
         }
 
         /// <summary>

@@ -95,9 +95,8 @@ namespace TelleRio.SubSystem.CBT.TestingRun.CandidateFolder
             }
             // For example "D:\Space" and "T001" give "D:\Space\T001"; a rooted internal path would
             // replace the space directory entirely.
-            var result = Path.Combine(trcfSpaceDirPath, 
+            return Path.Combine(trcfSpaceDirPath, 
                 trcfInternalPathProvider.GetTRCFInternalDirPath());
-            return result;
         }
         /// <summary>
         /// 获取考生文件夹的目录路径(简洁方式)

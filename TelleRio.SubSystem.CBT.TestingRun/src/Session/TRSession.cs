@@ -28,10 +28,9 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Session
         /// </summary>
         public static TRSession MakeWithStatUsage(String sid, DateTime createTime, Int32 state)
         {
-            var session = new TRSession(sid, createTime, null,
+            return new TRSession(sid, createTime, null,
                 TelleRio.SubSystem.CBT.Model.Session.SessionState.ConvertFromInteger(state), UsingStateValue.Serving, null,
                 null, Int32.MinValue);
-            return session;
         }
 
         /// <summary>
@@ -40,10 +39,9 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Session
         /// </summary>
         public static TRSession MakeWithSID(String sessionSID)
         {
-            var session = new TRSession(sessionSID, DateTime.Now, null,
+            return new TRSession(sessionSID, DateTime.Now, null,
                 SessionStateValue.Init, UsingStateValue.Serving, null,
                 null, Int32.MinValue);
-            return session;
         }
 
         public TRSession(String sid, DateTime createTime,

@@ -111,7 +111,7 @@ namespace TelleRio.Support.Packaging.Segment
             // all), in the same order BeginWriteDataField writes them.
             using (var br = new BinaryReader(File.OpenRead(FilePath), Encoding))
             {
-                var result = DataSegmentHeader.Make(
+                return DataSegmentHeader.Make(
                     br.ReadBytes(DataSegmentHeader.FIELD_MAXLEN_PACKAGE_NAME)
                     , br.ReadBytes(DataSegmentHeader.FIELD_MAXLEN_PACKAGE_TYPE)
                     , br.ReadBytes(DataSegmentHeader.FIELD_MAXLEN_PACKAGE_CHECK)
@@ -120,8 +120,6 @@ namespace TelleRio.Support.Packaging.Segment
                     , br.ReadBytes(DataSegmentHeader.FIELD_MAXLEN_SEGMENT_TOKEN)
                     , br.ReadInt32()
                     , br.ReadInt32());
-
-                return result;
             }
 
 

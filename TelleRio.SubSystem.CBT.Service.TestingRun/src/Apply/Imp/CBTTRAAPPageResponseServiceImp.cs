@@ -371,9 +371,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Apply.Imp
 
             PaperResponse list = new PaperResponse(pageResponses);
             PaperResponseTiming paperResponseTiming = new PaperResponseTiming(list);
-            TimeValue duration = paperResponseTiming.GetDurationByPages(pageSIDs);
-
-            return duration;
+            return paperResponseTiming.GetDurationByPages(pageSIDs);
         }
         /// <summary>
         /// There is no null check here: a null paper throws when its SID is read.
@@ -388,9 +386,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Apply.Imp
             // per-page duration sums.
             PaperResponse list = new PaperResponse(pageResponses);
             PaperResponseTiming paperResponseTiming = new PaperResponseTiming(list);
-            TimeValue duration = paperResponseTiming.GetDuration();
-
-            return duration;
+            return paperResponseTiming.GetDuration();
         }
 
         #endregion

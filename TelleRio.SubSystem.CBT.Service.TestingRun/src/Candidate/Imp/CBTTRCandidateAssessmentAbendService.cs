@@ -32,9 +32,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Candidate.Imp
         /// </summary>
         public TRAbendHandlingMode.ModeValue GetCandidateAssessmentAbendHandlingMode(string testingSID, string candidateSID, string assessmentSID)
         {
-            TRAbendHandlingMode.ModeValue modeval = TRAbendHandlingMode.ConvertFromInteger(GetCBTTestingRunCandidateAssessmentDAO().LoadCandidateAssessmentAbendHandlingMode(testingSID, candidateSID, assessmentSID));
-            
-            return modeval;
+            return TRAbendHandlingMode.ConvertFromInteger(GetCBTTestingRunCandidateAssessmentDAO().LoadCandidateAssessmentAbendHandlingMode(testingSID, candidateSID, assessmentSID));
         }
 
 

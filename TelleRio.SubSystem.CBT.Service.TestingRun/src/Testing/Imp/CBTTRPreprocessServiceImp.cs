@@ -40,9 +40,7 @@ namespace TelleRio.SubSystem.CBT.Service.TestingRun.Testing.Imp
         public TRPaperPreprocessResult PreprocessingPaper(TRPaper paper)
         {
             // A null result asks the preprocessor to produce a new result for the paper.
-            TRPaperPreprocessResult preprocessResult = GetTRPreprocessingService().PreprocessingPaper(paper, null);
-
-            return preprocessResult;
+            return GetTRPreprocessingService().PreprocessingPaper(paper, null);
         }
 
         public void ApplyPaperPreprocessResult(TRPaper paper, TRPaperPreprocessResult preprocessResult)

@@ -241,9 +241,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Paper.SN
         {
             PaperSNMappingObject paperSNMappingObject = GeneratePaperSNMappingObject(paper);
 
-            SubSystem.CBT.Model.Paper.SN.Mapping.SNMappingList snMappings = GenerateSNMappings(paperSNMappingObject);
-
-            return snMappings;
+            return GenerateSNMappings(paperSNMappingObject);
         }
 
         #endregion

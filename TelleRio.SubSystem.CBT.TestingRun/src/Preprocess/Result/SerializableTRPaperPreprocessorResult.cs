@@ -17,9 +17,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Result
         {
             // Copies only the family code and content; no other state of the source result is
             // carried over.
-            SerializableTRPaperPreprocessorResult result = new SerializableTRPaperPreprocessorResult(preprocessorResult.PreprocessorFamilyCode, preprocessorResult.Content);
-
-            return result;
+            return new SerializableTRPaperPreprocessorResult(preprocessorResult.PreprocessorFamilyCode, preprocessorResult.Content);
         }
 
         public static TRPaperPreprocessorResultBase FromSerializableResult(SerializableTRPaperPreprocessorResult serializableResult)

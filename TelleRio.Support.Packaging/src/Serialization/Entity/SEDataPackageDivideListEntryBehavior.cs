@@ -20,20 +20,16 @@ namespace TelleRio.Support.Packaging.Serialization.Entity
 
         public static DataPackageDivideListEntryBehavior FromEntity(SEDataPackageDivideListEntryBehavior entity)
         {
-            var result = new DataPackageDivideListEntryBehavior(
+            return new DataPackageDivideListEntryBehavior(
                 entity.CheckSegment
                 , entity.CheckPackage);
-
-            return result;
         }
 
         public static SEDataPackageDivideListEntryBehavior ToEntity(DataPackageDivideListEntryBehavior behavior)
         {
-            var result = new SEDataPackageDivideListEntryBehavior(
+            return new SEDataPackageDivideListEntryBehavior(
                 behavior.CheckSegment
                 , behavior.CheckPackage);
-
-            return result;
 
         }
 

@@ -53,9 +53,8 @@ namespace TelleRio.Biz.Contract.Directory.Testing.Client.Extends.FileSystem
             // Creates the candidate folder if it is missing before building the directory object,
             // so reads and writes through the result find an existing folder.
             string candidateDirPath = FSDirectory.EnsureExsits(this.DirectoryInfo.GetCandidateDirPath(candidateSID));
-            var directory = new FSTestingClientCandidateDirectory(candidateDirPath
+            return new FSTestingClientCandidateDirectory(candidateDirPath
                 , DirectoryInfo.IdentifierFormatter);
-            return directory;
         }
 
         public TelleRio.Biz.Contract.Directory.Testing.Client.ITestingClientCandidateDirectory GetTestingClientCandidateDirWithNotEnsure(
@@ -64,9 +63,8 @@ namespace TelleRio.Biz.Contract.Directory.Testing.Client.Extends.FileSystem
             // Same path as the ensuring variant, but nothing is created on disk. Use it for checks
             // or lookups that must not leave empty candidate folders behind.
             string candidateDirPath = this.DirectoryInfo.GetCandidateDirPath((candidateSID));
-            var directory = new FSTestingClientCandidateDirectory(candidateDirPath
+            return new FSTestingClientCandidateDirectory(candidateDirPath
                 , DirectoryInfo.IdentifierFormatter);
-            return directory;
         }
     }
 }
