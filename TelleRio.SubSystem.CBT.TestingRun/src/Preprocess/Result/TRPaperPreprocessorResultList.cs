@@ -16,19 +16,19 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Result {
         /// </summary>
         public static TRPaperPreprocessorResultList ToSerializableResults(TRPaperPreprocessorResultList preprocessorResults) {
             TRPaperPreprocessorResultList serializableResults = new TRPaperPreprocessorResultList();
-            foreach (TRPaperPreprocessorResultBase opfAssessmentPreprocessResult in preprocessorResults) {
-                serializableResults.Add(SerializableTRPaperPreprocessorResult.ToSerializableResult(opfAssessmentPreprocessResult));
+            foreach (TRPaperPreprocessorResultBase preprocessorResult in preprocessorResults) {
+                serializableResults.Add(SerializableTRPaperPreprocessorResult.ToSerializableResult(preprocessorResult));
             }
             return serializableResults;
         }
 
         public static TRPaperPreprocessorResultList FromSerializableResults(TRPaperPreprocessorResultList serializableResults) {
             TRPaperPreprocessorResultList preprocessorResults = new TRPaperPreprocessorResultList();
-            foreach (TRPaperPreprocessorResultBase opfAssessmentPreprocessResult in serializableResults) {
+            foreach (TRPaperPreprocessorResultBase serializableResult in serializableResults) {
                 // As in the dictionary form, an item of the wrong type reaches
                 // FromSerializableResult as null in release builds.
-                System.Diagnostics.Debug.Assert(opfAssessmentPreprocessResult is SerializableTRPaperPreprocessorResult);
-                preprocessorResults.Add(SerializableTRPaperPreprocessorResult.FromSerializableResult(opfAssessmentPreprocessResult as SerializableTRPaperPreprocessorResult));
+                System.Diagnostics.Debug.Assert(serializableResult is SerializableTRPaperPreprocessorResult);
+                preprocessorResults.Add(SerializableTRPaperPreprocessorResult.FromSerializableResult(serializableResult as SerializableTRPaperPreprocessorResult));
             }
             return preprocessorResults;
         }
