@@ -94,8 +94,8 @@ namespace TelleRio.Biz.Contract.Directory.Testing.Extends.FileSystem
         {
 			string cbtDirPath;
 			{
-				string[] strArray2 = new string[] { parentDirPath, "CBT" };
-				cbtDirPath = FSDirectory.EnsureExsits(FSDirectory.CombinePath(strArray2));
+				string[] cbtPathParts = new string[] { parentDirPath, "CBT" };
+				cbtDirPath = FSDirectory.EnsureExsits(FSDirectory.CombinePath(cbtPathParts));
 			}
 
 			FSCBTDirectory.CreateDirectory(cbtDirPath);
