@@ -1,6 +1,6 @@
 /*
  * 003 CBT data layer: move one testing's records between a server store and a local SQLite package
- * through the DAOs' Export…/Import… (job 9). A store is a SQLite file, or "config" for the server
+ * through the DAOs' Export…/Import…. A store is a SQLite file, or "config" for the server
  * store of App.config:
  * CBTServerStore = SQLite (the file CBTServerSQLiteFile) or MSSQL (connection string CBTServer).
  */

@@ -1,8 +1,8 @@
 /*
  * 005 QB.Exchange: qb-copy copies one paper's question-bank data (one division) from a SQLite
- * package into a store, replacing what the store had of it, inside transactions (jobs 17, 18).
- * 010 DC.EMS_CBT: bmk-check checks a testing's registration list against its reference list
- * (job 19). A store is a SQLite file (made from the CBT template if missing; the tables it lacks
+ * package into a store, replacing what the store had of it, inside transactions.
+ * 010 DC.EMS_CBT: bmk-check checks a testing's registration list against its reference list.
+ * A store is a SQLite file (made from the CBT template if missing; the tables it lacks
  * are added), or "config" for the server store of App.config: CBTServerStore = SQLite (the file
  * CBTServerSQLiteFile) or MSSQL (connection string CBTServer).
  */

@@ -1,7 +1,7 @@
 /*
  * 031 marking services over the marking store of App.config (CBMMarkingSQLiteFile, made from 030's
- * SQLite tables when missing): query the stored results of an assessment (job 9) and compute and save
- * their topic numbers (job 11); mark an assessment's candidates from the test-run store (jobs 1, 6–8).
+ * SQLite tables when missing): query the stored results of an assessment and compute and save
+ * their topic numbers; mark an assessment's candidates from the test-run store.
  */
 using System;
 using System.Configuration;

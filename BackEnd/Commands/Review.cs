@@ -1,7 +1,7 @@
 /*
  * 006 review: a reviewer signs in with the question-bank account, takes a paper of the tree, runs it
  * in review mode through RVTREngine (each page opened, a response submitted) and the attempt is
- * stored (J26–J32). The start plays the host: it fills the testing-run contexts, is the engine's
+ * stored. The start plays the host: it fills the testing-run contexts, is the engine's
  * view and plays each page's timelines through 025's players. Stores as in 003: CBTServerStore =
  * SQLite (files RVQBSQLiteFile and CBTServerSQLiteFile) or MSSQL (connection strings RVQB and
  * CBTServer).

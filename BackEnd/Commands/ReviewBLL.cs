@@ -1,6 +1,6 @@
 /*
- * 029 review back end: wire NCRERVBLL with the settings of App.config (J1), start a reviewer's
- * sitting, answer it and mark it (J3). Stores as in 006's review: CBTServerStore = SQLite (files
+ * 029 review back end: wire NCRERVBLL with the settings of App.config, start a reviewer's
+ * sitting, answer it and mark it. Stores as in 006's review: CBTServerStore = SQLite (files
  * RVQBSQLiteFile, CBTServerSQLiteFile and CBMMarkingSQLiteFile) or MSSQL (connection strings
  * QBServer, CBTServer and CBMServer).
  */

@@ -1,5 +1,5 @@
 /*
- * 019 statistics: per-question statistics of one candidate's marked papers (job 17), from the
+ * 019 statistics: per-question statistics of one candidate's marked papers, from the
  * marking store (CBMMarkingSQLiteFile) and the CBT server store of App.config; the candidate's papers
  * are looked up in the given paper package folder.
  */

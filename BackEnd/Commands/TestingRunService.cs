@@ -1,8 +1,8 @@
 /*
  * 007 testing-run services over the server store of App.config (CBTServerStore / CBTServerSQLiteFile,
- * as export-testing's "config"): a candidate's sign-in choices (J36) and deleting a testing (J45);
- * a runnable paper from a question-bank data package (DP V2) and its V1 paper package (J42); a
- * candidate's exam data package (J41), its papers from TestingRunPaperLookupDir and their
+ * as export-testing's "config"): a candidate's sign-in choices and deleting a testing;
+ * a runnable paper from a question-bank data package (DP V2) and its V1 paper package; a
+ * candidate's exam data package, its papers from TestingRunPaperLookupDir and their
  * question-bank data from TestingRunQBDataPackageCacheDir; the V1 package carries the page scripts,
  * stylesheet and images of PaperDisplayViewDir.
  */

@@ -1,6 +1,6 @@
 /*
- * 032 WELSAVIO CBT data layer: import a testing's candidate registrations (job J8) and print its
- * collection statistics (J10), over the store of App.config: CBTServerStore = SQLite (the file
+ * 032 WELSAVIO CBT data layer: import a testing's candidate registrations and print its
+ * collection statistics, over the store of App.config: CBTServerStore = SQLite (the file
  * CBTServerSQLiteFile, which also gets 010's registration tables and 032's tables) or MSSQL (CBTServer).
  */
 using System;

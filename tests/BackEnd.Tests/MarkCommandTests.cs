@@ -151,7 +151,7 @@ namespace BackEnd.Tests
             AddCandidate(tr, paper, "C1", "A", "A");
             AddCandidate(tr, paper, "C2", "A", "B");
 
-            // the marking store gets its testing and assessment by the metadata copy from a central store (job 4)
+            // the marking store gets its testing and assessment by the metadata copy from a central store
             string central = Path.Combine(dir, "central.db");
             NCRECBMEmbeddedResource.CreateSQLiteTables(central);
             NCRECBMEmbeddedResource.CreateSQLiteTables(At("CBMMarkingSQLiteFile"));
