@@ -129,8 +129,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Entity
         public static WELSAVIO_CBM_MARKING_EXAM MakeEntityFromMarkingExam(NCREMKExam mkExam)
         {
             if (mkExam == null) return null;
-            WELSAVIO_CBM_MARKING_EXAM entiy_mkExam = new WELSAVIO_CBM_MARKING_EXAM(mkExam.SID, mkExam.Name, mkExam.Code, mkExam.TRExamSID);
-            return entiy_mkExam;
+            return new WELSAVIO_CBM_MARKING_EXAM(mkExam.SID, mkExam.Name, mkExam.Code, mkExam.TRExamSID);
         }
 
 

@@ -67,8 +67,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Entity
             {
                 return null;
             }
-            Province dsModel_MarkingProvince = Province.MakeWithZh(entity_MarkingProvince.CODE, entity_MarkingProvince.NAME);
-            return dsModel_MarkingProvince;
+            return Province.MakeWithZh(entity_MarkingProvince.CODE, entity_MarkingProvince.NAME);
         }
 
         /// <summary>
@@ -101,8 +100,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Entity
             }
             // Stores the Chinese form of the name, which matches MakeWithZh used in the opposite
             // conversion.
-            WELSAVIO_CBM_MARKING_PROVINCE entity_MarkingProvince = new WELSAVIO_CBM_MARKING_PROVINCE(province.Code, Province.GetNameWithZh(province));
-            return entity_MarkingProvince;
+            return new WELSAVIO_CBM_MARKING_PROVINCE(province.Code, Province.GetNameWithZh(province));
         }
     }
 }

@@ -109,8 +109,7 @@ TR_TESTING_SID = SQLValue.GetString(reader["TR_TESTING_SID"]),
 			if (mkTesting == null)
 				return null;
 
-			WELSAVIO_CBM_MARKING_TESTING entity = new WELSAVIO_CBM_MARKING_TESTING(mkTesting.SID, mkTesting.GetMarkingExamSID(), mkTesting.Name, mkTesting.Code, mkTesting.TRTestingSID);
-			return entity;
+			return new WELSAVIO_CBM_MARKING_TESTING(mkTesting.SID, mkTesting.GetMarkingExamSID(), mkTesting.Name, mkTesting.Code, mkTesting.TRTestingSID);
 		}
 
 		public virtual System.String SID { get; set; }

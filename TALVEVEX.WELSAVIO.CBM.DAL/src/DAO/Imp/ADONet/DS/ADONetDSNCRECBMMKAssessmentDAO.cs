@@ -42,8 +42,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
         {
             // Rows are imported one at a time into WELSAVIO_CBM_MARKING_ASSESSMENTS, using the
             // TABLE_WELSAVIO_CBM_MK_ASSESSMENTS field list.
-            int i = ImportRecordsForEach(dataReader, "WELSAVIO_CBM_MARKING_ASSESSMENTS", TABLE_WELSAVIO_CBM_MK_ASSESSMENTS.GetFields());
-            return i;
+            return ImportRecordsForEach(dataReader, "WELSAVIO_CBM_MARKING_ASSESSMENTS", TABLE_WELSAVIO_CBM_MK_ASSESSMENTS.GetFields());
         }
 
         /// <summary>
@@ -57,8 +56,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
         public int ImportMKAssessmentRecordsForBatch(System.Data.IDataReader dataReader)
         {
             // This batch import goes to the same table and fields as the per-row import.
-            int i = ImportRecordsForBatch(dataReader, "WELSAVIO_CBM_MARKING_ASSESSMENTS", TABLE_WELSAVIO_CBM_MK_ASSESSMENTS.GetFields());
-            return i;
+            return ImportRecordsForBatch(dataReader, "WELSAVIO_CBM_MARKING_ASSESSMENTS", TABLE_WELSAVIO_CBM_MK_ASSESSMENTS.GetFields());
         }
 
         /// <summary>
@@ -72,8 +70,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
         {
             // Every assessment row is exported without a filter. The caller must dispose the
             // reader.
-            var dataReader = ExportRecordsByAll("WELSAVIO_CBM_MARKING_ASSESSMENTS");
-            return dataReader;
+            return ExportRecordsByAll("WELSAVIO_CBM_MARKING_ASSESSMENTS");
         }
             
         /// <summary>
@@ -95,8 +92,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
             };
             // An array of field values is passed even though it holds a single entry. This matches
             // the shape that ExportRecordsByStringFields takes.
-            var dataReader = ExportRecordsByStringFields("WELSAVIO_CBM_MARKING_ASSESSMENTS", fieldValues);
-            return dataReader;
+            return ExportRecordsByStringFields("WELSAVIO_CBM_MARKING_ASSESSMENTS", fieldValues);
         }
             
             #endregion
@@ -116,8 +112,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
         public int DeleteMKAssessmentRecords()
         {
             // This clears all assessment rows and returns the count removed.
-            int i = DeleteRecordsByAll("WELSAVIO_CBM_MARKING_ASSESSMENTS");
-            return i;
+            return DeleteRecordsByAll("WELSAVIO_CBM_MARKING_ASSESSMENTS");
         }
 
         /// <summary>
@@ -133,8 +128,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
         {
             // This deletes every row whose TR_ASSESSMENT_SID matches, with trTestingSID ignored,
             // just as in the export by the same key.
-            int i = DeleteRecordsByStringField("WELSAVIO_CBM_MARKING_ASSESSMENTS", "TR_ASSESSMENT_SID", trAssessmentSID);
-            return i;
+            return DeleteRecordsByStringField("WELSAVIO_CBM_MARKING_ASSESSMENTS", "TR_ASSESSMENT_SID", trAssessmentSID);
         }
         #endregion
         #endregion
@@ -153,8 +147,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
         {
             // The count covers the whole table. No paper- or assessment-scoped count is offered in
             // this class.
-            int j = LoadRecordCountByAll("WELSAVIO_CBM_MARKING_ASSESSMENTS");
-            return j;
+            return LoadRecordCountByAll("WELSAVIO_CBM_MARKING_ASSESSMENTS");
         }
         #endregion
         #endregion

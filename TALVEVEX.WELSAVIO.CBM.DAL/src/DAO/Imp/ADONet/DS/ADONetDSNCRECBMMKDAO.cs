@@ -67,8 +67,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
                 ));
             if (unitRows.Length == 0) { return new List<string>(); }
 
-            var unitSIDs = GetFieldValuesByFieldName<String>(unitRows, TABLE_WELSAVIO_CBM_MK_UNITS.FIELD_NAME_SID);            
-            return unitSIDs;
+            return GetFieldValuesByFieldName<String>(unitRows, TABLE_WELSAVIO_CBM_MK_UNITS.FIELD_NAME_SID);            
         }
 
         /// <summary>
@@ -92,8 +91,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
                     ));
             if (itemRows.Length == 0) { return new List<string>(); }
 
-            var itemSIDs = GetFieldValuesByFieldName<String>(itemRows, TABLE_WELSAVIO_CBM_MK_ITEMS.FIELD_NAME_SID);
-            return itemSIDs;
+            return GetFieldValuesByFieldName<String>(itemRows, TABLE_WELSAVIO_CBM_MK_ITEMS.FIELD_NAME_SID);
         }
          
     }

@@ -42,8 +42,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
         {
             // Item rows carry no PAPER column, so paper-scoped operations in this class filter by
             // UNIT instead. Imports themselves are unscoped.
-            int i = ImportRecordsForEach(dataReader, "WELSAVIO_CBM_MARKING_ITEMS", TABLE_WELSAVIO_CBM_MK_ITEMS.GetFields());
-            return i;
+            return ImportRecordsForEach(dataReader, "WELSAVIO_CBM_MARKING_ITEMS", TABLE_WELSAVIO_CBM_MK_ITEMS.GetFields());
         }
 
         /// <summary>
@@ -58,8 +57,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
         {
             // This is the same target table and field list as ImportMKItemRecords, just using the
             // batch helper.
-            int i = ImportRecordsForBatch(dataReader, "WELSAVIO_CBM_MARKING_ITEMS", TABLE_WELSAVIO_CBM_MK_ITEMS.GetFields());
-            return i;
+            return ImportRecordsForBatch(dataReader, "WELSAVIO_CBM_MARKING_ITEMS", TABLE_WELSAVIO_CBM_MK_ITEMS.GetFields());
         }
 
         /// <summary>
@@ -72,8 +70,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
         public IDataReader ExportMKItemRecords()
         {
             // This exports every item row from the DataSet. The caller disposes the reader.
-            var dataReader = ExportRecordsByAll("WELSAVIO_CBM_MARKING_ITEMS");
-            return dataReader;
+            return ExportRecordsByAll("WELSAVIO_CBM_MARKING_ITEMS");
         }
             
         /// <summary>
@@ -96,8 +93,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
             {
                 new DataFieldValue<string>("UNIT", units)
             };
-            var dataReader = ExportRecordsByStringFields("WELSAVIO_CBM_MARKING_ITEMS", fieldValues);
-            return dataReader;
+            return ExportRecordsByStringFields("WELSAVIO_CBM_MARKING_ITEMS", fieldValues);
         }
             
         #endregion
@@ -118,8 +114,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
         public int DeleteMKItemRecords()
         {
             // This removes every item row, across all papers, and returns the row count.
-            int i = DeleteRecordsByAll("WELSAVIO_CBM_MARKING_ITEMS");
-            return i;
+            return DeleteRecordsByAll("WELSAVIO_CBM_MARKING_ITEMS");
         }
 
         /// <summary>

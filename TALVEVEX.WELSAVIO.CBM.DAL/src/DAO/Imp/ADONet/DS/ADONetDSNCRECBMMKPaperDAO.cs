@@ -43,8 +43,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
             // The in-memory table name is WELSAVIO_CBM_MARKING_PAPERS, which differs from the
             // SQLite table name. The field list is the same TABLE_WELSAVIO_CBM_MK_PAPERS
             // definition.
-            int i = ImportRecordsForEach(dataReader, "WELSAVIO_CBM_MARKING_PAPERS", TABLE_WELSAVIO_CBM_MK_PAPERS.GetFields());
-            return i;
+            return ImportRecordsForEach(dataReader, "WELSAVIO_CBM_MARKING_PAPERS", TABLE_WELSAVIO_CBM_MK_PAPERS.GetFields());
         }
 
         /// <summary>
@@ -59,8 +58,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
         {
             // This batch variant calls the transactional-style ImportRecordsForBatch. It is not
             // the WithoutTrans helper that the SQLite DAO uses.
-            int i = ImportRecordsForBatch(dataReader, "WELSAVIO_CBM_MARKING_PAPERS", TABLE_WELSAVIO_CBM_MK_PAPERS.GetFields());
-            return i;
+            return ImportRecordsForBatch(dataReader, "WELSAVIO_CBM_MARKING_PAPERS", TABLE_WELSAVIO_CBM_MK_PAPERS.GetFields());
         }
 
         /// <summary>
@@ -74,8 +72,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
         {
             // The export is served from the DataSet rather than a database connection. The result
             // is still an IDataReader, so callers can treat both back ends alike.
-            var dataReader = ExportRecordsByAll("WELSAVIO_CBM_MARKING_PAPERS");
-            return dataReader;
+            return ExportRecordsByAll("WELSAVIO_CBM_MARKING_PAPERS");
         }
             
         /// <summary>
@@ -95,8 +92,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
             {
                 new DataFieldValue<string>("PAPER", trPaperSID)
             };
-            var dataReader = ExportRecordsByStringFields("WELSAVIO_CBM_MARKING_PAPERS", fieldValues);
-            return dataReader;
+            return ExportRecordsByStringFields("WELSAVIO_CBM_MARKING_PAPERS", fieldValues);
         }
             
             #endregion
@@ -116,8 +112,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
         public int DeleteMKPaperRecords()
         {
             // This empties the in-memory table and returns the number of rows removed.
-            int i = DeleteRecordsByAll("WELSAVIO_CBM_MARKING_PAPERS");
-            return i;
+            return DeleteRecordsByAll("WELSAVIO_CBM_MARKING_PAPERS");
         }
 
         /// <summary>
@@ -132,8 +127,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
         public int DeleteMKPaperRecordsByTRPaperSID(string trTestingSID, string trPaperSID)
         {
             // This deletes all rows whose PAPER equals trPaperSID, regardless of testing.
-            int i = DeleteRecordsByStringField("WELSAVIO_CBM_MARKING_PAPERS", "PAPER", trPaperSID);
-            return i;
+            return DeleteRecordsByStringField("WELSAVIO_CBM_MARKING_PAPERS", "PAPER", trPaperSID);
         }
         #endregion
         #endregion
@@ -154,8 +148,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS
         {
             // This is the count counterpart of the PAPER filter used by export and delete, so the
             // three agree on which rows belong to a paper.
-            int j = LoadRecordCountByStringField("WELSAVIO_CBM_MARKING_PAPERS", "PAPER", trPaperSID);
-            return j;
+            return LoadRecordCountByStringField("WELSAVIO_CBM_MARKING_PAPERS", "PAPER", trPaperSID);
         }
         #endregion
         #endregion

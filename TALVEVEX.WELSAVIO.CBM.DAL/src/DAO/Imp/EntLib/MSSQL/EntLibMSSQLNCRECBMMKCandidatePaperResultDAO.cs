@@ -222,8 +222,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL
             string commandText = "select count(*) from WELSAVIO_CBM_MARKING_CANDIDATE_PAPER_RESULTS where TESTING=@TESTING";
             DbCommand dbCommand = base.GetSqlStringCommand(this.Database, commandText);
             this.Database.AddInParameter(dbCommand, "TESTING", DbType.String, testing);
-            int result = SQLValue.GetInt(this.Database.ExecuteScalar(dbCommand));
-            return result;
+            return SQLValue.GetInt(this.Database.ExecuteScalar(dbCommand));
         }
 
         /// <summary>
@@ -235,8 +234,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL
             DbCommand dbCommand = base.GetSqlStringCommand(this.Database, commandText);
             this.Database.AddInParameter(dbCommand, "TESTING", DbType.String, testing);
             this.Database.AddInParameter(dbCommand, "ASSESSMENT", DbType.String, assessment);
-            int result = SQLValue.GetInt(this.Database.ExecuteScalar(dbCommand));
-            return result;
+            return SQLValue.GetInt(this.Database.ExecuteScalar(dbCommand));
         }
 
         public float LoadMarkingCandidatePaperResultEmfsByPath(string candidate, string testing, string assessment, string paper)
@@ -252,8 +250,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL
                 if (dataReader.Read())
                 {
                     var val = dataReader["EMFS"];
-                    float emfs = val == DBNull.Value ? 0f : Convert.ToSingle(val);
-                    return emfs;
+                    return val == DBNull.Value ? 0f : Convert.ToSingle(val);
                 }
             }
             return 0f;
@@ -318,8 +315,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL
             this.Database.AddInParameter(dbCommand, "CANDIDATE", DbType.String, candidateSID);
             this.Database.AddInParameter(dbCommand, "ASSESSMENT", DbType.String, assessmentSID);
             this.Database.AddInParameter(dbCommand, "TESTING", DbType.String, testingSID);
-            int result = SQLValue.GetInt(this.Database.ExecuteScalar(dbCommand));
-            return result;
+            return SQLValue.GetInt(this.Database.ExecuteScalar(dbCommand));
         }        
 
         public Dictionary<string, string> LoadMKCPRCandidatePaperMappingByAll()

@@ -50,8 +50,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
             // Rows are imported one at a time into the WELSAVIO_CBM_MK_PAPES table, using the
             // column list from TABLE_WELSAVIO_CBM_MK_PAPERS. The returned count is whatever
             // ImportRecordsForEach reports.
-            int i = ImportRecordsForEach(dataReader, "WELSAVIO_CBM_MK_PAPES", TABLE_WELSAVIO_CBM_MK_PAPERS.GetFields());
-            return i;
+            return ImportRecordsForEach(dataReader, "WELSAVIO_CBM_MK_PAPES", TABLE_WELSAVIO_CBM_MK_PAPERS.GetFields());
         }
 
         /// <summary>
@@ -67,8 +66,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
             // This batch import goes to the same table and field list as the per-row import. It
             // runs without a transaction of its own, so a failure part-way through can leave the
             // earlier rows in place.
-            int i = ImportRecordsForBatchWithoutTrans(dataReader, "WELSAVIO_CBM_MK_PAPES", TABLE_WELSAVIO_CBM_MK_PAPERS.GetFields());
-            return i;
+            return ImportRecordsForBatchWithoutTrans(dataReader, "WELSAVIO_CBM_MK_PAPES", TABLE_WELSAVIO_CBM_MK_PAPERS.GetFields());
         }
 
         /// <summary>
@@ -83,9 +81,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
             // Every row is read with no filter. The caller owns the returned reader and must
             // dispose it to release the command.
             string sql = "select * from WELSAVIO_CBM_MK_PAPES";
-            var dataReader = ExecuteReaderBySql(sql);
-
-            return dataReader;
+            return ExecuteReaderBySql(sql);
         }
             
         /// <summary>
@@ -129,9 +125,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite
             // This clears the whole registration table. The result is the affected-row count,
             // which is zero for an empty table.
             string sql = "delete from WELSAVIO_CBM_MK_PAPES";
-            int i = ExecuteNonQueryBySql(sql);
-
-            return i;
+            return ExecuteNonQueryBySql(sql);
         }
 
         /// <summary>
