@@ -65,8 +65,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
                 return null;
             }
 
-            var d = this.cbmmkDatabasePool.GetDatabaseByName(dbName);
-            return d;
+            return this.cbmmkDatabasePool.GetDatabaseByName(dbName);
         }
         #endregion
         #region 缓存相关 - GetCBMMKDAOFactory

@@ -94,8 +94,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
         {
             // ANSWER_STATS is read here, but the write path does not pass it, so it does not
             // round-trip.
-            NCREMKCandidateUnitResultEntrySimple mkCURE = new NCREMKCandidateUnitResultEntrySimple(entity.SID, entity.PAGE_RESPONSE, entity.ITEM, entity.SUBITEM, entity.INTERACTION, entity.ANSWER_CONTENT, entity.ANSWER_DISPLAY, entity.ANSWER_PARAMETERS, entity.ANSWER_STATS);
-            return mkCURE;
+            return new NCREMKCandidateUnitResultEntrySimple(entity.SID, entity.PAGE_RESPONSE, entity.ITEM, entity.SUBITEM, entity.INTERACTION, entity.ANSWER_CONTENT, entity.ANSWER_DISPLAY, entity.ANSWER_PARAMETERS, entity.ANSWER_STATS);
         }
 
         /// <summary>

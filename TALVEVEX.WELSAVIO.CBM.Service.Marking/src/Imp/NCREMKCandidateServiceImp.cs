@@ -42,8 +42,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
             if (entityTRCandidate == null)
                 return null;
 
-            NCREMKCandidate mkCandidate = new NCREMKCandidate(entityTRCandidate.CANDIDATE_SID, entityTRCandidate.TEST_CODE);
-            return mkCandidate;
+            return new NCREMKCandidate(entityTRCandidate.CANDIDATE_SID, entityTRCandidate.TEST_CODE);
         }
 
         /// <summary>

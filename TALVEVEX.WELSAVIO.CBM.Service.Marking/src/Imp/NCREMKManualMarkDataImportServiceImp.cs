@@ -31,8 +31,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
         // 获取源CBM评卷数据访问工厂（DBF格式）
         protected INCRECBMMKDAOFactory GetSrcCBMMarkingDAOFactory(string filePath)
         {
-            var srcCBMMarkingDAOFactory = new EntLibOleDbDbfNCRECBMMarkingDAOFactory(filePath);
-            return srcCBMMarkingDAOFactory;
+            return new EntLibOleDbDbfNCRECBMMarkingDAOFactory(filePath);
         }
 
         protected INCRECBMMKManualMarkDataEntryDAO GetSrcMarkingManualMarkDataEntryDAO(string filePath)
@@ -58,8 +57,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
         // 从数据读取器中读数据条目
         protected WELSAVIO_CBM_MARKING_MANUAL_MARK_DATA_ENTRY ReadManualMarkDataEntryFromSrcReader(IDataReader dataReader)
         {
-            WELSAVIO_CBM_MARKING_MANUAL_MARK_DATA_ENTRY entity_markingManualMarkDataEntry = WELSAVIO_CBM_MARKING_MANUAL_MARK_DATA_ENTRY.ReadFromDataReader(dataReader);
-            return entity_markingManualMarkDataEntry;
+            return WELSAVIO_CBM_MARKING_MANUAL_MARK_DATA_ENTRY.ReadFromDataReader(dataReader);
         }
 
         // 加载主观题的考生的CANDIDATE_PAPER_RESULT

@@ -167,8 +167,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
                 return null;
             }
 
-            NCREMKPaper mkPaper = MakeMKPaperFromEntity(entity_mkPaper);
-            return mkPaper;
+            return MakeMKPaperFromEntity(entity_mkPaper);
         }
 
         /// <summary>

@@ -310,9 +310,7 @@ context_mkTR
         {
             // Indexer lookup: an apply-assessment-paper SID missing from the container throws
             // KeyNotFoundException instead of returning null.
-            var apResponse = this.dataContainer.dic_applyAssessmentPaperSID_PaperResponse[applyAssessmentPaperSID];
-
-            return apResponse;
+            return this.dataContainer.dic_applyAssessmentPaperSID_PaperResponse[applyAssessmentPaperSID];
         }
         #endregion
         #region 重要方法：从Apply-Assessment-Paper中获取预处理后的状态
