@@ -26,8 +26,7 @@ namespace TALVEVEX.WELSAVIO.DC.EMS_CBT.Service
         public static WELSAVIODataTransferODIToCBTService MarkService(string welsavio_cbt_conn_str)
         {
             INCREODIDAOFactory welsavioCBTDAOFactory = new EntLibMSSQLNCREODIDAOFactory(welsavio_cbt_conn_str);
-            WELSAVIODataTransferODIToCBTService service = new WELSAVIODataTransferODIToCBTService(welsavioCBTDAOFactory, null);
-            return service;
+            return new WELSAVIODataTransferODIToCBTService(welsavioCBTDAOFactory, null);
         }
         
         public List<WELSAVIO_BMK> TransferData()

@@ -39,8 +39,7 @@ namespace TALVEVEX.WELSAVIO.DC.EMS_CBT.DAL.DAO.Imp.EntLib
             DbCommand cmd = GetSqlStringCommand(Database, query);
             // The raw reader is handed to TempDataReader together with the testing value, so every
             // exported row reports that value in its TESTING column.
-            IDataReader tempDataReader = new TempDataReader(Database.ExecuteReader(cmd),testing);
-            return tempDataReader;
+            return new TempDataReader(Database.ExecuteReader(cmd),testing);
         }
 
         /// <summary>

@@ -75,8 +75,7 @@ namespace TALVEVEX.WELSAVIO.DC.EMS_CBT.DAL.DAO.Imp.EntLib
             Database.AddInParameter(cmd, "JSSJ", DbType.String, entity.JSSJ);
             // Returns the affected-row count from ExecuteNonQuery, which is 1 for a single
             // inserted row.
-            int result = Database.ExecuteNonQuery(cmd);
-            return result;
+            return Database.ExecuteNonQuery(cmd);
         }
 
         public int InsertSjcjksWithTran(System.Collections.Generic.IEnumerable<WELSAVIO_SJCJK> entities)

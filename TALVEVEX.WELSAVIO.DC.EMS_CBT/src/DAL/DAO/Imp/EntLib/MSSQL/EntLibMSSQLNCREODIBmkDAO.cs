@@ -185,14 +185,12 @@ namespace TALVEVEX.WELSAVIO.DC.EMS_CBT.DAL.DAO.Imp.EntLib.MSSQL
 
         public string BuildZkzhQueryByRegionProvince(string testingSID, string regionProvince)
         {
-            String sqlStr = "select ZKZH from WELSAVIO_BMK where TESTING='" + escapeSqlValue(testingSID) + "' and substring(ZKZH,5,2)='" + escapeSqlValue(regionProvince) + "'";
-            return sqlStr;
+            return "select ZKZH from WELSAVIO_BMK where TESTING='" + escapeSqlValue(testingSID) + "' and substring(ZKZH,5,2)='" + escapeSqlValue(regionProvince) + "'";
         }
 
         public string BuildZkzhQueryByRegionProvinceAndAssessments(string testingSID, string regionProvince, string assessmentFormatStr)
         {
-            String sqlStr = "select ZKZH from WELSAVIO_BMK where TESTING='" + escapeSqlValue(testingSID) + "' and substring(ZKZH,5,2)='" + escapeSqlValue(regionProvince) + "' and substring(ZKZH,1,2) in " + assessmentFormatStr;
-            return sqlStr;
+            return "select ZKZH from WELSAVIO_BMK where TESTING='" + escapeSqlValue(testingSID) + "' and substring(ZKZH,5,2)='" + escapeSqlValue(regionProvince) + "' and substring(ZKZH,1,2) in " + assessmentFormatStr;
         }
     }
 }

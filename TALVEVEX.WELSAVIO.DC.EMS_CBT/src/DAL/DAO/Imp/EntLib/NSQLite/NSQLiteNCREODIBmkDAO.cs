@@ -164,8 +164,7 @@ namespace TALVEVEX.WELSAVIO.DC.EMS_CBT.DAL.DAO.Imp.EntLib.NSQLite
 
         public string BuildZkzhQueryByRegionProvince(string testingSID, string regionProvince)
         {
-            string sql = "select ZKZH from WELSAVIO_BMK where TESTING='" + escapeSqlLiteral(testingSID) + "' and substr(ZKZH,5,2)='" + escapeSqlLiteral(regionProvince) + "'";
-            return sql;
+            return "select ZKZH from WELSAVIO_BMK where TESTING='" + escapeSqlLiteral(testingSID) + "' and substr(ZKZH,5,2)='" + escapeSqlLiteral(regionProvince) + "'";
         }
 
 
