@@ -134,9 +134,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Stating.Models
                 return string.Empty;
             }
 
-            var s = NCRESTAnswerDetail.STADFormatter.FormatToPlainText(obj);
-
-            return s;
+            return NCRESTAnswerDetail.STADFormatter.FormatToPlainText(obj);
         }
 
 

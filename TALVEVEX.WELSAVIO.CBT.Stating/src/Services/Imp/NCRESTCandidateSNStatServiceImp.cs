@@ -71,8 +71,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Stating.Services.Imp
         protected NCREMKCandidateResultSimple LoadMKCandidateResult(string candidateSID, string assessmentSID, string testingSID, string examSID)
         {
             var mkCRSimpleService = new NCREMKCandidateResultSimpleServiceImp(cbmMarkingDAOFactory);
-            var mkCR = mkCRSimpleService.GetMKCandidateResultSimpleByCandidate(candidateSID, assessmentSID, testingSID, examSID);
-            return mkCR;
+            return mkCRSimpleService.GetMKCandidateResultSimpleByCandidate(candidateSID, assessmentSID, testingSID, examSID);
         }
 
         /// <summary>
@@ -82,8 +81,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Stating.Services.Imp
         protected NCREMKPaper LoadMKPaperByTRPaperSID(string trPaperSID, string trTestingSID)
         {
             var mkPaperService = new NCREMKPaperServiceImp(cbmMarkingDAOFactory);
-            var mkPaper = mkPaperService.GetMKPaperWithUnitsByTRPaperSID(trTestingSID, trPaperSID);
-            return mkPaper;
+            return mkPaperService.GetMKPaperWithUnitsByTRPaperSID(trTestingSID, trPaperSID);
         }
 
         public NCRESTCandidatePaperSNStatList LoadCandidatePaperSNStats(string candidateSID, string assessmentSID, string testingSID, string examSID)
