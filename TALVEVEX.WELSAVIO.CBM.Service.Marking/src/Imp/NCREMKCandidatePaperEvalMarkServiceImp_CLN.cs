@@ -388,15 +388,15 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
                                     // entries have that same latest time, both are kept. When no
                                     // interaction repeats, the list is left as it was fetched.
                                     PageResponseEntryList newpageResponses = null;
-                                    bool isExisited = false;
+                                    bool isExisted = false;
                                     Dictionary<string, DateTime> submittimedic = new Dictionary<string, DateTime>();
                                     foreach (TelleRio.Biz.Model.Paper.Response.PageResponseEntry pageresponseentry in tempPageResponseEntries)
                                     {
                                         if (submittimedic.ContainsKey(pageresponseentry.Interaction))
                                         {
-                                            isExisited = true;
+                                            isExisted = true;
                                             // The list is only created once a repeated interaction
-                                            // is found. It is only read when isExisited is true,
+                                            // is found. It is only read when isExisted is true,
                                             // so it is never null when it is used.
                                             newpageResponses = new PageResponseEntryList();
                                             // Uses <= so that an entry with an equal time still
@@ -413,7 +413,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
 
                                         }
                                     }
-                                    if (isExisited)
+                                    if (isExisted)
                                     {
                                         foreach (TelleRio.Biz.Model.Paper.Response.PageResponseEntry pageresponseentry in tempPageResponseEntries)
                                         {

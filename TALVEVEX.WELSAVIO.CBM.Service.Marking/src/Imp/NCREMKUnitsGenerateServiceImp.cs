@@ -83,8 +83,8 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
 									unit.MarkMode = NCREMKMarkMode.MarkModeValue.HandMark;
 								// The bracketed id, e.g. "[3]", is the same interface id given to
 								// the unit's parameters.
-								var mkItemStrandard = new NCREMKItemStandard(NCREMKItemStandard.MakeSID(trPaper.SID, itemMark.ItemSID, subitem.GetSID()), subitem.GetSID(), iss.ToString(), string.Format("[{0}]", intfIdMap[key].ToString()));
-								mkItem.MarkingItemStandards.Add(mkItemStrandard);
+								var mkItemStandard = new NCREMKItemStandard(NCREMKItemStandard.MakeSID(trPaper.SID, itemMark.ItemSID, subitem.GetSID()), subitem.GetSID(), iss.ToString(), string.Format("[{0}]", intfIdMap[key].ToString()));
+								mkItem.MarkingItemStandards.Add(mkItemStandard);
 								unit.MKItems.Add(mkItem);
 
 								items.Add(unit);
@@ -151,8 +151,8 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
 								var mkItem = new NCREMKItem(NCREMKItem.MakeSID(mkPaper.SID, trPaper.SID, itemMark.ItemSID, subitem.GetSID()), itemMark.ItemSID, candidateItem.Code, section.SID, section.Name, i1, iig.GetPartitionItemGroupSID(), iig.GetPartitionItemGroupName(), i2, item.SID, item.Name, i3);
 								if (subitem is ManualMarkStandard)
 									unit.MarkMode = NCREMKMarkMode.MarkModeValue.HandMark;
-								var mkItemStrandard = new NCREMKItemStandard(NCREMKItemStandard.MakeSID(mkPaper.SID, trPaper.SID, itemMark.ItemSID, subitem.GetSID()), subitem.GetSID(), iss.ToString(), string.Format("[{0}]", intfIdMap[key].ToString()));
-								mkItem.MarkingItemStandards.Add(mkItemStrandard);
+								var mkItemStandard = new NCREMKItemStandard(NCREMKItemStandard.MakeSID(mkPaper.SID, trPaper.SID, itemMark.ItemSID, subitem.GetSID()), subitem.GetSID(), iss.ToString(), string.Format("[{0}]", intfIdMap[key].ToString()));
+								mkItem.MarkingItemStandards.Add(mkItemStandard);
 								unit.MKItems.Add(mkItem);
 
 								items.Add(unit);
