@@ -52,7 +52,7 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                     // A control counts once even if its name is requested twice; a requested name
                     // with no control on the form is left out of the result rather than raising an
                     // error.
-                    bool exist = reportCloumnList.Exists(s => (s.Equals((string)ctl.Name.Trim(), StringComparison.OrdinalIgnoreCase)));
+                    bool exist = reportCloumnList.Exists(s => (s.Equals(ctl.Name.Trim(), StringComparison.OrdinalIgnoreCase)));
                     //查询匹配的列
                     if (exist)
                     {
