@@ -52,8 +52,7 @@ namespace TALVEVEX.DorsaLin.BasicOperAndNet.FindParse
                         int charCount = decoder.GetCharCount(todecode_byte, 0, todecode_byte.Length);
                         char[] decoded_char = new char[charCount];
                         decoder.GetChars(todecode_byte, 0, todecode_byte.Length, decoded_char, 0);
-                        string result = new String(decoded_char);
-                        return result;
+                        return new String(decoded_char);
                     }
                 }
             }

@@ -58,8 +58,7 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
             // Decimals are shortened first and all-zero tokens collapsed after, e.g. "a[000]=0.50"
             // becomes "a[000]=0.5" and then "a[0]=0.5".
             string ksAnswerTextTrimmedZero = TrimContinueZero(ksAnswerText);
-            string ksAnswerTextIllZero = IdentifierAllZero(ksAnswerTextTrimmedZero);
-            return ksAnswerTextIllZero;
+            return IdentifierAllZero(ksAnswerTextTrimmedZero);
         }
 
         private string TrimProgramComment(string targetFile)

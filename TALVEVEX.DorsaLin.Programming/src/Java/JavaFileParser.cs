@@ -46,8 +46,7 @@ namespace TALVEVEX.DorsaLin.Programming.Java
             {
                 return strSrc;
             }
-            string strResult = string.Empty;
-            return strResult;
+            return string.Empty;
         }
 
         private string ReplaceStr(string src, string oldStr, string newStr)

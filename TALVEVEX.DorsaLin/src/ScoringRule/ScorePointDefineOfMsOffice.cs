@@ -185,9 +185,7 @@ namespace TALVEVEX.DorsaLin.ScoringRule
                 {
                     IScoringRule thirdLvlSubSr = subScoringRuleLst[0];
                     //从知识点列表中解析获得参数
-                    bool isMatchRule = IsMatchRuleGroup(thirdLvlSubSr, scoringResourcePath, obj, out scoringMsg);
-
-                    return isMatchRule;
+                    return IsMatchRuleGroup(thirdLvlSubSr, scoringResourcePath, obj, out scoringMsg);
                 }
                 else
                 {

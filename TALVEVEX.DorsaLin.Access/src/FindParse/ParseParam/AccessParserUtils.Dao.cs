@@ -37,8 +37,7 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                     //获取指定查询的recordset
                     if (queryDef.Name.Equals(queryName, StringComparison.OrdinalIgnoreCase))
                     {
-                        Recordset rs = queryDef.OpenRecordset();
-                        return rs;
+                        return queryDef.OpenRecordset();
                     }
                 }
             }

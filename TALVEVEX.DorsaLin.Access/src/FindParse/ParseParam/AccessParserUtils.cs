@@ -41,8 +41,7 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
             String mdbPath = AccessDBFile;
             // The ACE 12.0 provider must be installed and match the process bitness; it opens both
             // .mdb and .accdb files.
-            String connStr = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + mdbPath + ";Persist Security Info=False";
-            return connStr;
+            return "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + mdbPath + ";Persist Security Info=False";
         }
 
         /// <summary>

@@ -31,8 +31,7 @@ namespace TALVEVEX.DorsaLin.MySQL.FindParse.ParseParam
             {                
                 MySqlCommand command = new MySqlCommand(sql, conn);
                 conn.Open();
-                Object objectValue = command.ExecuteScalar();
-                return objectValue;
+                return command.ExecuteScalar();
             }
         }
 
