@@ -14,6 +14,7 @@ using TALVEVEX.DorsaLin.CommonUtils;
 using TALVEVEX.DorsaLin.DorsaLinRule;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using TALVEVEX.DorsaLin.Log;
+using TALVEVEX.DorsaLin.Programming.CommonUtils;
 
 
 namespace TALVEVEX.DorsaLin.Programming.FindParse
@@ -97,7 +98,7 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
                 return ksAnser;
             }
             //比较文本内容
-            if (CompareType == 0)
+            if (CompareType == ProgrammingScoreUtils.Compare_Type_Text)
             {
                 // Both files are read as lists of lines. The standard file is looked up as
                 // SysStdFile under scoringResourcePath, while the candidate file path is used as
@@ -136,7 +137,7 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
                         continue;
                     }
                     // Mode 0 compares exactly and with case, so "Sum=10" differs from "sum=10".
-                    if (CompareValueType == 0)
+                    if (CompareValueType == ProgrammingScoreUtils.Compare_ValueType_Text)
                     {
 
                         if (!sLine.Equals(eLine))
@@ -144,7 +145,7 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
                             isRight = false;
                         }
                     }
-                    else if (CompareValueType == 1)
+                    else if (CompareValueType == ProgrammingScoreUtils.Compare_ValueType_Numeric)
                     {
                         // Mode 1 leaves the decision to StringUtils.IsEqualOfNumberic.
                         if (!StringUtils.IsEqualOfNumberic(sLine, eLine))
@@ -152,7 +153,7 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
                             isRight = false;
                         }
                     }
-                    else if (CompareValueType == 2)
+                    else if (CompareValueType == ProgrammingScoreUtils.Compare_ValueType_TextNoSpace)
                     {
                         // Mode 2 removes only space characters, so "3 4" matches "34" but a tab
                         // still counts.
@@ -172,7 +173,7 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
                 ksAnser.KsAnswerTxt = isRight ? "true" : "false";
             }
             //比较文件大小
-            else if (CompareType == 1)
+            else if (CompareType == ProgrammingScoreUtils.Compare_Type_FileSize)
             {
                 // Length mode compares only the two lengths from ReadFileUtils.GetFileStreamLen
                 // and never the content. Equal lengths give "true".
@@ -213,11 +214,11 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
         /// <returns></returns>
         private string GetCompareDescByType(int compType)
         {
-            if (compType == 0)
+            if (compType == ProgrammingScoreUtils.Compare_Type_Text)
             {
                 return "比较文本内容";
             }
-            else if (compType == 1)
+            else if (compType == ProgrammingScoreUtils.Compare_Type_FileSize)
             {
                 return "比较文件大小";
             }
