@@ -58,10 +58,10 @@ namespace TALVEVEX.DorsaLin.Access.QuestItem
                         // other groups; the finally block still runs and closes Access.
                         continue;
                     }
-                    int cunt = 0;
+                    int orderCount = 0;
                     foreach (IScorePointDefine pd in gp.ScorePointDefineLst)
                     {
-                        cunt++;
+                        orderCount++;
                         // A failing point is logged and skipped, so it scores zero and adds no
                         // detail line, while the remaining points of the group are still scored.
                         try
@@ -72,11 +72,11 @@ namespace TALVEVEX.DorsaLin.Access.QuestItem
                         }
                         catch (IllegalMarkParamException e)
                         {
-                            log.Info("第'" + count + "'组,第" + cunt + "'个评分点评分时发生IllegalMarkParamException异常。详细信息：'" + e.Msg);
+                            log.Info("第'" + count + "'组,第" + orderCount + "'个评分点评分时发生IllegalMarkParamException异常。详细信息：'" + e.Msg);
                         }
                         catch (Exception e)
                         {
-                            log.Error("第'" + count + "'组,第" + cunt + "'个评分点评分时发生异常。详细信息：'" + e.Message + "'");
+                            log.Error("第'" + count + "'组,第" + orderCount + "'个评分点评分时发生异常。详细信息：'" + e.Message + "'");
                         }
                     }                    
                 }

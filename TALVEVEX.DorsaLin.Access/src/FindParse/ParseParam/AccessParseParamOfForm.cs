@@ -197,13 +197,13 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                                 // control to the second. Positions 1, 3 and 6 with sizes 1 and 2
                                 // give 3 - 2 = 1 and 6 - 5 = 1, so the middle control counts as
                                 // centred.
-                                double valuerrr1 = middleConfigTop - (config1Top + config1hw);
-                                double valuerrr2 = config2Top - (middleConfigTop + config2hw);
+                                double firstGap = middleConfigTop - (config1Top + config1hw);
+                                double secondGap = config2Top - (middleConfigTop + config2hw);
                                 // Each gap is cut to one decimal place toward zero before
                                 // comparing, so small differences still match. For example, 0.57
                                 // and 0.51 both become 0.5, while 0.49 becomes 0.4 and does not
                                 // match 0.5.
-                                if ((int)(valuerrr1 * 10) / 10d == (int)(valuerrr2 * 10) / 10d)
+                                if ((int)(firstGap * 10) / 10d == (int)(secondGap * 10) / 10d)
                                 {
                                     ksAnswer.KsAnswerTxt = "true";
                                 }

@@ -54,11 +54,11 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                 ksAnswer.ErrInfo = "不支持的属性类型！";
                 return ksAnswer;
             }
-            AccessParserUtils staRyT = new AccessParserUtils(targetFilePath);
+            AccessParserUtils accessParser = new AccessParserUtils(targetFilePath);
             string relationInfo = string.Empty;
             try
             {
-                relationInfo = staRyT.GetTableRelations(RelTable, RelForeignTable, accessRelation);
+                relationInfo = accessParser.GetTableRelations(RelTable, RelForeignTable, accessRelation);
                 ksAnswer.KsAnswerTxt = relationInfo;
             }
             catch (IllegalMarkParamException parEx)

@@ -57,12 +57,12 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                 ksAnswer.ErrInfo = "不支持的属性类型！";
                 return ksAnswer;
             }
-            AccessParserUtils staRyT = new AccessParserUtils(targetFilePath);
+            AccessParserUtils accessParser = new AccessParserUtils(targetFilePath);
             if (accessSqlQry == AccessSqlQryEnum.QryCount)
             {
                 try
                 {
-                    ksAnswer.KsAnswerTxt = staRyT.ExecuteScalarCount(SQLString);
+                    ksAnswer.KsAnswerTxt = accessParser.ExecuteScalarCount(SQLString);
                 }
                 catch (Exception ex)
                 {
@@ -75,7 +75,7 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
             {
                 try
                 {
-                    ksAnswer.KsAnswerTxt = staRyT.GetImageSize(SQLString);
+                    ksAnswer.KsAnswerTxt = accessParser.GetImageSize(SQLString);
                 }
                 catch (Exception ex)
                 {
@@ -88,7 +88,7 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
             {
                 try
                 {
-                    ksAnswer.KsAnswerTxt = staRyT.CompareRecord(StdAnswerSQLString, SQLString);
+                    ksAnswer.KsAnswerTxt = accessParser.CompareRecord(StdAnswerSQLString, SQLString);
                 }
                 catch
                 {
@@ -99,11 +99,11 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
             {
                 // The candidate's own saved query text is read from the file and its wildcards
                 // converted before being compared with the standard answer.
-                string soexQL = staRyT.GetQuerySQLString(SQLString);
-                string soexStr = ReplacLikeOperator(soexQL);
+                string ksQuerySql = accessParser.GetQuerySQLString(SQLString);
+                string ksQuerySqlReplaced = ReplaceLikeOperator(ksQuerySql);
                 // This branch has no try/catch, so a failure here propagates to the caller instead
                 // of becoming ErrInfo.
-                ksAnswer.KsAnswerTxt = staRyT.CompareRecord(StdAnswerSQLString, soexStr);
+                ksAnswer.KsAnswerTxt = accessParser.CompareRecord(StdAnswerSQLString, ksQuerySqlReplaced);
             }
             else if (accessSqlQry == AccessSqlQryEnum.RecordEqualOfDao)
             {
@@ -111,8 +111,8 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                 {
                     // The expected records come from the standard-answer SQL; the candidate's SQL
                     // is then checked against them.
-                    DataTable dtExpedRecord = staRyT.QueryAccTableDataBySql(StdAnswerSQLString);
-                    ksAnswer.KsAnswerTxt = staRyT.GetAccessDaoRecordSet(dtExpedRecord, SQLString);
+                    DataTable dtExpedRecord = accessParser.QueryAccTableDataBySql(StdAnswerSQLString);
+                    ksAnswer.KsAnswerTxt = accessParser.GetAccessDaoRecordSet(dtExpedRecord, SQLString);
                 }
                 catch (IllegalMarkParamException parEx)
                 {
@@ -132,7 +132,7 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
         /// Converts wildcards after the first "like" (any case) to the ANSI forms: "*" becomes "%"
         /// and "?" becomes "_".
         /// </summary>
-        private string ReplacLikeOperator(string ksQuerySqlText)
+        private string ReplaceLikeOperator(string ksQuerySqlText)
         {
             const string flag = "like";
             int likeFlagIdx = ksQuerySqlText.IndexOf(flag, StringComparison.OrdinalIgnoreCase);

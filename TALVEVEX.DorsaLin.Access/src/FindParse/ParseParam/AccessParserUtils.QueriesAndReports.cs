@@ -264,11 +264,11 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                     throw new IllegalMarkParamException("", strMsg);
                 }
 
-                foreach (Object smre in access_report.Controls)
+                foreach (Object reportControl in access_report.Controls)
                 {
                     // Control names are trimmed on both sides and compared ignoring case. The
                     // first matching control decides the result.
-                    if (((Microsoft.Office.Interop.Access.Control)smre).Name.Trim().Equals(columnName.Trim(), StringComparison.OrdinalIgnoreCase))
+                    if (((Microsoft.Office.Interop.Access.Control)reportControl).Name.Trim().Equals(columnName.Trim(), StringComparison.OrdinalIgnoreCase))
                     {
                         if (accEnum == AccessReportEnum.IsExistsCtlOfReport)
                         {
@@ -278,7 +278,7 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                         {
                             // The result is "true" only if the matched control is a Label. Any
                             // other kind returns "false" rather than an empty string.
-                            var controlInfo = (smre as Microsoft.Office.Interop.Access.Label);
+                            var controlInfo = (reportControl as Microsoft.Office.Interop.Access.Label);
 
                             if (controlInfo != null)
                             {
@@ -292,11 +292,11 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                         else if (accEnum == AccessReportEnum.GetCtlType)
                         {
                             // This returns the Access control-type constant as its decimal text.
-                            return ((Microsoft.Office.Interop.Access.Control)smre).ControlType + "";
+                            return ((Microsoft.Office.Interop.Access.Control)reportControl).ControlType + "";
                         }
                         else if (accEnum == AccessReportEnum.GetSectionOfCtlReport)
                         {
-                            var controlInfo = (smre as Microsoft.Office.Interop.Access.TextBox);
+                            var controlInfo = (reportControl as Microsoft.Office.Interop.Access.TextBox);
                             if (controlInfo != null)
                             {
                                 // Only text boxes and labels report a section. Other control kinds
@@ -305,7 +305,7 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                             }
                             else
                             {
-                                var controlInfo2 = (smre as Microsoft.Office.Interop.Access.Label);
+                                var controlInfo2 = (reportControl as Microsoft.Office.Interop.Access.Label);
                                 if (controlInfo2 != null)
                                 {
                                     return controlInfo2.Section.ToString();
@@ -317,7 +317,7 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                         {
                             // Control source and format are read only from text boxes. Any other
                             // control kind returns an empty string.
-                            var controlInfo = (smre as Microsoft.Office.Interop.Access.TextBox);
+                            var controlInfo = (reportControl as Microsoft.Office.Interop.Access.TextBox);
                             if (controlInfo != null)
                             {
                                 if (accEnum == AccessReportEnum.ReportBodyPropControlSource)
@@ -329,7 +329,7 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                         }
                         else if (accEnum == AccessReportEnum.ReportControlTop)
                         {
-                            var controlInfo = (smre as Microsoft.Office.Interop.Access.TextBox);
+                            var controlInfo = (reportControl as Microsoft.Office.Interop.Access.TextBox);
                             if (controlInfo != null)
                             {
                                 // Top is stored in twips. For example, 1440 twips is one inch, or
@@ -339,7 +339,7 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                             }
                             else
                             {
-                                var controlInfo2 = (smre as Microsoft.Office.Interop.Access.Label);
+                                var controlInfo2 = (reportControl as Microsoft.Office.Interop.Access.Label);
                                 if (controlInfo2 != null)
                                 {
                                     return ScoringConst.ConvertToCm(controlInfo2.Top) + "";
@@ -349,14 +349,14 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                         }
                         else if (accEnum == AccessReportEnum.ReportControlLeft)
                         {
-                            var controlInfo = (smre as Microsoft.Office.Interop.Access.TextBox);
+                            var controlInfo = (reportControl as Microsoft.Office.Interop.Access.TextBox);
                             if (controlInfo != null)
                             {
                                 return ScoringConst.ConvertToCm(controlInfo.Left) + "";
                             }
                             else
                             {
-                                var controlInfo2 = (smre as Microsoft.Office.Interop.Access.Label);
+                                var controlInfo2 = (reportControl as Microsoft.Office.Interop.Access.Label);
                                 if (controlInfo2 != null)
                                 {
                                     return ScoringConst.ConvertToCm(controlInfo2.Left) + "";
@@ -369,20 +369,20 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                             // A text box gives its ControlSource, the text it shows in design view,
                             // while labels and command buttons give their Caption. Any other
                             // control kind yields an empty string.
-                            var controlInfo = (smre as Microsoft.Office.Interop.Access.TextBox);
+                            var controlInfo = (reportControl as Microsoft.Office.Interop.Access.TextBox);
                             if (controlInfo != null)
                             {
                                 return controlInfo.ControlSource;
                             }
                             else
                             {
-                                var controlInfo2 = (smre as Microsoft.Office.Interop.Access.Label);
+                                var controlInfo2 = (reportControl as Microsoft.Office.Interop.Access.Label);
                                 if (controlInfo2 != null)
                                 {
                                     return controlInfo2.Caption;
                                 }
 
-                                var controlInfo3 = (smre as Microsoft.Office.Interop.Access.CommandButton);
+                                var controlInfo3 = (reportControl as Microsoft.Office.Interop.Access.CommandButton);
                                 if (controlInfo3 != null)
                                 {
                                     return controlInfo3.Caption;
@@ -395,20 +395,20 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                             // For colour and font queries, only text boxes, labels and command
                             // buttons are read, and they are checked in that order. Numbers such
                             // as ForeColor are returned as their decimal text.
-                            var controlInfo = (smre as Microsoft.Office.Interop.Access.TextBox);
+                            var controlInfo = (reportControl as Microsoft.Office.Interop.Access.TextBox);
                             if (controlInfo != null)
                             {
                                 return controlInfo.ForeColor + "";
                             }
                             else
                             {
-                                var controlInfo2 = (smre as Microsoft.Office.Interop.Access.Label);
+                                var controlInfo2 = (reportControl as Microsoft.Office.Interop.Access.Label);
                                 if (controlInfo2 != null)
                                 {
                                     return controlInfo2.ForeColor + "";
                                 }
 
-                                var controlInfo3 = (smre as Microsoft.Office.Interop.Access.CommandButton);
+                                var controlInfo3 = (reportControl as Microsoft.Office.Interop.Access.CommandButton);
                                 if (controlInfo3 != null)
                                 {
                                     return controlInfo3.ForeColor + "";
@@ -418,20 +418,20 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                         }
                         else if (accEnum == AccessReportEnum.ReportCtlBackColor)
                         {
-                            var controlInfo = (smre as Microsoft.Office.Interop.Access.TextBox);
+                            var controlInfo = (reportControl as Microsoft.Office.Interop.Access.TextBox);
                             if (controlInfo != null)
                             {
                                 return controlInfo.BackColor + "";
                             }
                             else
                             {
-                                var controlInfo2 = (smre as Microsoft.Office.Interop.Access.Label);
+                                var controlInfo2 = (reportControl as Microsoft.Office.Interop.Access.Label);
                                 if (controlInfo2 != null)
                                 {
                                     return controlInfo2.BackColor + "";
                                 }
 
-                                var controlInfo3 = (smre as Microsoft.Office.Interop.Access.CommandButton);
+                                var controlInfo3 = (reportControl as Microsoft.Office.Interop.Access.CommandButton);
                                 if (controlInfo3 != null)
                                 {
                                     return controlInfo3.BackColor + "";
@@ -441,20 +441,20 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                         }
                         else if (accEnum == AccessReportEnum.ReportCtlFontName)
                         {
-                            var controlInfo = (smre as Microsoft.Office.Interop.Access.TextBox);
+                            var controlInfo = (reportControl as Microsoft.Office.Interop.Access.TextBox);
                             if (controlInfo != null)
                             {
                                 return controlInfo.FontName;
                             }
                             else
                             {
-                                var controlInfo2 = (smre as Microsoft.Office.Interop.Access.Label);
+                                var controlInfo2 = (reportControl as Microsoft.Office.Interop.Access.Label);
                                 if (controlInfo2 != null)
                                 {
                                     return controlInfo2.FontName;
                                 }
 
-                                var controlInfo3 = (smre as Microsoft.Office.Interop.Access.CommandButton);
+                                var controlInfo3 = (reportControl as Microsoft.Office.Interop.Access.CommandButton);
                                 if (controlInfo3 != null)
                                 {
                                     return controlInfo3.FontName;
@@ -464,20 +464,20 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                         }
                         else if (accEnum == AccessReportEnum.ReportCtlFontSize)
                         {
-                            var controlInfo = (smre as Microsoft.Office.Interop.Access.TextBox);
+                            var controlInfo = (reportControl as Microsoft.Office.Interop.Access.TextBox);
                             if (controlInfo != null)
                             {
                                 return controlInfo.FontSize + "";
                             }
                             else
                             {
-                                var controlInfo2 = (smre as Microsoft.Office.Interop.Access.Label);
+                                var controlInfo2 = (reportControl as Microsoft.Office.Interop.Access.Label);
                                 if (controlInfo2 != null)
                                 {
                                     return controlInfo2.FontSize + "";
                                 }
 
-                                var controlInfo3 = (smre as Microsoft.Office.Interop.Access.CommandButton);
+                                var controlInfo3 = (reportControl as Microsoft.Office.Interop.Access.CommandButton);
                                 if (controlInfo3 != null)
                                 {
                                     return controlInfo3.FontSize + "";
@@ -487,20 +487,20 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                         }
                         else if (accEnum == AccessReportEnum.ReportCtlFontWeight)
                         {
-                            var controlInfo = (smre as Microsoft.Office.Interop.Access.TextBox);
+                            var controlInfo = (reportControl as Microsoft.Office.Interop.Access.TextBox);
                             if (controlInfo != null)
                             {
                                 return controlInfo.FontWeight + "";
                             }
                             else
                             {
-                                var controlInfo2 = (smre as Microsoft.Office.Interop.Access.Label);
+                                var controlInfo2 = (reportControl as Microsoft.Office.Interop.Access.Label);
                                 if (controlInfo2 != null)
                                 {
                                     return controlInfo2.FontWeight + "";
                                 }
 
-                                var controlInfo3 = (smre as Microsoft.Office.Interop.Access.CommandButton);
+                                var controlInfo3 = (reportControl as Microsoft.Office.Interop.Access.CommandButton);
                                 if (controlInfo3 != null)
                                 {
                                     return controlInfo3.FontWeight + "";
@@ -510,20 +510,20 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                         }
                         else if (accEnum == AccessReportEnum.ReportCtlFontItalic)
                         {
-                            var controlInfo = (smre as Microsoft.Office.Interop.Access.TextBox);
+                            var controlInfo = (reportControl as Microsoft.Office.Interop.Access.TextBox);
                             if (controlInfo != null)
                             {
                                 return controlInfo.FontItalic + "";
                             }
                             else
                             {
-                                var controlInfo2 = (smre as Microsoft.Office.Interop.Access.Label);
+                                var controlInfo2 = (reportControl as Microsoft.Office.Interop.Access.Label);
                                 if (controlInfo2 != null)
                                 {
                                     return controlInfo2.FontItalic + "";
                                 }
 
-                                var controlInfo3 = (smre as Microsoft.Office.Interop.Access.CommandButton);
+                                var controlInfo3 = (reportControl as Microsoft.Office.Interop.Access.CommandButton);
                                 if (controlInfo3 != null)
                                 {
                                     return controlInfo3.FontItalic + "";
