@@ -68,60 +68,60 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                 giveEnum = KsWppBodyEnum.NotSupport;
             }
 
-            KsAnswerOfString ooass = new KsAnswerOfString();
+            KsAnswerOfString ksAnswer = new KsAnswerOfString();
             if (giveEnum == KsWppBodyEnum.NotSupport)
             {
-                ooass.ErrInfo = "不支持的属性类型！";
-                return ooass;
+                ksAnswer.ErrInfo = "不支持的属性类型！";
+                return ksAnswer;
             }
             // This check returns early, so the indexer further down is only reached with a slide
             // number the presentation actually has.
             if (wpp.Slides.Count < this.SlideNum)
             {
-                ooass.ErrInfo = "考生幻灯片个数小于指定的参数！";
-                ooass.KsAnswerDescription = ("指定的第" + SlideNum + "在文档中未找到。");
-                return ooass;
+                ksAnswer.ErrInfo = "考生幻灯片个数小于指定的参数！";
+                ksAnswer.KsAnswerDescription = ("指定的第" + SlideNum + "在文档中未找到。");
+                return ksAnswer;
             }
             if (giveEnum == KsWppBodyEnum.HyperlinkContent)
             {
                 int slideCount = wpp.Slides.Count;
                 if (slideCount < this.SlideNum)
                 {
-                    ooass.ErrInfo = "考生幻灯片个数小于指定的参数！";
+                    ksAnswer.ErrInfo = "考生幻灯片个数小于指定的参数！";
                     log.Debug("考生幻灯片个数为:" + slideCount.ToString());
                 }
                 PowerPoint.Slide slide = wpp.Slides[this.SlideNum];
                 int hyperlinkCount = slide.Hyperlinks.Count;
-                string ooaValue = "";
+                string subAddress = "";
                 if (hyperlinkCount > 0)
                 {
                     // Every hyperlink whose display text contains Find overwrites the result, so
                     // the last match on the slide wins. An empty Find matches every link.
                     foreach (PowerPoint.Hyperlink hyper in slide.Hyperlinks)
                     {
-                        string address = hyper.TextToDisplay;
-                        if (address.IndexOf(this.Find) > -1)
+                        string displayText = hyper.TextToDisplay;
+                        if (displayText.IndexOf(this.Find) > -1)
                         {
                             // SubAddress is the in-document target, such as a slide reference, not
                             // the external address.
-                            ooaValue = hyper.SubAddress;
+                            subAddress = hyper.SubAddress;
 
                         }
                     }
                 }
                 // When no link matched, or the match had no sub-address, no answer text is set and
                 // only a description is given.
-                if (!String.IsNullOrEmpty(ooaValue))
+                if (!String.IsNullOrEmpty(subAddress))
                 {
-                    ooass.KsAnswerTxt = ooaValue;
+                    ksAnswer.KsAnswerTxt = subAddress;
                 }
                 else
                 {
-                    ooass.KsAnswerDescription = ("在第" + this.SlideNum + "张幻灯片中未找到超链接地址。");
-                    log.Debug(ooass.KsAnswerDescription);
+                    ksAnswer.KsAnswerDescription = ("在第" + this.SlideNum + "张幻灯片中未找到超链接地址。");
+                    log.Debug(ksAnswer.KsAnswerDescription);
                 }
             }
-            return ooass;
+            return ksAnswer;
 
         }
     }

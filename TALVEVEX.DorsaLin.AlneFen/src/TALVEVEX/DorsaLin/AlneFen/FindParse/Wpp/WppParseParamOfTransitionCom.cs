@@ -55,11 +55,11 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                 giveEnum = KsWppTransitioneEnum.NotSupport;
             }
 
-            KsAnswerOfString ooass = new KsAnswerOfString();
+            KsAnswerOfString ksAnswer = new KsAnswerOfString();
             if (giveEnum == KsWppTransitioneEnum.NotSupport)
             {
-                ooass.ErrInfo = "不支持的属性类型！";
-                return ooass;
+                ksAnswer.ErrInfo = "不支持的属性类型！";
+                return ksAnswer;
             }
 
             //每个功能块的属性和方法都不相同，因此假设功能块中属性值个数为m
@@ -68,25 +68,25 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
             {
                 if (wpp.Slides.Count < SlideNum)
                 {
-                    ooass.ErrInfo = "考生幻灯片个数小于指定的参数！";
-                    return ooass;
+                    ksAnswer.ErrInfo = "考生幻灯片个数小于指定的参数！";
+                    return ksAnswer;
                 }
                 PowerPoint.Slide slide = wpp.Slides[SlideNum];
                 if (giveEnum == KsWppTransitioneEnum.Layout)
                 {
                     // The layout is recorded as its numeric value for comparison. Its enum name
                     // goes into the description.
-                    ooass.KsAnswerTxt = ((int)slide.Layout).ToString();
-                    ooass.KsAnswerDescription = slide.Layout.ToString();
+                    ksAnswer.KsAnswerTxt = ((int)slide.Layout).ToString();
+                    ksAnswer.KsAnswerDescription = slide.Layout.ToString();
                 }
                 else if (giveEnum == KsWppTransitioneEnum.Show_EntryEffect)
                 {
-                    ooass.KsAnswerTxt = slide.SlideShowTransition.EntryEffect.ToString();
+                    ksAnswer.KsAnswerTxt = slide.SlideShowTransition.EntryEffect.ToString();
                 }
                 else if (giveEnum == KsWppTransitioneEnum.TemplateName)
                 {
                     // The design name identifies the template applied to this slide.
-                    ooass.KsAnswerTxt = slide.Design.Name.ToString();
+                    ksAnswer.KsAnswerTxt = slide.Design.Name.ToString();
                 }
             }
             //组中属性方法数量统一
@@ -96,11 +96,11 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                 {
                     // Slide size is stored as its integer enum value, so the expected answer must
                     // be numeric too.
-                    ooass.KsAnswerTxt = Convert.ToInt32(wpp.PageSetup.SlideSize).ToString();
+                    ksAnswer.KsAnswerTxt = Convert.ToInt32(wpp.PageSetup.SlideSize).ToString();
                 }
             }
 
-            return ooass;
+            return ksAnswer;
         }
 
 

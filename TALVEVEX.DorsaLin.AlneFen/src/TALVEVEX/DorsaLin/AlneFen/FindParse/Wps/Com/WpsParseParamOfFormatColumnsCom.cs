@@ -91,19 +91,19 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
                 giveEnum = KsWpsFormatColumnsEnum.NotSupport;
             }
 
-            KsAnswerOfString ooass = new KsAnswerOfString();
+            KsAnswerOfString ksAnswer = new KsAnswerOfString();
             if (giveEnum == KsWpsFormatColumnsEnum.NotSupport)
             {
-                ooass.ErrInfo = "不支持的属性类型！";
-                return ooass;
+                ksAnswer.ErrInfo = "不支持的属性类型！";
+                return ksAnswer;
             }
 
             int docPragraphCount = wps.Paragraphs.Count;
             // This guard only applies when Para is positive.
             if ( Para>0 && Para > docPragraphCount)
             {
-                ooass.ErrInfo = "考生文档段落数量小于指定段落参数！";
-                return ooass;
+                ksAnswer.ErrInfo = "考生文档段落数量小于指定段落参数！";
+                return ksAnswer;
             }
 
 
@@ -117,11 +117,11 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
                 wdFnd = paraRange;
                 // TextColumns come from the page setup of that paragraph's range, so they reflect
                 // its section.
-                ooass.KsAnswerTxt = SetFormatColumnsValue(wdFnd.PageSetup.TextColumns, giveEnum);
+                ksAnswer.KsAnswerTxt = SetFormatColumnsValue(wdFnd.PageSetup.TextColumns, giveEnum);
 
             }
            
-            return ooass;
+            return ksAnswer;
 
         }
 

@@ -74,11 +74,11 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
             }
             //处理所有的InlineShape中的图片
-            foreach (Word.InlineShape hbStp in wordDoc.InlineShapes)//pic图形是作为另一内容
+            foreach (Word.InlineShape inlineShape in wordDoc.InlineShapes)//pic图形是作为另一内容
             {
                 // Inline pictures only raise the count; they never add names, wrap types or
                 // reflection types to the answer text.
-                if (hbStp.Type == Word.WdInlineShapeType.wdInlineShapePicture)
+                if (inlineShape.Type == Word.WdInlineShapeType.wdInlineShapePicture)
                 {
                     picc += 1;
                 }

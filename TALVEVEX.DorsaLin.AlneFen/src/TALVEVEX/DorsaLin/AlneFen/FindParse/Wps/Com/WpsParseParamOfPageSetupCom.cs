@@ -82,17 +82,17 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
                 giveEnum = KsWpsPageSetupEnum.NotSupport;
             }
 
-            KsAnswerOfString ooass = new KsAnswerOfString();
+            KsAnswerOfString ksAnswer = new KsAnswerOfString();
             if (giveEnum == KsWpsPageSetupEnum.NotSupport)
             {
-                ooass.ErrInfo = "不支持的属性类型！";
-                return ooass;
+                ksAnswer.ErrInfo = "不支持的属性类型！";
+                return ksAnswer;
             }
             // Every branch below indexes Sections[SectionsNum], so it runs only when that section
             // exists. Otherwise only ErrInfo is set.
             if (wps.Sections.Count < this.SectionsNum)
             {
-                ooass.ErrInfo = "Section数量小于参数指定";
+                ksAnswer.ErrInfo = "Section数量小于参数指定";
             }
             else {
                 // Header text properties need a located text run. The other keys read section or
@@ -111,59 +111,59 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
                               ref missingVaule, ref missingVaule, ref missingVaule, ref missingVaule, ref missingVaule,
                               ref missingVaule, ref missingVaule, ref missingVaule, ref missingVaule))
                     {
-                        ooass.KsAnswerTxt = GetPageSetupAttribute(giveEnum, wdFnd);
+                        ksAnswer.KsAnswerTxt = GetPageSetupAttribute(giveEnum, wdFnd);
                     }
                 }
                 else if (giveEnum == KsWpsPageSetupEnum.PageWidth)
                 {//3页面宽度
                     // Page sizes and margins are reported in millimetres, rounded to 2 decimals.
                     // For example, a width of 595.3 points gives 209.98.
-                    ooass.KsAnswerTxt = AlneFenConvert.PToMm(wps.Sections[this.SectionsNum].PageSetup.PageWidth).ToString();
+                    ksAnswer.KsAnswerTxt = AlneFenConvert.PToMm(wps.Sections[this.SectionsNum].PageSetup.PageWidth).ToString();
 
                 }
                 else if (giveEnum == KsWpsPageSetupEnum.PageHeight)
                 {//4页面高度
-                    ooass.KsAnswerTxt = AlneFenConvert.PToMm(wps.Sections[this.SectionsNum].PageSetup.PageHeight).ToString();
+                    ksAnswer.KsAnswerTxt = AlneFenConvert.PToMm(wps.Sections[this.SectionsNum].PageSetup.PageHeight).ToString();
                 }
                 else if (giveEnum == KsWpsPageSetupEnum.Page_TopMargin)
                 {//16页边距 上(X)
-                    ooass.KsAnswerTxt = AlneFenConvert.PToMm(wps.Sections[this.SectionsNum].PageSetup.TopMargin).ToString();
+                    ksAnswer.KsAnswerTxt = AlneFenConvert.PToMm(wps.Sections[this.SectionsNum].PageSetup.TopMargin).ToString();
                 }
                 else if (giveEnum == KsWpsPageSetupEnum.Page_BottomMargin)
                 {//17页边距 下(X)
-                    ooass.KsAnswerTxt = AlneFenConvert.PToMm(wps.Sections[this.SectionsNum].PageSetup.BottomMargin).ToString();
+                    ksAnswer.KsAnswerTxt = AlneFenConvert.PToMm(wps.Sections[this.SectionsNum].PageSetup.BottomMargin).ToString();
                 }
                 else if (giveEnum == KsWpsPageSetupEnum.Page_LeftMargin)
                 {//18页边距 左(X)
-                    ooass.KsAnswerTxt = AlneFenConvert.PToMm(wps.Sections[this.SectionsNum].PageSetup.LeftMargin).ToString();
+                    ksAnswer.KsAnswerTxt = AlneFenConvert.PToMm(wps.Sections[this.SectionsNum].PageSetup.LeftMargin).ToString();
                 }
                 else if (giveEnum == KsWpsPageSetupEnum.Page_RightMargin)
                 {//19页边距 右(X)
-                    ooass.KsAnswerTxt = AlneFenConvert.PToMm(wps.Sections[this.SectionsNum].PageSetup.RightMargin).ToString();
+                    ksAnswer.KsAnswerTxt = AlneFenConvert.PToMm(wps.Sections[this.SectionsNum].PageSetup.RightMargin).ToString();
                 }
                 else if (giveEnum == KsWpsPageSetupEnum.BackgroundForeColor)
                 {//20页面背景填充色
                     // The background colour is document-wide, so it does not depend on
                     // SectionsNum.
-                    ooass.KsAnswerTxt = wps.Background.Fill.ForeColor.RGB.ToString();
+                    ksAnswer.KsAnswerTxt = wps.Background.Fill.ForeColor.RGB.ToString();
                 }
                 else if (giveEnum == KsWpsPageSetupEnum.Page_BorderOutsideLineStyle)
                 {//21页面边框 线型(X)
                     // Border values are written as their enum or numeric text, so expected answers
                     // must use the same form.
-                    ooass.KsAnswerTxt = wps.Sections[this.SectionsNum].Borders.OutsideLineStyle.ToString();
+                    ksAnswer.KsAnswerTxt = wps.Sections[this.SectionsNum].Borders.OutsideLineStyle.ToString();
                 }
                 else if (giveEnum == KsWpsPageSetupEnum.Page_BorderOutsideLineWidth)
                 {//22页面边框 线宽(X)
-                    ooass.KsAnswerTxt = wps.Sections[this.SectionsNum].Borders.OutsideLineWidth.ToString();
+                    ksAnswer.KsAnswerTxt = wps.Sections[this.SectionsNum].Borders.OutsideLineWidth.ToString();
                 }
                 else if (giveEnum == KsWpsPageSetupEnum.Page_BorderOutsideColor)
                 {
-                    ooass.KsAnswerTxt = wps.Sections[this.SectionsNum].Borders.OutsideColor.ToString();
+                    ksAnswer.KsAnswerTxt = wps.Sections[this.SectionsNum].Borders.OutsideColor.ToString();
                 }
             }
            
-            return ooass;
+            return ksAnswer;
         }
 
 
