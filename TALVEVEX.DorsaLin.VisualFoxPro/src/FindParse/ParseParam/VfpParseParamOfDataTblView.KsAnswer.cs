@@ -84,8 +84,8 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                     {
                         // Row 1, column 1 of the array holds the database name, which becomes the
                         // answer.
-                        string _aaa = _FoxApplication.Eval("gaDatabase(1,1)");
-                        result.KsAnswerTxt = _aaa;
+                        string _dbName = _FoxApplication.Eval("gaDatabase(1,1)");
+                        result.KsAnswerTxt = _dbName;
                     }
                 }
                 catch (Exception ex)
@@ -399,7 +399,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                     int _RECCOUNT_o = _FoxApplication.Eval("RECCOUNT('" + this.Define1 + "')");
                     int _ACount_o = _FoxApplication.Eval("AFIELDS(std2)");
                     string _rltStr = "";
-                    string _aaa = "";
+                    string _matchedFields = "";
                     // Define3 selects which counts matter. An empty value checks both field count
                     // and record count, "1" checks only the field count, and "2" checks only the
                     // record count.
@@ -433,7 +433,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                                     // Matched fields build the description. For a character field
                                     // NAME of width 10, the short form gives "NAME(C);" and the
                                     // long form gives "NAME(C,10,0);".
-                                    _aaa += _FoxApplication.Eval("std1(" + i.ToString() + ",1)") + "(" + _FoxApplication.Eval("std1(" + i.ToString() + ",2)") + ");";
+                                    _matchedFields += _FoxApplication.Eval("std1(" + i.ToString() + ",1)") + "(" + _FoxApplication.Eval("std1(" + i.ToString() + ",2)") + ");";
                                     break;
                                 }
                             }
@@ -444,8 +444,8 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                                     _FoxApplication.Eval("std2(" + iloop.ToString() + ",3)") == _FoxApplication.Eval("std1(" + i.ToString() + ",3)") &&
                                     _FoxApplication.Eval("std2(" + iloop.ToString() + ",4)") == _FoxApplication.Eval("std1(" + i.ToString() + ",4)"))
                                 {
-                                    _aaa += _FoxApplication.Eval("std1(" + i.ToString() + ",1)") + "(" + _FoxApplication.Eval("std1(" + i.ToString() + ",2)") + ",";
-                                    _aaa += _FoxApplication.Eval("std1(" + i.ToString() + ",3)") + "," + _FoxApplication.Eval("std1(" + i.ToString() + ",4)") + ");";
+                                    _matchedFields += _FoxApplication.Eval("std1(" + i.ToString() + ",1)") + "(" + _FoxApplication.Eval("std1(" + i.ToString() + ",2)") + ",";
+                                    _matchedFields += _FoxApplication.Eval("std1(" + i.ToString() + ",3)") + "," + _FoxApplication.Eval("std1(" + i.ToString() + ",4)") + ");";
                                     break;
                                 }
                             }
@@ -461,14 +461,14 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam
                     }
                     if (string.IsNullOrWhiteSpace(_rltStr))
                     {
-                        _aaa = DbName + "表 " + _aaa;
+                        _matchedFields = DbName + "表 " + _matchedFields;
                         // The record count is added to the description only; by this point the
                         // count check has already passed or was skipped.
                         if (_Define3 == "" || _Define3 == "1")
                         {
-                            _aaa = _aaa + "共" + _RECCOUNT + "条记录; ";
+                            _matchedFields = _matchedFields + "共" + _RECCOUNT + "条记录; ";
                         }
-                        result.KsAnswerDescription = _aaa;
+                        result.KsAnswerDescription = _matchedFields;
                         result.KsAnswerTxt = "true";
                         return result;
                     }
