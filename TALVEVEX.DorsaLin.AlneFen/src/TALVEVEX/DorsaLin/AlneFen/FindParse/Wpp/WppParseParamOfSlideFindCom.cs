@@ -286,7 +286,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
                     {
                         // Only bullet Type 2 reports a Bullet.Style number. Any other type sets
                         // ErrInfo and leaves the answer text unset.
-                        if (Convert.ToInt32(objShape.TextFrame.TextRange.Find(Find.ToLower()).ParagraphFormat.Bullet.Type) == 2)
+                        if (Convert.ToInt32(objShape.TextFrame.TextRange.Find(Find.ToLower()).ParagraphFormat.Bullet.Type) == (int)PowerPoint.PpBulletType.ppBulletNumbered)
                         {
                             result = Convert.ToInt32(objShape.TextFrame.TextRange.Find(Find.ToLower()).ParagraphFormat.Bullet.Style).ToString();
                         }
