@@ -109,17 +109,17 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp
             // error.
             if (KsTextEffectEnum == KsWppTextEffectEnum.TextEffectContent)
             {
-                KsAnswerOfString.KsAnswerTxt = ((Shape)fndShape).TextEffect.Text; ;
+                KsAnswerOfString.KsAnswerTxt = fndShape.TextEffect.Text; ;
             }
             else if (KsTextEffectEnum == KsWppTextEffectEnum.TextEffectFont)
             {
                 // The ToString calls turn the COM values into the plain text that is compared with
                 // the expected answer.
-                KsAnswerOfString.KsAnswerTxt = ((Shape)fndShape).TextEffect.FontName.ToString(); ;
+                KsAnswerOfString.KsAnswerTxt = fndShape.TextEffect.FontName.ToString(); ;
             }
             else if (KsTextEffectEnum == KsWppTextEffectEnum.TextEffectPoints)
             {
-                KsAnswerOfString.KsAnswerTxt = ((Shape)fndShape).TextEffect.FontSize.ToString(); ;
+                KsAnswerOfString.KsAnswerTxt = fndShape.TextEffect.FontSize.ToString(); ;
             }
 
             return KsAnswerOfString;
