@@ -35,7 +35,7 @@ namespace TALVEVEX.DorsaLin.Access.QuestItem
                 description = "文件路径为空！";
                 return 0;
             }
-            double sunScore = 0;//计算整题总分
+            double sumScore = 0;//计算整题总分
             var sb = new StringBuilder();
             int count = 0;
             // Groups are scored in list order, and the group counter feeds only the log lines, so
@@ -67,7 +67,7 @@ namespace TALVEVEX.DorsaLin.Access.QuestItem
                         try
                         {
                             //输出评分过程的中间结果
-                            sunScore += pd.GetScore(fileName, questResourcePath);
+                            sumScore += pd.GetScore(fileName, questResourcePath);
                             sb.AppendLine(pd.GetScoreDetails());
                         }
                         catch (IllegalMarkParamException e)
@@ -95,7 +95,7 @@ namespace TALVEVEX.DorsaLin.Access.QuestItem
                 }
             }
             description = sb.ToString();
-            return sunScore;
+            return sumScore;
         }
 
         /// <summary>

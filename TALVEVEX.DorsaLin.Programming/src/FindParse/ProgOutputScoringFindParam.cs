@@ -88,14 +88,14 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
                 return null;
             }
             string inputFile = (String)obj;
-            KsAnswerOfString ksAnser = new KsAnswerOfString();
+            KsAnswerOfString ksAnswer = new KsAnswerOfString();
             //以下依据比较类型进行解析
             if (!File.Exists(inputFile))
             {
                 // A missing output file is reported as "false" and no comparison is made.
                 log.Debug("要评分的文件'" + inputFile + "'不存在。");
-                ksAnser.KsAnswerTxt = "false";
-                return ksAnser;
+                ksAnswer.KsAnswerTxt = "false";
+                return ksAnswer;
             }
             //比较文本内容
             if (CompareType == ProgrammingScoreUtils.Compare_Type_Text)
@@ -106,20 +106,20 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
                 List<string> lstStandard = ReadFileUtils.ReadFileStringList(Path.Combine(scoringResourcePath, SysStdFile));
                 List<string> lstAnswer = ReadFileUtils.ReadFileStringList(inputFile);
                 string txtAnswer = string.Join("\r\n", lstAnswer.ToArray());
-                ksAnser.KsAnswerDescription = "考生作答:'" + txtAnswer + "'";
-                log.Debug(ksAnser.KsAnswerDescription);
+                ksAnswer.KsAnswerDescription = "考生作答:'" + txtAnswer + "'";
+                log.Debug(ksAnswer.KsAnswerDescription);
                 // A null or empty standard list accepts any answer. Otherwise the answer must have
                 // exactly as many lines; for example, 5 standard lines against 4 answer lines
                 // gives "false" without any content being compared.
                 if (lstStandard == null || lstStandard.Count == 0)
                 {
-                    ksAnser.KsAnswerTxt = "true";
-                    return ksAnser;
+                    ksAnswer.KsAnswerTxt = "true";
+                    return ksAnswer;
                 }
                 if (lstAnswer == null || lstAnswer.Count == 0 || lstAnswer.Count != lstStandard.Count)
                 {
-                    ksAnser.KsAnswerTxt = "false";
-                    return ksAnser;
+                    ksAnswer.KsAnswerTxt = "false";
+                    return ksAnswer;
                 }
                 int size = lstStandard.Count;
                 bool isRight = true;
@@ -166,11 +166,11 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
                     }
                     if (!isRight)
                     {
-                        ksAnser.ErrInfo = "第" + (i + 1).ToString() + "行和标准作答不符！";
+                        ksAnswer.ErrInfo = "第" + (i + 1).ToString() + "行和标准作答不符！";
                         break;
                     }
                 }
-                ksAnser.KsAnswerTxt = isRight ? "true" : "false";
+                ksAnswer.KsAnswerTxt = isRight ? "true" : "false";
             }
             //比较文件大小
             else if (CompareType == ProgrammingScoreUtils.Compare_Type_FileSize)
@@ -179,18 +179,18 @@ namespace TALVEVEX.DorsaLin.Programming.FindParse
                 // and never the content. Equal lengths give "true".
                 long stdLen = ReadFileUtils.GetFileStreamLen(Path.Combine(scoringResourcePath, SysStdFile));
                 long answerLen = ReadFileUtils.GetFileStreamLen(inputFile);
-                ksAnser.KsAnswerDescription = "考生作答文件长度为'" + answerLen + "';标准答案文件长度为'" + stdLen + "'";
-                log.Debug(ksAnser.KsAnswerDescription);
+                ksAnswer.KsAnswerDescription = "考生作答文件长度为'" + answerLen + "';标准答案文件长度为'" + stdLen + "'";
+                log.Debug(ksAnswer.KsAnswerDescription);
                 if (stdLen == answerLen)
                 {
-                    ksAnser.KsAnswerTxt = "true";
+                    ksAnswer.KsAnswerTxt = "true";
                 }
                 else
                 {
-                    ksAnser.KsAnswerTxt = "false";
+                    ksAnswer.KsAnswerTxt = "false";
                 }
             }
-            return ksAnser;
+            return ksAnswer;
         }
 
         #endregion

@@ -45,14 +45,14 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                 // matching.
                 String[] columnArray = columnNames.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                 //要查询的列集合
-                List<string> reportCloumnList = new List<string>(columnArray);
+                List<string> columnList = new List<string>(columnArray);
                 List<AccessFormTabIndex> lstColumn = new List<AccessFormTabIndex>();
                 foreach (Microsoft.Office.Interop.Access.Control ctl in formCtl.Controls)
                 {
                     // A control counts once even if its name is requested twice; a requested name
                     // with no control on the form is left out of the result rather than raising an
                     // error.
-                    bool exist = reportCloumnList.Exists(s => (s.Equals(ctl.Name.Trim(), StringComparison.OrdinalIgnoreCase)));
+                    bool exist = columnList.Exists(s => (s.Equals(ctl.Name.Trim(), StringComparison.OrdinalIgnoreCase)));
                     //查询匹配的列
                     if (exist)
                     {

@@ -68,7 +68,7 @@ namespace TALVEVEX.DorsaLin.MySQL.FindParse.ParseParam
             strArrSplit = obj.ToString().Split(MySQLConst.FilePathAndConnStrSplitChar);
             KsAnswerOfString ksAnswer = new KsAnswerOfString();
             string questResourcePath = strArrSplit[0];
-            string conntionStr = strArrSplit[1];
+            string connectionStr = strArrSplit[1];
 
             
             MySQLBlankFillingEnum msEnum = MySQLBlankFillingEnum.NotSupport;

@@ -52,7 +52,7 @@ namespace TALVEVEX.DorsaLin.MySQL.FindParse.ParseParam
 
             KsAnswerOfString ksAnswer = new KsAnswerOfString();
             string questResourcePath = strArrSplit[0];
-            string conntionStr = strArrSplit[1];
+            string connectionStr = strArrSplit[1];
 
             MySQLQueryRecordEnum msEnum = MySQLQueryRecordEnum.NotSupport;
             try
@@ -73,7 +73,7 @@ namespace TALVEVEX.DorsaLin.MySQL.FindParse.ParseParam
 
             // One helper holding the connection string serves both branches and is created before
             // either query runs.
-            MySQLParserUtils mpu = new MySQLParserUtils(conntionStr);
+            MySQLParserUtils mpu = new MySQLParserUtils(connectionStr);
             if (msEnum == MySQLQueryRecordEnum.QueryRecordBySqlStr)
             {
                 try

@@ -143,7 +143,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam {
             int k;
             string lineText = "";
             int Found;
-            string KsLineKsLine = "";//分散语句
+            string KsLinesJoined = "";//分散语句
             for (int i = 0; i < KsProgramLineArray.Length; i++) {
                 KsLine = KsProgramLineArray[i].Trim();
                 if ((KsLine.Length > 0 && KsLine.Substring(0, 1) == "*")
@@ -164,10 +164,10 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam {
                 VFP_KsLine_LowCase = vfpProcessKeyWord(KsLine).Replace(" ", "");
                 lstKsVfpKeyword.Add(VFP_KsLine_LowCase);
 
-                // KsLineKsLine joins every normalised, space-free line with no separator, so the
+                // KsLinesJoined joins every normalised, space-free line with no separator, so the
                 // "^^", "%%" and "##" checks can match across line boundaries.
                 lineText += KsLine;
-                KsLineKsLine += VFP_KsLine_LowCase;
+                KsLinesJoined += VFP_KsLine_LowCase;
             }
             Found = 0;
             if (lineNum == "**") {
@@ -207,7 +207,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam {
                 string[] strArray = vfp_StdAnswer.Split(new string[] { "@@@@@@@@" }, StringSplitOptions.RemoveEmptyEntries);
                 int found1 = 0;
                 for (int i = 0; i < strArray.Count(); i++) {
-                    if (KsLineKsLine.ToLower().Contains(strArray[i].ToLower())) {
+                    if (KsLinesJoined.ToLower().Contains(strArray[i].ToLower())) {
                         if (lineNum == "^^") {
                             Found = 1;
                             break;
@@ -226,7 +226,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam {
                 }
             }
             else if (lineNum == "??") {
-                if (!string.IsNullOrEmpty(KsLineKsLine)) {
+                if (!string.IsNullOrEmpty(KsLinesJoined)) {
                     Found = 1;
                 }
             }
@@ -235,7 +235,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.FindParse.ParseParam {
                 Found = 1;
                 string[] strArray = vfp_StdAnswer.Split(new string[] { "@@@@@@@@" }, StringSplitOptions.RemoveEmptyEntries);
                 for (int i = 0; i < strArray.Count(); i++) {
-                    if (KsLineKsLine.ToLower().Contains(strArray[i].ToLower())) {
+                    if (KsLinesJoined.ToLower().Contains(strArray[i].ToLower())) {
                         Found = 0;
                         break;
                     }

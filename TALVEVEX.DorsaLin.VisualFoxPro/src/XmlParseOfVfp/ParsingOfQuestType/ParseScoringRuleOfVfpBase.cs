@@ -24,7 +24,7 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.XmlParseOfVfp.ParsingOfQuestType
         {
             // Builds one rule from the rule element's children; an unrecognised child element is
             // ignored, so a misspelled tag leaves that part of the rule null rather than failing.
-            var socringRule = new DBComScoringRule();
+            var scoringRule = new DBComScoringRule();
             foreach (XmlNode xn in xe.ChildNodes)
             {
                 var xe1 = xn as XmlElement;
@@ -32,24 +32,24 @@ namespace TALVEVEX.DorsaLin.VisualFoxPro.XmlParseOfVfp.ParsingOfQuestType
                 // Tag names are matched case-insensitively, so "findparams" and "FindParams" are
                 // treated alike.
                 if (xn.Name.Equals(XmlScoringResource.FindParams, StringComparison.OrdinalIgnoreCase)) //构建FindParseParams部分
-                    socringRule.FindParseParam = this.ParseFindParam(xe1);
+                    scoringRule.FindParseParam = this.ParseFindParam(xe1);
                 else if (xn.Name.Equals(XmlScoringResource.OperatorParam, StringComparison.OrdinalIgnoreCase)) //构建Operator部分
-                    socringRule.SrOperator = this.ParseSrOperator(xe1);
+                    scoringRule.SrOperator = this.ParseSrOperator(xe1);
                 else if (xn.Name.Equals(XmlScoringResource.StdAnswer, StringComparison.OrdinalIgnoreCase))
                 {
                     var stdAnswerType = xe1.GetAttribute(XmlScoringResource.AnsType);
                     // A missing, empty or "0" answer type means a single standard answer; "1"
                     // means a list. Any other value leaves StdAnswer unset.
                     if (string.IsNullOrEmpty(stdAnswerType) || "0".Equals(stdAnswerType))
-                        socringRule.StdAnswer = (IStdAnswer) this.ParseStdAnswer(xe1);
+                        scoringRule.StdAnswer = (IStdAnswer) this.ParseStdAnswer(xe1);
                     else if ("1".Equals(stdAnswerType))
-                        socringRule.StdAnswer = (IStdAnswer) this.ParseStdAnswerList(xe1);
+                        scoringRule.StdAnswer = (IStdAnswer) this.ParseStdAnswerList(xe1);
                 }
                 //构建StdAnswer
             }
             // If a child tag appears more than once, the last one wins because each branch
             // overwrites the property.
-            return socringRule;
+            return scoringRule;
         }
 
         

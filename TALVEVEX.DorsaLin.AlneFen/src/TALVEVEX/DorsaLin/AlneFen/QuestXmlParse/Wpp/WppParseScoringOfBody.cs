@@ -12,12 +12,12 @@ namespace TALVEVEX.DorsaLin.AlneFen.QuestXmlParse.Wpp
     {
         protected override DorsaLinRule.IFindParseParam ParseFindParam(System.Xml.XmlElement xe)
         {
-            WppParseParamOfBodyCom BodyPareamCom = new WppParseParamOfBodyCom();
+            WppParseParamOfBodyCom BodyParamCom = new WppParseParamOfBodyCom();
             // The slide number goes through SetFindParam. Find stays a raw string.
-            BodyPareamCom.SlideNum = ScoringConst.SetFindParam(xe.GetAttribute(XmlScoringResource.SlideNum));
-            BodyPareamCom.Find = xe.GetAttribute(XmlScoringResource.Find);
-            BodyPareamCom.OpvbKey = this.SetStdAnswer(xe);
-            return BodyPareamCom;
+            BodyParamCom.SlideNum = ScoringConst.SetFindParam(xe.GetAttribute(XmlScoringResource.SlideNum));
+            BodyParamCom.Find = xe.GetAttribute(XmlScoringResource.Find);
+            BodyParamCom.OpvbKey = this.SetStdAnswer(xe);
+            return BodyParamCom;
         }
     }
 }

@@ -99,7 +99,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
                 // document values directly.
                 if (giveEnum == KsWpsPageSetupEnum.HeaderTextPoints || giveEnum == KsWpsPageSetupEnum.HeaderTextFontName || giveEnum == KsWpsPageSetupEnum.HeaderTextAlignment)
                 {
-                    object missingVaule = System.Reflection.Missing.Value;
+                    object missingValue = System.Reflection.Missing.Value;
                     // This range starts as the whole header of the chosen section and type.
                     Range wdFnd = wps.Sections[this.SectionsNum].Headers[this.GetHeaderInfo(this.WpsHeaderFooterIndex)].Range;
 
@@ -107,9 +107,9 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
                     object findText = this.Find.Trim();
                     ///查找某一文本
                     if (wdFnd.Find.Execute(ref findText,
-                              ref missingVaule, ref missingVaule, ref missingVaule, ref missingVaule, ref missingVaule,
-                              ref missingVaule, ref missingVaule, ref missingVaule, ref missingVaule, ref missingVaule,
-                              ref missingVaule, ref missingVaule, ref missingVaule, ref missingVaule))
+                              ref missingValue, ref missingValue, ref missingValue, ref missingValue, ref missingValue,
+                              ref missingValue, ref missingValue, ref missingValue, ref missingValue, ref missingValue,
+                              ref missingValue, ref missingValue, ref missingValue, ref missingValue))
                     {
                         ksAnswer.KsAnswerTxt = GetPageSetupAttribute(giveEnum, wdFnd);
                     }
