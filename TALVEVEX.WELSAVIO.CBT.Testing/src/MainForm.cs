@@ -222,7 +222,7 @@ namespace StartupState
         {
             IntIndex = -1;
             IntCount = 0;
-            FloatValue = (float)0f;
+            FloatValue = 0f;
             IntLimit = 0;
             IntOffset = 0;
             InternetCachePath = GetSpecialFolderPath(Environment.SpecialFolder.InternetCache);

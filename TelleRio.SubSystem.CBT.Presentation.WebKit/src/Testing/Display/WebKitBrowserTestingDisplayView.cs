@@ -158,7 +158,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.WebKit.Testing.Display {
             // The function name and parameter array from the InvokeFunction object are passed
             // straight to the page. Whatever the script returns is handed back unchanged for the
             // caller to parse as JSON.
-            return this.GetWebBrowser().GetScriptManager.CallFunction(func.Name, (object[])func.GetParams());
+            return this.GetWebBrowser().GetScriptManager.CallFunction(func.Name, func.GetParams());
         }
 
         /// <summary>

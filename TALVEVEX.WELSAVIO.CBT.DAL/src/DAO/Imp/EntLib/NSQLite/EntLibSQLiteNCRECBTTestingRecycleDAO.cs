@@ -224,7 +224,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
                 if (testingOpenStatData.GetState() == Model.Stat.WELSAVIOTestingOpenStatState.StateValue.已暂停
                     && testingOpenStatData.QueKCount + testingOpenStatData.YiWCCount == testingOpenStatData.KaoSCount)
                 {
-                    (testingOpenStatData as Model.Stat.WELSAVIOTestingOpenStatDataBundle).SetState(Model.Stat.WELSAVIOTestingOpenStatState.StateValue.已完成);
+                    testingOpenStatData.SetState(Model.Stat.WELSAVIOTestingOpenStatState.StateValue.已完成);
                 }
             }
             return TestingStatDataBundle;
