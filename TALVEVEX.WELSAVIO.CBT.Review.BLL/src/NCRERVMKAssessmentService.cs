@@ -22,8 +22,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
         /// <param name="mkTestingSource">操作机构</param>
         public NCREMKAssessment GetMKAssessmentsBySID(string mkAssessmentSID, INCREMKTestingSource mkTestingSource = null)
         {
-            var rtn = NCREMKAssessment.MakeWithSID(mkAssessmentSID);
-            return rtn;
+            return NCREMKAssessment.MakeWithSID(mkAssessmentSID);
         }
 
         #endregion

@@ -28,9 +28,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
         public NCREMKCandidate GetMKCandidateBySID(string mkTestingSID, string mkCandidateSID)
         {
             var trCandidate1 = trCandidateContext.Candidate;
-            var rtn = new NCREMKCandidate(mkCandidateSID, trCandidate1.TestCode);
-
-            return rtn;
+            return new NCREMKCandidate(mkCandidateSID, trCandidate1.TestCode);
         }
         #endregion
 

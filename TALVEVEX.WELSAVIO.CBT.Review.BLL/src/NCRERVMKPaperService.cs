@@ -158,8 +158,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
             }
             else
             {
-                NCREMKPaper markingPaper = this.MakeMKPaperFromEntity(entity_markingPaper);
-                return markingPaper;
+                return this.MakeMKPaperFromEntity(entity_markingPaper);
             }
         }
 

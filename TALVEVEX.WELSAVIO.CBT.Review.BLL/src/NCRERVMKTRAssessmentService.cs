@@ -21,9 +21,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
         /// <returns></returns>
         public TRAssessment GetAssessmentBySID(string testingSID, string assessmentSID)
         {
-            var rtn = TRAssessmentContext.GetValidRunningAssessment();
-
-            return rtn;
+            return TRAssessmentContext.GetValidRunningAssessment();
         }
 
         /// <summary>

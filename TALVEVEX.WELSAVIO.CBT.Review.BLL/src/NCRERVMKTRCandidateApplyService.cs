@@ -78,16 +78,12 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
 
         public TRPaperExtractResult GetTRPaperExtractResultWithApply(string trApplyAssessmentPaperSID, NCREMKTRContext context)
         {
-            TRPaperExtractResult rtn = null;
-
-            return rtn;
+            return null;
         }
 
         public PaperResponse GetTRPaperResponseWithApply(string trApplyAssessmentPaperSID)
         {
-            var rtn = new PaperResponse(TRPaperContext.GetValidRunning().PaperPageResponseCache.EnumPageResponses());
-
-            return rtn;
+            return new PaperResponse(TRPaperContext.GetValidRunning().PaperPageResponseCache.EnumPageResponses());
         }
 
         #endregion

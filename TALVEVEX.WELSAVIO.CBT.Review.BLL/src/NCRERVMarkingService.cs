@@ -90,20 +90,17 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
         /// </summary>
         protected NCREMKExam LoadMKExamByTRExamSID(string trExamSID)
         {
-            NCREMKExam mkExam = this.GetMKExamService().GetMKExamByTRExamSID(trExamSID);
-            return mkExam;
+            return this.GetMKExamService().GetMKExamByTRExamSID(trExamSID);
         }
 
         protected NCREMKTesting LoadMKTestingByTRTestingSID(string trTestingSID, NCREMKExam mkExam)
         {
-            NCREMKTesting mkTesting = this.GetMKTestingService().GetMKTestingByTRTestingSID(trTestingSID, null);
-            return mkTesting;
+            return this.GetMKTestingService().GetMKTestingByTRTestingSID(trTestingSID, null);
         }
 
         protected NCREMKAssessment LoadMKAssessmentByTRAssessmentSID(string trAssessmentSID, NCREMKTesting mkTesting, NCREMKExam mkExam)
         {
-            NCREMKAssessment mkAssessment = this.GetMKAssessmentService().GetMKAssessmentsByTRAssessmentSID(trAssessmentSID, null);
-            return mkAssessment;
+            return this.GetMKAssessmentService().GetMKAssessmentsByTRAssessmentSID(trAssessmentSID, null);
         }
 
         /// <summary>
@@ -113,8 +110,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
         /// </summary>
         protected NCREMKCandidate LoadMKCandidateByTRCandidateSID(string trCandidateSID, NCREMKTesting mkTesting, NCREMKExam mkExam)
         {
-            NCREMKCandidate mkCandidate = this.GetMKCandidateService().GetMKCandidateByTRCandidateSID(mkTesting.GetTRTestingSID(), trCandidateSID);
-            return mkCandidate;
+            return this.GetMKCandidateService().GetMKCandidateByTRCandidateSID(mkTesting.GetTRTestingSID(), trCandidateSID);
         }
 
         /// <summary>
@@ -123,8 +119,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
         /// </summary>
         protected NCREMKCandidateList LoadMKCandidateByTRCandidateSIDs(IEnumerable<string> trCandidateSIDs, NCREMKTesting mkTesting, NCREMKExam mkExam)
         {
-            NCREMKCandidateList mkCandidates = this.GetMKCandidateService().GetMKCandidatesByTRCandidateSIDs(trCandidateSIDs, mkTesting.SID);
-            return mkCandidates;
+            return this.GetMKCandidateService().GetMKCandidatesByTRCandidateSIDs(trCandidateSIDs, mkTesting.SID);
         }
 
         /// <summary>
@@ -156,9 +151,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
 
             //进行必要的组装
             //返回结果
-            NCREMKCandidateResult mkCandidateResult = new NCREMKCandidateResult(mkCandidate, mkTesting, mkExam, mkCandidatePaperResults);
-
-            return mkCandidateResult;
+            return new NCREMKCandidateResult(mkCandidate, mkTesting, mkExam, mkCandidatePaperResults);
         }
 
         /// <summary>
@@ -241,8 +234,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
 
             // This method never returns null: a result object is always constructed, holding
             // whatever collection the service returned.
-            NCREMKCandidateResult mkCandidateResult = new NCREMKCandidateResult(mkCandidate, mkTesting, mkExam, mkCandidatePaperResults);
-            return mkCandidateResult;
+            return new NCREMKCandidateResult(mkCandidate, mkTesting, mkExam, mkCandidatePaperResults);
         }
 
         public NCREMKCandidateResultSimple GetMKCandidateResultWithSimple(
@@ -255,9 +247,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
             // The flags true, false, false match those used by GetMKCandidateResultsWithSimple and
             // GenerateAndSaveMKCandidateResultsWithSimple, so single and batch reads produce the
             // same simplified shape.
-            NCREMKCandidateResultSimple mkCandidateResultSimple = NCREMKCandidateResultSimple.MakeFromFull(mkCandidateResult, true, false, false);
-
-            return mkCandidateResultSimple;
+            return NCREMKCandidateResultSimple.MakeFromFull(mkCandidateResult, true, false, false);
         }
 
         /// <summary>
@@ -384,9 +374,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
             NCREMKCandidate mkCandidate = LoadMKCandidateByTRCandidateSID(trCandidateSID, mkTesting, mkExam);
             Debug.Assert(mkCandidate != null);
 
-            NCREMKCandidateResult mkCandidateResult = DoEvalMarkCandidate(mkCandidate, mkAssessment, mkTesting, mkExam);
-
-            return mkCandidateResult;
+            return DoEvalMarkCandidate(mkCandidate, mkAssessment, mkTesting, mkExam);
         }
 
         public void SaveMKCandidateResult(NCREMKCandidateResult mkCandidateResult, NCREMKCandidate mkCandidate, NCREMKAssessment mkAssessment, NCREMKTesting mkTesting, NCREMKExam mkExam)
@@ -540,8 +528,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
             // The flags true, true, false differ from the read path's true, false, false, so the
             // simplified result returned after saving is built with a different flag set from one
             // read back later.
-            NCREMKCandidateResultSimple mkCandidateResultSimple = NCREMKCandidateResultSimple.MakeFromFull(mkCandidateResult, true, true, false);
-            return mkCandidateResultSimple;
+            return NCREMKCandidateResultSimple.MakeFromFull(mkCandidateResult, true, true, false);
         }
 
         public NCREMKCandidateResultSimple GenerateMKCandidateResultWithSimple(
@@ -554,9 +541,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
             Debug.Assert(mkCandidateResult != null);
             // The generate-only path uses a third flag set, true, true, true, distinct from both
             // the save path and the read path.
-            NCREMKCandidateResultSimple mkCandidateResultSimple = NCREMKCandidateResultSimple.MakeFromFull(mkCandidateResult, true, true, true);
-
-            return mkCandidateResultSimple;
+            return NCREMKCandidateResultSimple.MakeFromFull(mkCandidateResult, true, true, true);
         }
 
         /// <summary>

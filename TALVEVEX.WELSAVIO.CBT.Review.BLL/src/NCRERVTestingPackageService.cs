@@ -74,9 +74,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL
 
         protected INCREMKPaperService GetMKPaperService()
         {
-            var rtn = new NCREMKPaperServiceImp(this.cbmMKDAOFactory_main);
-
-            return rtn;
+            return new NCREMKPaperServiceImp(this.cbmMKDAOFactory_main);
         }
 
         protected void DoGenerateAndSaveMKPaperByTRPaperSID(string trPaperSID, string trTestingSID,

@@ -52,8 +52,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.Adaption
             // The entity constructor takes its arguments in a different order (SID, exam, create
             // time, name, code) from the model constructor above, so swapping the string arguments
             // would compile silently.
-            WELSAVIO_CBT_TESTING entity_Testing = new WELSAVIO_CBT_TESTING(testing.SID, testing.Exam, testing.CreateTime, testing.Name, testing.Code);
-            return entity_Testing;
+            return new WELSAVIO_CBT_TESTING(testing.SID, testing.Exam, testing.CreateTime, testing.Name, testing.Code);
         }
 
         #endregion

@@ -50,9 +50,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.Adaption
             }
 
             // Only the room and session SIDs are stored on the record, not the room object.
-            WELSAVIO_CBT_TESTING_OPEN entity = new WELSAVIO_CBT_TESTING_OPEN(testingOpen.SID, testingOpen.Name, testingOpen.Batch, testingOpen.BeginTime, testingOpen.EndTime, testingOpen.GetTestingRoomSID(), testingOpen.GetTestingSID());
-
-            return entity;
+            return new WELSAVIO_CBT_TESTING_OPEN(testingOpen.SID, testingOpen.Name, testingOpen.Batch, testingOpen.BeginTime, testingOpen.EndTime, testingOpen.GetTestingRoomSID(), testingOpen.GetTestingSID());
         }
     }
 }

@@ -46,8 +46,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.Adaption
             }
             else
             {
-                WELSAVIO_CBT_TESTING_PAPER entityPaper = new WELSAVIO_CBT_TESTING_PAPER(testingPaper.GetSID(), testingPaper.GetTestingSID(), testingPaper.GetName(), testingPaper.GetCode(), testingPaper.EffectiveBeginTime, testingPaper.EffectiveEndTime, testingPaper.GetDataName(), testingPaper.GetDataContentUsingStateValue(), testingPaper.DataContent);
-                return entityPaper;
+                return new WELSAVIO_CBT_TESTING_PAPER(testingPaper.GetSID(), testingPaper.GetTestingSID(), testingPaper.GetName(), testingPaper.GetCode(), testingPaper.EffectiveBeginTime, testingPaper.EffectiveEndTime, testingPaper.GetDataName(), testingPaper.GetDataContentUsingStateValue(), testingPaper.DataContent);
             }
         }
     }

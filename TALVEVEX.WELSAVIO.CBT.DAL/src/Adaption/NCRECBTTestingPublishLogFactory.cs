@@ -67,8 +67,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.Adaption
             // The entity constructor takes create time before name, unlike the domain entry
             // constructor; swapping them would compile only if the types matched, so keep this
             // order.
-            var entity = new WELSAVIO_CBT_TESTING_PUBLISH_LOG_ENTRY(testingPublishLogEntry.SID, testingSID, testingPublishLogEntry.CreateTime, testingPublishLogEntry.Name, testingPublishLogEntry.HashCode, testingPublishLogEntry.Report);
-            return entity;
+            return new WELSAVIO_CBT_TESTING_PUBLISH_LOG_ENTRY(testingPublishLogEntry.SID, testingSID, testingPublishLogEntry.CreateTime, testingPublishLogEntry.Name, testingPublishLogEntry.HashCode, testingPublishLogEntry.Report);
         }
     }
 }

@@ -37,9 +37,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.Entity
         {
             // A record built from a summary carries no content, and its using state is set to
             // disabled to match the null DATA_CONTENT.
-            WELSAVIO_CBT_TESTING_PAPER testingPaper = new WELSAVIO_CBT_TESTING_PAPER(paperSummary.SID, testingSID, paperSummary.Name, paperSummary.Code, paperSummary.EffectiveBeginTime, paperSummary.EffectiveEndTime, paperSummary.DataName, UsingState.DisableIntValue, null);
-
-            return testingPaper;
+            return new WELSAVIO_CBT_TESTING_PAPER(paperSummary.SID, testingSID, paperSummary.Name, paperSummary.Code, paperSummary.EffectiveBeginTime, paperSummary.EffectiveEndTime, paperSummary.DataName, UsingState.DisableIntValue, null);
         }
 
         #region 静态工场方法

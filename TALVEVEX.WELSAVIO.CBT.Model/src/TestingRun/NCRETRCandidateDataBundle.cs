@@ -181,8 +181,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Model.TestingRun
         {
             // Same elapsed span as GetJianybssc, but with no extension subtracted.
             TimeSpan timespan = this.Dangqsj - this.Zuihtjsj;
-            TimeValue zidbssc = TimeValue.FromTimeSpan(timespan);
-            return zidbssc;
+            return TimeValue.FromTimeSpan(timespan);
         }
         /// <summary>
         /// 获取当前考试时长
@@ -191,8 +190,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Model.TestingRun
         {
             // Uses the raw exam length, not the minute form, and adds the elapsed time since the
             // last submission.
-            TimeValue kaosscWithZiDBssc = GetKaossc() + GetZiDBssc();
-            return kaosscWithZiDBssc;
+            return GetKaossc() + GetZiDBssc();
         }
         public bool IsEmptyKaissj()
         {

@@ -282,9 +282,7 @@ namespace TelleRio.SubSystem.CBT.Presentation.WebKit.Testing.Display {
             String displayViewText = this.GetPageDisplayViewText();
 
             // 3. Make it
-            PageDisplayViewReply pageDisplayViewReply = new PageDisplayViewReply(pageResponseEntries, displayViewText);
-
-            return pageDisplayViewReply;
+            return new PageDisplayViewReply(pageResponseEntries, displayViewText);
         }
         public virtual void SetDisplayData(DisplayViewDataBase displayData) {
             // Do NotThing

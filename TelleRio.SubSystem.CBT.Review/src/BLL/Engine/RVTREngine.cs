@@ -375,9 +375,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Engine
             string sectionSID = QB.SelectSectionSIDByPageSID(page.GetSID());
             if (Identifier.IsEmpty(sectionSID)) return null;
 
-            SectionStruct sectionResult = paper.PaperStruct.GetAllSectionStructs().GetSectionStructBySID(sectionSID);
-
-            return sectionResult;
+            return paper.PaperStruct.GetAllSectionStructs().GetSectionStructBySID(sectionSID);
         }
 
         /// <summary>
@@ -1100,8 +1098,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Engine
             PageItemElementPathsDictionary pageItemPaths = GetCurrentPaperElementQuery().
                                                     SelectItemElementPathsByPageSIDs(timingBundle.GetPageSIDs());//页面有关的所有ElementPath
 
-            SNMappingList snMappings = pageItemPaths.SelectSNMappingsByPaths(GetCurrentPaper().PaperSNMapping.SNMappings);
-            return snMappings;
+            return pageItemPaths.SelectSNMappingsByPaths(GetCurrentPaper().PaperSNMapping.SNMappings);
         }
 
         /// <summary>
@@ -1115,8 +1112,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Engine
             PageItemElementPathsDictionary pageItemPaths = GetCurrentPaperElementQuery().
                                                     SelectItemElementPathsByPageSIDs(pageSIDs);//页面有关的所有ElementPath
 
-            SNMappingList snMappings = pageItemPaths.SelectSNMappingsByPaths(GetCurrentPaper().PaperSNMapping.SNMappings);
-            return snMappings;
+            return pageItemPaths.SelectSNMappingsByPaths(GetCurrentPaper().PaperSNMapping.SNMappings);
         }
 
         /// <summary>

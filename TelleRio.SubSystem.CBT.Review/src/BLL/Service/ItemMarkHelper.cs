@@ -354,8 +354,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
         {
             // New automatic standard with no rules and a base feedback coefficient of zero. Rules
             // are added later, e.g. via NewMarkRule.
-            EvaluationMarkStandard markstandard = new EvaluationMarkStandard(new MarkCoefficientFeedback(MarkCoefficient.Zero));
-            return markstandard;
+            return new EvaluationMarkStandard(new MarkCoefficientFeedback(MarkCoefficient.Zero));
         }
 
         //创建一个评分标准，移除自动评分，马上转专家评分
@@ -364,8 +363,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             // A mark without an InteractionSID gets an empty interaction SID in its manual
             // standard.
             String str_interaction_sid = string.IsNullOrWhiteSpace(itemmark.InteractionSID) ? string.Empty : itemmark.InteractionSID;
-            ManualMarkStandard markstandard = new ManualMarkStandard(str_interaction_sid, string.Empty);
-            return markstandard;
+            return new ManualMarkStandard(str_interaction_sid, string.Empty);
         }
 
         /// <summary>

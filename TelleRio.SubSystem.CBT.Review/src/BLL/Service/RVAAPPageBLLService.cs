@@ -25,8 +25,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             ICBTTRAAPPageDAO dao = cbtTRDAOFactory.GetCBTTRAAPPageDAO();
             // True only when at least one row was updated; a missing aap/page pair returns false
             // rather than inserting.
-            bool result = dao.UpdateAAPPageResponseFinalByAAPAndPage(aap, page, pageResponseFinal) > 0;                                
-            return result;
+            return dao.UpdateAAPPageResponseFinalByAAPAndPage(aap, page, pageResponseFinal) > 0;
         }
     }
 }

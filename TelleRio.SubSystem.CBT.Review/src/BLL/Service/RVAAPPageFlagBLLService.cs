@@ -27,8 +27,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
         public PaperFlag GetPaperFlag(string applyAssessmentPaperSID)
         {
             // The paper flag wraps every flag entry stored for the sitting paper.
-            var result = new PaperFlag(GetPageFlagEntries(applyAssessmentPaperSID));
-            return result;
+            return new PaperFlag(GetPageFlagEntries(applyAssessmentPaperSID));
         }
 
         // 获取页面标记项集，应用试卷编号

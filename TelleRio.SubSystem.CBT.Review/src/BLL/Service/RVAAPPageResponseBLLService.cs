@@ -259,9 +259,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             ICBTTRAAPPageDAO aapPageDAO = GetCBTTRAAPPageDAO();
 
             // Built from the per-page sums kept by AddPageResponse, not from individual responses.
-            PaperTimingResult timingResult = new PaperTimingResult(aapPageDAO.LoadAAPPageDurationSumsByApplyAssessmentPaper(applyAssessmentPaperSID));
-            
-            return timingResult;
+            return new PaperTimingResult(aapPageDAO.LoadAAPPageDurationSumsByApplyAssessmentPaper(applyAssessmentPaperSID));
         }
 
         public TimeValue GetPageRemain(TRApplyAssessmentPaper applyAssessmentPaper, String pageSID)
@@ -295,8 +293,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             PaperTiming paperTiming = this.GetPaperTiming(applyAssessmentPaperSID);
             PaperResponse pr=new PaperResponse(pageResponses);
             PaperResponseTiming myPaperResponseTiming=new PaperResponseTiming(pr);
-            TimeValue tv= myPaperResponseTiming.GetDurationByPages(pageSIDs);            
-            return tv;
+            return myPaperResponseTiming.GetDurationByPages(pageSIDs);
         }
         
 
@@ -309,8 +306,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             PaperResponse pr = new PaperResponse(pageResponses);
             PaperResponseTiming myPaperResponseTiming = new PaperResponseTiming(pr);
 
-            TimeValue tv = myPaperResponseTiming.GetDuration();
-            return tv;
+            return myPaperResponseTiming.GetDuration();
         }
         #endregion
 

@@ -83,8 +83,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
         }
         protected string GetContextApplyAssessmentSID()
         {
-            string applyAssessmentSID = TRAssessmentContext.GetValidRunningApplyAssessmentSID();
-            return applyAssessmentSID;
+            return TRAssessmentContext.GetValidRunningApplyAssessmentSID();
         }
         protected string GetContextPaperSID()
         {
@@ -96,8 +95,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
         }
         protected string GetContextAAPSID()
         {
-            string AAPSID = TRPaperContext.GetValidRunningApplyAssessmentPaperSID();
-            return AAPSID;
+            return TRPaperContext.GetValidRunningApplyAssessmentPaperSID();
         }
         protected string GetContextDataPackageName()
         {
@@ -178,9 +176,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             DisplayViewDataContext displayViewDataContext = new DisplayViewDataContext(pageDisplayViewReply, paper);
             // This service is passed in as the data source, so the factory calls back into the
             // provider methods below.
-            IPageDisplayView pageDisplayView = GetPageDisplayViewFactory().MakeFromPage(contextPage, displayViewDataContext, this, GetDisplayViewProvider());
-
-            return pageDisplayView;
+            return GetPageDisplayViewFactory().MakeFromPage(contextPage, displayViewDataContext, this, GetDisplayViewProvider());
         }
 
         #endregion
@@ -255,8 +251,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             string assessmentSID = GetContextAssessmentSID();
             string paperSID = GetContextPaperSID();
             TestingPackageDirectoryQuery query = new TestingPackageDirectoryQuery(GetCurrentTestingPackageDirectory());
-            string itemDirPath = query.FindItemDirPathByItemSID(assessmentSID, paperSID, itemSID);
-            return itemDirPath;
+            return query.FindItemDirPathByItemSID(assessmentSID, paperSID, itemSID);
         }
 
         /// <summary>
@@ -267,8 +262,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             string assessmentSID = GetContextAssessmentSID();
             string paperSID = GetContextPaperSID();
             TestingPackageDirectoryQuery query = new TestingPackageDirectoryQuery(GetCurrentTestingPackageDirectory());
-            string itemDirPath = query.FindItemDirPathByItemSID(assessmentSID, paperSID, itemSID);
-            return itemDirPath;
+            return query.FindItemDirPathByItemSID(assessmentSID, paperSID, itemSID);
         }
 
         public string GetPageTemplateFileDirPath(string pageSID)
@@ -276,8 +270,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             string assessmentSID = GetContextAssessmentSID();
             string paperSID = GetContextPaperSID();
             TestingPackageDirectoryQuery query = new TestingPackageDirectoryQuery(GetCurrentTestingPackageDirectory());
-            string pageDirPath = query.FindPageDirPathByPageSID(assessmentSID, paperSID, pageSID);
-            return pageDirPath;
+            return query.FindPageDirPathByPageSID(assessmentSID, paperSID, pageSID);
         }
 
         /// <summary>
@@ -288,8 +281,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             string assessmentSID = GetContextAssessmentSID();
             string paperSID = GetContextPaperSID();
             TestingPackageDirectoryQuery query = new TestingPackageDirectoryQuery(GetCurrentTestingPackageDirectory());
-            string pageDirPath = query.FindPageDirPathByPageSID(assessmentSID, paperSID, pageSID);
-            return pageDirPath;
+            return query.FindPageDirPathByPageSID(assessmentSID, paperSID, pageSID);
         }
 
         public string GetPageDataFileDirPath(string pageSID)
@@ -297,8 +289,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             string assessmentSID = GetContextAssessmentSID();
             string paperSID = GetContextPaperSID();
             TestingPackageDirectoryQuery query = new TestingPackageDirectoryQuery(GetCurrentTestingPackageDirectory());
-            string pageDirPath = query.FindPageDirPathByPageSID(assessmentSID, paperSID, pageSID);
-            return pageDirPath;
+            return query.FindPageDirPathByPageSID(assessmentSID, paperSID, pageSID);
         }
 
         /// <summary>
@@ -311,8 +302,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             string paperSID = GetContextPaperSID();
             TestingPackageDirectoryQuery query = new TestingPackageDirectoryQuery(GetCurrentTestingPackageDirectory());
             string displayViewsDirPath = query.FindDisplayViewsDirPath(assessmentSID, paperSID);
-            string savePath = Path.Combine(displayViewsDirPath, XsltDisplayViewContext.FormatDisplayViewFileName(displayViewName));
-            return savePath;
+            return Path.Combine(displayViewsDirPath, XsltDisplayViewContext.FormatDisplayViewFileName(displayViewName));
         }
 
         public string GetTempAttrValDisplayViewFilePath(string displayViewName)
@@ -321,8 +311,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             string paperSID = GetContextPaperSID();
             TestingPackageDirectoryQuery query = new TestingPackageDirectoryQuery(GetCurrentTestingPackageDirectory());
             string displayViewsDirPath = query.FindDisplayViewsDirPath(assessmentSID, paperSID);
-            string savePath = Path.Combine(displayViewsDirPath, XsltDisplayViewContext.FormatAttrValDisplayViewFileName(displayViewName));
-            return savePath;
+            return Path.Combine(displayViewsDirPath, XsltDisplayViewContext.FormatAttrValDisplayViewFileName(displayViewName));
         }
         #endregion
 
@@ -417,8 +406,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             IPageResponseEntryCollection responses = pageResponse != null ? pageResponse.Entries : new PageResponseEntryList();
             // Flags are fetched for a one-element page list holding just this page.
             PageFlagEntryList flags = GetAAPPageFlagBLLService().GetPageFlagEntriesByPages(AAPSID, new IdentifierList(new string[] { pageSID }));
-            PageDisplayViewReply pageDisplayPage = new PageDisplayViewReply(responses, flags);
-            return pageDisplayPage;
+            return new PageDisplayViewReply(responses, flags);
         }
         #endregion
     }

@@ -33,8 +33,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
         }
         protected string GetContextApplyAssessmentSID()
         {
-            string applyAssessmentSID = TRAssessmentContext.GetValidSelectingApplyAssessmentSID();
-            return applyAssessmentSID;
+            return TRAssessmentContext.GetValidSelectingApplyAssessmentSID();
         }
         protected string GetContextDataPackageName()
         {

@@ -124,9 +124,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
         /// </summary>
         public TRAssessment LookupAssessment(string testingSID)
         {
-            var result = TRAssessmentContext.Selecting.Assessment;
-
-            return result;
+            return TRAssessmentContext.Selecting.Assessment;
         }
 
         /// <summary>
@@ -134,9 +132,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
         /// </summary>
         public TRAssessment LoadAssessmentBySID(string assessmentSID)
         {
-            var result = TRAssessmentContext.Running.Assessment;
-
-            return result;
+            return TRAssessmentContext.Running.Assessment;
         }
 
         public void StartAssessment(AssessmentBase assessment)
@@ -160,9 +156,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
         {
             // Only the first paper of the running assessment is ever returned, so an assessment
             // with no papers throws here.
-            var result = TRAssessmentContext.Running.Assessment.Papers[0];
-
-            return result;
+            return TRAssessmentContext.Running.Assessment.Papers[0];
         }
 
         public void StartPaper(AssessmentBase assessment, PaperBase paper)
@@ -207,9 +201,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             var aapBLLSvc = GetAAPPageFlagBLLService();
 
             // 可能为NULL
-            PageFlagEntryList result = aapBLLSvc.GetPageFlagEntries(aapSID);
-
-            return result;
+            return aapBLLSvc.GetPageFlagEntries(aapSID);
         }
 
         // 页面上下文的内容根据确定最大的测试页面来确定
@@ -268,8 +260,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             PageFlagEntryList pageFlagEntries = null;
 
             // Page flags are always passed as null here.
-            TRPageContextData result = new TRPageContextData(totalLeftTime, pageResponses, pageFlagEntries, pageResponseStats);
-            return result;
+            return new TRPageContextData(totalLeftTime, pageResponses, pageFlagEntries, pageResponseStats);
         }
         
         public void ValidateTestingPageNavigatable(AssessmentBase assessment, PaperBase paper, PageBase fromPage, PageBase toPage)
@@ -360,9 +351,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
         {
             var aapBLLSvc = GetAAPPageResponseBLLService();
 
-            PageResponse result = aapBLLSvc.GetFinalPageResponse(aapSID, pageSID);
-
-            return result;
+            return aapBLLSvc.GetFinalPageResponse(aapSID, pageSID);
         }
 
         public void SubmitResponse(AssessmentBase assessment, PaperBase paper, PageBase page, PageResponse pageResponse)
@@ -402,9 +391,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
         {
             var aapBLLSvc = GetAAPPageFlagBLLService();
 
-            TelleRio.Biz.Model.Paper.Flag.PaperFlag result = aapBLLSvc.GetPaperFlag(aapSID);
-
-            return result;
+            return aapBLLSvc.GetPaperFlag(aapSID);
         }
 
         public PageFlagEntryList LoadPageFlagsByPages(AssessmentBase assessment, PaperBase paper, IdentifierList pageSIDs)
@@ -416,9 +403,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
         {
             var aapBLLSvc = GetAAPPageFlagBLLService();
 
-            TelleRio.Biz.Model.Paper.Flag.PageFlagEntryList result = aapBLLSvc.GetPageFlagEntriesByPages(aapSID, pageSIDs);
-
-            return result;
+            return aapBLLSvc.GetPageFlagEntriesByPages(aapSID, pageSIDs);
         }
 
         public void SubmitPageFlag(AssessmentBase assessment, PaperBase paper, PageBase page,

@@ -79,8 +79,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             List<string> itemSIDs = rDao.LoadItemSIDsByPaperSID(paperSID, divVal);
             QBDPItemService qbService = new QBDPItemService(cbtQBDAOFactory);
             IList<TelleRio.Biz.Model.Item.Item> items = qbService.GetItemsBySIDs(itemSIDs, divVal, true, true, true, true);
-            IItemRepository repository = new SimpleItemRepository(items);
-            return repository;
+            return new SimpleItemRepository(items);
         }
 
         /// <summary>
@@ -769,8 +768,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             // Builds the serialized profiles from the question bank, then rebuilds a runnable
             // paper from those same strings.
             TRPaperMetadata trPaperMetadata = DoGenerateTRPaperMetadataByPaperSIDFromV2(divVal, paperSID, this.cbtQBDAOFactory);
-            TRPaper trPaper = DoGenerateTRPaperFromTRPaperMetadata(trPaperMetadata);
-            return trPaper;
+            return DoGenerateTRPaperFromTRPaperMetadata(trPaperMetadata);
         }
 
         #endregion

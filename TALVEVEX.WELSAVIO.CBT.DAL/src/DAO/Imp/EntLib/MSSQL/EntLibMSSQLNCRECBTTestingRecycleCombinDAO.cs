@@ -429,9 +429,7 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.MSSQL
                 base.Database.AddInParameter(cmd, param.Key, DbType.String, param.Value);
             }
 
-            int result = Convert.ToInt32(base.Database.ExecuteScalar(cmd));
-
-            return result;
+            return Convert.ToInt32(base.Database.ExecuteScalar(cmd));
         }
         #endregion
         #endregion

@@ -43,60 +43,52 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
         /// </summary>
         public string QueryZKZHDeleteCandidateDataByAll(string testingSID)
         {
-            string queryZKZHSql = "select ZKZH from WELSAVIO_BMK where TESTING='" + EscapeSqlLiteral(testingSID) + "'";
-            return queryZKZHSql;
+            return "select ZKZH from WELSAVIO_BMK where TESTING='" + EscapeSqlLiteral(testingSID) + "'";
         }
 
         public string QueryZKZHDeleteCandidateDataByProvince(string testingSID , string province)
         {
             // SQLite substr is 1-based, so substr(ZKZH,5,2) compares the 5th and 6th characters of
             // ZKZH.
-            string queryZKZHSql = "select ZKZH from WELSAVIO_BMK where TESTING='" + EscapeSqlLiteral(testingSID) + "' and substr(ZKZH,5,2)='" + EscapeSqlLiteral(province) + "'";
-            return queryZKZHSql;
+            return "select ZKZH from WELSAVIO_BMK where TESTING='" + EscapeSqlLiteral(testingSID) + "' and substr(ZKZH,5,2)='" + EscapeSqlLiteral(province) + "'";
         }
 
         public string QueryZKZHDeleteCandidateDataByTestCenter(string testingSID, string testCenter)
         {
             // Takes characters 5 through 10. Its first two characters are the same ones the
             // province filter uses.
-            string queryZKZHSql = "select ZKZH from WELSAVIO_BMK where TESTING='" + EscapeSqlLiteral(testingSID) + "' and substr(ZKZH,5,6)='" + EscapeSqlLiteral(testCenter) + "'";
-            return queryZKZHSql;
+            return "select ZKZH from WELSAVIO_BMK where TESTING='" + EscapeSqlLiteral(testingSID) + "' and substr(ZKZH,5,6)='" + EscapeSqlLiteral(testCenter) + "'";
         }
 
         public string QueryZKZHDeleteCandidateDataByTestRoom(string testingSID, string testCenter, string testRoom)
         {
             // Adding 0 forces a numeric comparison, so a room given as "03" matches a stored 3.
-            string queryZKZHSql = "select ZKZH from WELSAVIO_BMK where TESTING='" + EscapeSqlLiteral(testingSID) + "' and substr(ZKZH,5,6)='" + EscapeSqlLiteral(testCenter) + "' and (0+SJKCH)=(0+'" + EscapeSqlLiteral(testRoom) + "')";
-            return queryZKZHSql;
+            return "select ZKZH from WELSAVIO_BMK where TESTING='" + EscapeSqlLiteral(testingSID) + "' and substr(ZKZH,5,6)='" + EscapeSqlLiteral(testCenter) + "' and (0+SJKCH)=(0+'" + EscapeSqlLiteral(testRoom) + "')";
         }
 
         public string QueryCandidateDeleteCandidateDataByAll(string testingSID)
         {
             string queryZKZHSql = QueryZKZHDeleteCandidateDataByAll(testingSID);
             // Wraps the ZKZH query so it maps to candidate SIDs through TEST_CODE.
-            string queryCandidate = "select CANDIDATE_SID from CBT_TR_CANDS where TEST_CODE in (" + queryZKZHSql + ")";
-            return queryCandidate;
+            return "select CANDIDATE_SID from CBT_TR_CANDS where TEST_CODE in (" + queryZKZHSql + ")";
         }
 
         public string QueryCandidateDeleteCandidateDataByProvince(string testingSID, string province)
         {
             string queryZKZHSql = QueryZKZHDeleteCandidateDataByProvince(testingSID,province);
-            string queryCandidate = "select CANDIDATE_SID from CBT_TR_CANDS where TEST_CODE in (" + queryZKZHSql + ")";
-            return queryCandidate;
+            return "select CANDIDATE_SID from CBT_TR_CANDS where TEST_CODE in (" + queryZKZHSql + ")";
         }
 
         public string QueryCandidateDeleteCandidateDataByTestCenter(string testingSID, string testCenter)
         {
             string queryZKZHSql = QueryZKZHDeleteCandidateDataByTestCenter(testingSID, testCenter);
-            string queryCandidate = "select CANDIDATE_SID from CBT_TR_CANDS where TEST_CODE in (" + queryZKZHSql + ")";
-            return queryCandidate;
+            return "select CANDIDATE_SID from CBT_TR_CANDS where TEST_CODE in (" + queryZKZHSql + ")";
         }
 
         public string QueryCandidateDeleteCandidateDataByTestRoom(string testingSID, string testCenter, string testRoom)
         {
             string queryZKZHSql = QueryZKZHDeleteCandidateDataByTestRoom(testingSID, testCenter, testRoom);
-            string queryCandidate = "select CANDIDATE_SID from CBT_TR_CANDS where TEST_CODE in  (" + queryZKZHSql + ")";
-            return queryCandidate;
+            return "select CANDIDATE_SID from CBT_TR_CANDS where TEST_CODE in  (" + queryZKZHSql + ")";
         }
 
 
