@@ -57,38 +57,38 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             //1、移除旧的ItemMark
             for (int i = listMark.Count - 1; i >= 0; i--)
             {
-                bool b1;
+                bool keepForSubItem;
                 // A mark with no SubItemSID is item-level and is always kept. A sub-item or
                 // interaction mark is dropped when its sub-item no longer exists.
                 if (!string.IsNullOrWhiteSpace(listMark[i].SubItemSID))
                 {
-                    b1 = item.SubItems.Count(s => s.SID == listMark[i].SubItemSID) != 0;
+                    keepForSubItem = item.SubItems.Count(s => s.SID == listMark[i].SubItemSID) != 0;
                 }
                 else
                 {
-                    b1 = true;
+                    keepForSubItem = true;
                 }
 
-                if (!b1)
+                if (!keepForSubItem)
                 {
                     listMark.RemoveAt(i);
                     continue;
                 }
                 else
                 {
-                    bool b2;
+                    bool keepForInteraction;
                     // An interaction mark survives only if its sub-item holds exactly one
                     // interaction with that SID. Zero matches or a duplicate SID both remove it.
                     if (!string.IsNullOrWhiteSpace(listMark[i].SubItemSID) && !string.IsNullOrWhiteSpace(listMark[i].InteractionSID))
                     {
-                        b2 = item.SubItems.Count(s => s.SID == listMark[i].SubItemSID && s.Interactions.Count(si => si.SID == listMark[i].InteractionSID) == 1) != 0;
+                        keepForInteraction = item.SubItems.Count(s => s.SID == listMark[i].SubItemSID && s.Interactions.Count(si => si.SID == listMark[i].InteractionSID) == 1) != 0;
                     }
                     else
                     {
-                        b2 = true;
+                        keepForInteraction = true;
                     }
 
-                    if (!b2)
+                    if (!keepForInteraction)
                     {
                         listMark.RemoveAt(i);
                         continue;
@@ -415,14 +415,14 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             foreach (SubItem subItem in item.SubItems)
             {
                 IEnumerable<ItemMark> listmark_1 = listMark.GetInteractionMarks(subItem.SID);
-                foreach (ItemMark item2 in listmark_1)
+                foreach (ItemMark interactionMark in listmark_1)
                 {
-                    if (item2.Interaction is TextEntryInteraction && item2.MarkStandard != null && item2.MarkStandard is EvaluationMarkStandard)
+                    if (interactionMark.Interaction is TextEntryInteraction && interactionMark.MarkStandard != null && interactionMark.MarkStandard is EvaluationMarkStandard)
                     {
                         // The flag is reset for each interaction mark, so only marks whose rules
                         // changed get their XML rewritten.
                         isexist = false;
-                        EvaluationMarkStandard evaluation_standard = item2.MarkStandard as EvaluationMarkStandard;
+                        EvaluationMarkStandard evaluation_standard = interactionMark.MarkStandard as EvaluationMarkStandard;
                         foreach (SimpleMarkCoefficientRule rule in evaluation_standard.MarkRules)
                         {
                             if (rule.Operator.GetFamily().Equals(StringEqualMatchOperator.Family))
@@ -437,7 +437,7 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
                             }
                         }
                         if (isexist)
-                            item2.MarkXml = GetMarkXML(item2);
+                            interactionMark.MarkXml = GetMarkXML(interactionMark);
                     }
                 }
             }
@@ -599,19 +599,19 @@ namespace TelleRio.SubSystem.CBT.Review.BLL.Service
             //1、移除旧的ItemMark
             for (int i = listMark.Count - 1; i >= 0; i--)
             {
-                bool b2;
+                bool keepForInteraction;
                 // Marks without an InteractionSID are kept. Any mark whose InteractionSID is
                 // absent from this sub-item's interactions is removed.
                 if (!string.IsNullOrWhiteSpace(listMark[i].InteractionSID))
                 {
-                    b2 = subItem.Interactions.Count(si => si.SID == listMark[i].InteractionSID) != 0;
+                    keepForInteraction = subItem.Interactions.Count(si => si.SID == listMark[i].InteractionSID) != 0;
                 }
                 else
                 {
-                    b2 = true;
+                    keepForInteraction = true;
                 }
 
-                if (!b2)
+                if (!keepForInteraction)
                 {
                     listMark.RemoveAt(i);
                     continue;
