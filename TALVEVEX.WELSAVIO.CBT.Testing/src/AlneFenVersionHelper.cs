@@ -31,16 +31,16 @@ namespace TALVEVEX.WELSAVIO.CBT.Testing
 
 		public static void GetOffice(OfficeAppType appType, AlneFenVersion appVersion, out string appPath)
 		{
-		    var array1 = new string[4]
+		    var regPathParts = new string[4]
 			{
 				"Kingsoft",
 				"Office",
 				"",
 				""
 			};
-			array1[2] = GetAppName(appType);
-			array1[3] = GetVersionSuffix(appVersion);
-			string regPath = string.Concat(array1);
+			regPathParts[2] = GetAppName(appType);
+			regPathParts[3] = GetVersionSuffix(appVersion);
+			string regPath = string.Concat(regPathParts);
 			string exeName = GetExeName(appType) + ".exe";
 			appPath = "";
 			// On failure this branch only shows the dialog and then returns normally, so no

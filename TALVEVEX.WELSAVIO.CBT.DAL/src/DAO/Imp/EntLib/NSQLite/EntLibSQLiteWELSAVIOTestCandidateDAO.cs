@@ -404,21 +404,21 @@ namespace TALVEVEX.WELSAVIO.CBT.DAL.DAO.Imp.EntLib.NSQLite
                 // The nested dictionary is walked to build the centre, room and batch tables. Each
                 // room row stores its centre's sid in CENTERCODE, and each batch row stores its
                 // room's sid in ROOMCODE, so these columns hold sids rather than codes.
-                foreach (KeyValuePair<string, Dictionary<string, Dictionary<int, string>>> item in dicSJPC)
+                foreach (KeyValuePair<string, Dictionary<string, Dictionary<int, string>>> centerEntry in dicSJPC)
                 {
                     string centerSid = Identifier.Format(Guid.NewGuid());
                     //插入考点
-                    dtCent.Rows.Add(centerSid, item.Key, string.Format("考点({0})", item.Key), testingSID);
-                    foreach (KeyValuePair<string, Dictionary<int, string>> item1 in item.Value)
+                    dtCent.Rows.Add(centerSid, centerEntry.Key, string.Format("考点({0})", centerEntry.Key), testingSID);
+                    foreach (KeyValuePair<string, Dictionary<int, string>> roomEntry in centerEntry.Value)
                     {
                         string roomSid = Identifier.Format(Guid.NewGuid());
                         //插入考场
-                        dtRoom.Rows.Add(roomSid, item1.Key, string.Format("考场({0})", item1.Key),
+                        dtRoom.Rows.Add(roomSid, roomEntry.Key, string.Format("考场({0})", roomEntry.Key),
                             centerSid, testingSID);
-                        foreach (var item2 in item1.Value)
+                        foreach (var batchEntry in roomEntry.Value)
                         {
                             //插入批次
-                            dtOpen.Rows.Add(item2.Value, item2.Key, string.Format("批次({0})", item2.Key),
+                            dtOpen.Rows.Add(batchEntry.Value, batchEntry.Key, string.Format("批次({0})", batchEntry.Key),
                                 UsingState.DisableIntValue, roomSid, testingSID,0);
                         }
                     }
