@@ -127,7 +127,7 @@ namespace TelleRio.SubSystem.CBT.Review.Tests
 
                 PageResponse stored = service.LoadResponse(aapSID, "PG1");
                 Assert.Equal(response.SID, stored.SID);
-                Assert.Equal("B", ((PageResponseAnswer)Assert.Single(stored.EnumPageResponseEntries()).Answer).Content);
+                Assert.Equal("B", Assert.Single(stored.EnumPageResponseEntries()).Answer.Content);
                 Assert.Single(service.LoadPageFlagsByPages(aapSID, new IdentifierList(new[] { "PG1" })));
             }
         }
@@ -153,7 +153,7 @@ namespace TelleRio.SubSystem.CBT.Review.Tests
 
                 PageResponse stored = Assert.Single(RVBLL.GetRVAAPPageResponseBLLService().GetFinalPageResponsesByPaper(aapSID));
                 Assert.Equal("PG1", stored.Page);
-                Assert.Equal("C", ((PageResponseAnswer)Assert.Single(stored.EnumPageResponseEntries()).Answer).Content);
+                Assert.Equal("C", Assert.Single(stored.EnumPageResponseEntries()).Answer.Content);
             }
         }
 
