@@ -70,7 +70,7 @@ namespace TelleRio.Support.Device.Models.Audio.Capture
         /// </summary>
         private SoundRecord soundRecord = null;
 
-        private AudioRerordPositionListener audioRerordPositionListener = null;
+        private AudioRecordPositionListener audioRecordPositionListener = null;
 
         public AudioRecorder()
         {
@@ -128,8 +128,8 @@ namespace TelleRio.Support.Device.Models.Audio.Capture
 
             if (isRecording)
             {
-                audioRerordPositionListener.StopListen();
-                audioRerordPositionListener = null;
+                audioRecordPositionListener.StopListen();
+                audioRecordPositionListener = null;
                 soundRecord.RecStop();
                 soundRecord = null;
                 isRecording = false;
@@ -165,9 +165,9 @@ namespace TelleRio.Support.Device.Models.Audio.Capture
                 soundRecord = record;
 
                 // 位置納得を配布する監視オブジェクトをつくる
-                audioRerordPositionListener = new AudioRerordPositionListener(this);
+                audioRecordPositionListener = new AudioRecordPositionListener(this);
                 // 位置監視開始
-                audioRerordPositionListener.StartListen();
+                audioRecordPositionListener.StartListen();
                 
                 // Set only after both steps above succeed, so an exception from either one leaves
                 // isRecording false.
@@ -184,8 +184,8 @@ namespace TelleRio.Support.Device.Models.Audio.Capture
             {
                 // RecStop reads the last whole segments, patches the WAV header sizes and closes
                 // the file. Only after that is the SoundRecord dropped.
-                audioRerordPositionListener.StopListen();
-                audioRerordPositionListener = null;
+                audioRecordPositionListener.StopListen();
+                audioRecordPositionListener = null;
                 soundRecord.RecStop();
                 soundRecord = null;
                 isRecording = false;
@@ -200,7 +200,7 @@ namespace TelleRio.Support.Device.Models.Audio.Capture
         {
             // Returns the time elapsed since Start in 100-ns ticks; for example, 2.5 seconds gives
             // 25,000,000. Returns NaN when not recording.
-            return HasSource() ? audioRerordPositionListener.GetCurrentPosition() : double.NaN;
+            return HasSource() ? audioRecordPositionListener.GetCurrentPosition() : double.NaN;
         }
 
         /// <summary>
@@ -215,7 +215,7 @@ namespace TelleRio.Support.Device.Models.Audio.Capture
         /// <summary>
         /// 録音状態を監視するためのオブジェクト
         /// </summary>
-        private class AudioRerordPositionListener
+        private class AudioRecordPositionListener
         {
             /// <summary>
             /// This is a Windows Forms timer, so its ticks need a running message loop and run on
@@ -230,7 +230,7 @@ namespace TelleRio.Support.Device.Models.Audio.Capture
 
             private AudioRecorder audioRecorder;
 
-            protected AudioRerordPositionListener()
+            protected AudioRecordPositionListener()
             {
                 startPosition = double.NaN;
                 // cutcutオカルト値
@@ -245,7 +245,7 @@ namespace TelleRio.Support.Device.Models.Audio.Capture
             /// AudioRecorderからインスタンスを作る
             /// </summary>
             /// <param name="audioRecorder">The AudioRecorder</param>
-            public AudioRerordPositionListener(AudioRecorder audioRecorder) :this()
+            public AudioRecordPositionListener(AudioRecorder audioRecorder) :this()
             {
                 this.audioRecorder = audioRecorder;
             }
