@@ -205,14 +205,12 @@ namespace TALVEVEX.WELSAVIO.OE.BLL
         public List<Contact> GetContactAndGroupList(string groupName="")
         {
             List <Contact> list= OutlookDAL.Instance.GetContactAndGroupList();
-            List<Contact> listResult;
             // An empty or null groupName returns the unfiltered list, contacts and groups alike.
             if (!string.IsNullOrEmpty(groupName))
             {
                 // The match is case-insensitive on the full group name only, so a parent name does
                 // not match its subgroups, and a contact with a null GroupName never matches.
-                listResult = list.FindAll(o => o.GroupName._ToUpper() == groupName._ToUpper());
-                return listResult;
+                return list.FindAll(o => o.GroupName._ToUpper() == groupName._ToUpper());
             }
             else
             {
