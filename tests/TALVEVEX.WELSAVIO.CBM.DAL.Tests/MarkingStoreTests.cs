@@ -83,7 +83,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Tests
             return list;
         }
 
-        // Job 2: a marking paper, its units, items and standards kept, read by test paper and removed.
+        // A marking paper, its units, items and standards kept, read by test paper and removed.
         [Fact]
         public void MarkingPaperAndUnitsAreStoredReadAndDeleted()
         {
@@ -103,7 +103,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Tests
             Assert.Equal(0, factory.GetCBMMarkingPaperDAO().LoadMKPaperRecordCountByTRPaperSID("T1", "P1"));
         }
 
-        // Jobs 8-11: paper, unit and entry results stored, read through the entry view, topic-numbered
+        // Paper, unit and entry results stored, read through the entry view, topic-numbered
         // and deleted for one candidate.
         [Fact]
         public void ResultsAreStoredQueriedTopicNumberedAndDeleted()
@@ -135,7 +135,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Tests
             Assert.Equal(1, papers.LoadMarkingCandidatePaperResultCountByAssessment("MT1", "A1"));
         }
 
-        // Jobs 4-5: the metadata of a paper copied from the SQLite store into the in-memory DataSet
+        // The metadata of a paper copied from the SQLite store into the in-memory DataSet
         // store, where it is found again by test paper.
         [Fact]
         public void MetadataIsCopiedIntoTheDataSetCache()
@@ -196,7 +196,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Tests
             Assert.Empty(Read(reader));
         }
 
-        // Job 11 builds raw SQL from the factory's table-name getters and runs it through the command
+        // The topic-number job builds raw SQL from the factory's table-name getters and runs it through the command
         // DAO: every name must be a table of the store.
         [Fact]
         public void CommandDAORunsSqlOverTheFactoryTableNames()
@@ -208,7 +208,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Tests
             Assert.Equal(new long[] { 1, 2, 1, 2, 3, 3 }, names.Select(n => Convert.ToInt64(command.ExecuteScalar("select count(*) from " + n))));
         }
 
-        // Job 4: a paper's metadata copied by test paper into a second SQLite store, then removed
+        // A paper's metadata copied by test paper into a second SQLite store, then removed
         // there by test paper again, children first.
         [Fact]
         public void MetadataIsCopiedBetweenStoresAndRemovedByTestPaper()

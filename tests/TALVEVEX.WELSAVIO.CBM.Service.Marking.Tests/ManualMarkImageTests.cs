@@ -51,7 +51,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Tests
         }
 
         /// <summary>
-        /// Job 14: a hand-marked essay item's text answer, marked into a manual unit (units of the V2
+        /// A hand-marked essay item's text answer, marked into a manual unit (units of the V2
         /// generator, which names them for the graders), stored and loaded back in full, is written as a
         /// JPEG at the path service's path.
         /// </summary>

@@ -43,7 +43,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Tests
         }
 
         /// <summary>
-        /// Jobs 8–10: results stored through the service are found by candidate and removed by assessment.
+        /// Results stored through the service are found by candidate and removed by assessment.
         /// </summary>
         [Fact]
         public void ResultsAreStoredFoundAndRemovedByAssessment()
@@ -60,7 +60,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Tests
         }
 
         /// <summary>
-        /// Job 11: the topic number lists (section, partition) of the units a result holds, in order.
+        /// The topic number lists (section, partition) of the units a result holds, in order.
         /// </summary>
         [Fact]
         public void TopicNumbersAreComputedAndSaved()
@@ -98,7 +98,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Tests
         }
 
         /// <summary>
-        /// Job 2: a marking paper is saved (twice: an update), given units, and read back with them.
+        /// A marking paper is saved (twice: an update), given units, and read back with them.
         /// </summary>
         [Fact]
         public void MarkingPaperIsSavedWithItsUnits()
@@ -120,7 +120,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Tests
         }
 
         /// <summary>
-        /// Job 4: the whole marking metadata is copied from one store to another.
+        /// The whole marking metadata is copied from one store to another.
         /// </summary>
         [Fact]
         public void MetadataIsCopiedBetweenStores()
@@ -145,7 +145,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Tests
         }
 
         /// <summary>
-        /// Job 5: a paper's marking metadata is loaded into an in-memory store and counted;
+        /// A paper's marking metadata is loaded into an in-memory store and counted;
         /// a second store for the same pair is refused.
         /// </summary>
         [Fact]
@@ -164,7 +164,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Tests
         }
 
         /// <summary>
-        /// Job 3: regenerating a paper's units from a package folder that is missing fails and
+        /// Regenerating a paper's units from a package folder that is missing fails and
         /// leaves the units stored before.
         /// </summary>
         [Fact]

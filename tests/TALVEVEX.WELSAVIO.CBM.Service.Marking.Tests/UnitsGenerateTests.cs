@@ -52,7 +52,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Tests
         }
 
         /// <summary>
-        /// Job 1: one unit per item standard, named by position, hand-marked for manual standards.
+        /// One unit per item standard, named by position, hand-marked for manual standards.
         /// </summary>
         [Fact]
         public void UnitsAreGeneratedFromThePaper()

@@ -33,7 +33,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL.Tests
         }
 
         /// <summary>
-        /// J3: saving a reviewed candidate's result again replaces the stored one; deleting removes it.
+        /// Saving a reviewed candidate's result again replaces the stored one; deleting removes it.
         /// </summary>
         [Fact]
         public void SavedResultIsReplacedAndDeleted()
@@ -82,7 +82,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Review.BLL.Tests
         }
 
         /// <summary>
-        /// J5: in review mode the candidate is the one of the current sitting, whatever SID is asked for.
+        /// In review mode the candidate is the one of the current sitting, whatever SID is asked for.
         /// </summary>
         [Fact]
         public void ReviewCandidateComesFromTheSittingContext()

@@ -86,7 +86,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Stating.Tests
         }
 
         /// <summary>
-        /// Job 17 as the start joins it, over empty SQLite stores: a candidate without marked papers has no statistics.
+        /// Candidate statistics as the start joins them, over empty SQLite stores: a candidate without marked papers has no statistics.
         /// </summary>
         [Fact]
         public void A_candidate_without_marked_papers_gets_no_paper_statistics()
@@ -95,7 +95,7 @@ namespace TALVEVEX.WELSAVIO.CBT.Stating.Tests
         }
 
         /// <summary>
-        /// Job 17 on a stored marked paper (marked as the start's mark command does): items i1 and i2 score 1
+        /// Candidate statistics of a stored marked paper (marked as the start's mark command does): items i1 and i2 score 1
         /// when answered "A"; C1 answered A and B, so both questions are answered and score 1 and 0.
         /// </summary>
         [Fact]

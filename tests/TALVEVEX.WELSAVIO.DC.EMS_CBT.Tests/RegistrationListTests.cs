@@ -73,7 +73,7 @@ namespace TALVEVEX.WELSAVIO.DC.EMS_CBT.Tests
             return table.CreateDataReader();
         }
 
-        // Job 18: the registration list of a testing kept, searched and partly removed.
+        // The registration list of a testing kept, searched and partly removed.
         [Fact]
         public void RegistrationListIsKeptSearchedAndDeleted()
         {
@@ -92,7 +92,7 @@ namespace TALVEVEX.WELSAVIO.DC.EMS_CBT.Tests
             Assert.Equal(2, dao.DeleteBmkRecordsByTesting("T1"));
         }
 
-        // Job 19: the registration list checked against the reference list: one missing, one
+        // The registration list checked against the reference list: one missing, one
         // extra and one whose name differs, counted per province and per center.
         [Theory]
         [InlineData("", "11", 1, 0, 1)]

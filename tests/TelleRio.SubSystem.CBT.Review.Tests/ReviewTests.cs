@@ -21,7 +21,7 @@ namespace TelleRio.SubSystem.CBT.Review.Tests
     public class ReviewTests
     {
         /// <summary>
-        /// J26–J28: services over the SQLite stores, the database clock, sign-in, the paper tree and
+        /// Services over the SQLite stores, the database clock, sign-in, the paper tree and
         /// the chosen paper in the review context.
         /// </summary>
         [Fact]
@@ -79,7 +79,7 @@ namespace TelleRio.SubSystem.CBT.Review.Tests
         }
 
         /// <summary>
-        /// J29: a question-bank paper of the reviewer's division becomes a runnable paper.
+        /// A question-bank paper of the reviewer's division becomes a runnable paper.
         /// </summary>
         [Fact]
         public void LoadQBPaperAsRunnablePaper()
@@ -98,7 +98,7 @@ namespace TelleRio.SubSystem.CBT.Review.Tests
         }
 
         /// <summary>
-        /// J32: the review attempt is opened once per reviewer and assessment, and a submitted page
+        /// The review attempt is opened once per reviewer and assessment, and a submitted page
         /// response and flag are stored and read back as final.
         /// </summary>
         [Fact]
@@ -133,7 +133,7 @@ namespace TelleRio.SubSystem.CBT.Review.Tests
         }
 
         /// <summary>
-        /// J30: the chosen paper runs in review mode through the engine; the page's response is
+        /// The chosen paper runs in review mode through the engine; the page's response is
         /// submitted when the paper ends and is stored as the page's final response.
         /// </summary>
         [Fact]
@@ -158,7 +158,7 @@ namespace TelleRio.SubSystem.CBT.Review.Tests
         }
 
         /// <summary>
-        /// J33: the review working directory gets the client, server, file-server and managing
+        /// The review working directory gets the client, server, file-server and managing
         /// folders under CBT.
         /// </summary>
         [Fact]
