@@ -20,7 +20,7 @@ namespace TelleRio.Biz.Contract.Directory.Tests
 
         private static string Digest(string sid) { return Identifier.GetDigest(sid); }
 
-        // D1 + D2: the CBT root layout, and a candidate's client workspace in it
+        // The CBT root layout, and a candidate's client workspace in it
         [Fact]
         public void CreatesCbtLayoutAndResolvesCandidateWorkspace()
         {
@@ -54,7 +54,7 @@ namespace TelleRio.Biz.Contract.Directory.Tests
             Assert.False(System.IO.Directory.Exists(other));
         }
 
-        // D3: server paths for paper packages, apply-package temp folders and logs
+        // Server paths for paper packages, apply-package temp folders and logs
         [Fact]
         public void ServerResolvesPaperPackagesTempFoldersAndLogs()
         {
@@ -77,7 +77,7 @@ namespace TelleRio.Biz.Contract.Directory.Tests
                 logs.GetAccountLogPath("T1", "U1", IdentifierFormatterDigest.GetInstance()));
         }
 
-        // D4: the file service's reply space and a candidate's deploy folder
+        // The file service's reply space and a candidate's deploy folder
         [Fact]
         public void FileServiceResolvesReplySpaceAndDeployFolder()
         {
@@ -96,7 +96,7 @@ namespace TelleRio.Biz.Contract.Directory.Tests
                 replySpace.GetTestingReplyPackageDirectory("K1", "AA1").GetDirectoryInfo().GetDirPath());
         }
 
-        // D7: captured page display views are stored, listed and read back per apply-assessment paper
+        // Captured page display views are stored, listed and read back per apply-assessment paper
         [Fact]
         public void ReplyPackageStoresAndListsCapturedPages()
         {
@@ -118,7 +118,7 @@ namespace TelleRio.Biz.Contract.Directory.Tests
             Assert.False(File.Exists(backup));
         }
 
-        // D8: the managing area with its recycle space
+        // The managing area with its recycle space
         [Fact]
         public void ManagingAreaHasRecycleSpaceAndTemp()
         {

@@ -27,7 +27,7 @@ namespace TelleRio.Biz.Contract.Directory.Tests
             File.WriteAllText(path, text, System.Text.Encoding.Unicode);
         }
 
-        // D6: an assessment package saves its assessment and opens its papers' folders
+        // An assessment package saves its assessment and opens its papers' folders
         [Fact]
         public void AssessmentPackageSavesAndLoadsTheAssessment()
         {
@@ -47,7 +47,7 @@ namespace TelleRio.Biz.Contract.Directory.Tests
             Assert.Equal(Path.Combine(root, "pkg", "Assessments", Digest("A1"), "DataPackage", "data_package.db"), info.GetAssessmentDataPackageFilePath("A1"));
         }
 
-        // D5: a paper package folder saves and loads its profiles and reads its XSLT pages and items
+        // A paper package folder saves and loads its profiles and reads its XSLT pages and items
         [Fact]
         public void PaperPackageFolderSavesAndLoadsItsParts()
         {

@@ -56,7 +56,7 @@ namespace TelleRio.Biz.Model.Tests
 
         private static TimeValue Minutes(float value) { return new TimeValue(value, TimeValueUnit.Minute); }
 
-        // M8: items picked from the pool through the paper structure, the partition groups and a selector.
+        // Items picked from the pool through the paper structure, the partition groups and a selector.
         [Fact]
         public void PaperStruct_PicksItemsThroughPartitionGroups_AndRetainsPickedGroup()
         {
@@ -123,7 +123,7 @@ namespace TelleRio.Biz.Model.Tests
             Assert.Throws<ArgumentException>(() => pool.AddItemSet(set));
         }
 
-        // M9: navigation skips pages without item or lead blocks, across page bundles.
+        // Navigation skips pages without item or lead blocks, across page bundles.
         [Fact]
         public void PageNavigation_SkipsEmptyPages_AcrossBundles()
         {
@@ -209,7 +209,7 @@ namespace TelleRio.Biz.Model.Tests
             Assert.Null(itemStructs.GetPriorItemStruct("a"));
         }
 
-        // M6: names of encrypted item files.
+        // Names of encrypted item files.
         [Theory]
         [InlineData(@"a_cryp\q1.xml", @"a_cryp\q1.xml_cryp")]
         [InlineData("q1.xml_cryp", "q1.xml_cryp")]
@@ -229,7 +229,7 @@ namespace TelleRio.Biz.Model.Tests
             Assert.Throws<ArgumentNullException>(() => ItemFileNameCryptNaming.IsEncryptFileName(" "));
         }
 
-        // M10: remaining time of a timing bundle, with the unused time of another bundle carried over.
+        // Remaining time of a timing bundle, with the unused time of another bundle carried over.
         [Fact]
         public void PaperResponseTiming_CarriesOverUnusedTime_AndCapsAtMaxLimit()
         {
@@ -253,7 +253,7 @@ namespace TelleRio.Biz.Model.Tests
             Assert.Throws<Exception>(() => timing.AddTimingBundle(new TimingBundle("A", "dup", Minutes(1), TimeValue.Empty, TimeValue.Empty)));
         }
 
-        // M11: a timeline of pages and executes.
+        // A timeline of pages and executes.
         [Fact]
         public void Timeline_HoldsPagesAndExecutes()
         {
@@ -275,7 +275,7 @@ namespace TelleRio.Biz.Model.Tests
             Assert.True(timeline.ExistsTimelineResource(families));
         }
 
-        // M12: the final response of each page is its latest submission.
+        // The final response of each page is its latest submission.
         [Fact]
         public void PaperResponseFinal_KeepsLatestResponsePerPage()
         {
@@ -313,7 +313,7 @@ namespace TelleRio.Biz.Model.Tests
             Assert.Throws<ArgumentException>(() => PageResponseEntryKey.MakeFromString("a_b_c_d"));
         }
 
-        // M13: review flags are changed in place or created for the caller to store.
+        // Review flags are changed in place or created for the caller to store.
         [Fact]
         public void PaperFlag_ChangesExistingFlag_AndOrdersByPages()
         {
@@ -334,7 +334,7 @@ namespace TelleRio.Biz.Model.Tests
             Assert.Empty(flag.GetPageFlagEntriesByPageSID("p9"));
         }
 
-        // M15: a statistics rule evaluated on items, saved and read back.
+        // A statistics rule evaluated on items, saved and read back.
         [Fact]
         public void StatisRule_EvaluatesAndRoundTrips()
         {
@@ -427,7 +427,7 @@ namespace TelleRio.Biz.Model.Tests
             return subItem;
         }
 
-        // M21: the paper summary manifest saved and read back.
+        // The paper summary manifest saved and read back.
         [Fact]
         public void PaperSummaryManifest_RoundTrips()
         {
@@ -439,7 +439,7 @@ namespace TelleRio.Biz.Model.Tests
             Assert.Equal(new DateTime(2020, 1, 1), paper.EffectiveBeginTime);
         }
 
-        // M24: content sets and serial-number sequences.
+        // Content sets and serial-number sequences.
         [Theory]
         [InlineData("02", "1.", "2.")]
         [InlineData("03", "(1).", "(2).")]

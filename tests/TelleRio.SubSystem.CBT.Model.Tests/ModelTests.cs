@@ -15,7 +15,7 @@ namespace TelleRio.SubSystem.CBT.Model.Tests
 {
     public class ModelTests
     {
-        // C1: a session made by the manager is open, has a token, and is found by token, SID and creator
+        // A session made by the manager is open, has a token, and is found by token, SID and creator
         [Fact]
         public void ManagerSessionIsCreatedOpenAndFoundByToken()
         {
@@ -55,7 +55,7 @@ namespace TelleRio.SubSystem.CBT.Model.Tests
             Assert.Equal(value, SessionState.ConvertToInteger(state));
         }
 
-        // C3: the display-view section read from its XML registers the families and types
+        // The display-view section read from its XML registers the families and types
         [Fact]
         public void DisplayViewConfigSectionRegistersFamiliesAndTypes()
         {
@@ -76,7 +76,7 @@ namespace TelleRio.SubSystem.CBT.Model.Tests
             Assert.Single(DisplayViewType.Types);
         }
 
-        // C4: extended string attribute values survive a save and load
+        // Extended string attribute values survive a save and load
         [Fact]
         public void ExtStringAttributeValuesRoundTripThroughXml()
         {
@@ -115,7 +115,7 @@ namespace TelleRio.SubSystem.CBT.Model.Tests
             Assert.Throws<ArgumentNullException>(() => set.SetAttributeValue(null));
         }
 
-        // C2: arrangements are found by candidate and assessment, sources only by their SID
+        // Arrangements are found by candidate and assessment, sources only by their SID
         [Fact]
         public void ArrangementIsFoundByCandidateAndAssessment()
         {
@@ -131,7 +131,7 @@ namespace TelleRio.SubSystem.CBT.Model.Tests
             Assert.Null(new ObjectCBTTestingCandidateSource(null).GetCBTTestingCandidateBySID("C1"));
         }
 
-        // C5: the using-state error names the expected and actual states and its own type
+        // The using-state error names the expected and actual states and its own type
         [Fact]
         public void SessionNotEnabledErrorCarriesStatesAndFamily()
         {
