@@ -27,7 +27,8 @@ namespace TelleRio.Biz.Model.Tests
         {
             string marker = Path.Combine(dir, "started.txt");
             string script = Path.Combine(dir, "app.sh");
-            File.WriteAllText(script, "#!/bin/sh\necho started > '" + marker + "'\n");
+            // The script outlives the handler's start: the helper closes the process on exit.
+            File.WriteAllText(script, "#!/bin/sh\necho started > '" + marker + "'\nsleep 2\n");
             Process.Start("chmod", "+x '" + script + "'").WaitForExit();
             string exePath = ExternalAPPHandler_MSNotepad._EXEPath;
             ExternalAPPHandler_MSNotepad._EXEPath = script;
