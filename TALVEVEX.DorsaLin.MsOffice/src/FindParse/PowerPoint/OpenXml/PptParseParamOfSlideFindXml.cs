@@ -290,10 +290,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                             }
                             else if (enumType == PptSlideFindEnum.ParagraphColumnCount)
                             {
-                                ShapeTree slideContent = (ShapeTree)slidePart.Slide.CommonSlideData.ShapeTree;
+                                ShapeTree slideContent = slidePart.Slide.CommonSlideData.ShapeTree;
                                 // Shapes are searched in document order, and the first text body
                                 // containing Find (case-sensitive) supplies its column count.
-                                foreach (P.Shape aShape in ((ShapeTree)slideContent).Descendants<P.Shape>())
+                                foreach (P.Shape aShape in slideContent.Descendants<P.Shape>())
                                 {
                                     foreach (TextBody body in aShape.Descendants<TextBody>())
                                     {
@@ -1082,7 +1082,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                     pptColorEffect = Convert.ToInt32(solidFill.SchemeColor.Val.Value).ToString();
                     if (solidFill.SchemeColor.Descendants<A.LuminanceOffset>().FirstOrDefault() != null)
                     {
-                        int lightEffect = (int)solidFill.SchemeColor.Descendants<A.LuminanceOffset>().FirstOrDefault().Val.Value;
+                        int lightEffect = solidFill.SchemeColor.Descendants<A.LuminanceOffset>().FirstOrDefault().Val.Value;
                         // LuminanceOffset is stored in thousandths of a percent, so 40000 becomes
                         // 40 and the label reads "淡色 40%". Integer division drops any remainder.
                         lightEffect = lightEffect / 1000;
@@ -1090,7 +1090,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                     }
                     else if (solidFill.SchemeColor.Descendants<A.LuminanceModulation>().FirstOrDefault() != null)
                     {
-                        int lightEffect = (int)solidFill.SchemeColor.Descendants<A.LuminanceModulation>().FirstOrDefault().Val.Value;
+                        int lightEffect = solidFill.SchemeColor.Descendants<A.LuminanceModulation>().FirstOrDefault().Val.Value;
                         // LuminanceModulation holds the remaining brightness in thousandths of a
                         // percent, so 75000 gives 100 - 75 = 25 and the label reads "深色 25%".
                         lightEffect = 100 - lightEffect / 1000;

@@ -546,7 +546,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                     #region 6
                     // The theme of the first slide master chooses which colour table applies. Any
                     // theme name other than the two listed falls through to column names.
-                    switch (((PresentationPart)presPart).SlideMasterParts.FirstOrDefault().ThemePart.Theme.Name.ToString())
+                    switch (presPart.SlideMasterParts.FirstOrDefault().ThemePart.Theme.Name.ToString())
                     {
                         case "Office 主题":
                             switch (tTestContent)
@@ -764,13 +764,13 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                     {
                         // Luminance offset is in thousandths of a percent, so 40000 becomes "淡色
                         // 40%".
-                        int offsets = (int)solidFill.SchemeColor.Descendants<DocumentFormat.OpenXml.Drawing.LuminanceOffset>().First().Val.Value;
+                        int offsets = solidFill.SchemeColor.Descendants<DocumentFormat.OpenXml.Drawing.LuminanceOffset>().First().Val.Value;
                         offsets = offsets / 1000;
                         tColorTextEnd = "淡色 " + offsets.ToString() + "%";
                     }
                     else if (solidFill.SchemeColor.Descendants<DocumentFormat.OpenXml.Drawing.LuminanceModulation>().FirstOrDefault() != null)
                     {
-                        int offsets = (int)solidFill.SchemeColor.Descendants<DocumentFormat.OpenXml.Drawing.LuminanceModulation>().First().Val.Value;
+                        int offsets = solidFill.SchemeColor.Descendants<DocumentFormat.OpenXml.Drawing.LuminanceModulation>().First().Val.Value;
                         // Luminance modulation is the remaining brightness, so 75000 gives 100 -
                         // 75 = 25, shown as "深色 25%".
                         offsets = 100 - offsets / 1000;

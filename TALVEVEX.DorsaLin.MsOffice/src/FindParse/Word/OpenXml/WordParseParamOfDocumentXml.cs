@@ -215,7 +215,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                         {
                             for (int j = 0; j < SimpleFieldCount; j++)
                             {
-                                var xTmp = xSimpeFieldList.ToList()[j] as SimpleField;
+                                var xTmp = xSimpeFieldList.ToList()[j];
 
                                 if (xTmp.Instruction != null)
                                 {

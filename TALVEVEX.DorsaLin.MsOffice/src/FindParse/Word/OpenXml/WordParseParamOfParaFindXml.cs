@@ -136,7 +136,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                                     // Alpha is stored in thousandths of a percent and the division
                                     // is integer, so 45500 becomes "透明度45%" and any fraction is
                                     // dropped.
-                                    ThemeColorName = ThemeColorName + " 透明度" + ((Alpha)vRP.FillTextEffect.SolidColorFillProperties.SchemeColor.Descendants<Alpha>().FirstOrDefault()).Val / 1000 + "%";
+                                    ThemeColorName = ThemeColorName + " 透明度" + vRP.FillTextEffect.SolidColorFillProperties.SchemeColor.Descendants<Alpha>().FirstOrDefault().Val / 1000 + "%";
                                 }
                             }
                             else
@@ -169,7 +169,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
 
                                     if (vRP.FillTextEffect.Descendants<GradientStopList>().FirstOrDefault().Descendants<SchemeColor>().FirstOrDefault().Descendants<Alpha>().FirstOrDefault() != null)
                                     {
-                                        ThemeColorName = ThemeColorName + " 透明度" + ((Alpha)vRP.FillTextEffect.Descendants<GradientStopList>().FirstOrDefault().Descendants<SchemeColor>().FirstOrDefault().Descendants<Alpha>().FirstOrDefault()).Val / 1000 + "%";
+                                        ThemeColorName = ThemeColorName + " 透明度" + vRP.FillTextEffect.Descendants<GradientStopList>().FirstOrDefault().Descendants<SchemeColor>().FirstOrDefault().Descendants<Alpha>().FirstOrDefault().Val / 1000 + "%";
                                     }
                                 }
                                 else

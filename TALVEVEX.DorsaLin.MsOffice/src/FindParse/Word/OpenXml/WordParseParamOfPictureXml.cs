@@ -119,7 +119,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     ksAnswerOfIString.KsAnswerTxt = "false";
                     foreach (var pic in doc.Body.Descendants<DocumentFormat.OpenXml.Drawing.Pictures.Picture>())
                     {
-                        DocumentFormat.OpenXml.Drawing.Pictures.Picture p = pic as DocumentFormat.OpenXml.Drawing.Pictures.Picture;
+                        DocumentFormat.OpenXml.Drawing.Pictures.Picture p = pic;
                         DocumentFormat.OpenXml.Drawing.Pictures.NonVisualDrawingProperties nvdp = p.NonVisualPictureProperties.Descendants<DocumentFormat.OpenXml.Drawing.Pictures.NonVisualDrawingProperties>().FirstOrDefault();
                         if (nvdp != null && nvdp.Name != null)
                         {
@@ -137,7 +137,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     ksAnswerOfIString.KsAnswerTxt = "false";
                     foreach (var pic in doc.Body.Descendants<DocumentFormat.OpenXml.Drawing.Pictures.Picture>())
                     {
-                        DocumentFormat.OpenXml.Drawing.Pictures.Picture p = pic as DocumentFormat.OpenXml.Drawing.Pictures.Picture;
+                        DocumentFormat.OpenXml.Drawing.Pictures.Picture p = pic;
                         DocumentFormat.OpenXml.Drawing.Pictures.NonVisualDrawingProperties nvdp = p.NonVisualPictureProperties.Descendants<DocumentFormat.OpenXml.Drawing.Pictures.NonVisualDrawingProperties>().FirstOrDefault();
 
 
@@ -171,7 +171,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     ksAnswerOfIString.KsAnswerTxt = "false";
                     foreach (var pic in doc.Body.Descendants<DocumentFormat.OpenXml.Drawing.Pictures.Picture>())
                     {
-                        DocumentFormat.OpenXml.Drawing.Pictures.Picture p = pic as DocumentFormat.OpenXml.Drawing.Pictures.Picture;
+                        DocumentFormat.OpenXml.Drawing.Pictures.Picture p = pic;
                         DocumentFormat.OpenXml.Drawing.Pictures.NonVisualDrawingProperties nvdp = p.NonVisualPictureProperties.Descendants<DocumentFormat.OpenXml.Drawing.Pictures.NonVisualDrawingProperties>().FirstOrDefault();
                         if (nvdp != null && nvdp.Name != null)
                         {
