@@ -97,7 +97,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Extends
             {
                 foreach (ItemStructPreprocessingEntry itemStructPreprocessingEntry in sectionStructPreprocessingEntry.ItemStructPreprocessingEntries)
                 {
-                    ((List<string>)result).Add(itemStructPreprocessingEntry.ItemSID);
+                    result.Add(itemStructPreprocessingEntry.ItemSID);
                 }
             }
             return result;

@@ -94,7 +94,7 @@ namespace TelleRio.SubSystem.CBT.TestingRun.Preprocess.Result
                     // Only U+000F is replaced, by "/". Every other character is copied unchanged,
                     // so any other character that stops the XML from parsing still makes the retry
                     // fail.
-                    case (int)0x0F: //SI:
+                    case 0x0F: //SI:
                         sb.AppendFormat("/"); break;
                     default: sb.Append(c);break;
                 }
