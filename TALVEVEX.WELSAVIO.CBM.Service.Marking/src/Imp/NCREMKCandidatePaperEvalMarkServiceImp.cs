@@ -281,7 +281,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
                                 itemSID,
                                 out markAnswers);
 
-                                mf = ((MarkStandardBase)markStandard).Mark(markAnswers);
+                                mf = markStandard.Mark(markAnswers);
                               
                                 System.Diagnostics.Debug.Assert(mf != null);
                                 MarkCoefficientFeedback mcf = mf as MarkCoefficientFeedback;

@@ -244,7 +244,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
 
                         IMarkAnswerCollection markAnswers = MakeMarkAnswers(
                             markingCandidateUnitResultEntries,
-                            ((MarkStandardBase)markStandard).GetCapturePointSIDs()
+                            markStandard.GetCapturePointSIDs()
                             );
 
                         markingAnswersPaths.Add(new MarkingAnswersPath(markingItem, markingItemStandard, markAnswers));

@@ -116,7 +116,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
             // paper by its SID in this collection.
             using (NCRECBMMarkingCandidatePaperResultEntityDataReaderBase reader = cbmMKCPRDao.LoadMKCandidatePaperResultsByCandidateSID(candidateSID, assessmentSID, testingSID))
             {
-                while (((CustomDataReaderBase)reader).Read())
+                while (reader.Read())
                 {
                     NCREMKCandidatePaperResultSimple mkCPResultSimple = this.MakeMKCPRWithSimpleFromEntity(reader.ReadMarkingCandidatePaperResult());
                     mkCandidateResultSimple.MKCandidatePaperResults.Add(mkCPResultSimple);
@@ -127,7 +127,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
             // must already have run.
             using (NCRECBMMarkingCandidateUnitResultEntityDataReaderBase reader = cbmMKCURDao.LoadMKCandidateUnitResultsByCandidateSID(candidateSID, assessmentSID, testingSID))
             {
-                while (((CustomDataReaderBase)reader).Read())
+                while (reader.Read())
                 {
                     WELSAVIO_CBM_MARKING_CANDIDATE_UNIT_RESULT entityMKCandiateUnitResult = reader.ReadMarkingCandidateUnitResult();
                     // The lookup returns null when a unit result points at a paper not loaded
@@ -144,7 +144,7 @@ namespace TALVEVEX.WELSAVIO.CBM.Service.Marking.Imp
             // result SID, so both parents can be found without a join here.
             using (ViewNCRECBMMarkingCandidateUnitResultEntryEntityDataReaderBase reader = cbmMKCUREDao.LoadViewMKCandidateUnitResultEntriesByCandidateSID(candidateSID, assessmentSID, testingSID))
             {
-                while (((CustomDataReaderBase)reader).Read())
+                while (reader.Read())
                 {
                     VIEW_WELSAVIO_CBM_MARKING_CANDIDATE_UNIT_RESULT_ENTRY viewEntityMKCandiateUnitResultEntry = reader.ReadViewMarkingCandidateUnitResultEntry();
                     NCREMKCandidatePaperResultSimple mkCPResultSimple = mkCandidateResultSimple.GetMKCandidatePaperResultBySID(viewEntityMKCandiateUnitResultEntry.CANDIDATE_PAPER_RESULT);
