@@ -117,9 +117,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     // The answer is set to "false" first, so that the answer is "false" when no
                     // picture matches.
                     ksAnswerOfIString.KsAnswerTxt = "false";
-                    foreach (var pic in doc.Body.Descendants<DocumentFormat.OpenXml.Drawing.Pictures.Picture>())
+                    foreach (var p in doc.Body.Descendants<DocumentFormat.OpenXml.Drawing.Pictures.Picture>())
                     {
-                        DocumentFormat.OpenXml.Drawing.Pictures.Picture p = pic;
                         DocumentFormat.OpenXml.Drawing.Pictures.NonVisualDrawingProperties nvdp = p.NonVisualPictureProperties.Descendants<DocumentFormat.OpenXml.Drawing.Pictures.NonVisualDrawingProperties>().FirstOrDefault();
                         if (nvdp != null && nvdp.Name != null)
                         {
@@ -135,9 +134,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 else if (iPt == WordPictureEnu.IsPictureArtEffect)  //艺术效果
                 {
                     ksAnswerOfIString.KsAnswerTxt = "false";
-                    foreach (var pic in doc.Body.Descendants<DocumentFormat.OpenXml.Drawing.Pictures.Picture>())
+                    foreach (var p in doc.Body.Descendants<DocumentFormat.OpenXml.Drawing.Pictures.Picture>())
                     {
-                        DocumentFormat.OpenXml.Drawing.Pictures.Picture p = pic;
                         DocumentFormat.OpenXml.Drawing.Pictures.NonVisualDrawingProperties nvdp = p.NonVisualPictureProperties.Descendants<DocumentFormat.OpenXml.Drawing.Pictures.NonVisualDrawingProperties>().FirstOrDefault();
 
 
@@ -169,9 +167,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 else if (iPt == WordPictureEnu.PictureStyleFlag)
                 {
                     ksAnswerOfIString.KsAnswerTxt = "false";
-                    foreach (var pic in doc.Body.Descendants<DocumentFormat.OpenXml.Drawing.Pictures.Picture>())
+                    foreach (var p in doc.Body.Descendants<DocumentFormat.OpenXml.Drawing.Pictures.Picture>())
                     {
-                        DocumentFormat.OpenXml.Drawing.Pictures.Picture p = pic;
                         DocumentFormat.OpenXml.Drawing.Pictures.NonVisualDrawingProperties nvdp = p.NonVisualPictureProperties.Descendants<DocumentFormat.OpenXml.Drawing.Pictures.NonVisualDrawingProperties>().FirstOrDefault();
                         if (nvdp != null && nvdp.Name != null)
                         {
