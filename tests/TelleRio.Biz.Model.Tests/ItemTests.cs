@@ -193,6 +193,25 @@ namespace TelleRio.Biz.Model.Tests
         }
 
         [Fact]
+        public void EachItemViewIsRenderedFromItsOwnTemplate()
+        {
+            var item = MakeChoiceItem();
+            item.Family = new ItemFamily { Code = "01", ViewCount = 2, TemplateShell = "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\"><xsl:template match=\"/Item\"><p>view #ViewSeq#</p></xsl:template></xsl:stylesheet>" };
+            string dir = Path.Combine(Path.GetTempPath(), "x2views" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                string[] views = ItemViewGenerator.GenItemViewData(item, dir);
+                Assert.Equal(2, views.Length);
+                Assert.Contains("view 1", views[0]);
+                Assert.Contains("view 2", views[1]);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void UnknownFamilyHasNoTemplate()
         {
             Assert.False(new Item.Item("99").HasTemplate);

@@ -28,6 +28,7 @@ namespace TelleRio.Biz.Model.Item.Utils
 			{
 				Dictionary<string, string> templateParams = new Dictionary<string, string>();
 				string viewFile = string.Format("ItemView{0}.html", i);
+				File.WriteAllText(Path.Combine(outputPath, "ItemTemplate.xsl"), item.GetTemplate(i), Encoding.UTF8);
 				GenerateItemHtmlView(outputPath, viewFile, templateParams);
 				string viewcontent = File.ReadAllText(Path.Combine(outputPath, viewFile), System.Text.Encoding.UTF8);
 				itemViews.Add(viewcontent);
