@@ -190,6 +190,20 @@ namespace TelleRio.Biz.Model.Tests
         }
 
         [Fact]
+        public void PageSequenceWithARepeatedPageConvertsInOrder()
+        {
+            XsltPage p1 = LeadPage("1"), p2 = LeadPage("2");
+            var paperPage = new PaperPage();
+            paperPage.AddPage(p1);
+            paperPage.AddPage(p2);
+            var bundle = new TimingBundle("T", "t", Minutes(10), TimeValue.Empty, TimeValue.Empty);
+            bundle.InitPages(new PageReferBase[] { new PageIdentifierRefer(p1.GetSID()), new PageSequenceRefer(2), new PageSequenceRefer(1) });
+
+            var converted = bundle.ConvertToPageIdentifierRefers(paperPage.GetPageSet());
+            Assert.Equal(new[] { p1.GetSID(), p2.GetSID(), p1.GetSID() }, converted.GetPageSIDs());
+        }
+
+        [Fact]
         public void PageAndItemStructLists_GiveNullPastTheEnds()
         {
             XsltPage p1 = LeadPage("1"), p2 = LeadPage("2");

@@ -298,15 +298,15 @@ namespace TelleRio.Biz.Model.Paper.Timing.Bundle
             {
                 if (pageRefer is PageRelativeReferBase)
                 {
-                    // Relative references are resolved against pageSet; two references that
-                    // resolve to the same page make AddPage throw.
-                    result.AddPage((pageRefer as PageRelativeReferBase).ConvertToIdentifierRefer(pageSet));
+                    // Relative references are resolved against pageSet; a page that repeats keeps
+                    // each of its places in the sequence.
+                    result.PageRefers.Add((pageRefer as PageRelativeReferBase).ConvertToIdentifierRefer(pageSet));
                 }
                 else
                 {
                     // Every entry that is not relative must be a PageIdentifierRefer, because the
                     // as cast yields null for any other type.
-                    result.AddPage((pageRefer as PageIdentifierRefer).Clone());
+                    result.PageRefers.Add((pageRefer as PageIdentifierRefer).Clone());
                 }
             }
 
