@@ -14,10 +14,14 @@ using TelleRio.Biz.Model.Paper.Item;
 using TelleRio.Biz.Model.Paper.Page;
 using TelleRio.Biz.Model.Paper.Page.Binding;
 using TelleRio.Biz.Model.Paper.Page.Extends.Xslt;
+using TelleRio.Biz.Model.Paper.Page.Refer;
 using TelleRio.Biz.Model.Paper.Partition.Extends;
 using TelleRio.Biz.Model.Paper.Struct;
 using TelleRio.Biz.Model.Paper.Struct.Item;
 using TelleRio.Biz.Model.Paper.Struct.Section;
+using TelleRio.Biz.Model.Paper.Timing;
+using TelleRio.Biz.Model.Paper.Timing.Bundle;
+using TelleRio.Infrastructure.DataType;
 using TelleRio.Support.Specification.Operator.Match.Extends;
 using Xunit;
 using Item = TelleRio.Biz.Model.Item.Item;
@@ -84,6 +88,17 @@ namespace TelleRio.Biz.Profile.Tests
             PageBundle bundleBack = pageBack.EnumPageBundles().Single();
             Assert.Equal("b1", bundleBack.SID);
             Assert.Equal(new[] { "pg1", "pg2" }, bundleBack.EnumPages().Select(p => p.GetSID()));
+        }
+
+        [Fact]
+        public void TimingWithARepeatedPageIsLoadedBackInOrder()
+        {
+            var bundle = new TimingBundle("t1", "时段", TimeValue.FromStandard(600), TimeValue.Empty, TimeValue.Empty);
+            bundle.InitPages(new PageReferBase[] { new PageIdentifierRefer("pg1"), new PageIdentifierRefer("pg2"), new PageIdentifierRefer("pg1") });
+
+            PaperTiming back = ProfileFacade.LoadPaperTimingFromString(ProfileFacade.SavePaperTimingToString(new PaperTiming(new[] { bundle })));
+
+            Assert.Equal(new[] { "pg1", "pg2", "pg1" }, back.EnumTimingBundles().Single().GetPageSIDs());
         }
 
         [Fact]

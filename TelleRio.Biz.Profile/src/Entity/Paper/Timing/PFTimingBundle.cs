@@ -74,7 +74,7 @@ namespace TelleRio.Biz.Profile.Entity.Paper.Timing {
                 PFTimeValue.FromTimeValue(timingBundle.MaxDurationLimit));
 
             // Page refers are written in the order EnumPages returns them and are added back in
-            // the same order through AddPage.
+            // the same order, repeats included.
             foreach (PageReferBase pageRefer in timingBundle.EnumPages())
                 pfTimingBundle.PageRefers.Add(PFPageReferBase.FromPageRefer(pageRefer));
 
@@ -92,7 +92,7 @@ namespace TelleRio.Biz.Profile.Entity.Paper.Timing {
                 PFTimeValue.ToTimeValue(pfTimingBundle.MaxDurationLimit));
 
             foreach (PFPageReferBase pfPageRefer in pfTimingBundle.PageRefers)
-                timingBundle.AddPage(PFPageReferBase.ToPageRefer(pfPageRefer));
+                timingBundle.PageRefers.Add(PFPageReferBase.ToPageRefer(pfPageRefer));
 
             foreach (PFTimingBundleReferBase pfTimingBundleRefer in pfTimingBundle.AccumulativeRefers)
                 timingBundle.AccumulativeRefers.Add(PFTimingBundleReferBase.ToTimingBundleRefer(pfTimingBundleRefer));
