@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.ADONet.Dbf;
 using TelleRio.SubSystem.CBT.DAL.DAO.Imp.ADONet.DS;
+using TelleRio.SubSystem.CBT.DAL.Entity;
 using TelleRio.SubSystem.CBT.DAL.Struct;
 using TelleRio.SubSystem.CBT.DAL.Util;
 using Xunit;
@@ -19,7 +20,10 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             public int Import(IDataReader reader) { return ImportRecordsForBatch(reader, TABLE_CBT_TR_HOSTS.NAME, TABLE_CBT_TR_HOSTS.GetFields()); }
             public IDataReader ExportByTesting(string testing) { return ExportRecordsByStringField(TABLE_CBT_TR_HOSTS.NAME, "TESTING", testing); }
             public IDataReader ExportByMacs(params string[] macs) { return ExportRecordsByStringFields(TABLE_CBT_TR_HOSTS.NAME, new[] { new DataFieldValue<string>("MAC", new List<string>(macs)) }); }
+            public IDataReader ExportByTestingAndMacs(string testing, params string[] macs) { return ExportRecordsByStringFields(TABLE_CBT_TR_HOSTS.NAME, new[] { new DataFieldValue<string>("TESTING", testing), new DataFieldValue<string>("MAC", new List<string>(macs)) }); }
             public int DeleteByTesting(string testing) { return DeleteRecordsByStringField(TABLE_CBT_TR_HOSTS.NAME, "TESTING", testing); }
+            public int DeleteByMacs(params string[] macs) { return DeleteRecordsByStringFields(TABLE_CBT_TR_HOSTS.NAME, new[] { new DataFieldValue<string>("MAC", new List<string>(macs)) }); }
+            public int CountByMacs(params string[] macs) { return LoadRecordCountByStringFields(TABLE_CBT_TR_HOSTS.NAME, new[] { new DataFieldValue<string>("MAC", new List<string>(macs)) }); }
             public int CountByTesting(string testing) { return LoadRecordCountByStringField(TABLE_CBT_TR_HOSTS.NAME, "TESTING", testing); }
         }
 
@@ -81,6 +85,26 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
                 Assert.Equal("H1", reader["SID"]);
                 Assert.False(reader.Read());
             }
+        }
+
+        // An empty value list matches no row, as an empty "in" list does in SQL: nothing is
+        // exported, counted or deleted, alone or beside another field's values.
+        [Fact]
+        public void EmptyValueListMatchesNoRow()
+        {
+            HostDSDAO dao = new HostDSDAO(MakeHostDataSet());
+            dao.Import(Hosts(new[] { "H1", "pc1", "m1", "ip1", "T1" }, new[] { "H2", "pc2", "m2", "ip2", "T1" }));
+            using (IDataReader reader = dao.ExportByMacs())
+            {
+                Assert.False(reader.Read());
+            }
+            using (IDataReader reader = dao.ExportByTestingAndMacs("T1"))
+            {
+                Assert.False(reader.Read());
+            }
+            Assert.Equal(0, dao.CountByMacs());
+            Assert.Equal(0, dao.DeleteByMacs());
+            Assert.Equal(2, dao.CountByTesting("T1"));
         }
 
         [Fact]

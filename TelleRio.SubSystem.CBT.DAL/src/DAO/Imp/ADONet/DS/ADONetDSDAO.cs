@@ -183,9 +183,10 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.ADONet.DS
             StringBuilder fieldExpression = new StringBuilder();
             foreach (DataFieldValue<string> fieldName_fieldValue in fieldValues)
             {
+                // An empty value list matches no row, as an empty "in" list does in SQL.
                 if (fieldName_fieldValue.FieldValues.Count == 0)
                 {
-                    continue;
+                    return new DataRowDataReader(dataTable, new DataRow[0]);
                 }
                 if (fieldExpression.Length > 0)
                 {
@@ -291,9 +292,10 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.ADONet.DS
             StringBuilder fieldExpression = new StringBuilder();
             foreach (DataFieldValue<string> fieldName_fieldValue in fieldValues)
             {
+                // An empty value list matches no row, so nothing is deleted.
                 if (fieldName_fieldValue.FieldValues.Count == 0)
                 {
-                    continue;
+                    return 0;
                 }
                 if (fieldExpression.Length > 0)
                 {
@@ -359,9 +361,10 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.ADONet.DS
             StringBuilder fieldExpression = new StringBuilder();
             foreach (DataFieldValue<string> fieldName_fieldValue in fieldValues)
             {
+                // An empty value list matches no row.
                 if (fieldName_fieldValue.FieldValues.Count == 0)
                 {
-                    continue;
+                    return 0;
                 }
                 if (fieldExpression.Length > 0)
                 {
