@@ -40,6 +40,32 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
+        // Candidate records loaded, exported or imported without the photo leave the photo out.
+        [Fact]
+        public void CandidateRecordsWithoutThePhotoLeaveItOut()
+        {
+            using (Package server = new Package())
+            using (Package local = new Package())
+            {
+                ICBTTRCandidateDAO dao = server.Factory.GetCBTTRCandidateDAO();
+                dao.InsertCandidate(new CBT_TR_CANDIDATE { CANDIDATE_SID = "C1", TESTING = "T1", XM = "Li", TEST_CODE = "110101", PHOTO_DATA_CONTENT = new byte[] { 7 } });
+                Assert.Null(dao.LoadCandidateWithoutPhotoDataContentBySID("C1", "T1").PHOTO_DATA_CONTENT);
+                Assert.Null(dao.LoadCandidateWithoutPhotoDataContentByTestCode("110101", "T1").PHOTO_DATA_CONTENT);
+                Assert.Equal("Li", dao.LoadCandidatesWithoutPhotoDataContentByAll().Single().XM);
+                using (IDataReader reader = dao.ExportCandidateRecordsWithoutPhotoDataContentByTesting("T1"))
+                {
+                    Assert.DoesNotContain("PHOTO_DATA_CONTENT", Enumerable.Range(0, reader.FieldCount).Select(reader.GetName));
+                }
+                using (IDataReader reader = dao.ExportCandidateRecordsByTesting("T1"))
+                {
+                    Assert.Equal(1, local.Factory.GetCBTTRCandidateDAO().ImportCandidateRecordsWithoutPhotoDataContent(reader));
+                }
+                CBT_TR_CANDIDATE imported = local.Factory.GetCBTTRCandidateDAO().LoadCandidateBySID("C1", "T1");
+                Assert.Equal("Li", imported.XM);
+                Assert.Null(imported.PHOTO_DATA_CONTENT);
+            }
+        }
+
         // A candidate with a photo, read through the candidate reader and found by test code.
         [Fact]
         public void CandidateIsKeptAndReadThroughTheCandidateReader()

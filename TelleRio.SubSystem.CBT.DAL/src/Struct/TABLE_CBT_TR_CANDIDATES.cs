@@ -70,7 +70,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Struct
             });
         }
         /// <summary>
-        /// Despite its name, this returns the same list as GetFields, including PHOTO_DATA_CONTENT.
+        /// The list of GetFields without PHOTO_DATA_CONTENT.
         /// </summary>
         public static IDataFieldCollection GetFieldsWithoutPhotoDataContent() {
             return new DataFieldList(new DataField[]
@@ -85,7 +85,6 @@ namespace TelleRio.SubSystem.CBT.DAL.Struct
                 DataField.MakeStringField(FIELD_NAME_ATTR_VALS_REGION),                
                 DataField.MakeStringField(FIELD_NAME_PHOTO_DATA_NAME),
                 DataField.MakeIntegerField(FIELD_NAME_PHOTO_DATA_CONTENT_USING_STATE),
-                DataField.MakeBinaryField(FIELD_NAME_PHOTO_DATA_CONTENT),
                 DataField.MakeStringField(FIELD_NAME_EXAM),
                 DataField.MakeStringField(FIELD_NAME_PASSPORT)
             });

@@ -308,7 +308,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
             Database.AddInParameter(dbCommand, "TESTING", DbType.String, testing);
             using (IDataReader dataReader = Database.ExecuteReader(dbCommand))
             {
-                return CBT_TR_CANDIDATE.MakeFromDataReader(dataReader);
+                return CBT_TR_CANDIDATE.MakeFromDataReaderWithoutPhotoDataContent(dataReader);
             }
             #endregion 数据库操作
         }
@@ -407,7 +407,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
             Database.AddInParameter(dbCommand, "TESTING", DbType.String, testing);
             using (IDataReader dataReader = Database.ExecuteReader(dbCommand))
             {
-                return CBT_TR_CANDIDATE.MakeFromDataReader(dataReader);
+                return CBT_TR_CANDIDATE.MakeFromDataReaderWithoutPhotoDataContent(dataReader);
             }
             #endregion 数据库操作
         }
@@ -622,7 +622,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
             DbCommand dbCommand = GetSqlStringCommand(Database, sql);
             using (IDataReader dataReader = Database.ExecuteReader(dbCommand))
             {
-                return CBT_TR_CANDIDATE.MakeAllFromDataReader(dataReader);
+                return CBT_TR_CANDIDATE.MakeAllFromDataReaderWithoutPhotoDataContent(dataReader);
             }
             #endregion 数据库操作
         }

@@ -336,7 +336,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
                 }
                 ))
             {
-                return CBT_TR_CANDIDATE.MakeFromDataReader(reader);
+                return CBT_TR_CANDIDATE.MakeFromDataReaderWithoutPhotoDataContent(reader);
             }
         }
 
@@ -352,7 +352,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
             }
                 ))
             {
-                return CBT_TR_CANDIDATE.MakeFromDataReader(reader);
+                return CBT_TR_CANDIDATE.MakeFromDataReaderWithoutPhotoDataContent(reader);
             }
         }
 
@@ -454,7 +454,7 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.NSQLite
                 + " from CBT_TR_CANDS order by TEST_CODE";
             using (IDataReader reader = this.ExecuteReaderBySql(strCmdText, null))
             {
-                return CBT_TR_CANDIDATE.MakeAllFromDataReader(reader);
+                return CBT_TR_CANDIDATE.MakeAllFromDataReaderWithoutPhotoDataContent(reader);
             }
         }
 
