@@ -107,6 +107,22 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             Assert.Equal(2, dao.CountByTesting("T1"));
         }
 
+        // An assessment paper added to a data table keeps its testing.
+        [Fact]
+        public void ApplyAssessmentPaperAddedToATableKeepsItsTesting()
+        {
+            DataTable table = new DataTable();
+            foreach (DataField field in TABLE_CBT_TR_APPLY_ASSESSMENT_PAPERS.GetFields())
+            {
+                table.Columns.Add(field.Name);
+            }
+            CBT_TR_APPLY_ASSESSMENT_PAPER.AddToDataRow(new CBT_TR_APPLY_ASSESSMENT_PAPER("AAP1", "AA1", "P1", "T1"), table);
+            using (IDataReader reader = table.CreateDataReader())
+            {
+                Assert.Equal("T1", CBT_TR_APPLY_ASSESSMENT_PAPER.MakeFromDataReader(reader).TESTING);
+            }
+        }
+
         [Fact]
         public void MissingTableIsReported()
         {

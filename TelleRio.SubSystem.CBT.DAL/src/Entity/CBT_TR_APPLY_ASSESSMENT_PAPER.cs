@@ -70,14 +70,15 @@ namespace TelleRio.SubSystem.CBT.DAL.Entity
         }
 
         /// <summary>
-        /// Copies SID, APPLY_ASSESSMENT and PAPER into the row by column name, so the row's table
-        /// needs those columns. TESTING is not written here.
+        /// Copies SID, APPLY_ASSESSMENT, PAPER and TESTING into the row by column name, so the
+        /// row's table needs those columns.
         /// </summary>
         public static void WriteToDataRow (CBT_TR_APPLY_ASSESSMENT_PAPER entity, DataRow row)
         {
             row ["SID"] = entity.SID;
             row ["APPLY_ASSESSMENT"] = entity.APPLY_ASSESSMENT;
             row ["PAPER"] = entity.PAPER;
+            row ["TESTING"] = entity.TESTING;
         }
         
         /// <summary>
