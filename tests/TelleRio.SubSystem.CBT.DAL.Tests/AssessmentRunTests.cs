@@ -40,6 +40,22 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
             }
         }
 
+        // A paper read with its content carries the creation time the store gave it.
+        [Fact]
+        public void PaperReadWithItsContentCarriesItsCreationTime()
+        {
+            using (Package package = new Package())
+            {
+                ICBTTRPaperDAO dao = package.Factory.GetCBTTRPaperDAO();
+                dao.InsertTRPaper(new CBT_TR_PAPER { PAPER_SID = "P1", TESTING = "T1", NAME = "paper", USING_STATE = 1, DATA_CONTENT = new byte[] { 1 } });
+                DateTime created = dao.LoadTRPaperWithoutDataContentBySID("T1", "P1").CREATE_TIME;
+                Assert.NotEqual(DateTime.MinValue, created);
+                Assert.Equal(created, dao.LoadTRPaperBySID("T1", "P1").CREATE_TIME);
+                Assert.Equal(created, dao.LoadTRPapersBySIDs("T1", new[] { "P1" }).Single().CREATE_TIME);
+                Assert.Equal(created, dao.LoadTRPapersByTesting("T1").Single().CREATE_TIME);
+            }
+        }
+
         // Candidate records loaded, exported or imported without the photo leave the photo out.
         [Fact]
         public void CandidateRecordsWithoutThePhotoLeaveItOut()

@@ -80,8 +80,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Entity
         #region ReadFromDataReader()
 
         /// <summary>
-        /// Does not read CREATE_TIME, so papers built here keep DateTime.MinValue as their creation
-        /// time. The query must still return every column read below, or the indexer throws.
+        /// The query must return every column read below, or the indexer throws.
         /// </summary>
         public static CBT_TR_PAPER ReadFromDataReader(IDataReader reader)
         {
@@ -89,6 +88,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Entity
             {
                 PAPER_SID = SQLValue.GetString(reader["PAPER_SID"]),
                 TESTING = SQLValue.GetString(reader["TESTING"]),
+                CREATE_TIME = SQLValue.GetDateTime(reader["CREATE_TIME"]),
                 NAME = SQLValue.GetString(reader["NAME"]),
                 CODE = SQLValue.GetString(reader["CODE"]),
                 ATTR_VALS = SQLValue.GetString(reader["ATTR_VALS"]),
@@ -102,8 +102,7 @@ namespace TelleRio.SubSystem.CBT.DAL.Entity
         }
 
         /// <summary>
-        /// Skips DATA_CONTENT so queries can leave the blob column out. This variant also reads
-        /// CREATE_TIME.
+        /// Skips DATA_CONTENT so queries can leave the blob column out.
         /// </summary>
         public static CBT_TR_PAPER ReadFromDataReaderWithoutDataContent(IDataReader reader)
         {
