@@ -75,8 +75,8 @@ namespace TALVEVEX.WELSAVIO.CBT.Stating.Models
 		public int CBT_MK_UnionCode = int.MinValue;
 		public UISectionSheet CBT_TR_UISectionSheet = null;
 		/// <summary>
-		/// First sort key in both builders, taken from the paper's section-sheet list for the page
-		/// holding this question.
+		/// First sort key in both builders, taken from the paper's section-sheet list (or the list
+		/// given to MakeEntriesWithTRPaper) for the page holding this question.
 		/// </summary>
 		public int CBT_TR_UISectionSheetSeq = int.MinValue;
 		public BasicInfo CBT_TR_Section = null;
@@ -798,8 +798,11 @@ namespace TALVEVEX.WELSAVIO.CBT.Stating.Models
 					var pageSID = paperElementQuery.SelectPageSIDByItemElementPath(snMapping.ItemElementPath);
 					Debug.Assert(pageSID != null);
 
-					var uiSectionSheet = trPaper.PaperUISectionSheet.GetSectionSheetByPageSID(pageSID, pageSet, sectionStructs, sectionPageRelation);
-					var uiSectionSheetSeq = trPaper.PaperUISectionSheet.GetUISectionSheetSeq(uiSectionSheet);
+					// The sheet and its sequence come from uiSectionSheets, the caller's list when one
+					// is given.
+					var sectionStruct = sectionPageRelation.GetSectionStruct(pageSID, sectionStructs, pageSet);
+					var uiSectionSheet = sectionStruct == null ? null : uiSectionSheets.Find(sheet => sheet.GetSectionStructSIDs(sectionStructs).ContainsSID(sectionStruct.SID));
+					var uiSectionSheetSeq = uiSectionSheets.IndexOf(uiSectionSheet) + 1;
 					entry.CBT_TR_UISectionSheet = uiSectionSheet;
 					entry.CBT_TR_UISectionSheetSeq = uiSectionSheetSeq;
 
