@@ -3,12 +3,15 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using Microsoft.Practices.EnterpriseLibrary.Data;
 using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS;
+using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL;
 using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite;
 using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Inf;
 using TALVEVEX.WELSAVIO.CBM.DAL.Entity;
 using TALVEVEX.WELSAVIO.CBM.DAL.Resource;
 using TALVEVEX.WELSAVIO.CBM.DAL.Struct.ADONet.DS;
+using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
 using Xunit;
 
@@ -67,6 +70,22 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Tests
             {
                 SID = sid + "E1", CANDIDATE_UNIT_RESULT = sid + "U1", ITEM = "I1", INTERACTION = "X1", ANSWER_CONTENT = "B"
             });
+        }
+
+        /// <summary>
+        /// The SQL Server unit-result DAO with its commands run over a SQLite file that holds the
+        /// SQL Server table (no SQL Server runs here).
+        /// </summary>
+        private class SqlServerUnitResultDAOOverSQLite : EntLibMSSQLNCRECBMMKCandidateUnitResultDAO
+        {
+            private Database db;
+
+            public SqlServerUnitResultDAOOverSQLite(string connectionString) : base(connectionString) { }
+
+            protected override Database Database
+            {
+                get { return db ?? (db = EntLibDatabaseGenerator.CreateDatabase(ConnectionString, EntLibDatabaseProvider.SQLite)); }
+            }
         }
 
         private static List<VIEW_WELSAVIO_CBM_MARKING_CANDIDATE_UNIT_RESULT_ENTRY> Read(ViewNCRECBMMarkingCandidateUnitResultEntryEntityDataReaderBase reader)
@@ -133,6 +152,20 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Tests
             Assert.Equal(1, papers.DeleteMKCandidatePaperResultsByCandidateSID("C1", "A1", "MT1"));
             Assert.Empty(Read(entries.LoadViewMKCandidateUnitResultEntriesByCPRSID("R1")));
             Assert.Equal(1, papers.LoadMarkingCandidatePaperResultCountByAssessment("MT1", "A1"));
+        }
+
+        // One unit result inserted through the SQL Server DAO keeps its details.
+        [Fact]
+        public void SqlServerUnitResultKeepsItsDetails()
+        {
+            NSQLiteDatabase.ExecuteScript(file, "CREATE TABLE WELSAVIO_CBM_MARKING_CANDIDATE_UNIT_RESULTS (SID TEXT PRIMARY KEY, CANDIDATE_PAPER_RESULT TEXT, UNIT TEXT, CANDIDATE_UNIT_SEQ INTEGER, SCORE REAL, DETAILS TEXT, PARAMETERS TEXT, XF_BUNDLE INTEGER, ANSWER_STATE INTEGER, ERROR_CODE INTEGER);");
+            var dao = new SqlServerUnitResultDAOOverSQLite(NSQLiteDatabase.FormatConnectionString(file));
+            Assert.Equal(1, dao.InsertMarkingCandidateUnitResult(new WELSAVIO_CBM_MARKING_CANDIDATE_UNIT_RESULT { SID = "R1U1", CANDIDATE_PAPER_RESULT = "R1", UNIT = "U1", CANDIDATE_UNIT_SEQ = 1, SCORE = 2f, DETAILS = "1:2;2:0", ANSWER_STATE = 1 }));
+            using (var reader = dao.LoadMKCandidateUnitResultsByCPRSID("R1"))
+            {
+                Assert.True(reader.Read());
+                Assert.Equal("1:2;2:0", ((WELSAVIO_CBM_MARKING_CANDIDATE_UNIT_RESULT)reader.ReadObject()).DETAILS);
+            }
         }
 
         // The metadata of a paper copied from the SQLite store into the in-memory DataSet
