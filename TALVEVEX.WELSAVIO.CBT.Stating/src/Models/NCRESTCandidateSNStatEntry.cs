@@ -800,9 +800,8 @@ namespace TALVEVEX.WELSAVIO.CBT.Stating.Models
 
 					// The sheet and its sequence come from uiSectionSheets, the caller's list when one
 					// is given.
-					var sectionStruct = sectionPageRelation.GetSectionStruct(pageSID, sectionStructs, pageSet);
-					var uiSectionSheet = sectionStruct == null ? null : uiSectionSheets.Find(sheet => sheet.GetSectionStructSIDs(sectionStructs).ContainsSID(sectionStruct.SID));
-					var uiSectionSheetSeq = uiSectionSheets.IndexOf(uiSectionSheet) + 1;
+					var uiSectionSheet = uiSectionSheets.GetSectionSheetByPageSID(pageSID, pageSet, sectionStructs, sectionPageRelation);
+					var uiSectionSheetSeq = uiSectionSheets.GetUISectionSheetSeq(uiSectionSheet);
 					entry.CBT_TR_UISectionSheet = uiSectionSheet;
 					entry.CBT_TR_UISectionSheetSeq = uiSectionSheetSeq;
 

@@ -78,9 +78,7 @@ namespace TelleRio.Biz.Model.Paper.SectionSheet.UI
         /// </summary>
         public UISectionSheet GetSectionSheetByPageSID(string pageSID, IPageSet pageSet, ISectionStructCollection sectionStructs, SectionPageRelation sectionPageRelation)
         {
-            SectionStruct sectionStruct = sectionPageRelation.GetSectionStruct(pageSID, sectionStructs, pageSet);
-            if (sectionStruct == null) { return null; }
-            return this.UISectionSheets.Find(sheet => sheet.GetSectionStructSIDs(sectionStructs).ContainsSID(sectionStruct.SID));
+            return this.UISectionSheets.GetSectionSheetByPageSID(pageSID, pageSet, sectionStructs, sectionPageRelation);
         }
 
         /// <summary>
@@ -88,7 +86,7 @@ namespace TelleRio.Biz.Model.Paper.SectionSheet.UI
         /// </summary>
         public int GetUISectionSheetSeq(UISectionSheet uiSectionSheet)
         {
-            return this.UISectionSheets.IndexOf(uiSectionSheet) + 1;
+            return this.UISectionSheets.GetUISectionSheetSeq(uiSectionSheet);
         }
     }
 }

@@ -1,7 +1,10 @@
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using TelleRio.Biz.Model.Item;
+using TelleRio.Biz.Model.Paper.Page.Set;
+using TelleRio.Biz.Model.Paper.Relation;
 using TelleRio.Biz.Model.Paper.Response;
+using TelleRio.Biz.Model.Paper.Struct.Section;
 using TelleRio.Infrastructure.DataType;
 
 namespace TelleRio.Biz.Model.Paper.SectionSheet.UI
@@ -66,6 +69,24 @@ namespace TelleRio.Biz.Model.Paper.SectionSheet.UI
             });
 
             return (sectionSheet != null);
+        }
+
+        /// <summary>
+        /// 页面所在节结构所属的第一个样卷节；没有时返回 null。
+        /// </summary>
+        public UISectionSheet GetSectionSheetByPageSID(string pageSID, IPageSet pageSet, ISectionStructCollection sectionStructs, SectionPageRelation sectionPageRelation)
+        {
+            SectionStruct sectionStruct = sectionPageRelation.GetSectionStruct(pageSID, sectionStructs, pageSet);
+            if (sectionStruct == null) { return null; }
+            return this.Find(sheet => sheet.GetSectionStructSIDs(sectionStructs).ContainsSID(sectionStruct.SID));
+        }
+
+        /// <summary>
+        /// 样卷节的序号（从1起）；不在集合中时返回0。
+        /// </summary>
+        public int GetUISectionSheetSeq(UISectionSheet uiSectionSheet)
+        {
+            return this.IndexOf(uiSectionSheet) + 1;
         }
         #endregion 分析方法
 
