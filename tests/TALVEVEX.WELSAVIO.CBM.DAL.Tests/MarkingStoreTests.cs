@@ -88,6 +88,21 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Tests
             }
         }
 
+        /// <summary>
+        /// The SQL Server province DAO over a SQLite file, as the unit-result DAO above.
+        /// </summary>
+        private class SqlServerProvinceDAOOverSQLite : EntLibMSSQLNCRECBMMKProvinceDAO
+        {
+            private Database db;
+
+            public SqlServerProvinceDAOOverSQLite(string connectionString) : base(connectionString) { }
+
+            protected override Database Database
+            {
+                get { return db ?? (db = EntLibDatabaseGenerator.CreateDatabase(ConnectionString, EntLibDatabaseProvider.SQLite)); }
+            }
+        }
+
         private static List<VIEW_WELSAVIO_CBM_MARKING_CANDIDATE_UNIT_RESULT_ENTRY> Read(ViewNCRECBMMarkingCandidateUnitResultEntryEntityDataReaderBase reader)
         {
             var list = new List<VIEW_WELSAVIO_CBM_MARKING_CANDIDATE_UNIT_RESULT_ENTRY>();
@@ -166,6 +181,20 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Tests
                 Assert.True(reader.Read());
                 Assert.Equal("1:2;2:0", ((WELSAVIO_CBM_MARKING_CANDIDATE_UNIT_RESULT)reader.ReadObject()).DETAILS);
             }
+        }
+
+        // Province rows imported through the SQL Server DAO land in its province table.
+        [Fact]
+        public void SqlServerProvincesAreImportedFromAProvinceReader()
+        {
+            NSQLiteDatabase.ExecuteScript(file, "CREATE TABLE WELSAVIO_CBM_MARKING_PROVINCES (CODE TEXT PRIMARY KEY, NAME TEXT);");
+            var rows = new DataTable();
+            rows.Columns.Add("CODE");
+            rows.Columns.Add("NAME");
+            rows.Rows.Add("11", "北京");
+            var dao = new SqlServerProvinceDAOOverSQLite(NSQLiteDatabase.FormatConnectionString(file));
+            Assert.Equal(1, dao.ImportMKProvinceRecords(rows.CreateDataReader()));
+            Assert.Equal("北京", dao.LoadMarkingProvincesOrderByCode().Single().NAME);
         }
 
         // The metadata of a paper copied from the SQLite store into the in-memory DataSet

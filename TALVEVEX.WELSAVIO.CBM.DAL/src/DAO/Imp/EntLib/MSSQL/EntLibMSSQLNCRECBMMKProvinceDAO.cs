@@ -32,13 +32,13 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL
 
         /// <summary>
         /// Bulk-copies rows from the reader into WELSAVIO_CBM_MARKING_PROVINCES using the field
-        /// list from TABLE_WELSAVIO_CBM_MK_ITEM_STANDARDS. The count it returns comes from
+        /// list from TABLE_WELSAVIO_CBM_MK_PROVINCES. The count it returns comes from
         /// ImportRecordsForEach.
         /// </summary>
         public int ImportMKProvinceRecords(System.Data.IDataReader dataReader)
         {
             return ImportRecordsForEach(dataReader,
-                "WELSAVIO_CBM_MARKING_PROVINCES", TABLE_WELSAVIO_CBM_MK_ITEM_STANDARDS.GetFields());
+                "WELSAVIO_CBM_MARKING_PROVINCES", TABLE_WELSAVIO_CBM_MK_PROVINCES.GetFields());
         }
 
         /// <summary>
