@@ -6,7 +6,7 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL
     /// </summary>
     public class NCRECBMDatabaseName
     {
-        private const string DBNAME_CONFIG = "TALVEVEX_WELSAVIO_CBM_CONTIG";
+        private const string DBNAME_CONFIG = "TALVEVEX_WELSAVIO_CBM_CONFIG";
         /// <summary>
         /// Example: partition "01" gives TALVEVEX_WELSAVIO_CBM_PARTION_01. The spelling "PARTION" is
         /// part of the real database name.

@@ -270,6 +270,13 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Tests
             Assert.Equal(new long[] { 1, 2, 1, 2, 3, 3 }, names.Select(n => Convert.ToInt64(command.ExecuteScalar("select count(*) from " + n))));
         }
 
+        // The config store's connection string names the config database.
+        [Fact]
+        public void ConfigDatabaseConnectionStringNamesTheConfigDatabase()
+        {
+            Assert.Equal("Initial Catalog=TALVEVEX_WELSAVIO_CBM_CONFIG", NCRECBMDatabaseName.GetCBMConfigDbConnectionString(new CBMDatabaseConnectionStringTemplate("Initial Catalog={0}")));
+        }
+
         // A paper's metadata copied by test paper into a second SQLite store, then removed
         // there by test paper again, children first.
         [Fact]
