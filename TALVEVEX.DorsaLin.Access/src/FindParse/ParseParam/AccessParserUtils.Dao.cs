@@ -22,6 +22,7 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
             //取得Application实例
             Application app = AccessAppMng.GetAccessAppIns();
             Database db = null;
+            Recordset rs = null;
 
             try
             {
@@ -37,7 +38,8 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
                     //获取指定查询的recordset
                     if (queryDef.Name.Equals(queryName, StringComparison.OrdinalIgnoreCase))
                     {
-                        return queryDef.OpenRecordset();
+                        rs = queryDef.OpenRecordset();
+                        return rs;
                     }
                 }
             }
@@ -47,9 +49,12 @@ namespace TALVEVEX.DorsaLin.Access.FindParse.ParseParam
             }
             finally
             {
-                // The finally block runs on every exit, including the return from inside the loop,
-                // so the file is closed on each call.
-                CloseAccess(ref app, ref db);
+                // A returned recordset needs its file open, so the caller closes it (CloseAccess)
+                // once read; every other exit closes the file here.
+                if (rs == null)
+                {
+                    CloseAccess(ref app, ref db);
+                }
             }
 
             // Null means no stored query matched the name, which is compared ignoring case.
