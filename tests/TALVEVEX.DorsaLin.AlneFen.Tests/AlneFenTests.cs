@@ -1,13 +1,16 @@
 using System;
 using System.IO;
+using System.Xml;
 using TALVEVEX.DorsaLin.AlneFen.AlneFenCommon;
 using TALVEVEX.DorsaLin.AlneFen.FindParse.Et;
+using TALVEVEX.DorsaLin.AlneFen.FindParse.Wpp;
 using TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com;
 using TALVEVEX.DorsaLin.AlneFen.QuestXmlParse;
 using TALVEVEX.DorsaLin.AlneFen.QuestXmlParse.Et;
 using TALVEVEX.DorsaLin.AlneFen.QuestXmlParse.Wpp;
 using TALVEVEX.DorsaLin.AlneFen.QuestXmlParse.Wps;
 using TALVEVEX.DorsaLin.CommonUtils;
+using TALVEVEX.DorsaLin.DorsaLinRule.BaseClass;
 using TALVEVEX.DorsaLin.DorsaLinRule.Office;
 using Xunit;
 
@@ -101,6 +104,16 @@ namespace TALVEVEX.DorsaLin.AlneFen.Tests
             var key = new OfficePropValueBase { PropKey = "Bold" };
             Assert.Throws<IllegalMarkParamException>(() => new WpsParseParamOfParaFindCom { OpvbKey = key }.GetKsAnswer("file.docx", ""));
             Assert.Throws<IllegalMarkParamException>(() => new EtParseParamOfParaFindCom { OpvbKey = key }.GetKsAnswer("file.xlsx", ""));
+        }
+
+        [Fact]
+        public void SlideFindTakesThePictureFrameFromItsFrameAttribute()
+        {
+            var xml = new XmlDocument();
+            xml.LoadXml("<MarkRuleGroup FullScore='1'><MarkRule><FindParams PropKey='PicFrameExist' SlideNum='1' PicFrame='2'/>"
+                + "<StdAnswer AnsType='0'><Value>true</Value></StdAnswer></MarkRule></MarkRuleGroup>");
+            var group = (ScoringRuleBase)new WppParseScoringOfSlideFind().PaseSrXml(xml.DocumentElement);
+            Assert.Equal(2, ((WppParseParamOfSlideFindCom)((ScoringRuleBase)group.GetSubScoringRule()[0]).FindParseParam).PicFrame);
         }
     }
 }

@@ -22,8 +22,8 @@ namespace TALVEVEX.DorsaLin.AlneFen.QuestXmlParse.Wpp
             wppara.SlideNum = ScoringConst.SetFindParam(xe.GetAttribute(XmlScoringResource.SlideNum));
             wppara.TextFrame = ScoringConst.SetFindParam(xe.GetAttribute(XmlScoringResource.TextFrame));
             wppara.Find = xe.GetAttribute(XmlScoringResource.Find);
-            // The picture position is read from the PictureName attribute.
-            wppara.PicFrame = ScoringConst.SetFindParam(xe.GetAttribute(XmlScoringResource.PictureName));
+            // The picture position is read from the PicFrame attribute.
+            wppara.PicFrame = ScoringConst.SetFindParam(xe.GetAttribute(XmlScoringResource.PicFrame));
             // GetAttribute returns an empty string, never null, for a missing attribute. That
             // keeps Define1.Trim() in the text search safe.
             wppara.Define1 = xe.GetAttribute(XmlScoringResource.Define1);
