@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Dynamic;
 using System.IO;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Xml;
 using TALVEVEX.DorsaLin.AlneFen.AlneFenCommon;
 using TALVEVEX.DorsaLin.AlneFen.FindParse.Et;
@@ -11,8 +15,10 @@ using TALVEVEX.DorsaLin.AlneFen.QuestXmlParse.Wpp;
 using TALVEVEX.DorsaLin.AlneFen.QuestXmlParse.Wps;
 using TALVEVEX.DorsaLin.CommonUtils;
 using TALVEVEX.DorsaLin.DorsaLinRule.BaseClass;
+using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using TALVEVEX.DorsaLin.DorsaLinRule.Office;
 using Xunit;
+using W = Microsoft.Office.Interop.Word;
 
 namespace TALVEVEX.DorsaLin.AlneFen.Tests
 {
@@ -107,6 +113,14 @@ namespace TALVEVEX.DorsaLin.AlneFen.Tests
         }
 
         [Fact]
+        public void WpsCellTextIsReadFromTheNumberedTable()
+        {
+            var doc = (W._Document)new DocOfTables(new TableOfOneCell("first"), new TableOfOneCell("second")).GetTransparentProxy();
+            var param = new WpsParseParamOfTableTestCom { OpvbKey = new OfficePropValueBase { PropKey = "FindCellText" }, TableNo = 1 };
+            Assert.Equal("first", ((KsAnswerOfString)param.GetKsAnswer(doc, "")).KsAnswerTxt);
+        }
+
+        [Fact]
         public void SlideFindTakesThePictureFrameFromItsFrameAttribute()
         {
             var xml = new XmlDocument();
@@ -114,6 +128,31 @@ namespace TALVEVEX.DorsaLin.AlneFen.Tests
                 + "<StdAnswer AnsType='0'><Value>true</Value></StdAnswer></MarkRule></MarkRuleGroup>");
             var group = (ScoringRuleBase)new WppParseScoringOfSlideFind().PaseSrXml(xml.DocumentElement);
             Assert.Equal(2, ((WppParseParamOfSlideFindCom)((ScoringRuleBase)group.GetSubScoringRule()[0]).FindParseParam).PicFrame);
+        }
+
+        /// <summary>A document that answers only its Tables, the one member the table test reads first.</summary>
+        private class DocOfTables : RealProxy, W.Tables
+        {
+            private readonly List<W.Table> tables;
+            public DocOfTables(params W.Table[] tables) : base(typeof(W._Document)) { this.tables = new List<W.Table>(tables); }
+            public override IMessage Invoke(IMessage msg) { return new ReturnMessage(this, null, 0, null, (IMethodCallMessage)msg); }
+            public dynamic this[object index, object index2 = null] { get { return tables[(int)index - 1]; } }
+            public dynamic Count { get { return tables.Count; } set { } }
+            public System.Collections.IEnumerator GetEnumerator() { return tables.GetEnumerator(); }
+        }
+
+        private class TableOfOneCell : W.Table
+        {
+            private readonly string text;
+            public TableOfOneCell(string text) { this.text = text; }
+            private static dynamic With(string name, object value) { IDictionary<string, object> o = new ExpandoObject(); o[name] = value; return o; }
+            public dynamic Cell(params object[] args) { return With("Range", With("Text", text)); }
+            public dynamic Rows { get { return With("Count", 1); } set { } }
+            public dynamic Columns { get { return With("Count", 1); } set { } }
+            public dynamic AllowAutoFit { get; set; }
+            public dynamic AutoFormatType { get; set; }
+            public dynamic PreferredWidthType { get; set; }
+            public W.Range Range { get; set; }
         }
     }
 }

@@ -586,15 +586,21 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
             {
 
+                int m_tableno = 0;
+
                 foreach (Table mtable in docOfWPS.Tables)
 
                 {
 
-                    if (mtable.Rows.Count >= this.Row && mtable.Columns.Count >= this.Col)
+                    m_tableno++;
+
+                    if ((TableNo == -1 || TableNo == m_tableno) && mtable.Rows.Count >= this.Row && mtable.Columns.Count >= this.Col)
 
                     {
 
                         retAnswerOfString.KsAnswerTxt = mtable.Cell(Row, Col).Range.Text;
+
+                        break;
 
                     }
 
