@@ -78,5 +78,12 @@ namespace TelleRio.Biz.Model.Tests
             Assert.True(back.Match(new AspectTag("lang", "zh")));
             Assert.False(back.Match(new AspectTag("lang", "en")));
         }
+
+        [Fact]
+        public void GenericTagLookupReturnsNullForUnknownName()
+        {
+            var tags = new AspectTagSet(new[] { new AspectTag("lang", "zh") });
+            Assert.Null(tags.GetTag<AspectTag>("level"));
+        }
     }
 }

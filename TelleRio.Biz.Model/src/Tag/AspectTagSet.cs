@@ -66,7 +66,7 @@ namespace TelleRio.Biz.Model.Tag
         {
 
             // The lookup behaviour for an unknown name is whatever the dictionary indexer does;
-            // the generic overload below only turns a type mismatch into null.
+            // the generic overload below returns null for an unknown name or a type mismatch.
             return this.tags[tagName];
         }
 
@@ -78,7 +78,9 @@ namespace TelleRio.Biz.Model.Tag
         /// <returns>没有则返回null</returns>
         public T GetTag<T>(string tagName) where T : AspectTag
         {
-            return GetTag(tagName) as T;
+            AspectTag tag;
+            this.tags.TryGetValue(tagName, out tag);
+            return tag as T;
         }
 
         /// <summary>
