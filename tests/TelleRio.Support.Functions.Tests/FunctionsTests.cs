@@ -63,7 +63,7 @@ namespace TelleRio.Support.Functions.Tests
         {
             Assert.Equal("900150983CD24FB0D6963F7D28E17F72", MD5.EncryptMD5FromString("abc"));
             File.WriteAllText(PathOf("abc.txt"), "abc");
-            Assert.Equal("90-01-50-98-3C-D2-4F-B0-D6-96-3F-7D-28-E1-7F-72", MD5.EncryptMD5FromFile(PathOf("abc.txt")));
+            Assert.Equal("900150983CD24FB0D6963F7D28E17F72", MD5.EncryptMD5FromFile(PathOf("abc.txt")));
 
             Assert.Equal("5Lit5paHYQ==", Base64.Base64Encode("中文a"));
             Assert.Equal("中文a", Base64.Base64Decode("5Lit5paHYQ=="));

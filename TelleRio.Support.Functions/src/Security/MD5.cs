@@ -28,7 +28,7 @@ namespace TelleRio.Support.Functions.Security
                         memoryStream.Write(buffer, 0, len);
                         memoryStream.Flush();
                     }
-                    return BitConverter.ToString(MakeMD5(memoryStream.ToArray()));
+                    return BitConverter.ToString(MakeMD5(memoryStream.ToArray())).Replace("-", "");
                 }
             }
         }
