@@ -83,6 +83,15 @@ namespace TelleRio.Support.Packaging.Tests
             AssertSameTree(Path.Combine(root, "small"), Path.Combine(dest, "data"));
         }
 
+        [Fact]
+        public void SegmentRawWriteOverLargerFile_LeavesNoStaleBytes()
+        {
+            string path = Write("seg/data_1.ds", Bytes(100));
+            using (Stream data = new FileDataSegment(path).BeginWriteData())
+                data.Write(new byte[] { 1, 2, 3 }, 0, 3);
+            Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(path));
+        }
+
         [Theory]
         [InlineData(10, 3)]
         [InlineData(4097, 1)]

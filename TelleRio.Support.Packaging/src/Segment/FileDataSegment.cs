@@ -159,7 +159,7 @@ namespace TelleRio.Support.Packaging.Segment
 
         public override Stream BeginWriteData()
         {
-            return File.OpenWrite(FilePath);
+            return File.Create(FilePath);
         }
 
     }
