@@ -78,6 +78,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
                 case "SmartArthlinkClick": case "SmartArthlinkClickUri": param = new PptParseParamOfSmartArtXml { SlideNum = 1, Find = "web" }; break;
                 case "Spacing": case "SmartArtHyperlinkAddress": param = new PptParseParamOfSlideFindXml { SlideNum = 1, TextFrame = 1, Find = "Web" }; break;
                 case "OutLineSolidColor": param = new PptParseParamOfSlideMasterEffectXml { Define1 = "", Define2 = "", Define3 = "" }; break;
+                case "FillSolidColor": param = new PptParseParamOfSlideFindXml { SlideNum = 1, TextFrame = -1, Find = "Red", Define1 = "" }; break;
+                case "EffectRotation": param = new PptParseParamOfSlideMasterEffectXml { ShapeNum = 1 }; break;
             }
             param.OpvbKey = new OfficePropValueBase { PropKey = key };
             return (KsAnswerOfString)param.GetKsAnswer(file, Path.GetDirectoryName(file));
@@ -119,6 +121,38 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         public void PresentationWithoutSlidesGivesAnError(string key, string error)
         {
             Assert.Equal(error, Answer(key, empty).ErrInfo);
+        }
+
+        /// <summary>
+        /// A text box (no placeholder) found by its text, and a user-drawn master shape that is
+        /// not rotated (no rot attribute).
+        /// </summary>
+        [Theory]
+        [InlineData("FillSolidColor", "FF0000")]
+        [InlineData("EffectRotation", "0")]
+        public void TextBoxAndUnrotatedMasterShapeAreRead(string key, string expected)
+        {
+            string file = Path.Combine(dir, "drawn.pptx");
+            using (var doc = PresentationDocument.Create(file, DocumentFormat.OpenXml.PresentationDocumentType.Presentation))
+            {
+                PresentationPart pp = doc.AddPresentationPart();
+                SlidePart slide = pp.AddNewPart<SlidePart>("rId2");
+                SlideLayoutPart layout = slide.AddNewPart<SlideLayoutPart>();
+                layout.SlideLayout = new P.SlideLayout(new P.CommonSlideData(new P.ShapeTree()));
+                SlideMasterPart master = layout.AddNewPart<SlideMasterPart>();
+                master.SlideMaster = new P.SlideMaster(new P.CommonSlideData(new P.ShapeTree(Shape(new P.ApplicationNonVisualDrawingProperties { UserDrawn = true },
+                    new P.ShapeProperties(new A.Transform2D(new A.Offset { X = 0, Y = 0 }, new A.Extents { Cx = 100, Cy = 100 })), "Logo"))));
+                master.AddPart(layout);
+                slide.Slide = new P.Slide(new P.CommonSlideData(new P.ShapeTree(Shape(new P.ApplicationNonVisualDrawingProperties(), new P.ShapeProperties(), "Red"))));
+                pp.Presentation = new P.Presentation(new P.SlideIdList(new P.SlideId { Id = 256, RelationshipId = "rId2" }));
+            }
+            Assert.Equal(expected, Answer(key, file).KsAnswerTxt);
+        }
+
+        private static P.Shape Shape(P.ApplicationNonVisualDrawingProperties nvPr, P.ShapeProperties spPr, string text)
+        {
+            return new P.Shape(new P.NonVisualShapeProperties(new P.NonVisualDrawingProperties { Id = 2U, Name = text }, new P.NonVisualShapeDrawingProperties(), nvPr), spPr,
+                new P.TextBody(new A.BodyProperties(), new A.Paragraph(new A.Run(new A.RunProperties(new A.SolidFill(new A.RgbColorModelHex { Val = "FF0000" })), new A.Text(text)))));
         }
 
         /// <summary>

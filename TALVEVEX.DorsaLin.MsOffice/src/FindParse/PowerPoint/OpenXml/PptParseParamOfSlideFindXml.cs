@@ -90,10 +90,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                     {
                                         if (ptb.Descendants<A.Paragraph>() != null)
                                         {
-                                            // Each text body is expected to sit in a placeholder
-                                            // shape, because the type is read from the first
-                                            // placeholder under its parent.
-                                            var d1 = ptb.Parent.Descendants<P.PlaceholderShape>().FirstOrDefault().Type.ToString().ToUpper();
+                                            // The type is read from the first placeholder under
+                                            // the text body's parent; a text box or a placeholder
+                                            // without a type gives an empty type.
+                                            var d1 = (ptb.Parent.Descendants<P.PlaceholderShape>().FirstOrDefault()?.Type?.ToString() ?? "").ToUpper();
                                             var d2 = Define2.ToUpper();
                                             // Define3 has the form "Level:n", and n counts from 1
                                             // while the XML level counts from 0. "Level:1" becomes
@@ -1121,9 +1121,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
         {
             A.SolidFill SolidFillProperties = null;
             string phType = "";
-            // The slide text body must sit in a placeholder, because its type selects the master
-            // text style.
-            phType = pptTextBody.Parent.Descendants<P.PlaceholderShape>().FirstOrDefault().Type.ToString().ToUpper();
+            // The slide text body's placeholder type selects the master text style; a text box or
+            // a placeholder without a type gives an empty type.
+            phType = (pptTextBody.Parent.Descendants<P.PlaceholderShape>().FirstOrDefault()?.Type?.ToString() ?? "").ToUpper();
 
             //获取版式
             //版式文本
@@ -1307,7 +1307,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
             {
                 foreach (P.TextBody ptb in slidePart.Slide.Descendants<P.TextBody>())
                 {
-                    var d1 = ptb.Parent.Descendants<P.PlaceholderShape>().FirstOrDefault().Type.ToString().ToUpper();
+                    var d1 = (ptb.Parent.Descendants<P.PlaceholderShape>().FirstOrDefault()?.Type?.ToString() ?? "").ToUpper();
                     if (string.IsNullOrWhiteSpace(findType) || GetIsEquals(d1, findType))
                     {
                         foreach (A.Paragraph p in ptb.Descendants<A.Paragraph>())

@@ -278,8 +278,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                                 // Rotation is stored in 60000ths of a degree, and
                                                 // the division is done on integers before widening
                                                 // to double. For example, 5400000 gives 90, while
-                                                // 450000 gives 7 with the fraction dropped.
-                                                double rotation = shape.Descendants<DocumentFormat.OpenXml.Drawing.Transform2D>().FirstOrDefault().Rotation.Value / 60000;
+                                                // 450000 gives 7 with the fraction dropped. An
+                                                // unset rotation is 0.
+                                                double rotation = (shape.Descendants<DocumentFormat.OpenXml.Drawing.Transform2D>().FirstOrDefault().Rotation?.Value ?? 0) / 60000;
                                                 ksAnswerStr.KsAnswerTxt = rotation.ToString();
                                             }
                                         }
