@@ -106,6 +106,16 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
             }
         }
 
+        [Fact]
+        public void WordParagraphPastTheEndIsReportedAsNotFound()
+        {
+            using (var doc = WordprocessingDocument.Open(Path.Combine(dir, "answer.docx"), false))
+            {
+                var param = new WordParseParamOfParaFindXml { Para = 2, Find = "Hello", OpvbKey = new OfficePropValueBase { PropKey = "FillTextEffect" } };
+                Assert.Equal("全文中没有Hello信息", ((KsAnswerOfString)param.GetKsAnswer(doc.MainDocumentPart, dir)).KsAnswerTxt);
+            }
+        }
+
         [Theory]
         [InlineData("Sheet1", 1, "A1", "Total", null)]
         [InlineData("Sheet1", 1, "A2", "42", null)]

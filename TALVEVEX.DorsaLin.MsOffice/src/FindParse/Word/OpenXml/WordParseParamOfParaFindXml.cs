@@ -74,8 +74,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 RunProperties vRP = null;
                 Paragraph vParagraph;
                 // Para is 1-based and counts every paragraph in the body, including those nested
-                // in tables; ElementAtOrDefault gives null when Para is past the end or below 1.
-                vParagraph = document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().ElementAtOrDefault(Para - 1);
+                // in tables; when Para is past the end or below 1 an empty paragraph stands in,
+                // so Find is reported as not found.
+                vParagraph = document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().ElementAtOrDefault(Para - 1) ?? new Paragraph();
                 int m = 0;
                 for (; m < vParagraph.ChildElements.Count(); m++)
                 {
@@ -223,7 +224,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 oKsAnswer.KsAnswerTxt = "无";
                 RunProperties vRP = null;
                 Paragraph vParagraph;
-                vParagraph = document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().ElementAtOrDefault(Para - 1);
+                vParagraph = document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().ElementAtOrDefault(Para - 1) ?? new Paragraph();
                 int m = 0;
                 for (; m < vParagraph.ChildElements.Count(); m++)
                 {
@@ -295,7 +296,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 int iEPara = (Para == -1) ? document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().Count() - 1 : (Para - 1);
                 for (int i = iSPara; i <= iEPara; i++)
                 {
-                    vParagraph = document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().ElementAtOrDefault(i);
+                    vParagraph = document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().ElementAtOrDefault(i) ?? new Paragraph();
                     for (int x = 0; x < vParagraph.ChildElements.Count(); x++)
                     {
                         string content = vParagraph.ChildElements[x].InnerText;
@@ -366,7 +367,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 oKsAnswer.KsAnswerTxt = "false";
                 RunProperties vRP = null;
                 Paragraph vParagraph;
-                vParagraph = document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().ElementAtOrDefault(Para - 1);
+                vParagraph = document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().ElementAtOrDefault(Para - 1) ?? new Paragraph();
                 int m = 0;
                 for (; m < vParagraph.ChildElements.Count(); m++)
                 {
@@ -392,7 +393,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
             {
                 RunProperties vRP = null;
                 Paragraph vParagraph;
-                vParagraph = document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().ElementAtOrDefault(Para - 1);
+                vParagraph = document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().ElementAtOrDefault(Para - 1) ?? new Paragraph();
 
                 int m = 0;
                 for (; m < vParagraph.ChildElements.Count(); m++)
@@ -462,7 +463,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 oKsAnswer.KsAnswerTxt = "无";
                 RunProperties vRP = null;
                 Paragraph vParagraph;
-                vParagraph = document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().ElementAtOrDefault(Para - 1);
+                vParagraph = document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().ElementAtOrDefault(Para - 1) ?? new Paragraph();
                 int m = 0;
                 for (; m < vParagraph.ChildElements.Count(); m++)
                 {
@@ -506,7 +507,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 oKsAnswer.KsAnswerTxt = "无";
                 RunProperties vRP = null;
                 Paragraph vParagraph;
-                vParagraph = document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().ElementAtOrDefault(Para - 1);
+                vParagraph = document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().ElementAtOrDefault(Para - 1) ?? new Paragraph();
                 int m = 0;
                 for (; m < vParagraph.ChildElements.Count(); m++)
                 {
@@ -532,10 +533,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
             {
                 oKsAnswer.KsAnswerTxt = "无";
                 RunProperties vRP = null;
-                Paragraph vParagraph = null;
+                Paragraph vParagraph = new Paragraph();
                 // With Para == -1 the paragraph is chosen as the Count-th one whose text contains
                 // Find, ignoring case; if fewer than Count paragraphs match, vParagraph stays
-                // null.
+                // empty and Find is reported as not found.
                 if (Para == -1)
                 {
                     int nIndex = 0;
@@ -555,7 +556,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 }
                 else
                 {
-                    vParagraph = document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().ElementAtOrDefault(Para - 1);
+                    vParagraph = document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().ElementAtOrDefault(Para - 1) ?? new Paragraph();
                 }
                 int m = 0;
                 for (; m < vParagraph.ChildElements.Count(); m++)
