@@ -326,9 +326,16 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com
                     break;
 
                 case FormatConditionEnu.FormatConditionsIconSetType:
-                    // This returns the condition's type number and not an icon set identifier, so
-                    // the expected answer must be that number.
-                    result = fc.Type.ToString();
+                    // The icon set's ID is its style (three arrows, four flags, ...), not the
+                    // condition's type number, which is the same for every icon set.
+                    if (fc.Type != (int)MsExcel.XlFormatConditionType.xlIconSets)
+                    {
+                        result = "未设置过图标集的条件格式";
+                    }
+                    else
+                    {
+                        result = fc.IconSet.ID.ToString();
+                    }
                     break;
 
                 case FormatConditionEnu.FormatConditionsIconSetIcon:
