@@ -630,6 +630,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
             int searchCount = 0;
             //初始位置
             int tmpStart = Start;
+            int rangeStart = Start;
             // Each hit moves tmpStart to the end of that hit, measured from the start of the
             // range, and clamps it at End. Start keeps the previous tmpStart, so the returned
             // range runs from the end of the previous hit to the end of the Count-th hit. When
@@ -639,7 +640,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                 index = index + Find.Length;
                 searchCount++;
                 Start = tmpStart;
-                tmpStart = (index + Start) > End ? End : index + Start;
+                tmpStart = (index + rangeStart) > End ? End : index + rangeStart;
                 if (searchCount == Count)
                 {
                     //已经找到该段落
