@@ -14,7 +14,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.MsOfficeCommon
         /// 是否有文字框并将文件内容写入内存文件中
         /// </summary>
         /// <param name="shape"></param>
-        public static void GetShapeText(Shape shape)
+        /// <returns>The text frame's text, then each table cell's text, one per line.</returns>
+        public static string GetShapeText(Shape shape)
         {
             StringBuilder builder = new StringBuilder();
             if (shape.HasTextFrame == MsoTriState.msoTrue)
@@ -45,6 +46,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.MsOfficeCommon
                     }
                 }
             }
+            return builder.ToString();
         }
 
         /// <summary>
