@@ -80,6 +80,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
                 case "OutLineSolidColor": param = new PptParseParamOfSlideMasterEffectXml { Define1 = "", Define2 = "", Define3 = "" }; break;
                 case "FillSolidColor": param = new PptParseParamOfSlideFindXml { SlideNum = 1, TextFrame = -1, Find = "Red", Define1 = "" }; break;
                 case "EffectRotation": param = new PptParseParamOfSlideMasterEffectXml { ShapeNum = 1 }; break;
+                case "SlidesFindTextCharactorWithBulletPic": param = new PptParseParamOfSlideFindXml { Find = "Red", Define1 = "1", Define2 = "", Define3 = "Level:0" }; break;
             }
             param.OpvbKey = new OfficePropValueBase { PropKey = key };
             return (KsAnswerOfString)param.GetKsAnswer(file, Path.GetDirectoryName(file));
@@ -124,11 +125,13 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         }
 
         /// <summary>
-        /// A text box (no placeholder) found by its text, and a user-drawn master shape that is
-        /// not rotated (no rot attribute).
+        /// A text box (no placeholder) found by its text, its bulleted paragraph with properties
+        /// but no level, as PowerPoint writes it, and a user-drawn master shape that is not
+        /// rotated (no rot attribute).
         /// </summary>
         [Theory]
         [InlineData("FillSolidColor", "FF0000")]
+        [InlineData("SlidesFindTextCharactorWithBulletPic", "buChar")]
         [InlineData("EffectRotation", "0")]
         public void TextBoxAndUnrotatedMasterShapeAreRead(string key, string expected)
         {
@@ -152,7 +155,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         private static P.Shape Shape(P.ApplicationNonVisualDrawingProperties nvPr, P.ShapeProperties spPr, string text)
         {
             return new P.Shape(new P.NonVisualShapeProperties(new P.NonVisualDrawingProperties { Id = 2U, Name = text }, new P.NonVisualShapeDrawingProperties(), nvPr), spPr,
-                new P.TextBody(new A.BodyProperties(), new A.Paragraph(new A.Run(new A.RunProperties(new A.SolidFill(new A.RgbColorModelHex { Val = "FF0000" })), new A.Text(text)))));
+                new P.TextBody(new A.BodyProperties(), new A.Paragraph(new A.ParagraphProperties(new A.CharacterBullet { Char = "•" }), new A.Run(new A.RunProperties(new A.SolidFill(new A.RgbColorModelHex { Val = "FF0000" })), new A.Text(text)))));
         }
 
         /// <summary>

@@ -105,12 +105,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                                 string l3;
                                                 if (p.ParagraphProperties == null)
                                                 {
-                                                    // A paragraph with no paragraph properties is given
-                                                    // level "-1", so it only matches when Define3 asks
-                                                    // for "Level:0".
+                                                    // A paragraph with no paragraph properties, or none
+                                                    // with a level, is given level "-1", so it only
+                                                    // matches when Define3 asks for "Level:0".
                                                     l3 = "-1";
                                                 }
-                                                else { l3 = p.ParagraphProperties.Level.ToString(); }
+                                                else { l3 = p.ParagraphProperties.Level?.ToString() ?? "-1"; }
                                                 var hasText = p.InnerText.ToUpper().Contains(Find.ToUpper());
                                                 var hasType = (d1.Contains(d2));
                                                 // A paragraph counts only when all of these hold:
@@ -1142,7 +1142,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                             {
                                 l3 = "-1";
                             }
-                            else { l3 = p.ParagraphProperties.Level.ToString(); }
+                            else { l3 = p.ParagraphProperties.Level?.ToString() ?? "-1"; }
                             if (level.Contains(l3))
                             {
                                 foreach (A.SolidFill solidFill in ptb.Descendants<A.SolidFill>())
@@ -1316,13 +1316,13 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                             {
                                 textBox = ptb;
                                 // level reports the matched paragraph's level as a string, or "-1"
-                                // when it has no paragraph properties. Callers pass it on to the
-                                // layout lookup.
+                                // when it has no paragraph properties or no level in them. Callers
+                                // pass it on to the layout lookup.
                                 if (p.ParagraphProperties == null)
                                 {
                                     level = "-1";
                                 }
-                                else { level = p.ParagraphProperties.Level.ToString(); }
+                                else { level = p.ParagraphProperties.Level?.ToString() ?? "-1"; }
                                 break;
                             }
                         }
@@ -1341,7 +1341,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                         {
                             level = "-1";
                         }
-                        else { level = p.ParagraphProperties.Level.ToString(); }
+                        else { level = p.ParagraphProperties.Level?.ToString() ?? "-1"; }
                         break;
                     }
                 }

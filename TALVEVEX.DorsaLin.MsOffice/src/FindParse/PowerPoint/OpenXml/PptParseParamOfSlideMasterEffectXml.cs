@@ -111,12 +111,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                             foreach (DocumentFormat.OpenXml.Drawing.Paragraph paragraph in text.Descendants<DocumentFormat.OpenXml.Drawing.Paragraph>())
                                             {
                                                 string txtpax = paragraph.InnerText.ToUpper();
-                                                // A paragraph without paragraph properties counts as
-                                                // level "-1". The match on the next line is a
-                                                // substring test, so Define2 "1" matches both "1"
-                                                // and "-1", and an empty Define2 matches every
-                                                // level.
-                                                string paxLevel = paragraph.ParagraphProperties == null ? "-1" : paragraph.ParagraphProperties.Level.ToString();
+                                                // A paragraph without paragraph properties, or
+                                                // without a level in them, counts as level "-1".
+                                                // The match on the next line is a substring test,
+                                                // so Define2 "1" matches both "1" and "-1", and an
+                                                // empty Define2 matches every level.
+                                                string paxLevel = paragraph.ParagraphProperties == null ? "-1" : paragraph.ParagraphProperties.Level?.ToString() ?? "-1";
                                                 // Define3 is matched as an uppercase substring of
                                                 // the paragraph text, so an empty Define3 accepts
                                                 // every paragraph.
@@ -190,7 +190,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                             foreach (DocumentFormat.OpenXml.Drawing.Paragraph paragraph in text.Descendants<DocumentFormat.OpenXml.Drawing.Paragraph>())
                                             {
                                                 string txtpax = paragraph.InnerText.ToUpper();
-                                                string paxLevel = paragraph.ParagraphProperties == null ? "-1" : paragraph.ParagraphProperties.Level.ToString();
+                                                string paxLevel = paragraph.ParagraphProperties == null ? "-1" : paragraph.ParagraphProperties.Level?.ToString() ?? "-1";
                                                 if (paxLevel.Contains(sDefine2) && txtpax.Contains(base.Define3.ToUpper()))
                                                 {
                                                     string fillColor = "false";
