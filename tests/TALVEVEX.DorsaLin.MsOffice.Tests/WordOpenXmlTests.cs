@@ -92,6 +92,15 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
             Assert.Equal(expected, answer.KsAnswerTxt);
         }
 
+        /// <summary>
+        /// A run with no run properties (plain text, "Intro" in paragraph 2) has no reflection.
+        /// </summary>
+        [Fact]
+        public void PlainRunHasNoReflection()
+        {
+            Assert.Equal("false", Answer(new WordParseParamOfParaFindXml { Para = 2, Find = "Intro" }, "IsTextEffectReflectionExist").KsAnswerTxt);
+        }
+
         [Theory]
         [InlineData("FindTableInnerText", 1, @"row\d+", "true", null)]
         [InlineData("TableWidth", 1, "", "自动", null)]

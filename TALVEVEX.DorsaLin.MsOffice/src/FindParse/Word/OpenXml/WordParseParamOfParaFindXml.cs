@@ -231,7 +231,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     string content = vParagraph.ChildElements[m].InnerText;
                     if (!String.IsNullOrWhiteSpace(content) && Find.Contains(content))
                     {
-                        vRP = vParagraph.ChildElements[m].Descendants<RunProperties>().First();
+                        // A run without run properties (plain text) reads as one with empty properties,
+                        // so the answer is "无" as for any run without a gradient fill.
+                        vRP = vParagraph.ChildElements[m].Descendants<RunProperties>().FirstOrDefault() ?? new RunProperties();
                         break;
                     }
                 }
@@ -374,7 +376,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     string content = vParagraph.ChildElements[m].InnerText;
                     if (!String.IsNullOrWhiteSpace(content) && Find.Contains(content))
                     {
-                        vRP = vParagraph.ChildElements[m].Descendants<RunProperties>().First();
+                        vRP = vParagraph.ChildElements[m].Descendants<RunProperties>().FirstOrDefault() ?? new RunProperties();
                         break;
                     }
                 }
@@ -470,7 +472,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     string content = vParagraph.ChildElements[m].InnerText;
                     if (!String.IsNullOrWhiteSpace(content) && Find.Contains(content))
                     {
-                        vRP = vParagraph.ChildElements[m].Descendants<RunProperties>().First();
+                        vRP = vParagraph.ChildElements[m].Descendants<RunProperties>().FirstOrDefault() ?? new RunProperties();
                         break;
                     }
                 }
@@ -514,7 +516,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     string content = vParagraph.ChildElements[m].InnerText;
                     if (!String.IsNullOrWhiteSpace(content) && Find.Contains(content))
                     {
-                        vRP = vParagraph.ChildElements[m].Descendants<RunProperties>().First();
+                        vRP = vParagraph.ChildElements[m].Descendants<RunProperties>().FirstOrDefault() ?? new RunProperties();
                         break;
                     }
                 }
@@ -565,7 +567,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     // Unlike the other branches, this comparison ignores case.
                     if (!String.IsNullOrWhiteSpace(content) && Find.ToUpper().Contains(content.ToUpper()))
                     {
-                        vRP = vParagraph.ChildElements[m].Descendants<RunProperties>().First();
+                        vRP = vParagraph.ChildElements[m].Descendants<RunProperties>().FirstOrDefault() ?? new RunProperties();
                         break;
                     }
                 }
