@@ -42,7 +42,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
                 pp.AddNewPart<ThemePart>().Theme = new A.Theme { Name = "Office" };
                 SlidePart slide = pp.AddNewPart<SlidePart>("rId2");
                 SlideLayoutPart layout = slide.AddNewPart<SlideLayoutPart>();
-                layout.SlideLayout = new P.SlideLayout(new P.CommonSlideData(new P.ShapeTree()));
+                layout.SlideLayout = new P.SlideLayout(new P.CommonSlideData(new P.ShapeTree(Shape(new P.ApplicationNonVisualDrawingProperties(new P.PlaceholderShape { Index = 1U }), new P.ShapeProperties(), "Body"))));
                 SlideMasterPart master = layout.AddNewPart<SlideMasterPart>();
                 master.SlideMaster = new P.SlideMaster(new P.CommonSlideData(new P.ShapeTree()));
                 master.AddPart(layout);
@@ -77,7 +77,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
                 case "PicSize": case "MasterPicStyle": param = new PptParseParamOfShapePicExistXml { SlideNum = 1, PicFrame = 1 }; break;
                 case "SmartArthlinkClick": case "SmartArthlinkClickUri": param = new PptParseParamOfSmartArtXml { SlideNum = 1, Find = "web" }; break;
                 case "Spacing": case "SmartArtHyperlinkAddress": param = new PptParseParamOfSlideFindXml { SlideNum = 1, TextFrame = 1, Find = "Web" }; break;
-                case "OutLineSolidColor": param = new PptParseParamOfSlideMasterEffectXml { Define1 = "", Define2 = "", Define3 = "" }; break;
+                case "OutLineSolidColor": case "OutLineFillSolidColor": param = new PptParseParamOfSlideMasterEffectXml { Define1 = "", Define2 = "", Define3 = "" }; break;
                 case "FillSolidColor": param = new PptParseParamOfSlideFindXml { SlideNum = 1, TextFrame = -1, Find = "Red", Define1 = "" }; break;
                 case "EffectRotation": param = new PptParseParamOfSlideMasterEffectXml { ShapeNum = 1 }; break;
                 case "SlidesFindTextCharactorWithBulletPic": param = new PptParseParamOfSlideFindXml { Find = "Red", Define1 = "1", Define2 = "", Define3 = "Level:0" }; break;
@@ -126,13 +126,14 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
 
         /// <summary>
         /// A text box (no placeholder) found by its text, its bulleted paragraph with properties
-        /// but no level, as PowerPoint writes it, and a user-drawn master shape that is not
-        /// rotated (no rot attribute).
+        /// but no level, as PowerPoint writes it, a user-drawn master shape that is not
+        /// rotated (no rot attribute) and a layout content placeholder, which has no type.
         /// </summary>
         [Theory]
         [InlineData("FillSolidColor", "FF0000")]
         [InlineData("SlidesFindTextCharactorWithBulletPic", "buChar")]
         [InlineData("EffectRotation", "0")]
+        [InlineData("OutLineFillSolidColor", "FF0000|")]
         public void TextBoxAndUnrotatedMasterShapeAreRead(string key, string expected)
         {
             string file = Path.Combine(dir, "drawn.pptx");
@@ -141,7 +142,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
                 PresentationPart pp = doc.AddPresentationPart();
                 SlidePart slide = pp.AddNewPart<SlidePart>("rId2");
                 SlideLayoutPart layout = slide.AddNewPart<SlideLayoutPart>();
-                layout.SlideLayout = new P.SlideLayout(new P.CommonSlideData(new P.ShapeTree()));
+                layout.SlideLayout = new P.SlideLayout(new P.CommonSlideData(new P.ShapeTree(Shape(new P.ApplicationNonVisualDrawingProperties(new P.PlaceholderShape { Index = 1U }), new P.ShapeProperties(), "Body"))));
                 SlideMasterPart master = layout.AddNewPart<SlideMasterPart>();
                 master.SlideMaster = new P.SlideMaster(new P.CommonSlideData(new P.ShapeTree(Shape(new P.ApplicationNonVisualDrawingProperties { UserDrawn = true },
                     new P.ShapeProperties(new A.Transform2D(new A.Offset { X = 0, Y = 0 }, new A.Extents { Cx = 100, Cy = 100 })), "Logo"))));

@@ -96,8 +96,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                             {
                                 // A shape with no placeholder element makes FirstOrDefault return
                                 // null, and reading Type then throws. The catch below skips that
-                                // shape, so only placeholders are examined in this branch.
-                                shtype = shape.Descendants<DocumentFormat.OpenXml.Presentation.PlaceholderShape>().FirstOrDefault().Type.ToString();
+                                // shape, so only placeholders are examined in this branch; a
+                                // placeholder without a type (a content placeholder) has type "".
+                                shtype = shape.Descendants<DocumentFormat.OpenXml.Presentation.PlaceholderShape>().FirstOrDefault().Type?.ToString() ?? "";
                                 shtype = shtype.ToString().ToUpper();
                                 // An empty Define1 accepts every placeholder type. Otherwise
                                 // Define1 may list several types separated by "|", compared
@@ -179,7 +180,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                             string shtype = "";
                             try
                             {
-                                shtype = shape.Descendants<DocumentFormat.OpenXml.Presentation.PlaceholderShape>().FirstOrDefault().Type.ToString();
+                                shtype = shape.Descendants<DocumentFormat.OpenXml.Presentation.PlaceholderShape>().FirstOrDefault().Type?.ToString() ?? "";
                                 shtype = shtype.ToString().ToUpper();
                                 if (string.IsNullOrWhiteSpace(sDefine1) || GetIsEquals(shtype, sDefine1))
                                 {
