@@ -42,7 +42,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
                 pp.AddNewPart<ThemePart>().Theme = new A.Theme { Name = "Office" };
                 SlidePart slide = pp.AddNewPart<SlidePart>("rId2");
                 SlideLayoutPart layout = slide.AddNewPart<SlideLayoutPart>();
-                layout.SlideLayout = new P.SlideLayout(new P.CommonSlideData(new P.ShapeTree(Shape(new P.ApplicationNonVisualDrawingProperties(new P.PlaceholderShape { Index = 1U }), new P.ShapeProperties(), "Body"))));
+                layout.SlideLayout = new P.SlideLayout(new P.CommonSlideData(new P.ShapeTree()));
                 SlideMasterPart master = layout.AddNewPart<SlideMasterPart>();
                 master.SlideMaster = new P.SlideMaster(new P.CommonSlideData(new P.ShapeTree()));
                 master.AddPart(layout);
