@@ -256,15 +256,49 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
             log.Debug("表格个数:'" + m_tablecount.ToString() + "'");
 
-            // TableNo is 1-based. Only the upper bound is compared here, so -1, which the per-cell
-            // branches read as any table, passes this check.
-            if (m_no > m_tablecount)
+            // TableNo is 1-based, and -1 means any table, so only the upper bound is compared
+            // here; a document without tables has no table for -1 either.
+            if (m_no > m_tablecount || m_tablecount == 0)
 
             {
 
                 retAnswerOfString.ErrInfo = "指定的第" + m_no + "个表格" + "在文档中未找到！";
 
                 return retAnswerOfString;
+
+            }
+
+
+
+            // The branches that read one table take, for TableNo -1, the first table that is large
+            // enough for the cell, as the per-cell loops below do, or else the first table.
+            int m_tno = this.TableNo;
+
+            if (m_tno == -1)
+
+            {
+
+                m_tno = 1;
+
+                int m_i = 0;
+
+                foreach (Table mtable in docOfWPS.Tables)
+
+                {
+
+                    m_i++;
+
+                    if (mtable.Rows.Count >= this.Row && mtable.Columns.Count >= this.Col)
+
+                    {
+
+                        m_tno = m_i;
+
+                        break;
+
+                    }
+
+                }
 
             }
 
@@ -278,7 +312,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
                 int m_row = this.Row;
 
-                int m_rows = docOfWPS.Tables[this.TableNo].Rows.Count;
+                int m_rows = docOfWPS.Tables[m_tno].Rows.Count;
 
                 log.Debug("表格行数:'" + m_rows.ToString() + "'");
 
@@ -299,7 +333,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
                 // Cells.Count is taken from the requested row, so a row with merged cells has
                 // fewer cells than the table has columns. The next branch checks Columns.Count
                 // instead.
-                int m_cols = docOfWPS.Tables[this.TableNo].Rows[m_row].Cells.Count;
+                int m_cols = docOfWPS.Tables[m_tno].Rows[m_row].Cells.Count;
 
                 log.Debug("表格列数:'" + m_cols.ToString() + "'");
 
@@ -326,7 +360,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
                 int m_row = this.Row;
 
-                int m_rows = docOfWPS.Tables[this.TableNo].Rows.Count;
+                int m_rows = docOfWPS.Tables[m_tno].Rows.Count;
 
                 log.Debug("表格行数:'" + m_rows.ToString() + "'");
 
@@ -344,7 +378,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
                 int m_col = this.Col;
 
-                int m_cols = docOfWPS.Tables[this.TableNo].Columns.Count;
+                int m_cols = docOfWPS.Tables[m_tno].Columns.Count;
 
                 log.Debug("表格列数:'" + m_cols.ToString() + "'");
 
@@ -370,7 +404,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
             {
 
-                retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[this.TableNo].Borders.InsideLineStyle.ToString();
+                retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[m_tno].Borders.InsideLineStyle.ToString();
 
             }
 
@@ -378,7 +412,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
             {
 
-                retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[this.TableNo].Borders.OutsideLineStyle.ToString();
+                retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[m_tno].Borders.OutsideLineStyle.ToString();
 
             }
 
@@ -386,7 +420,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
             {
 
-                retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[this.TableNo].Borders.OutsideLineWidth.ToString();
+                retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[m_tno].Borders.OutsideLineWidth.ToString();
 
             }
 
@@ -394,7 +428,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
             {
 
-                retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[this.TableNo].Borders.OutsideColor.ToString();
+                retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[m_tno].Borders.OutsideColor.ToString();
 
             }
 
@@ -402,7 +436,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
             {
 
-                retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[this.TableNo].Borders.InsideLineWidth.ToString();
+                retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[m_tno].Borders.InsideLineWidth.ToString();
 
             }
 
@@ -410,7 +444,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
             {
 
-                retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[this.TableNo].Borders.InsideColor.ToString();
+                retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[m_tno].Borders.InsideColor.ToString();
 
             }
 
@@ -422,7 +456,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
             {
 
-                retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[this.TableNo].Rows.Alignment.ToString();
+                retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[m_tno].Rows.Alignment.ToString();
 
             }
 
@@ -628,7 +662,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
                 int m_row = this.Row;
 
-                int m_rows = docOfWPS.Tables[this.TableNo].Rows.Count;
+                int m_rows = docOfWPS.Tables[m_tno].Rows.Count;
 
                 log.Debug("表格行数:'" + m_rows.ToString() + "'");
 
@@ -648,7 +682,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
                 // Here the column count is only logged. The cell and column reads below depend on
                 // the COM call for the column range.
-                int m_cols = docOfWPS.Tables[this.TableNo].Columns.Count;
+                int m_cols = docOfWPS.Tables[m_tno].Columns.Count;
 
                 log.Debug("表格列数:'" + m_cols.ToString() + "'");
 
@@ -661,7 +695,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
                     // Word reports widths and heights in points (72 points are one inch, 25.4 mm).
                     // The value is handed over with ConversionUnit so the answer is in the same
                     // unit as the expected value.
-                    retAnswerOfString.KsAnswerTxt = DorsaLin.CommonUtils.ScoringConst.PointsToCm_Mm_Inch(docOfWPS.Tables[this.TableNo].Cell(m_row, m_col).Width, this.ConversionUnit).ToString();
+                    retAnswerOfString.KsAnswerTxt = DorsaLin.CommonUtils.ScoringConst.PointsToCm_Mm_Inch(docOfWPS.Tables[m_tno].Cell(m_row, m_col).Width, this.ConversionUnit).ToString();
 
                 }
 
@@ -669,7 +703,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
                 {
 
-                    retAnswerOfString.KsAnswerTxt = DorsaLin.CommonUtils.ScoringConst.PointsToCm_Mm_Inch(docOfWPS.Tables[this.TableNo].Cell(m_row, m_col).Height, this.ConversionUnit).ToString();
+                    retAnswerOfString.KsAnswerTxt = DorsaLin.CommonUtils.ScoringConst.PointsToCm_Mm_Inch(docOfWPS.Tables[m_tno].Cell(m_row, m_col).Height, this.ConversionUnit).ToString();
 
                 }
 
@@ -679,11 +713,11 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
                     // An automatic row height has no fixed size to compare, so it is reported in
                     // ErrInfo instead of as a size.
-                    if (docOfWPS.Tables[this.TableNo].Rows[this.Row].HeightRule != Word.WdRowHeightRule.wdRowHeightAuto)
+                    if (docOfWPS.Tables[m_tno].Rows[this.Row].HeightRule != Word.WdRowHeightRule.wdRowHeightAuto)
 
                     {
 
-                        retAnswerOfString.KsAnswerTxt = DorsaLin.CommonUtils.ScoringConst.PointsToCm_Mm_Inch(docOfWPS.Tables[this.TableNo].Rows[this.Row].Height, this.ConversionUnit).ToString();
+                        retAnswerOfString.KsAnswerTxt = DorsaLin.CommonUtils.ScoringConst.PointsToCm_Mm_Inch(docOfWPS.Tables[m_tno].Rows[this.Row].Height, this.ConversionUnit).ToString();
 
                     }
 
@@ -701,7 +735,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
                 {
 
-                    retAnswerOfString.KsAnswerTxt = TALVEVEX.DorsaLin.CommonUtils.ScoringConst.PointsToCm_Mm_Inch(docOfWPS.Tables[this.TableNo].Columns[m_col].Width, this.ConversionUnit).ToString();
+                    retAnswerOfString.KsAnswerTxt = TALVEVEX.DorsaLin.CommonUtils.ScoringConst.PointsToCm_Mm_Inch(docOfWPS.Tables[m_tno].Columns[m_col].Width, this.ConversionUnit).ToString();
 
                 }
 
@@ -709,7 +743,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
                 {
 
-                    retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[this.TableNo].Cell(m_row, m_col).Shading.BackgroundPatternColor.ToString();
+                    retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[m_tno].Cell(m_row, m_col).Shading.BackgroundPatternColor.ToString();
 
                 }
 
@@ -717,7 +751,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
                 {
 
-                    retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[this.TableNo].Cell(m_row, m_col).Range.Paragraphs.Alignment.ToString();
+                    retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[m_tno].Cell(m_row, m_col).Range.Paragraphs.Alignment.ToString();
 
                 }
 
@@ -725,7 +759,7 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
                 {
 
-                    retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[this.TableNo].Cell(m_row, m_col).VerticalAlignment.ToString();
+                    retAnswerOfString.KsAnswerTxt = docOfWPS.Tables[m_tno].Cell(m_row, m_col).VerticalAlignment.ToString();
 
                 }
 
@@ -739,11 +773,11 @@ namespace TALVEVEX.DorsaLin.AlneFen.FindParse.Wps.Com
 
                     {
 
-                        // With TableNo -1 only the first table is tested, because the break runs
-                        // whether or not the cell lookup threw.
+                        // Only the table chosen above is tested, because the break runs whether
+                        // or not the cell lookup threw.
                         m_tableno++;
 
-                        if (TableNo == -1 || TableNo == m_tableno)
+                        if (m_tno == m_tableno)
 
                         {
 
