@@ -63,8 +63,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com
             // the file matches a rule value of "sheet1". The first match wins.
             foreach (var sheetObj in workBook.Sheets)
             {
-                // The counter stops at the matched sheet and is the full sheet count when nothing
-                // matches. This is the value WookbookNum reports.
+                // The counter stops at the matched sheet; when nothing matches, the alias
+                // position below takes its place. This is the value WookbookNum reports.
                 i++;
                 if (sheetObj is Worksheet)
                 {
@@ -111,6 +111,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com
                 // is in range but the sheet there is neither kind, both references stay null.
                 if (SheetNameAlias > 0 && workBook.Sheets.Count >= SheetNameAlias)
                 {
+                    i = SheetNameAlias;
                     if (workBook.Sheets[SheetNameAlias] is Worksheet)
                     {
                         retsheetmp = (Worksheet)workBook.Sheets[SheetNameAlias];
