@@ -369,8 +369,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                         string styleName = (string)ostyle.NameLocal;
                         if (styleName.Replace(" ", "").Equals(Find.Replace(" ", "")))
                         {
-                            // Only level 1 of the style's list template is read.
-                            ksa.KsAnswerTxt = ostyle.ListTemplate.ListLevels[1].NumberStyle.ToString();
+                            // Only level 1 of the style's list template is read. A style without
+                            // a list template answers "", as when no style matches.
+                            if (ostyle.ListTemplate != null)
+                                ksa.KsAnswerTxt = ostyle.ListTemplate.ListLevels[1].NumberStyle.ToString();
                             break;
                         }
                     }
