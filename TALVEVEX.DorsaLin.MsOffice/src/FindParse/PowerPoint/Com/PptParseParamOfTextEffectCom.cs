@@ -299,9 +299,14 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
             {
                 foreach (MSPowerPoint.Hyperlink link in wordPage.Hyperlinks)
                 {
-                    // The link's parent's parent is cast with as, so links whose grandparent is
-                    // not a Shape become null and are passed over.
-                    MSPowerPoint.Shape p = ((dynamic)link.Parent).Parent as MSPowerPoint.Shape;
+                    // The link's parent's parent is the shape for a link on the whole shape, and
+                    // a text range for a link on text, whose parent is the text frame and whose
+                    // grandparent is the shape. It is cast with as, so other owners become null
+                    // and are passed over.
+                    object owner = ((dynamic)link.Parent).Parent;
+                    if (owner is MSPowerPoint.TextRange)
+                        owner = ((dynamic)owner).Parent.Parent;
+                    MSPowerPoint.Shape p = owner as MSPowerPoint.Shape;
 
                     if (p != null && p.HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue &&
                         p.TextEffect != null && !string.IsNullOrEmpty(p.TextEffect.Text) &&
