@@ -35,18 +35,23 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
             return new S.Cell { CellReference = reference, DataType = formula == null ? S.CellValues.String : null, CellFormula = formula == null ? null : new S.CellFormula(formula), CellValue = new S.CellValue(text) };
         }
 
+        /// <summary>The asked series has the tinted colour; a series before it has plain accent 6.</summary>
         [Theory]
-        [InlineData(A.SchemeColorValues.Accent1, "蓝色 强调文字颜色 1,淡色 40%")]
-        [InlineData(A.SchemeColorValues.FollowedHyperlink, " 已访问的超链接颜色,淡色 40%")]
-        public void ChartSeriesTintOfThemeColourIsNamed(A.SchemeColorValues scheme, string expected)
+        [InlineData(1, A.SchemeColorValues.Accent1, "蓝色 强调文字颜色 1,淡色 40%")]
+        [InlineData(1, A.SchemeColorValues.FollowedHyperlink, " 已访问的超链接颜色,淡色 40%")]
+        [InlineData(2, A.SchemeColorValues.Accent1, "蓝色 强调文字颜色 1,淡色 40%")]
+        public void ChartSeriesTintOfThemeColourIsNamed(int series, A.SchemeColorValues scheme, string expected)
         {
             var sheet = new S.Worksheet(new S.SheetData());
             using (var doc = Book(wb => wb.AddNewPart<ThemePart>().Theme = new A.Theme { Name = "Office 主题" }, sheet))
             {
                 ChartPart chart = sheet.WorksheetPart.AddNewPart<DrawingsPart>().AddNewPart<ChartPart>();
-                chart.ChartSpace = new C.ChartSpace(new C.Chart(new C.PlotArea(new C.BarChart(new C.BarChartSeries(new C.ChartShapeProperties(
-                    new A.SolidFill(new A.SchemeColor(new A.LuminanceModulation { Val = 60000 }, new A.LuminanceOffset { Val = 40000 }) { Val = scheme })))))));
-                var param = new ExcelParseParamOfChartsXml { SheetName = "Sheet1", FndChartIndex = 1, OpvbKey = new OfficePropValueBase { PropKey = "SeriesInteriorSolidThemeColor" } };
+                var bar = new C.BarChart(new C.BarChartSeries(new C.ChartShapeProperties(
+                    new A.SolidFill(new A.SchemeColor(new A.LuminanceModulation { Val = 60000 }, new A.LuminanceOffset { Val = 40000 }) { Val = scheme }))));
+                if (series == 2)
+                    bar.PrependChild(new C.BarChartSeries(new C.ChartShapeProperties(new A.SolidFill(new A.SchemeColor { Val = A.SchemeColorValues.Accent6 }))));
+                chart.ChartSpace = new C.ChartSpace(new C.Chart(new C.PlotArea(bar)));
+                var param = new ExcelParseParamOfChartsXml { SheetName = "Sheet1", FndChartIndex = 1, Find_SeriesIndex = series, OpvbKey = new OfficePropValueBase { PropKey = "SeriesInteriorSolidThemeColor" } };
                 Assert.Equal(expected, ((KsAnswerOfString)param.GetKsAnswer(doc, "")).KsAnswerTxt);
             }
         }

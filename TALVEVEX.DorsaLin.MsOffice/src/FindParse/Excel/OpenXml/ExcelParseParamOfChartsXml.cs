@@ -73,31 +73,31 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
             var theChart = theChartsPart.ChartSpace.Descendants<DocumentFormat.OpenXml.Drawing.Charts.Chart>().FirstOrDefault();
             DocumentFormat.OpenXml.Drawing.Charts.BarChartSeries theBarChartSeries = null;
             // 3D bar charts are checked before flat bar charts. In both cases only the first bar
-            // chart's first series is read. Find_SeriesIndex appears only in the error texts.
+            // chart is read, and of it the series that Find_SeriesIndex names (1-based).
             if (theChart.PlotArea.Descendants<DocumentFormat.OpenXml.Drawing.Charts.Bar3DChart>().FirstOrDefault() != null)
             {
                 theBarChartSeries = theChart.PlotArea.Descendants<DocumentFormat.OpenXml.Drawing.Charts.Bar3DChart>()
-                                                     .FirstOrDefault().Descendants<DocumentFormat.OpenXml.Drawing.Charts.BarChartSeries>().FirstOrDefault();
+                                                     .FirstOrDefault().Descendants<DocumentFormat.OpenXml.Drawing.Charts.BarChartSeries>().ElementAtOrDefault(Find_SeriesIndex - 1);
             }
             else if (theChart.PlotArea.Descendants<DocumentFormat.OpenXml.Drawing.Charts.BarChart>().FirstOrDefault() != null)
             {
                 if (theChart.PlotArea.Descendants<DocumentFormat.OpenXml.Drawing.Charts.BarChart>()
-                                                     .FirstOrDefault().Descendants<DocumentFormat.OpenXml.Drawing.Charts.BarChartSeries>().FirstOrDefault() != null)
+                                                     .FirstOrDefault().Descendants<DocumentFormat.OpenXml.Drawing.Charts.BarChartSeries>().ElementAtOrDefault(Find_SeriesIndex - 1) != null)
                 {
                     theBarChartSeries = theChart.PlotArea.Descendants<DocumentFormat.OpenXml.Drawing.Charts.BarChart>()
-                                                         .FirstOrDefault().Descendants<DocumentFormat.OpenXml.Drawing.Charts.BarChartSeries>().FirstOrDefault();
+                                                         .FirstOrDefault().Descendants<DocumentFormat.OpenXml.Drawing.Charts.BarChartSeries>().ElementAtOrDefault(Find_SeriesIndex - 1);
                 }
                 else
                 {
-                    // With a flat bar chart that has no series, this message is set and the series
-                    // stays null. The colour branch below is then skipped and this error is
+                    // With a flat bar chart that lacks the asked series, this message is set and the
+                    // series stays null. The colour branch below is then skipped and this error is
                     // returned.
                     rsObj.ErrInfo = "未设置过图表系列格式";
                 }
             }
 
-            // If neither bar chart type is present, the series is null and the result comes back
-            // with no answer text and no error.
+            // If neither bar chart type is present, or a 3D bar chart lacks the asked series, the
+            // series is null and the result comes back with no answer text and no error.
             if(quest == ExcelChartsEnu.SeriesInteriorSolidThemeColor && theBarChartSeries != null)
             {
                 var tThemeColor = "";
