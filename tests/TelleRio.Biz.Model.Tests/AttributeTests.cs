@@ -31,9 +31,15 @@ namespace TelleRio.Biz.Model.Tests
         [InlineData("abcd", null, false)]
         [InlineData("ab", "^a", true)]
         [InlineData("ab", "^b", false)]
-        public void CharsConstraintChecksLengthAndPattern(string value, string pattern, bool expected)
+        [InlineData("abcd", null, false, true)]
+        [InlineData("ab", "^b", false, true)]
+        public void CharsConstraintChecksLengthAndPattern(string value, string pattern, bool expected, bool cloned = false)
         {
             var attr = new ListOfCharAttribute("x", new ListOfCharAttributeDef { ElementConstraint = new CharsAttributeElementConstraint { MaxLength = 3, RegxPattern = pattern } });
+            if (cloned)
+            {
+                attr = (ListOfCharAttribute)attr.Clone();
+            }
             attr.InitValueFromSingleString(value);
             string msg;
             Assert.Equal(expected, attr.Verify(out msg));

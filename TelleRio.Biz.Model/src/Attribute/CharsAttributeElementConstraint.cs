@@ -102,10 +102,10 @@ namespace TelleRio.Biz.Model.Attribute
 
 		#region 实现IClone接口
 		/// <summary>
-		/// Hides the base Clone with new, so a call through the base type or ICloneable gets a base
-		/// instance without the length and pattern fields.
+		/// Overrides the base Clone, so a call through the base type or ICloneable also copies the
+		/// length and pattern fields.
 		/// </summary>
-		public new object Clone()
+		public override object Clone()
 		{
 			return new CharsAttributeElementConstraint()
 			{

@@ -123,7 +123,7 @@ namespace TelleRio.Biz.Model.Attribute
 		/// <summary>
 		/// Bounds are cloned so the copy does not share bound objects with the original.
 		/// </summary>
-		public object Clone()
+		public virtual object Clone()
 		{
 			RangeAttributeElementConstraint<T> tmp = new RangeAttributeElementConstraint<T>();
 			tmp.MinValue = this.MinValue == null ? null : (this.MinValue.Clone() as T);
