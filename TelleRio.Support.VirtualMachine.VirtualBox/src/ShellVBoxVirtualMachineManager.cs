@@ -499,10 +499,10 @@ namespace TelleRio.Support.VirtualMachine.VirtualBox
             }
             if (arguments != null && arguments.Count() > 0)
             {
-                // The first extra argument is joined to a -- prefix and the rest follow unchanged,
-                // e.g. {x, y} gives --x and y.
-                commandArgs.Add("--" + arguments.First());
-                commandArgs.AddRange(arguments.Skip(1));
+                // The -- separator stands alone and the extra arguments follow unchanged,
+                // e.g. {x, y} gives --, x and y.
+                commandArgs.Add("--");
+                commandArgs.AddRange(arguments);
             }
 
             ExecuteVBoxManage(commandArgs);

@@ -79,7 +79,7 @@ public class ShellVBoxVirtualMachineTests : IDisposable
         manager.GuestControl_Rename("w", account, new[] { "a", "b" }, new[] { "c" });
         Assert.Equal("[guestcontrol][w][rename][a;b][c][--username][u][--password][p]", LastArgs());
         manager.GuestControl_UpdateAdditions("w", "", true, new[] { "x", "y" });
-        Assert.Equal("[guestcontrol][w][updateadditions][--wait-start][--x][y]", LastArgs());
+        Assert.Equal("[guestcontrol][w][updateadditions][--wait-start][--][x][y]", LastArgs());
     }
 
     [Fact]
