@@ -4,6 +4,8 @@ using System.Data;
 using System.Linq;
 using TelleRio.Biz.Model.Paper.Response;
 using TelleRio.SubSystem.CBT.DAL.Adaption;
+using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
+using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
 using TelleRio.SubSystem.CBT.DAL.DAO.Inf;
 using TelleRio.SubSystem.CBT.DAL.Entity;
 using Xunit;
@@ -191,6 +193,45 @@ namespace TelleRio.SubSystem.CBT.DAL.Tests
                 pageDAO.InsertAAPPage(new CBT_TR_AAP_PAGE("AAP1", "PG2", 2, 0f, "R2"));
 
                 Assert.Equal(new[] { "R2" }, dao.LoadFinalPageResponsesByApplyAssessmentPaper("AAP1", new[] { "PG2" }).Select(r => r.SID));
+            }
+        }
+
+        /// <summary>
+        /// The SQL Server page-response DAO with its commands run over the SQLite package, which
+        /// reads the response table under its SQL Server name through a view (no SQL Server runs here).
+        /// </summary>
+        private class SqlServerPageResponseDAOOverSQLite : TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL.EntLibMSSQLCBTTRAAPPageResponseDAO
+        {
+            private Microsoft.Practices.EnterpriseLibrary.Data.Database db;
+
+            public SqlServerPageResponseDAOOverSQLite(string connectionString) : base(connectionString) { }
+
+            protected override Microsoft.Practices.EnterpriseLibrary.Data.Database Database
+            {
+                get { return db ?? (db = EntLibDatabaseGenerator.CreateDatabase(ConnectionString, EntLibDatabaseProvider.SQLite)); }
+            }
+        }
+
+        // The final responses of a whole paper are those the pages record as final, even when a
+        // later response was submitted on the page.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void FinalPageResponsesAreTheRecordedOnesNotTheLatest(bool sqlServer)
+        {
+            using (Package package = new Package())
+            {
+                ICBTTRAAPPageResponseDAO dao = package.Factory.GetCBTTRAAPPageResponseDAO();
+                dao.InsertPageResponse(new CBT_TR_AAP_PAGE_RESPONSE("R1", "AAP1", "PG1", 1f, new DateTime(2026, 5, 1, 10, 0, 0), "submit", null));
+                dao.InsertPageResponse(new CBT_TR_AAP_PAGE_RESPONSE("R2", "AAP1", "PG1", 1f, new DateTime(2026, 5, 1, 11, 0, 0), "submit", null));
+                package.Factory.GetCBTTRAAPPageDAO().InsertAAPPage(new CBT_TR_AAP_PAGE("AAP1", "PG1", 1, 0f, "R1"));
+                if (sqlServer)
+                {
+                    NSQLiteDatabase.ExecuteScript(package.FilePath, "CREATE VIEW CBT_TR_AAP_PAGE_RESPONSES AS SELECT * FROM CBT_TR_AAP_PAGE_RESPS;");
+                    dao = new SqlServerPageResponseDAOOverSQLite(NSQLiteDatabase.FormatConnectionString(package.FilePath));
+                }
+
+                Assert.Equal(new[] { "R1" }, dao.LoadFinalPageResponsesByApplyAssessmentPaper("AAP1").Select(r => r.SID));
             }
         }
 

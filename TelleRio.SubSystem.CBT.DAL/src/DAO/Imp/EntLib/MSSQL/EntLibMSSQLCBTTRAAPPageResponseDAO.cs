@@ -364,17 +364,16 @@ namespace TelleRio.SubSystem.CBT.DAL.DAO.Imp.EntLib.MSSQL
         }
 
         /// <summary>
-        /// This query picks rows by the latest SUBMIT_TIME per page, the same as
-        /// LoadPageResponsesWithMaxSubmitTimeByApplyAssessmentPaper. It does not read
-        /// PAGE_RESPONSE_FINAL.
+        /// Returns for each page of the paper the response whose SID CBT_TR_AAP_PAGES stores in
+        /// PAGE_RESPONSE_FINAL, as the page-filtered version does.
         /// </summary>
         public List<CBT_TR_AAP_PAGE_RESPONSE> LoadFinalPageResponsesByApplyAssessmentPaper(string applyAssessmentPaperSID)
         {
             string sSql = "select * from CBT_TR_AAP_PAGE_RESPONSES aap_prs," +
-                "(select PAGE,MAX(SUBMIT_TIME) as 'LAST_SUBMIT_TIME' from CBT_TR_AAP_PAGE_RESPONSES " +
-                "where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER group by PAGE) temp " +
+                "(select PAGE,PAGE_RESPONSE_FINAL from CBT_TR_AAP_PAGES " +
+                "where APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER) temp " +
                 " where aap_prs.APPLY_ASSESSMENT_PAPER=@APPLY_ASSESSMENT_PAPER " +
-                "and aap_prs.PAGE=temp.PAGE and aap_prs.SUBMIT_TIME=temp.LAST_SUBMIT_TIME";
+                "and aap_prs.PAGE=temp.PAGE and aap_prs.sid=temp.PAGE_RESPONSE_FINAL";
             DbCommand dbCommand = GetSqlStringCommand(Database, sSql);
             Database.AddInParameter(dbCommand, "APPLY_ASSESSMENT_PAPER", DbType.String, applyAssessmentPaperSID);
 
