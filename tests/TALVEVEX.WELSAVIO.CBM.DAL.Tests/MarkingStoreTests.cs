@@ -8,11 +8,20 @@ using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.ADONet.DS;
 using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.MSSQL;
 using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Imp.EntLib.NSQLite;
 using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Inf;
+using TALVEVEX.WELSAVIO.CBM.DAL.DAO.Stat.Imp.EntLib.MSSQL;
 using TALVEVEX.WELSAVIO.CBM.DAL.Entity;
 using TALVEVEX.WELSAVIO.CBM.DAL.Resource;
 using TALVEVEX.WELSAVIO.CBM.DAL.Struct.ADONet.DS;
+using TelleRio.Biz.Model.Mark.Answer.Extends;
+using TelleRio.Biz.Model.Mark.Coefficient;
+using TelleRio.Biz.Model.Mark.Feedback.Extends;
+using TelleRio.Biz.Model.Mark.Rule.Extends;
+using TelleRio.Biz.Model.Mark.Standard;
+using TelleRio.Biz.Model.Mark.Standard.Extends;
+using TelleRio.Biz.Profile;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.EntLib;
 using TelleRio.SubSystem.CBT.DAL.DAO.Common.NSQLite;
+using TelleRio.Support.Specification.Operator.Match.Extends;
 using Xunit;
 
 namespace TALVEVEX.WELSAVIO.CBM.DAL.Tests
@@ -96,6 +105,21 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Tests
             private Database db;
 
             public SqlServerProvinceDAOOverSQLite(string connectionString) : base(connectionString) { }
+
+            protected override Database Database
+            {
+                get { return db ?? (db = EntLibDatabaseGenerator.CreateDatabase(ConnectionString, EntLibDatabaseProvider.SQLite)); }
+            }
+        }
+
+        /// <summary>
+        /// The SQL Server item-bank stat DAO over a SQLite file, as the unit-result DAO above.
+        /// </summary>
+        private class SqlServerStatDAOForQBOverSQLite : EntLibMSSQLCBTMKStatDAOForQB
+        {
+            private Database db;
+
+            public SqlServerStatDAOForQBOverSQLite(string connectionString) : base(connectionString) { }
 
             protected override Database Database
             {
@@ -195,6 +219,53 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.Tests
             var dao = new SqlServerProvinceDAOOverSQLite(NSQLiteDatabase.FormatConnectionString(file));
             Assert.Equal(1, dao.ImportMKProvinceRecords(rows.CreateDataReader()));
             Assert.Equal("北京", dao.LoadMarkingProvincesOrderByCode().Single().NAME);
+        }
+
+        // An item-level joint standard over interactions X2 and X1 of item I1 is filed under X1,
+        // the earlier one, and every interaction of the item is a key, whether or not X2 has a
+        // mark row of its own.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void SqlServerStatItemsFileAJointStandardUnderItsEarliestInteraction(bool ownMarkRowForX2)
+        {
+            NSQLiteDatabase.ExecuteScript(file, "CREATE TABLE Item (SID TEXT, Code TEXT, PlainText TEXT, FamilyCode TEXT, Body TEXT, SubCount INTEGER);"
+                + "CREATE TABLE SubItem (SID TEXT, ItemSID TEXT, Seq INTEGER);"
+                + "CREATE TABLE Interaction (SID TEXT, SubItemSID TEXT, Seq INTEGER);"
+                + "CREATE TABLE Interaction_ChoiceInteraction (SID TEXT, MaxChoices INTEGER, Prompt TEXT, Body TEXT);"
+                + "CREATE TABLE ItemMark (SID TEXT, ItemSID TEXT, SubItemSID TEXT, InteractionSID TEXT, MarkXml TEXT);"
+                + "INSERT INTO Item VALUES ('I1', 'C1', 'Q', '01', '<p>Q</p>', 1);"
+                + "INSERT INTO SubItem VALUES ('SI1', 'I1', 1);"
+                + "INSERT INTO Interaction VALUES ('X1', 'SI1', 1);"
+                + "INSERT INTO Interaction VALUES ('X2', 'SI1', 2);");
+            var joint = new EvaluationMarkStandard("J1", new MarkCoefficientFeedback(MarkCoefficient.Zero));
+            var own = new EvaluationMarkStandard("S2", new MarkCoefficientFeedback(MarkCoefficient.Zero));
+            foreach (string interaction in new[] { "X2", "X1" })
+            {
+                joint.MarkRules.Add(new SimpleMarkCoefficientRule(new MarkCoefficientFeedback(MarkCoefficient.Make(1)), new StringMarkAnswer(interaction, "A"), new StringEqualMatchOperator()));
+            }
+            own.MarkRules.Add(new SimpleMarkCoefficientRule(new MarkCoefficientFeedback(MarkCoefficient.Make(1)), new StringMarkAnswer("X2", "B"), new StringEqualMatchOperator()));
+            Database db = EntLibDatabaseGenerator.CreateDatabase(NSQLiteDatabase.FormatConnectionString(file), EntLibDatabaseProvider.SQLite);
+            var marks = new List<object[]> { new object[] { "M1", null, null, ProfileFacade.SaveMarkStandardListToString(new List<MarkStandardBase> { joint }) } };
+            if (ownMarkRowForX2)
+            {
+                marks.Add(new object[] { "M2", "SI1", "X2", ProfileFacade.SaveMarkStandardToString(own) });
+            }
+            foreach (object[] mark in marks)
+            {
+                var insert = db.GetSqlStringCommand("INSERT INTO ItemMark VALUES (@SID, 'I1', @SubItemSID, @InteractionSID, @MarkXml)");
+                db.AddInParameter(insert, "SID", DbType.String, mark[0]);
+                db.AddInParameter(insert, "SubItemSID", DbType.String, mark[1]);
+                db.AddInParameter(insert, "InteractionSID", DbType.String, mark[2]);
+                db.AddInParameter(insert, "MarkXml", DbType.String, mark[3]);
+                db.ExecuteNonQuery(insert);
+            }
+
+            var points = new SqlServerStatDAOForQBOverSQLite(NSQLiteDatabase.FormatConnectionString(file)).BuildingMKStatItemsFromQB_NoPaperInfo(new List<string> { "I1" }).Single().Dic_Interaction_MarkStandard_InteractionList;
+
+            Assert.Equal(new[] { "X1", "X2" }, points.Keys);
+            Assert.Equal(new[] { "X2", "X1" }, points["X1"]["J1"]);
+            Assert.Equal(ownMarkRowForX2 ? new[] { "S2" } : new string[0], points["X2"].Keys);
         }
 
         // The metadata of a paper copied from the SQLite store into the in-memory DataSet

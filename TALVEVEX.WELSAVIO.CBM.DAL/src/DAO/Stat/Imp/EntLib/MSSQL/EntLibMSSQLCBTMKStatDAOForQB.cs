@@ -34,7 +34,8 @@ namespace TALVEVEX.WELSAVIO.CBM.DAL.DAO.Stat.Imp.EntLib.MSSQL
         {
             string sql;
             // Runs four separate queries per item, so cost grows linearly with the list; the
-            // NoPaperInfo overloads fetch everything in one query.
+            // NoPaperInfo overloads fetch the marks, items and choices in one query and add one
+            // query per item for its interactions.
             foreach (CBT_MK_STAT_ITEM item in items)
             {
                 #region 试题信息
@@ -249,6 +250,19 @@ where im.itemsid in ({0}) order by im.itemsid,subitemseq,interactionseq", allIds
                             dic_interactionSid_markXml = new Dictionary<string, string>();
                             listChoiceInteraction = new List<ChoiceInteraction>();
 
+                            // Every interaction of the item is a key, in subitem then interaction
+                            // seq order, as in the per-item method, so a joint standard finds its
+                            // interactions even when they have no mark row of their own.
+                            DbCommand interactionCommand = GetSqlStringCommand(Database, "select interaction.sid from item,subitem,Interaction where item.sid = subitem.itemsid and subitem.sid=interaction.subitemsid and itemsid=@ItemSID order by subitem.seq,interaction.seq");
+                            Database.AddInParameter(interactionCommand, "@ItemSID", DbType.String, itemIdTemp);
+                            using (IDataReader interactionReader = Database.ExecuteReader(interactionCommand))
+                            {
+                                while (interactionReader.Read())
+                                {
+                                    dic_InteractionSid_MarkStandard_InteractionList.Add(Convert.ToString(interactionReader["sid"]), new Dictionary<string, List<string>>());
+                                }
+                            }
+
                             //当前试题试题 [仅一个]
                             item.Item = itemIdTemp;
                             item.ItemCode = SQLValue.GetString(reader["Code"]);//code
@@ -260,13 +274,12 @@ where im.itemsid in ({0}) order by im.itemsid,subitemseq,interactionseq", allIds
                             itemId = itemIdTemp;
                         }
 
-                        // Interactions appear as keys only when they have non-blank mark XML, and
-                        // in the seq order of the query.
+                        // A mark row's interaction that is not among the item's interactions is
+                        // added as a key after them.
                         if (!string.IsNullOrWhiteSpace(markXmlTemp))
                         {
-                            if (!string.IsNullOrEmpty(interactionsidTemp))
+                            if (!string.IsNullOrEmpty(interactionsidTemp) && !dic_InteractionSid_MarkStandard_InteractionList.ContainsKey(interactionsidTemp))
                             {
-                                // A second mark row for the same interaction makes Add throw.
                                 dic_InteractionSid_MarkStandard_InteractionList.Add(interactionsidTemp, new Dictionary<string, List<string>>());
                             }
 
