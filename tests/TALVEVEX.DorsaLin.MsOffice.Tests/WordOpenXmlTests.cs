@@ -31,13 +31,16 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
             + " xmlns:mc='http://schemas.openxmlformats.org/markup-compatibility/2006'"
             + " xmlns:wp='http://schemas.openxmlformats.org/drawingml/2006/wordprocessingDrawing'"
             + " xmlns:a='http://schemas.openxmlformats.org/drawingml/2006/main'"
-            + " xmlns:wps='http://schemas.microsoft.com/office/word/2010/wordprocessingShape'";
+            + " xmlns:wps='http://schemas.microsoft.com/office/word/2010/wordprocessingShape'"
+            + " xmlns:w14='http://schemas.microsoft.com/office/word/2010/wordml'";
 
         /// <summary>
         /// A table first in the body (no width; of its borders only the inside horizontal one at
         /// table level, and the cell's right one), a paragraph
-        /// with properties but no mark run properties, a title paragraph in 黑体, a merge field
-        /// and a text box without a text warp; the Normal style is the default one.
+        /// with properties but no mark run properties, a title paragraph in 黑体, a merge field,
+        /// a text box without a text warp, a paragraph of runs with text effects (7) and a
+        /// hyperlink field (8); the Normal style is the default one, and there is a theme but no
+        /// header.
         /// </summary>
         private static void Docx(string path)
         {
@@ -54,9 +57,19 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
                     + "<w:p><w:r><mc:AlternateContent><mc:Choice Requires='wps'><w:drawing><wp:inline><a:graphic><a:graphicData>"
                     + "<wps:wsp><wps:txbx><w:txbxContent><w:p><w:r><w:t>Box</w:t></w:r></w:p></w:txbxContent></wps:txbx><wps:bodyPr/></wps:wsp>"
                     + "</a:graphicData></a:graphic></wp:inline></w:drawing></mc:Choice></mc:AlternateContent></w:r></w:p>"
+                    + "<w:p><w:r><w:rPr><w:b/><w:color w:val='auto'/></w:rPr><w:t>Auto</w:t></w:r>"
+                    + "<w:r><w:rPr><w14:textFill><w14:solidFill><w14:schemeClr w14:val='accent1'/></w14:solidFill></w14:textFill></w:rPr><w:t>Accent</w:t></w:r>"
+                    + "<w:r><w:rPr><w14:textOutline w14:w='9525'><w14:solidFill><w14:srgbClr w14:val='FF0000'/></w14:solidFill></w14:textOutline></w:rPr><w:t>Solid</w:t></w:r>"
+                    + "<w:r><w:rPr><w14:textOutline w14:w='9525'><w14:gradFill><w14:gsLst><w14:gs w14:pos='0'><w14:schemeClr w14:val='accent1'/></w14:gs>"
+                    + "<w14:gs w14:pos='100000'><w14:schemeClr w14:val='accent2'/></w14:gs></w14:gsLst><w14:lin w14:ang='5400000' w14:scaled='0'/></w14:gradFill>"
+                    + "</w14:textOutline></w:rPr><w:t>Stops</w:t></w:r></w:p>"
+                    + "<w:p><w:r><w:fldChar w:fldCharType='begin'/></w:r><w:r><w:instrText> HYPERLINK \"http://example.com/\" </w:instrText></w:r>"
+                    + "<w:r><w:fldChar w:fldCharType='separate'/></w:r><w:r><w:rPr><w:rStyle w:val='Hyperlink'/></w:rPr><w:t>Link</w:t></w:r>"
+                    + "<w:r><w:fldChar w:fldCharType='end'/></w:r></w:p>"
                     + "<w:sectPr/></w:body></w:document>");
                 Write(main.AddNewPart<StyleDefinitionsPart>(), "<w:styles" + Ns + "><w:style w:type='paragraph' w:default='1' w:styleId='a'>"
                     + "<w:name w:val='Normal'/></w:style></w:styles>");
+                Write(main.AddNewPart<ThemePart>(), "<a:theme xmlns:a='http://schemas.openxmlformats.org/drawingml/2006/main' name='Office Theme'/>");
             }
         }
 
@@ -99,6 +112,18 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         public void PlainRunHasNoReflection()
         {
             Assert.Equal("false", Answer(new WordParseParamOfParaFindXml { Para = 2, Find = "Intro" }, "IsTextEffectReflectionExist").KsAnswerTxt);
+        }
+
+        /// <summary>
+        /// Paragraph 7: "Auto" has no size and the automatic colour, "Accent" a scheme-colour text
+        /// fill but no run colour, "Solid" a solid outline and "Stops" a gradient outline whose
+        /// stops are scheme colours; the hyperlink field of paragraph 8 is coloured by its style.
+        /// </summary>
+        [Theory]
+        [InlineData("Points", 7, "Auto", "")]
+        public void WordRunChecksAnswerOnRunsWithoutDirectFormatting(string key, int para, string find, string expected)
+        {
+            Assert.Equal(expected, Answer(new WordParseParamOfParaFindXml { Para = para, Find = find }, key).KsAnswerTxt);
         }
 
         [Theory]

@@ -284,8 +284,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 iSPCWordParaFindEnum == WordParaFindEnum.FontColor ||
                 iSPCWordParaFindEnum == WordParaFindEnum.TextShadowStyle)
             {
-                // Starting from an empty string lets the FontSpacing and FontColor cases return ""
-                // when the matched run lacks that property.
+                // Starting from an empty string lets the FontSpacing, Points and FontColor cases
+                // return "" when the matched run lacks that property (for example a size that
+                // comes from the style).
                 oKsAnswer.KsAnswerTxt = "";
                 RunProperties vRP = null;
                 Paragraph vParagraph;
@@ -318,9 +319,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             }
                             else if (iSPCWordParaFindEnum == WordParaFindEnum.Points)
                             {
-                                // FontSize is stored in half-points, so 21 becomes "10.5"; the
-                                // double division keeps the half point.
-                                oKsAnswer.KsAnswerTxt = (Convert.ToDouble(vRP.FontSize.Val.Value) / 2).ToString();//将半点转换成点
+                                if (vRP.FontSize != null)
+                                {
+                                    // FontSize is stored in half-points, so 21 becomes "10.5"; the
+                                    // double division keeps the half point.
+                                    oKsAnswer.KsAnswerTxt = (Convert.ToDouble(vRP.FontSize.Val.Value) / 2).ToString();//将半点转换成点
+                                }
                             }
                             else if (iSPCWordParaFindEnum == WordParaFindEnum.FontColor)
                             {
