@@ -121,6 +121,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         /// </summary>
         [Theory]
         [InlineData("Points", 7, "Auto", "")]
+        [InlineData("FillTextEffect", 7, "Auto", "纯色填充 - 自动配色默认值；通常为黑色")]
         public void WordRunChecksAnswerOnRunsWithoutDirectFormatting(string key, int para, string find, string expected)
         {
             Assert.Equal(expected, Answer(new WordParseParamOfParaFindXml { Para = para, Find = find }, key).KsAnswerTxt);

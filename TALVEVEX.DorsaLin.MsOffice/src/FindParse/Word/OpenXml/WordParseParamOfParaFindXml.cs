@@ -199,9 +199,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                         else
                         {
                             // Val is a hex string here (for example "FF0000"), which
-                            // word_Get_tTestColor converts to a name.
+                            // word_Get_tTestColor converts to a name; "auto" is not hex and is
+                            // named as the automatic colour value -16777216.
                             ThemeColorIndex = vRP.Color.Val.Value;
-                            ColorTmp = "纯色填充 - " + word_Get_tTestColor(ThemeColorIndex);
+                            ColorTmp = "纯色填充 - " + (ThemeColorIndex == "auto" ? word_TestColorChange("", "-16777216") : word_Get_tTestColor(ThemeColorIndex));
                         }
                     }
                     else
