@@ -122,6 +122,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         [Theory]
         [InlineData("Points", 7, "Auto", "")]
         [InlineData("FillTextEffect", 7, "Auto", "纯色填充 - 自动配色默认值；通常为黑色")]
+        [InlineData("FillTextEffect", 7, "Accent", "纯色填充 - 第五列, 强调文字颜色 1")]
         public void WordRunChecksAnswerOnRunsWithoutDirectFormatting(string key, int para, string find, string expected)
         {
             Assert.Equal(expected, Answer(new WordParseParamOfParaFindXml { Para = para, Find = find }, key).KsAnswerTxt);

@@ -121,8 +121,13 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                                 // The column index comes from the run's own theme colour, not from
                                 // the fill's scheme colour; when that theme colour is Background1
                                 // the index stays empty and the ThemeColorName2 lookup yields an
-                                // empty string.
-                                if (vRP.Color.ThemeColor.Value != ThemeColorValues.Background1)
+                                // empty string. A run without a theme colour takes the index from
+                                // the fill's scheme colour, as the gradient branch below does.
+                                if (vRP.Color == null || vRP.Color.ThemeColor == null)
+                                {
+                                    ThemeColorIndex = Convert.ToInt32(vRP.FillTextEffect.SolidColorFillProperties.SchemeColor.Val.Value).ToString();
+                                }
+                                else if (vRP.Color.ThemeColor.Value != ThemeColorValues.Background1)
                                 {
                                     // Converting the enum to Int32 gives its ordinal, which is the
                                     // numeric key ThemeColorName2 expects, such as "4" or "13".
