@@ -588,15 +588,17 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     oKsAnswer.KsAnswerTxt = string.Format("{0}中没有{1}信息", Para == -1 ? "全文" : "段落" + Para,Find);
                     return oKsAnswer;
                 }
-                if (vRP.TextOutlineEffect != null)
+                // Only a gradient outline is described; a solid outline leaves the answer "无".
+                if (vRP.TextOutlineEffect != null && vRP.TextOutlineEffect.Descendants<GradientFillProperties>().Count() > 0)
                 {
                     StringBuilder sb=new StringBuilder();
                     GradientFillProperties gfPr = vRP.TextOutlineEffect.Descendants<GradientFillProperties>().FirstOrDefault();
-                    // Each gradient stop is read for an RGB hex colour; stops are concatenated
-                    // with no separator between them, e.g. "0_FF000050000_00FF00".
+                    // Each gradient stop is read for an RGB hex colour, or else its scheme colour
+                    // name; stops are concatenated with no separator between them, e.g.
+                    // "0_FF000050000_00FF00" or "0_accent1100000_accent2".
                     foreach (var gs in gfPr.GradientStopList.Descendants<GradientStop>())
                     {
-                        sb.Append(gs.StopPosition + "_" + gs.RgbColorModelHex.Val);
+                        sb.Append(gs.StopPosition + "_" + (gs.RgbColorModelHex != null ? gs.RgbColorModelHex.Val.ToString() : gs.SchemeColor.Val.ToString()));
                     }
                     // "|" separates the stop list from the shade description that follows.
                     sb.Append("|");
