@@ -125,6 +125,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         [InlineData("FillTextEffect", 7, "Accent", "纯色填充 - 第五列, 强调文字颜色 1")]
         [InlineData("TextOutlineColor", 7, "Solid", "无")]
         [InlineData("TextOutlineColor", 7, "Stops", "0_accent1100000_accent2|线性|方向角度:5400000")]
+        [InlineData("HyperlinkColor", 8, "Link", null)]
         public void WordRunChecksAnswerOnRunsWithoutDirectFormatting(string key, int para, string find, string expected)
         {
             Assert.Equal(expected, Answer(new WordParseParamOfParaFindXml { Para = para, Find = find }, key).KsAnswerTxt);

@@ -679,8 +679,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                                     if (fieldCode.InnerText.Contains("HYPERLINK"))
                                     {
                                         // The colour is that of the first Color element under the
-                                        // field code's parent run.
-                                        oKsAnswer.KsAnswerTxt = fieldCode.Parent.Descendants<Color>().FirstOrDefault().Val.ToString();
+                                        // field code's parent run; a run coloured only by its style
+                                        // has none, and the answer stays unset as when no link is
+                                        // found.
+                                        oKsAnswer.KsAnswerTxt = fieldCode.Parent.Descendants<Color>().Select(c => c.Val.ToString()).FirstOrDefault();
                                         break;
                                     }
                                 }
