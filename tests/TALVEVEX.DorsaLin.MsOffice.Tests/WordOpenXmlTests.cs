@@ -98,9 +98,11 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         [InlineData("FindStyleName", "Intro", "true")]
         [InlineData("ParaTitleNotFont", "Title", "true")]
         [InlineData("PresetTextWrap", "Box", "")]
+        [InlineData("HeaderStyle", "", "")]
         public void WordDocumentAndTextBoxChecksAnswerOnAPlainDocument(string key, string find, string expected)
         {
             KsAnswerOfString answer = Answer(key == "PresetTextWrap" ? (AbstractFindParseParam)new WordParseParamOfTextFrameFindXml { Find = find }
+                : key == "HeaderStyle" ? (AbstractFindParseParam)new WordParseParamOfPageSetupXml()
                 : new WordParseParamOfDocumentXml { Find = find, Find_Result = "Normal" }, key);
             Assert.Equal(expected, answer.KsAnswerTxt);
         }

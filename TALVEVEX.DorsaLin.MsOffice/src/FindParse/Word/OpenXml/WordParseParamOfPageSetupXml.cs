@@ -473,12 +473,13 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
 
                         }
                         // When no header part matches, the first header part is examined; a
-                        // document with no header part at all makes ElementAt throw here.
+                        // document with no header part at all gets an empty header, so the style
+                        // stays empty.
                         if (tmpCount == 0)
                         {
                             i = 0;
                         }
-                        var header = wordDocument.HeaderParts.ElementAt(i).Header;
+                        var header = wordDocument.HeaderParts.Any() ? wordDocument.HeaderParts.ElementAt(i).Header : new Header();
                         // Top-level content controls are examined first, then a leading paragraph,
                         // then top-level alternate content, then a table; only the first branch
                         // that applies decides the style.
