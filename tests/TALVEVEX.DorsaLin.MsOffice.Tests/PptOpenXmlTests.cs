@@ -67,7 +67,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
             Directory.Delete(dir, true);
         }
 
-        private static KsAnswerOfString Answer(string key, string file)
+        private static KsAnswerOfString Answer(string key, string file, string find = null)
         {
             AbstractFindParseParam param = null;
             switch (key)
@@ -77,8 +77,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
                 case "PicSize": case "MasterPicStyle": param = new PptParseParamOfShapePicExistXml { SlideNum = 1, PicFrame = 1 }; break;
                 case "SmartArthlinkClick": case "SmartArthlinkClickUri": param = new PptParseParamOfSmartArtXml { SlideNum = 1, Find = "web" }; break;
                 case "Spacing": case "SmartArtHyperlinkAddress": param = new PptParseParamOfSlideFindXml { SlideNum = 1, TextFrame = 1, Find = "Web" }; break;
-                case "OutLineSolidColor": case "OutLineFillSolidColor": param = new PptParseParamOfSlideMasterEffectXml { Define1 = "", Define2 = "", Define3 = "" }; break;
-                case "FillSolidColor": param = new PptParseParamOfSlideFindXml { SlideNum = 1, TextFrame = -1, Find = "Red", Define1 = "" }; break;
+                case "OutLineSolidColor": case "OutLineFillSolidColor": param = new PptParseParamOfSlideMasterEffectXml { Define1 = "", Define2 = "", Define3 = find ?? "" }; break;
+                case "FillSolidColor": case "IsFillSolidOfMasterAndSlide": case "IsOutLineSolidOfMasterAndSlide": param = new PptParseParamOfSlideFindXml { SlideNum = 1, TextFrame = -1, Find = find ?? "Red", Define1 = "" }; break;
                 case "EffectRotation": param = new PptParseParamOfSlideMasterEffectXml { ShapeNum = 1 }; break;
                 case "SlidesFindTextCharactorWithBulletPic": param = new PptParseParamOfSlideFindXml { Find = "Red", Define1 = "1", Define2 = "", Define3 = "Level:0" }; break;
             }
@@ -151,6 +151,52 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
                 pp.Presentation = new P.Presentation(new P.SlideIdList(new P.SlideId { Id = 256, RelationshipId = "rId2" }));
             }
             Assert.Equal(expected, Answer(key, file).KsAnswerTxt);
+        }
+
+        /// <summary>
+        /// A body placeholder with a first-level (lvl 0) and a second-level (lvl 1) paragraph, the
+        /// second with no outline, in a layout and master that colour them only through the
+        /// master body style (green text at level 1, blue text and outline at level 2); and a
+        /// text box with its own red text and outline, which the master's empty other style
+        /// leaves unset.
+        /// </summary>
+        [Theory]
+        [InlineData("IsFillSolidOfMasterAndSlide", "Own", "False|幻灯片：FF0000|母版：母版填充：无")]
+        [InlineData("IsOutLineSolidOfMasterAndSlide", "Own", "False|幻灯片：FF0000|母版：母版轮廓：无")]
+        [InlineData("IsOutLineSolidOfMasterAndSlide", "Second", "False|幻灯片：文本轮廓：无|母版：0000FF")]
+        public void SlideTextInheritsTheMasterStyleOfItsLevel(string key, string find, string expected)
+        {
+            string file = Path.Combine(dir, "levels.pptx");
+            using (var doc = PresentationDocument.Create(file, DocumentFormat.OpenXml.PresentationDocumentType.Presentation))
+            {
+                PresentationPart pp = doc.AddPresentationPart();
+                SlidePart slide = pp.AddNewPart<SlidePart>("rId2");
+                SlideLayoutPart layout = slide.AddNewPart<SlideLayoutPart>();
+                layout.SlideLayout = new P.SlideLayout(new P.CommonSlideData(new P.ShapeTree(Levels(null)))) { Type = P.SlideLayoutValues.Object };
+                SlideMasterPart master = layout.AddNewPart<SlideMasterPart>();
+                master.SlideMaster = new P.SlideMaster(new P.CommonSlideData(new P.ShapeTree()), new P.TextStyles(new P.TitleStyle(),
+                    new P.BodyStyle(new A.Level1ParagraphProperties(new A.DefaultRunProperties(Fill("00FF00"))),
+                        new A.Level2ParagraphProperties(new A.DefaultRunProperties(new A.Outline(Fill("0000FF")), Fill("0000FF")))), new P.OtherStyle()));
+                master.AddPart(layout);
+                slide.Slide = new P.Slide(new P.CommonSlideData(new P.ShapeTree(Levels(new A.Outline(new A.NoFill())),
+                    new P.Shape(new P.NonVisualShapeProperties(new P.NonVisualDrawingProperties { Id = 3U, Name = "Own" }, new P.NonVisualShapeDrawingProperties(), new P.ApplicationNonVisualDrawingProperties()), new P.ShapeProperties(),
+                        new P.TextBody(new A.BodyProperties(), new A.Paragraph(new A.Run(new A.RunProperties(new A.Outline(Fill("FF0000")), Fill("FF0000")), new A.Text("Own"))))))));
+                pp.Presentation = new P.Presentation(new P.SlideIdList(new P.SlideId { Id = 256, RelationshipId = "rId2" }));
+            }
+            Assert.Equal(expected, Answer(key, file, find).KsAnswerTxt);
+        }
+
+        private static P.Shape Levels(A.Outline secondOutline)
+        {
+            return new P.Shape(new P.NonVisualShapeProperties(new P.NonVisualDrawingProperties { Id = 2U, Name = "Body" }, new P.NonVisualShapeDrawingProperties(),
+                    new P.ApplicationNonVisualDrawingProperties(new P.PlaceholderShape { Type = P.PlaceholderValues.Body, Index = 1U })), new P.ShapeProperties(),
+                new P.TextBody(new A.BodyProperties(), new A.Paragraph(new A.ParagraphProperties { Level = 0 }, new A.Run(new A.Text("First"))),
+                    new A.Paragraph(new A.ParagraphProperties { Level = 1 }, new A.Run(new A.RunProperties(secondOutline), new A.Text("Second")))));
+        }
+
+        private static A.SolidFill Fill(string rgb)
+        {
+            return new A.SolidFill(new A.RgbColorModelHex { Val = rgb });
         }
 
         private static P.Shape Shape(P.ApplicationNonVisualDrawingProperties nvPr, P.ShapeProperties spPr, string text)

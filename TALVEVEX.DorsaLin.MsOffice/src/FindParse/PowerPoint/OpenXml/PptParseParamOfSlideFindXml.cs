@@ -392,7 +392,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                         {
                                             OutLineSolidThemeColor = OutLineSolidOfMasterThemeColor;
                                         }
-                                        if (OutLineSolidOfMasterThemeColor == "false")
+                                        if (OutLineSolidThemeColor == "false")
                                         {
                                             OutLineSolidThemeColor = "文本轮廓：无";
                                         }
@@ -535,7 +535,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                                 FillSolidOfSlideColor = FillSolidOfMasterColor;
                                             }
                                         }
-                                        if (FillSolidOfMasterColor == "false")
+                                        if (FillSolidOfSlideColor == "false")
                                         {
                                             FillSolidOfSlideColor = "文本填充：无";
                                         }
