@@ -127,13 +127,15 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         /// <summary>
         /// A text box (no placeholder) found by its text, its bulleted paragraph with properties
         /// but no level, as PowerPoint writes it, a user-drawn master shape that is not
-        /// rotated (no rot attribute) and a layout content placeholder, which has no type.
+        /// rotated (no rot attribute), a layout content placeholder, which has no type, and no
+        /// SmartArt on the slide.
         /// </summary>
         [Theory]
         [InlineData("FillSolidColor", "FF0000")]
         [InlineData("SlidesFindTextCharactorWithBulletPic", "buChar")]
         [InlineData("EffectRotation", "0")]
         [InlineData("OutLineFillSolidColor", "FF0000|")]
+        [InlineData("SmartArtHyperlinkAddress", null)]
         public void TextBoxAndUnrotatedMasterShapeAreRead(string key, string expected)
         {
             string file = Path.Combine(dir, "drawn.pptx");

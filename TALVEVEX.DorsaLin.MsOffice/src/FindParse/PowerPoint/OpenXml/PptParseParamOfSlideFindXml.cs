@@ -252,8 +252,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                             {//方案四:验证SmartArt中空间的属性
                                 // Only the first diagram data part of the slide is searched, so a
                                 // slide with several SmartArt graphics is judged on the first one
-                                // only.
-                                foreach (A.Diagrams.Point cContent2 in slidePart.DiagramDataParts.FirstOrDefault().DataModelRoot.Descendants<A.Diagrams.Point>().ToList())
+                                // only; a slide without SmartArt has no points to search.
+                                foreach (A.Diagrams.Point cContent2 in (slidePart.DiagramDataParts.FirstOrDefault()?.DataModelRoot.Descendants<A.Diagrams.Point>() ?? Enumerable.Empty<A.Diagrams.Point>()).ToList())
                                 {
                                     string t2 = String.Empty;
                                     foreach (A.Text t in cContent2.Descendants<A.Text>().ToList())
