@@ -1182,10 +1182,11 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                         var textStyles = slideMaster.Descendants<TextStyles>().FirstOrDefault();
                                         for (int k = 0; k < textStyles.Count(); k++)
                                         {
-                                            // Removing '-' turns the "-1" used for a paragraph
-                                            // without properties into "1", so such text is looked
-                                            // up at lvl1pPr.
-                                            var suffix = level.Replace("-", "");
+                                            // The level counts from 0 and lvl1pPr holds the
+                                            // first level, so level n is looked up at lvl(n+1)pPr;
+                                            // the "-1" used for a paragraph without a level is the
+                                            // first level, lvl1pPr.
+                                            var suffix = (Math.Max(Convert.ToInt32(level), 0) + 1).ToString();
                                             // Title placeholders (TITLE, CTRTITLE) use titleStyle,
                                             // BODY uses bodyStyle, and every other type uses
                                             // otherStyle of the master.

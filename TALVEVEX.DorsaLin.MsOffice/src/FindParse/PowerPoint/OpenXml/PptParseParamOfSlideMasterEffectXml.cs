@@ -805,9 +805,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
             DocumentFormat.OpenXml.Presentation.TextStyles txts = slideMaster.Descendants<DocumentFormat.OpenXml.Presentation.TextStyles>().FirstOrDefault();
             for (int i = 0; i < txts.Count(); i++)
             {
-                // The "-" is stripped so the "-1" level used for paragraphs without properties
-                // becomes "1" and looks up lvl1.
-                string levels = level.Replace("-", "");
+                // The level counts from 0 and lvl1 is the first level, so level n looks up
+                // lvl(n+1); the "-1" used for paragraphs without a level looks up lvl1.
+                string levels = (Math.Max(Convert.ToInt32(level), 0) + 1).ToString();
                 // The style is chosen by substring, so any type containing TITLE uses the title
                 // style, any containing BODY uses the body style, and everything else uses the
                 // other style.
