@@ -164,6 +164,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         /// </summary>
         [Theory]
         [InlineData("FillSolidColor", "First", "00FF00")]
+        [InlineData("FillSolidColor", "Second", "0000FF")]
+        [InlineData("OutLineFillSolidColor", "Second", "0000FF|")]
         [InlineData("IsFillSolidOfMasterAndSlide", "Own", "False|幻灯片：FF0000|母版：母版填充：无")]
         [InlineData("IsOutLineSolidOfMasterAndSlide", "Own", "False|幻灯片：FF0000|母版：母版轮廓：无")]
         [InlineData("IsOutLineSolidOfMasterAndSlide", "Second", "False|幻灯片：文本轮廓：无|母版：0000FF")]

@@ -1197,7 +1197,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                                 {
                                                     if (textStyles.ElementAt(k).ElementAt(z).LocalName.Contains(String.Format("lvl{0}", suffix)))
                                                     {
-                                                        foreach (A.SolidFill solidFill in textStyles.ElementAt(k).Descendants<A.SolidFill>())
+                                                        foreach (A.SolidFill solidFill in textStyles.ElementAt(k).ElementAt(z).Descendants<A.SolidFill>())
                                                         {
                                                             if ((fillType == 0 && solidFill.Parent.LocalName != "ln") || (fillType == 1 && solidFill.Parent.LocalName == "ln"))
                                                             {

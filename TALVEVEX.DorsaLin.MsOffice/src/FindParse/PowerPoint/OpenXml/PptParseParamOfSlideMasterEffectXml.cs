@@ -821,10 +821,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                         // "lvl1pPr".
                         if (txts.ElementAt(i).ElementAt(j).LocalName.Contains(string.Format("lvl{0}", levels)))
                         {
-                            // Once a level element matches, the search covers the whole style
-                            // element, not only that level. The first fill of the requested kind
-                            // in document order is returned.
-                            foreach (DocumentFormat.OpenXml.Drawing.SolidFill sofill in txts.ElementAt(i).Descendants<DocumentFormat.OpenXml.Drawing.SolidFill>())
+                            // The first fill of the requested kind in the matched level element,
+                            // in document order, is returned.
+                            foreach (DocumentFormat.OpenXml.Drawing.SolidFill sofill in txts.ElementAt(i).ElementAt(j).Descendants<DocumentFormat.OpenXml.Drawing.SolidFill>())
                             {
                                 if (sofill != null)
                                 {
