@@ -158,7 +158,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
         /// <summary>
         /// A body placeholder with a first-level (lvl 0) and a second-level (lvl 1) paragraph, the
         /// second with no outline, in a layout and master that colour them only through the
-        /// master body style (green text at level 1, blue text and outline at level 2); and a
+        /// master body style (green text at level 1, blue text and outline at level 2), beside a
+        /// layout title placeholder with its own yellow first-level text; and a
         /// text box with its own red text and outline, which the master's empty other style
         /// leaves unset.
         /// </summary>
@@ -177,7 +178,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.Tests
                 PresentationPart pp = doc.AddPresentationPart();
                 SlidePart slide = pp.AddNewPart<SlidePart>("rId2");
                 SlideLayoutPart layout = slide.AddNewPart<SlideLayoutPart>();
-                layout.SlideLayout = new P.SlideLayout(new P.CommonSlideData(new P.ShapeTree(Levels(null)))) { Type = P.SlideLayoutValues.Object };
+                layout.SlideLayout = new P.SlideLayout(new P.CommonSlideData(new P.ShapeTree(new P.Shape(new P.NonVisualShapeProperties(new P.NonVisualDrawingProperties { Id = 3U, Name = "Title" }, new P.NonVisualShapeDrawingProperties(),
+                    new P.ApplicationNonVisualDrawingProperties(new P.PlaceholderShape { Type = P.PlaceholderValues.Title })), new P.ShapeProperties(),
+                    new P.TextBody(new A.BodyProperties(), new A.Paragraph(new A.ParagraphProperties { Level = 0 }, new A.Run(new A.RunProperties(Fill("FFFF00")), new A.Text("Title"))))), Levels(null)))) { Type = P.SlideLayoutValues.Object };
                 SlideMasterPart master = layout.AddNewPart<SlideMasterPart>();
                 master.SlideMaster = new P.SlideMaster(new P.CommonSlideData(new P.ShapeTree()), new P.TextStyles(new P.TitleStyle(),
                     new P.BodyStyle(new A.Level1ParagraphProperties(new A.DefaultRunProperties(Fill("00FF00"))),

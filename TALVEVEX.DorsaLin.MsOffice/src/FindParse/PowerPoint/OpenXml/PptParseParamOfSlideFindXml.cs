@@ -1123,12 +1123,20 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
             string phType = "";
             // The slide text body's placeholder type selects the master text style; a text box or
             // a placeholder without a type gives an empty type.
-            phType = (pptTextBody.Parent.Descendants<P.PlaceholderShape>().FirstOrDefault()?.Type?.ToString() ?? "").ToUpper();
+            P.PlaceholderShape slidePh = pptTextBody.Parent.Descendants<P.PlaceholderShape>().FirstOrDefault();
+            phType = (slidePh?.Type?.ToString() ?? "").ToUpper();
 
             //获取版式
             //版式文本
             foreach (P.Shape shape in layout.SlideLayout.Descendants<P.Shape>())
             {
+                // Only the layout placeholder that the slide's placeholder inherits from is read:
+                // the one of the same index, or of the same type where the slide's has no index.
+                P.PlaceholderShape layoutPh = shape.Descendants<P.PlaceholderShape>().FirstOrDefault();
+                if (slidePh == null || layoutPh == null || (slidePh.Index != null ? layoutPh.Index?.Value != slidePh.Index.Value : (layoutPh.Type?.ToString() ?? "").ToUpper() != phType))
+                {
+                    continue;
+                }
 
                 foreach (P.TextBody ptb in shape.Descendants<P.TextBody>())
                 {
